@@ -1,0 +1,73 @@
+using System.Text;
+
+// ReSharper disable once CheckNamespace
+internal sealed class BlockInfo
+{
+	public _g2167 BlockType { get; private set; }
+	public string Prefix { get; private set; } = "";
+	public _g607 State { get; private set; }
+
+	public BlockInfo(_g2167 blockType)
+	{
+		BlockType = blockType;
+		State = _g607.HeaderState;
+	}
+
+	public BlockInfo(_g2167 blockType, _g607 state)
+	{
+		BlockType = blockType;
+		State = state;
+	}
+
+	/// <summary>
+	/// MemberwiseClone gives a shallow copy. All fields are strings or enums, so the copy changes
+	/// independently.
+	/// </summary>
+	public BlockInfo Clone => (BlockInfo)MemberwiseClone();
+
+	public void SetPrefix(string prefix)
+	{
+		Prefix = prefix;
+	}
+
+	public void WaitForClosingBrace()
+	{
+		State = _g607.WaitingForClosingBrace;
+	}
+
+	public void ConvertElseIfToElse()
+	{
+		if (BlockType == _g2167.ElseIfBlock)
+		{
+			BlockType = _g2167.ElseBlock;
+		}
+	}
+
+	public void AppendLine(string line, StringBuilder output, ref string comment, bool keepSemicolon)
+	{
+		// The prefix is written even when the line itself is a lone brace and gets dropped.
+		if (Prefix.Length > 0)
+		{
+			output.Append(Prefix);
+		}
+
+		if (line.Trim() != "}" && line.Trim() != "};")
+		{
+			if (keepSemicolon)
+			{
+				output.Append("\r\n" + line);
+			}
+			else
+			{
+				output.Append("\r\n" + line.TrimEnd(';'));
+			}
+		}
+
+		if (comment.Length > 0)
+		{
+			output.Append(" " + _g322._g324 + comment);
+			// Cleared after writing, so a comment is emitted once only.
+			comment = "";
+		}
+	}
+}

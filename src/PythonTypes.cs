@@ -1,0 +1,266 @@
+using System.Collections.Generic;
+
+// ReSharper disable once CheckNamespace
+internal static class PythonTypes
+{
+	/// <summary>
+	/// The _g1949._g2003 test runs before the switch, so a type that passes it gets "0" even if it
+	/// is listed below.
+	/// </summary>
+	public static string DefaultValue(string javaType)
+	{
+		if (_g1949._g2003(javaType))
+		{
+			return "0";
+		}
+
+		switch (javaType)
+		{
+			case "String":
+				return "None";
+			case "boolean":
+			case "Boolean":
+				return "False";
+			case "double":
+			case "Double":
+			case "BigDecimal":
+			case "float":
+			case "Float":
+				// Floating types get "0", not "0.0".
+				return "0";
+			case "char":
+			case "Character":
+				// The C# literal yields the Python text '\0'.
+				return "'\\0'";
+			case "Object":
+				return "None";
+			default:
+				// For an unlisted type, the result is "0" only when _g2365._g2348._g1608 accepts
+				// it. Otherwise it is "None".
+				return _g2365._g2348._g1608(javaType) ? "0" : "None";
+		}
+	}
+
+	/// <summary>
+	/// Primitive Java types get bare hints, while boxed and other types get wrapped in Optional.
+	/// Examples: "int" gives "int", "Integer" gives "Optional[int]", and "int" with "[]" gives
+	/// "Optional[List[int]]". A null converter is allowed because every converter call is
+	/// null-conditional.
+	/// </summary>
+	public static string TypeHint(string javaType, string genericArguments, string arraySuffix, _g2244 converter, bool isTypeArgument = false)
+	{
+		var isOptional = true;
+		string hint;
+		switch (javaType)
+		{
+			case "String":
+			case "java.lang.String":
+			case "char":
+			case "Character":
+				hint = "str";
+				break;
+			case "long":
+			case "byte":
+			case "int":
+			case "short":
+				hint = "int";
+				isOptional = false;
+				break;
+			case "Long":
+			case "Byte":
+			case "Short":
+			case "Integer":
+				hint = "int";
+				break;
+			case "double":
+			case "float":
+				hint = "float";
+				isOptional = false;
+				break;
+			case "Double":
+			case "Float":
+				hint = "float";
+				break;
+			case "boolean":
+				hint = "bool";
+				isOptional = false;
+				break;
+			case "Boolean":
+				hint = "bool";
+				break;
+			default:
+			{
+				var argumentHints = "";
+				if (genericArguments.Length > 0)
+				{
+					// Each generic argument is hinted recursively with isTypeArgument set, so the
+					// wrapping rules below see it as a type argument.
+					var arguments = _g915._g923(genericArguments);
+					for (var argumentIndex = 0; argumentIndex < arguments.Count; argumentIndex++)
+					{
+						if (argumentIndex > 0)
+						{
+							argumentHints += ", ";
+						}
+
+						_g1665._g1704(arguments[argumentIndex], out var argumentType, out var argumentGenerics, out var argumentArray);
+						argumentHints += TypeHint(argumentType, argumentGenerics, argumentArray, converter, true);
+					}
+				}
+
+				if (_g997._g1045(javaType))
+				{
+					hint = "List";
+					converter?._g2258._g875();
+				}
+				else if (IsMapType(javaType))
+				{
+					hint = "Dict";
+					converter?._g2258._g872();
+				}
+				else if (javaType == "Optional" || javaType == "java.util.Optional")
+				{
+					// Optional<T> gives the hint of T alone, with no brackets. The Optional
+					// wrapping below then applies to it once.
+					hint = argumentHints;
+					argumentHints = "";
+				}
+				else if (_g962._g973(javaType))
+				{
+					hint = "Callable";
+					converter?._g2258._g868();
+				}
+				else
+				{
+					hint = javaType;
+				}
+
+				if (argumentHints.Length > 0)
+				{
+					hint = hint + "[" + argumentHints + "]";
+				}
+
+				break;
+			}
+		}
+
+		if (isOptional)
+		{
+			// When Options._g899._g910 is off, every optional hint is wrapped. When it is on, type
+			// arguments and arrays skip this wrapping.
+			if (!isTypeArgument || !Options._g899._g910)
+			{
+				if (arraySuffix.Length == 0 || !Options._g899._g910)
+				{
+					if (!_g1473._g1478(hint, "Optional["))
+					{
+						hint = "Optional[" + hint + "]";
+						converter?._g2258._g877();
+					}
+				}
+			}
+		}
+
+		// Any non-empty array suffix becomes a single List level, whatever the number of
+		// dimensions.
+		if (arraySuffix.Length > 0)
+		{
+			if (isTypeArgument && Options._g899._g910)
+			{
+				hint = "List[" + hint + "]";
+			}
+			else
+			{
+				hint = "Optional[List[" + hint + "]]";
+				converter?._g2258._g877();
+			}
+
+			converter?._g2258._g875();
+		}
+
+		return hint;
+	}
+
+	/// <summary>
+	/// Matches exact names only, simple or fully qualified. Other map classes, such as
+	/// LinkedHashMap, return false.
+	/// </summary>
+	public static bool IsMapType(string javaType)
+	{
+		switch (javaType)
+		{
+			case "Hashtable":
+			case "SortedMap":
+			case "java.util.Hashtable":
+			case "java.util.SortedMap":
+			case "HashMap":
+			case "TreeMap":
+			case "java.util.HashMap":
+			case "java.util.TreeMap":
+			case "ConcurrentHashMap":
+			case "Map":
+			case "java.util.Map":
+			case "java.util.concurrent.ConcurrentHashMap":
+				return true;
+			default:
+				return false;
+		}
+	}
+
+	/// <summary>
+	/// The out strings are set to "" before any return, so a caller gets empty parts on false. The
+	/// result is false when there is no leading type name. It is also false when the remainder
+	/// neither starts with '[' nor passes the _g1477 check on ' '.
+	/// </summary>
+	public static bool TrySplitDeclaration(string declaration, out string typeName, out string genericPart, out string arrayPart, out string remainder)
+	{
+		genericPart = "";
+		arrayPart = "";
+		remainder = "";
+		typeName = _g933._g943(declaration, 0);
+		if (typeName.Length == 0)
+		{
+			return false;
+		}
+
+		remainder = declaration.Substring(typeName.Length);
+		if (_g1497._g1525(remainder, 0, '<', true))
+		{
+			var lessThan = _g1497.Copyright_LorriVik_g1546(remainder, '<', 0);
+			if (lessThan > -1)
+			{
+				var greaterThan = Copyright_LorriVik_g261.Copyright_LorriVik_g291(remainder, lessThan);
+				genericPart = "<" + Copyright_LorriVik_g261.Copyright_LorriVik_g266(remainder, lessThan) + ">";
+				// A ".member" right after the closing '>' is moved into genericPart and removed
+				// from remainder before the generic span is cut.
+				if (remainder.Length > greaterThan + 1 && remainder[greaterThan + 1] == '.')
+				{
+					var memberName =
+						_g1665.Copyright_LorriVik_g1726(remainder, greaterThan + 1, _g1663.UnaryOps);
+					genericPart = genericPart + "." + memberName;
+					remainder = remainder.Remove(greaterThan + 1, memberName.Length + 1);
+				}
+
+				remainder = remainder.Remove(lessThan, 1 + greaterThan - lessThan);
+			}
+		}
+
+		if (_g1497._g1525(remainder, 0, '[', true))
+		{
+			// Only the first bracket group is taken into arrayPart.
+			var bracketStart = remainder.IndexOf('[');
+			var bracketEnd = Copyright_LorriVik_g261._g289(remainder, bracketStart);
+			if (bracketEnd > -1)
+			{
+				arrayPart = remainder.Substring(bracketStart, 1 + bracketEnd - bracketStart);
+				remainder = remainder.Substring(bracketEnd + 1);
+			}
+		}
+		else if (!_g1473._g1477(remainder, ' '))
+		{
+			return false;
+		}
+
+		return true;
+	}
+}
