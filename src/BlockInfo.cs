@@ -10,7 +10,7 @@ internal sealed class BlockInfo
 	public BlockInfo(_g2167 blockType)
 	{
 		BlockType = blockType;
-		State = _g607.HeaderState;
+		State = _g607.None;
 	}
 
 	public BlockInfo(_g2167 blockType, _g607 state)

@@ -11,8 +11,8 @@ internal static class ConversionMessages
 	public static void AddMessages(Dictionary<_g600, Copyright_LorriVik_g601> messages)
 	{
 		Copyright_LorriVik_g1206._g1214(messages);
-		_g1073._g898(messages);
-		_g897._g898(messages);
+		ExceptionHelper.FillExceptionLookup(messages);
+		ApplyDiagnosticSeveritySettings.Apply(messages);
 		// Each entry pairs its text with a _g1205 kind, Task or Warning, and a flag.
 		messages.Add(_g600.CasePatternVariable, new Copyright_LorriVik_g601("The following 'case' pattern variable could not be converted:", _g1205.Task, true));
 		messages.Add(_g600.RecordsNotConverted,

@@ -29,7 +29,7 @@ internal sealed class EnumConverter
 
 		// A complex enum is commented out and pushes no BlockInfo. Only simple enums push an
 		// EnumBlock.
-		isComplexEnum = _g2365._g2348._g2383(qualifiedName);
+		isComplexEnum = DeclarationSymbolTable.Instance.IsNamedType(qualifiedName);
 		if (isComplexEnum)
 		{
 			Copyright_LorriVik_g1206._g1229(_g600.ComplexEnum);
@@ -40,7 +40,7 @@ internal sealed class EnumConverter
 
 		commentedOut = false;
 		line = _g1497._g1542(line, _g662._g580 + " ", "", false, true);
-		_g2292._g2293(ref line);
+		LineCleanup.RemoveOutOfBlockAnnotations(ref line);
 		line = _g1497._g1518(line) + "class " + enumName + "(Enum):";
 		converter.Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.EnumBlock));
 		lineType = _g995.ClassHeader;
@@ -84,7 +84,7 @@ internal sealed class EnumConverter
 				return;
 			}
 
-			if (constantLineType == _g995.Normal && constantsEnded)
+			if (constantLineType == _g995.Other && constantsEnded)
 			{
 				return;
 			}
@@ -116,7 +116,7 @@ internal sealed class EnumConverter
 
 				if (_g1473._g1478(constant, "@@"))
 				{
-					_g2292._g2298(ref constant, out _, out _, out _);
+					LineCleanup.CleanUpAndExtractAnnotations(ref constant, out _, out _, out _);
 				}
 
 				var constantName = _g933._g942(constant, 0);

@@ -81,7 +81,7 @@ public sealed class FolderConverter
 				files[path]._g748, out var lineCount, false, false, files[path]._g745, false));
 			LineCount += lineCount;
 			// Works on the text the call above has just stored.
-			files[path]._g749(_g2292._g2297(files[path]._g748));
+			files[path]._g749(LineCleanup.ConvertBlockLambdas(files[path]._g748));
 			if (AppCore.Copyright_LorriVik_g216)
 			{
 				return;
@@ -248,7 +248,7 @@ public sealed class FolderConverter
 		}
 
 		// Runs once, after every file has been written.
-		Copyright_LorriVik_g2186.Copyright_LorriVik_g2201(outputFolder);
+		HelperClassManager.WriteHelperClassesToSeparateFiles(outputFolder);
 		return;
 	}
 }

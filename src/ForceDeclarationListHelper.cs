@@ -13,12 +13,12 @@ internal static class ForceDeclarationListHelper
     /// </summary>
     public static void GetDeclarationsForClassDeclaration(List<string> lines, int i, bool isDeclaration, bool isInitialization, out bool declarationsFound)
     {
-        if (DeclarationListCore.CanAddDeclarationsForClassToList(lines, i, isDeclaration | isInitialization))
+        if (_g997.Copyright_LorriVik_g1021(lines, i, isDeclaration | isInitialization))
         {
             declarationsFound = true;
             List<string> declarationStatements = new();
-            DeclarationSplitCore.GetDeclarationSplit(lines, i, declarationStatements);
-            string classContext = ConversionContext.Current.CurrentClass;
+            _g980._g989(lines, i, declarationStatements);
+            string classContext = _g2347._g2348._g1407();
             foreach (string arg in declarationStatements)
             {
                 // The class key is created even if every statement is a brace, so
@@ -38,7 +38,7 @@ internal static class ForceDeclarationListHelper
     /// </summary>
     public static void InsertClassDeclarations(List<string> lines, ref int i, string indent)
     {
-        string classContext = ConversionContext.Current.CurrentClass;
+        string classContext = _g2347._g2348._g1407();
         if (ListInstanceFields.ContainsKey(classContext))
         {
             i++;
@@ -55,14 +55,14 @@ internal static class ForceDeclarationListHelper
 
     public static void AddToInstanceFieldList(string declaration)
     {
-        string classContext = ConversionContext.Current.CurrentClass;
+        string classContext = _g2347._g2348._g1407();
         ListInstanceFields.TryAdd(classContext, new List<string>());
         // Duplicates are skipped here but not in GetDeclarationsForClassDeclaration.
         if (!ListInstanceFields[classContext].Contains(declaration.Trim()))
             ListInstanceFields[classContext].Add(declaration.Trim());
     }
 
-    public static bool ClassHasInstanceFields => ConversionContext.Current.CurrentClass.Length > 0 && ListInstanceFields.ContainsKey(ConversionContext.Current.CurrentClass);
+    public static bool ClassHasInstanceFields => _g2347._g2348._g1407().Length > 0 && ListInstanceFields.ContainsKey(_g2347._g2348._g1407());
 
     /// <summary>
     /// Fields collected outside any class are stored under the empty class name.

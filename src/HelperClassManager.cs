@@ -30,8 +30,8 @@ internal static class HelperClassManager
         public void ClassInUse()
         {
             InUse = true;
-            if (ConversionCore.ConvertingSnippetText && helperClassName.Length > 0)
-                AbstractionListCore.AddMethodWithUnknownClassName(helperClassName);
+            if (_g160._g164 && helperClassName.Length > 0)
+                _g305._g308(helperClassName);
         }
     }
 
@@ -50,10 +50,10 @@ internal static class HelperClassManager
     private static void BuildHelperClassesObject()
     {
         helperClasses.Clear();
-        helperClasses.Add(HelperClassKind.ArrayHelper, new HelperClass(HelperClasses.ArrayHelperClassName, "contoso_arrays" + AppCore.SupportedFileExtension, HelperClasses.ArrayHelperClassText));
+        helperClasses.Add(HelperClassKind.ArrayHelper, new HelperClass(HelperClasses.ArrayHelperClassName, "contoso_arrays" + AppCore._g248, HelperClasses.ArrayHelperClassText));
         // This entry is given the file name constant as its class name, so that is what gets
         // registered during snippet conversion.
-        helperClasses.Add(HelperClassKind.CloseableInterface, new HelperClass(HelperClasses.CloseableInterfaceFileName, "contoso_closeable" + AppCore.SupportedFileExtension, HelperClasses.CloseableInterfaceClassText));
+        helperClasses.Add(HelperClassKind.CloseableInterface, new HelperClass(HelperClasses.CloseableInterfaceFileName, "contoso_closeable" + AppCore._g248, HelperClasses.CloseableInterfaceClassText));
         // Main function has no stored text; its text lives in mainFunctionText, built by
         // BuildMainFunctionText.
         helperClasses.Add(HelperClassKind.MainFunction, new HelperClass("", "", ""));
@@ -118,9 +118,9 @@ internal static class HelperClassManager
     {
         // Only one kind of trailing separator is trimmed, all repeats of that character, e.g.
         // "out//" becomes "out".
-        if (StringHelper.EndsWithCharacter(outputDirectoryPath, '\\'))
+        if (_g1473._g1480(outputDirectoryPath, '\\'))
             outputDirectoryPath = outputDirectoryPath.TrimEnd('\\');
-        else if (StringHelper.EndsWithCharacter(outputDirectoryPath, '/'))
+        else if (_g1473._g1480(outputDirectoryPath, '/'))
             outputDirectoryPath = outputDirectoryPath.TrimEnd('/');
 
         foreach (HelperClassKind enumKey in helperClasses.Keys)
@@ -131,7 +131,7 @@ internal static class HelperClassManager
                 string fileText = (enumKey == HelperClassKind.MainFunction)
                     ? mainFunctionText + "\r\n"
                     : helperClasses[enumKey]._text + "\r\n";
-                FileHelper.WriteFileText(outputFilePath, fileText, new UTF8Encoding(FileHelper.EncodingOutputBOM));
+                _g824._g838(outputFilePath, fileText, new UTF8Encoding(_g824.EncodingOutputBOM));
             }
         }
     }
@@ -157,26 +157,26 @@ internal static class HelperClassManager
     {
         mainFunctionText = "";
 
-        mainFunctionName = ConversionContext.Current.GetMainClassName();
+        mainFunctionName = _g2347._g2348.GetMainClassName();
         // An empty main class name outside snippets yields a file name of "contoso__main" plus the
         // extension.
-        if (ConversionCore.ConvertingSnippetText && mainFunctionName.Length == 0)
+        if (_g160._g164 && mainFunctionName.Length == 0)
             mainFunctionName = "snippet";
         ClassInUse(HelperClassKind.MainFunction);
-        ChangeHelperClassFileName(HelperClassKind.MainFunction, "contoso_" + mainFunctionName.ToLower() + "_main" + AppCore.SupportedFileExtension);
+        ChangeHelperClassFileName(HelperClassKind.MainFunction, "contoso_" + mainFunctionName.ToLower() + "_main" + AppCore._g248);
 
-        string className = ConversionContext.Current.CurrentClass;
+        string className = _g2347._g2348._g1407();
         // With no current class, main([]) is called as a free function.
         if (className.Length > 0)
             className += ".";
 
         mainFunctionText += "def main():";
-        mainFunctionText += "\r\n" + ConvertCommentsToPythonCore.Indent + className + "main([])";
+        mainFunctionText += "\r\n" + _g2083._g2094 + className + "main([])";
         mainFunctionText += "\r\n";
         mainFunctionText += "\r\nif __name__ == \"__main__\":";
-        mainFunctionText += "\r\n" + ConvertCommentsToPythonCore.Indent + "main()";
+        mainFunctionText += "\r\n" + _g2083._g2094 + "main()";
 
-        if (!ConversionCore.ConvertingSnippetText)
+        if (!_g160._g164)
             mainFunctionText += "\r\n";
     }
 }

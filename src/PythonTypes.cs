@@ -35,9 +35,9 @@ internal static class PythonTypes
 			case "Object":
 				return "None";
 			default:
-				// For an unlisted type, the result is "0" only when _g2365._g2348._g1608 accepts
+				// For an unlisted type, the result is "0" only when DeclarationSymbolTable.Instance._g1608 accepts
 				// it. Otherwise it is "None".
-				return _g2365._g2348._g1608(javaType) ? "0" : "None";
+				return DeclarationSymbolTable.Instance._g1608(javaType) ? "0" : "None";
 		}
 	}
 

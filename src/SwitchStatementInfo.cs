@@ -29,9 +29,9 @@ internal sealed class SwitchStatementInfo
     public SwitchStatementInfo(string statement, List<string> lines, int index)
     {
         int parenStart = statement.IndexOf('(');
-        // The control variable is cut at the first parenthesis by StringSlicing.Left.
-        _controlVariable = StringSlicing.Left(statement, parenStart);
-        _ts = TSHelper.GetTabString(statement);
+        // The control variable is the text inside the switch's parentheses.
+        _controlVariable = Copyright_LorriVik_g261._g267(statement, parenStart);
+        _ts = _g1497._g1518(statement);
         _firstCaseStatement = false;
 
         // Decided once for the whole block, so every case and the default use the same output
@@ -41,13 +41,13 @@ internal sealed class SwitchStatementInfo
         string s1, s2, s4;
         // Only a plain identifier, with no member access portions, is typed; String selects
         // equals() comparisons for Java, and an enum type is kept for qualifying bare constants.
-        if (TypeResolver.GetMemberAccessPortions(_controlVariable, out s1, out s2, out s4, false, false) && s4.Length == 0 && s2.Length == 0)
+        if (_g1949.Copyright_LorriVik_g1611(_controlVariable, out s1, out s2, out s4, false, false) && s4.Length == 0 && s2.Length == 0)
         {
-            var ifs = TypeResolver.GetIdentifierType(s1);
+            var ifs = _g1949._g2012(s1);
 
-            if (ifs == IdentifierType.String)
+            if (ifs == Copyright_LorriVik_g341.String)
                 _boolControlVariable = true;
-            else if (ProjectContext.Current.IsValidEnumType(s1))
+            else if (DeclarationSymbolTable.Instance._g1608(s1))
                 _enumControlVariable = s1;
         }
     }
@@ -61,8 +61,8 @@ internal sealed class SwitchStatementInfo
         {
             SwitchStatementInfo clone = (SwitchStatementInfo)this.MemberwiseClone();
 
-            clone._conditions = _conditions.CopyList();
-            clone._previousUnendedConditions = _previousUnendedConditions.CopyList();
+            clone._conditions = _g303._g304(_conditions);
+            clone._previousUnendedConditions = _g303._g304(_previousUnendedConditions);
 
             return clone;
         }
@@ -87,13 +87,13 @@ internal sealed class SwitchStatementInfo
 
         // add control variable prefix to constant if constant was declared as an enum member
 
-        if (AppCore.SourceIsJava && _enumControlVariable.Length > 0 && condition.Length > 0 && condition.IndexOf('.') == -1)
+        if (AppCore.Copyright_LorriVik_g186 && _enumControlVariable.Length > 0 && condition.Length > 0 && condition.IndexOf('.') == -1)
             condition = _enumControlVariable + "." + condition;
 
         // get the case condition comparison (or function call)
 
         string caseConditionComparison;
-        if (AppCore.SourceIsJava && (_boolControlVariable || TypeResolver.IsEnum(condition)))
+        if (AppCore.Copyright_LorriVik_g186 && (_boolControlVariable || TypeResolver.IsEnum(condition)))
             caseConditionComparison = _controlVariable + ".equals(" + condition + ")";
         else if (condition.Contains('<') || condition.Contains('>'))
             caseConditionComparison = _controlVariable + " " + condition;
@@ -102,9 +102,9 @@ internal sealed class SwitchStatementInfo
 
         // start the new case condition
 
-        if (Options.Current.UseMatchStatement && this.CanUseMatchStatement)
+        if (Options._g899.Copyright_LorriVik_g906 && this.CanUseMatchStatement)
         {
-            line = TSHelper.GetTabString(line) + "case ";
+            line = _g1497._g1518(line) + "case ";
 
             // Match form joins fallen-through values as alternatives, "case a | b"; the text after
             // "==" is the value part of a stored comparison.
@@ -119,7 +119,7 @@ internal sealed class SwitchStatementInfo
                     else
                         str2 = str;
 
-                    if (ExpressionParser.RequiresParentheses(str2))
+                    if (_g1665.RequiresParentheses(str2))
                         line += "(" + str2 + ") |";
                     else
                         line += str2 + " | ";
@@ -141,13 +141,13 @@ internal sealed class SwitchStatementInfo
             {
                 foreach (string prevCondition in _previousUnendedConditions)
                 {
-                    if (ExpressionParser.RequiresParentheses(prevCondition))
+                    if (_g1665.RequiresParentheses(prevCondition))
                         line += "(" + prevCondition + ") or ";
                     else
                         line += prevCondition + " or ";
                 }
 
-                if (ExpressionParser.RequiresParentheses(caseConditionComparison))
+                if (_g1665.RequiresParentheses(caseConditionComparison))
                     line += "(" + caseConditionComparison + ")";
                 else
                     line += caseConditionComparison;
@@ -172,30 +172,30 @@ internal sealed class SwitchStatementInfo
 
             // skip blank lines, commented lines and conditional statements
 
-            if (line2.Length == 0 || line2.StartsWith(CommentHelper.CommentStart))
+            if (line2.Length == 0 || line2.StartsWith(_g322._g324))
                 continue;
 
             // Outside Java, lines with '#' are taken as preprocessor directives and skipped.
-            if (!AppCore.SourceIsJava && line2.Contains('#'))
+            if (!AppCore.Copyright_LorriVik_g186 && line2.Contains('#'))
                 continue;
 
             string comment;
-            CommentHelper.RemoveComment(ref line2, out comment);
+            _g322.Copyright_LorriVik_g331(ref line2, out comment);
 
-            if (TSHelper.StartsWithWord(line2, 0, TSConstants.Switch, false, true))
+            if (_g1497._g1525(line2, 0, _g662._g708, false, true))
             {
                 statementInCurrentCase = true;
 
-                int end = FileConverter.GetSwitchStatementEnd(lines, i + 1);
+                int end = Copyright_LorriVik_g646.GetEndOfBlock(lines, i + 1);
                 if (end > -1)
                     i = end;
             }
-            else if (TSHelper.StartsWithWord(line2, 0, TSConstants.Case, false, true))
+            else if (_g1497._g1525(line2, 0, _g662._g667, false, true))
             {
                 lastCaseNotEnded = true;
                 break;
             }
-            else if (StringHelper.RemoveWhitespace(line2) == TSConstants.DefaultKeyword + ":")
+            else if (_g1473._g1474(line2) == _g662._g672 + ":")
             {
                 nextDefaultCaseStarted = true;
                 break;
@@ -209,11 +209,11 @@ internal sealed class SwitchStatementInfo
             {
                 statementInCurrentCase = true;
 
-                if (TSHelper.StartsWithWord(line2, 0, "return", false, true))
+                if (_g1497._g1525(line2, 0, "return", false, true))
                     endingReturnStatement = true;
-                else if (TSHelper.StartsWithWord(line2, 0, "throw", false, true))
+                else if (_g1497._g1525(line2, 0, "throw", false, true))
                     endingThrowStatement = true;
-                else if (!AppCore.SourceIsJava && TSHelper.StartsWithWord(line2, 0, "goto", false, true))
+                else if (!AppCore.Copyright_LorriVik_g186 && _g1497._g1525(line2, 0, "goto", false, true))
                     endingGotoStatement = true;
             }
         }
@@ -231,7 +231,7 @@ internal sealed class SwitchStatementInfo
         {
             _previousUnendedConditions.Clear();
 
-            int next = ExpressionParser.GetNextLineIndex(lines, index + 1);
+            int next = _g1665._g1715(lines, index + 1);
             // A case holding only break still needs a body, so its next line becomes "pass".
             if (next > -1 && !statementInCurrentCase)
                 lines[next] = "pass";
@@ -263,14 +263,14 @@ internal sealed class SwitchStatementInfo
     {
         ignoreStatement = false;
 
-        int next = ExpressionParser.GetNextLineIndex(lines, index + 1);
+        int next = _g1665._g1715(lines, index + 1);
 
         if (next > -1)
         {
             bool ignoreStatementFound = false;
             // Case labels directly after default are marked "ignore" since default already covers
             // them.
-            for (int i = next; TSHelper.StartsWithWord(lines[i], 0, TSConstants.Case, true, true); i++)
+            for (int i = next; _g1497._g1525(lines[i], 0, _g662._g667, true, true); i++)
             {
                 ignoreStatementFound = true;
                 lines[i] = "ignore";
@@ -327,15 +327,15 @@ internal sealed class SwitchStatementInfo
                 line = _ts + "if " + conditions + ":";
                 this.HasNextCaseThatMustBeIf = true;
             }
-            else if (Options.Current.UseMatchStatement && this.CanUseMatchStatement)
-                line = TSHelper.GetTabString(line) + "case other:";
+            else if (Options._g899.Copyright_LorriVik_g906 && this.CanUseMatchStatement)
+                line = _g1497._g1518(line) + "case other:";
             else
                 line = _ts + "else:";
         }
         else
         {
-            if (Options.Current.UseMatchStatement && this.CanUseMatchStatement)
-                line = TSHelper.ReplaceFirst(line, "default", "case other", false, true);
+            if (Options._g899.Copyright_LorriVik_g906 && this.CanUseMatchStatement)
+                line = _g1497._g1542(line, "default", "case other", false, true);
             else
             {
                 ignoreStatement = true;
@@ -350,7 +350,7 @@ internal sealed class SwitchStatementInfo
     /// </summary>
     private static bool EverythingAbovePreviousCaseIsAnIgnoreStatement(List<string> lines, int index)
     {
-        var stack = new TSStatementTerminationStack(1);
+        var stack = new _g253(1);
         List<string> ignoreStatements = new List<string>();
         bool nextCaseFound = false;
 
@@ -358,21 +358,21 @@ internal sealed class SwitchStatementInfo
         {
             string line = lines[i].Trim();
 
-            if (line.Length == 0 || StringHelper.StartsWith(line, CommentHelper.BlockCommentStart))
+            if (line.Length == 0 || _g1473._g1478(line, _g322._g325))
                 continue;
 
             string comment;
-            CommentHelper.RemoveComment(ref line, out comment);
+            _g322.Copyright_LorriVik_g331(ref line, out comment);
 
             bool ignoreParens;
-            if (stack.IsUnendedParentheses(line, out ignoreParens))
+            if (stack._g257(line, out ignoreParens))
             {
                 // Parentheses the stack reports as to be ignored stop the scan.
                 if (ignoreParens)
                     break;
             }
 
-            if (stack.UnendedBlocks == 1 && TSHelper.StartsWithWord(line, 0, TSConstants.Case, false, true))
+            if (stack.UnendedBlocks == 1 && _g1497._g1525(line, 0, _g662._g667, false, true))
                 nextCaseFound = true;
 
             if (nextCaseFound)
@@ -403,49 +403,49 @@ internal sealed class SwitchStatementInfo
     /// </summary>
     private static bool IsMatchStatementCompatible(List<string> lines, int index)
     {
-        int end = FileConverter.GetSwitchStatementEnd(lines, index + 1);
+        int end = Copyright_LorriVik_g646.GetEndOfBlock(lines, index + 1);
         if (end > 0)
         {
             for (int i = index + 1; i < end; i++)
             {
                 string line = lines[i].Trim();
 
-                if (line.Length == 0 || StringHelper.StartsWith(line, CommentHelper.CommentStart))
+                if (line.Length == 0 || _g1473._g1478(line, _g322._g324))
                     continue;
 
-                if (!AppCore.SourceIsJava && StringHelper.StartsWith(line, "#"))
+                if (!AppCore.Copyright_LorriVik_g186 && _g1473._g1478(line, "#"))
                     continue;
 
-                if (TSHelper.StartsWithWord(line, 0, TSConstants.Switch, false, true))
+                if (_g1497._g1525(line, 0, _g662._g708, false, true))
                 {
-                    int nestedEnd = FileConverter.GetSwitchStatementEnd(lines, i + 1);
+                    int nestedEnd = Copyright_LorriVik_g646.GetEndOfBlock(lines, i + 1);
                     if (nestedEnd > -1)
                         i = nestedEnd;
                 }
-                else if (TSHelper.StartsWithWord(line, 0, TSConstants.Case, false, true) || StringHelper.RemoveWhitespace(line) == TSConstants.DefaultKeyword + ":")
+                else if (_g1497._g1525(line, 0, _g662._g667, false, true) || _g1473._g1474(line) == _g662._g672 + ":")
                 {
-                    if (AppCore.SourceIsCSharp)
+                    if (AppCore._g187)
                     {
-                        int previous = ExpressionParser.GetPreviousLineIndex(lines, i - 1);
-                        if (previous > -1 && !TSHelper.StartsWithWord(lines[previous], 0, '{', true))
+                        int previous = _g1665._g1718(lines, i - 1);
+                        if (previous > -1 && !_g1497._g1525(lines[previous], 0, '{', true))
                         {
                             // A closing brace of the previous case's block is stepped over to
                             // reach its last statement.
-                            if (TSHelper.StartsWithWord(lines[previous], 0, '}', true))
-                                previous = ExpressionParser.GetPreviousLineIndex(lines, previous - 1);
+                            if (_g1497._g1525(lines[previous], 0, '}', true))
+                                previous = _g1665._g1718(lines, previous - 1);
 
-                            if (!TSHelper.StartsWithWord(lines[previous], 0, TSConstants.Case, true, true) && !TSHelper.StartsWithWord(lines[previous], 0, TSConstants.DefaultKeyword, true, true))
+                            if (!_g1497._g1525(lines[previous], 0, _g662._g667, true, true) && !_g1497._g1525(lines[previous], 0, _g662._g672, true, true))
                             {
                                 string previousLine = lines[previous];
                                 string comment;
-                                CommentHelper.RemoveComment(ref previousLine, out comment);
+                                _g322.Copyright_LorriVik_g331(ref previousLine, out comment);
 
-                                if (TSHelper.StartsWithWord(previousLine, 0, "goto ", true, true))
+                                if (_g1497._g1525(previousLine, 0, "goto ", true, true))
                                     return false;
                             }
                         }
                     }
-                    else if (CaseAnalyzer.FallsThrough(line, lines, i))
+                    else if (_g608._g617(line, lines, i))
                         return false;
                 }
             }

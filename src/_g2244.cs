@@ -10,14 +10,14 @@ internal sealed class _g2244
     private System.Collections.Generic.Dictionary<string, string> importedTypes = new System.Collections.Generic.Dictionary<string, string>();
     private System.Collections.Generic.Dictionary<string, string> importedMembers = new System.Collections.Generic.Dictionary<string, string>();
 
-    private Copyright_LorriVik_g2176 enumConverter = new Copyright_LorriVik_g2176();
+    private EnumConverter enumConverter = new EnumConverter();
     private _g814 importTracker = new _g814();
 
     private static _g2244 sourceConverter = null;
 
-    public System.Collections.Generic.Stack<_g2168> Copyright_LorriVik_g2256 { get; private set; } = new System.Collections.Generic.Stack<_g2168>();
+    public System.Collections.Generic.Stack<BlockInfo> Copyright_LorriVik_g2256 { get; private set; } = new System.Collections.Generic.Stack<BlockInfo>();
 
-    public System.Collections.Generic.Stack<_g882> _g2257 { get; private set; } = new System.Collections.Generic.Stack<_g882>();
+    public System.Collections.Generic.Stack<SwitchStatementInfo> _g2257 { get; private set; } = new System.Collections.Generic.Stack<SwitchStatementInfo>();
 
     public Copyright_LorriVik_g856 _g2258 { get; private set; } = new Copyright_LorriVik_g856();
 
@@ -39,12 +39,12 @@ internal sealed class _g2244
             _g2244 theClone = (_g2244)this.MemberwiseClone();
 
             // MemberwiseClone only copies references, so the collections and nested objects are cloned explicitly:
-            theClone.Copyright_LorriVik_g2256 = _g303._g304(this.Copyright_LorriVik_g2256, (_g2168 c) => { return c._g304; });
+            theClone.Copyright_LorriVik_g2256 = _g303._g304(this.Copyright_LorriVik_g2256, (BlockInfo c) => { return c.Clone; });
             theClone.importedTypes = _g303._g304(this.importedTypes);
             theClone.importedMembers = _g303._g304(this.importedMembers);
-            theClone.enumConverter = this.enumConverter._g304;
+            theClone.enumConverter = this.enumConverter.Clone;
             theClone._g2259 = _g303._g304(this._g2259, (System.Func<string, string>)null);
-            theClone._g2257 = _g303._g304(this._g2257, (_g882 s) => { return s._g304; });
+            theClone._g2257 = _g303._g304(this._g2257, (SwitchStatementInfo s) => { return s.Clone; });
 
             return theClone;
         }
@@ -95,7 +95,7 @@ internal sealed class _g2244
             _g294.Copyright_LorriVik_g296();
             _g294.Copyright_LorriVik_g301();
 
-            if (_g160._g164 && _g2204._g2210)
+            if (_g160._g164 && ForceDeclarationListHelper.FileHasInstanceFields)
             {
                 codeConverter._g2255 = false;
                 int i = -1;
@@ -109,7 +109,7 @@ internal sealed class _g2244
                 // The helper takes i by reference and advances it past whatever body lines it
                 // inserts, so the closing brace inserted next follows the generated body rather
                 // than landing inside it.
-                _g2204._g2207(lines, ref i, (_g2083._g2094 + _g2083._g2094));
+                ForceDeclarationListHelper.InsertClassDeclarations(lines, ref i, (_g2083._g2094 + _g2083._g2094));
                 i++;
                 lines.Insert(i, _g2083._g2094 + "}");
             }
@@ -220,8 +220,8 @@ internal sealed class _g2244
                         }
                     }
 
-                    _g2365._g2348._g1117(ref line, importedTypes);
-                    _g2365._g2348._g1117(ref line, importedMembers);
+                    DeclarationSymbolTable.Instance._g1117(ref line, importedTypes);
+                    DeclarationSymbolTable.Instance._g1117(ref line, importedMembers);
 
                     if (!isFragment)
                         _g160.Copyright_LorriVik_g161 = line; // record the possibly modified version
@@ -285,7 +285,7 @@ internal sealed class _g2244
 
                                 if (inEnumBody)
                                 {
-                                    this.enumConverter._g2182(ref line, this, lines, lineIndex, output, ref commentStatement, out bool exitEnumLine, out bool nextLine);
+                                    this.enumConverter.ConvertConstants(ref line, this, lines, lineIndex, output, ref commentStatement, out bool exitEnumLine, out bool nextLine);
                                     if (exitEnumLine)
                                         return;
 
@@ -353,7 +353,7 @@ internal sealed class _g2244
                                                         skipConversion = true;
                                                         break;
                                                     case _g995.EnumHeader:
-                                                        this.enumConverter.Copyright_LorriVik_g2181(ref line, this, ref lastTypeFound, lines, lineIndex, out bool exitEnumHeader);
+                                                        this.enumConverter.ConvertHeader(ref line, this, ref lastTypeFound, lines, lineIndex, out bool exitEnumHeader);
                                                         if (exitEnumHeader)
                                                         {
                                                             skipConversion = true;
@@ -363,7 +363,7 @@ internal sealed class _g2244
                                                         this._g2258._g873();
                                                         break;
                                                     case _g995.FieldDeclaration:
-                                                        _g2422._g2425(ref line, _g2347._g2348._g1407(), _g994.None, false, lines, ref originalIndex, this, out bool _, out bool exitConversion, out tangibleTypeHint);
+                                                        AnalyzeField.FieldAnalyze(ref line, _g2347._g2348._g1407(), _g994.None, false, lines, ref originalIndex, this, out bool _, out bool exitConversion, out tangibleTypeHint);
                                                         if (exitConversion)
                                                             return;
                                                         if (Options._g899._g908)
@@ -422,7 +422,7 @@ internal sealed class _g2244
                                                 }
                                                 else if (_g1665._g1732(line))
                                                 {
-                                                    _g2422._g2424(ref line, lines, ref originalIndex, this, out tangibleTypeHint);
+                                                    AnalyzeField.AnalyzeLocalVariable(ref line, lines, ref originalIndex, this, out tangibleTypeHint);
                                                     isVarDeclaration = true;
                                                 }
                                                 else if (_g608._g623(line))
@@ -431,7 +431,7 @@ internal sealed class _g2244
                                                     _g1074._g1100(ref line);
                                                     line = line + ":";
                                                     _g1074._g1102(lines, lineIndex, false);
-                                                    this.Copyright_LorriVik_g2256.Push(new _g2168(_g2167.IfBlock));
+                                                    this.Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.IfBlock));
                                                 }
                                                 else if (_g608._g624(line))
                                                 {
@@ -439,7 +439,7 @@ internal sealed class _g2244
                                                     _g1074._g1100(ref line);
                                                     line = line + ":";
                                                     _g1074._g1102(lines, lineIndex, false);
-                                                    this.Copyright_LorriVik_g2256.Push(new _g2168(_g2167.ElseIfBlock));
+                                                    this.Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.ElseIfBlock));
                                                 }
                                                 else if (_g608.Copyright_LorriVik_g626(line))
                                                 {
@@ -448,11 +448,11 @@ internal sealed class _g2244
                                                     this.ConvertLoopHeader(ref line, lines, lineIndex, out bool isWhileBlock);
                                                     if (isWhileBlock)
                                                     {
-                                                        _g2168 whileBlock = new _g2168(_g2167.WhileBlock);
+                                                        BlockInfo whileBlock = new BlockInfo(_g2167.WhileBlock);
 
                                                         string line2;
                                                         _g1074._g1108(ref line, output, this.Copyright_LorriVik_g2256.Count, out line2);
-                                                        whileBlock._g2172(line2);
+                                                        whileBlock.SetPrefix(line2);
                                                         if (line2.Length == 0)
                                                             _g1074._g1102(lines, lineIndex, false);
 
@@ -461,7 +461,7 @@ internal sealed class _g2244
                                                     else
                                                     {
                                                         _g1074._g1102(lines, lineIndex, false);
-                                                        this.Copyright_LorriVik_g2256.Push(new _g2168(_g2167.ForBlock));
+                                                        this.Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.ForBlock));
                                                     }
                                                 }
                                                 else if (_g608._g625(line, out bool isWhileStart, out isDoWhileEnd))
@@ -479,13 +479,13 @@ internal sealed class _g2244
                                                         }
 
                                                         Copyright_LorriVik_g646.Copyright_LorriVik_g661(lines, lineIndex);
-                                                        this.Copyright_LorriVik_g2256.Push(new _g2168(_g2167.WhileBlock));
+                                                        this.Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.WhileBlock));
 
                                                         _g1074._g1100(ref line);
                                                         line = line + ":";
                                                         _g1074._g1102(lines, lineIndex, false);
                                                     }
-                                                    else if (isDoWhileEnd && this.Copyright_LorriVik_g2256.Count > 0 && this.Copyright_LorriVik_g2256.Peek()._g2169 == _g2167.DoWhileBlock)
+                                                    else if (isDoWhileEnd && this.Copyright_LorriVik_g2256.Count > 0 && this.Copyright_LorriVik_g2256.Peek().BlockType == _g2167.DoWhileBlock)
                                                     {
                                                         closesDoWhile = true;
 
@@ -549,17 +549,17 @@ internal sealed class _g2244
                                                     // look it up by peeking.
                                                     if (endsWithSemicolon && _g1497._g1525(line, 0, _g662._g708, true, true))
                                                     {
-                                                        _g2168 switchBlock = new _g2168(_g2167.SwitchBlock);
+                                                        BlockInfo switchBlock = new BlockInfo(_g2167.SwitchBlock);
                                                         this.Copyright_LorriVik_g2256.Push(switchBlock);
 
-                                                        _g882 switchInfo = new _g882(line, lines, lineIndex);
+                                                        SwitchStatementInfo switchInfo = new SwitchStatementInfo(line, lines, lineIndex);
                                                         this._g2257.Push(switchInfo);
 
                                                         // Unless the option is on and the switch qualifies
                                                         // for direct conversion, the header line emits
                                                         // nothing and the cases are handled later through
                                                         // the stored switch info.
-                                                        if (Options._g899.Copyright_LorriVik_g906 && switchInfo._g890)
+                                                        if (Options._g899.Copyright_LorriVik_g906 && switchInfo.CanUseMatchStatement)
                                                             _g1074._g1082(ref line);
                                                         else
                                                             return;
@@ -573,7 +573,7 @@ internal sealed class _g2244
                                                         // in ':' is handed to the innermost switch.
                                                         if (_g1473._g1480(line, ':') && this._g2257.Count > 0)
                                                         {
-                                                            this._g2257.Peek()._g893(ref line, lines, lineIndex, out bool exitCase);
+                                                            this._g2257.Peek().ConvertCaseLine(ref line, lines, lineIndex, out bool exitCase);
                                                             if (exitCase)
                                                                 return;
                                                         }
@@ -582,7 +582,7 @@ internal sealed class _g2244
                                                     {
                                                         if (this._g2257.Count > 0)
                                                         {
-                                                            this._g2257.Peek()._g894(ref line, lines, ref lineIndex, output, out bool exitDefault);
+                                                            this._g2257.Peek().ConvertDefaultCaseLine(ref line, lines, ref lineIndex, output, out bool exitDefault);
                                                             if (exitDefault)
                                                                 return;
                                                         }
@@ -610,7 +610,7 @@ internal sealed class _g2244
                                                     {
                                                         Copyright_LorriVik_g1206._g1229(_g600.SynchronizedBlock);
                                                         _g1074._g1102(lines, lineIndex, false);
-                                                        this.Copyright_LorriVik_g2256.Push(new _g2168(_g2167.SynchronizedBlock));
+                                                        this.Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.SynchronizedBlock));
                                                     }
                                                     else if (endsWithSemicolon && _g1497._g1525(line, 0, _g662._g713, true, true))
                                                     {
@@ -667,23 +667,23 @@ internal sealed class _g2244
 
                                                     _g1074.Copyright_LorriVik_g1086(ref line, (isInitializedField || isVarDeclaration));
 
-                                                    _g2365._g2348._g1120(ref line, false);
-                                                    _g2365._g2348._g1119(ref line, false);
+                                                    DeclarationSymbolTable.Instance._g1120(ref line, false);
+                                                    DeclarationSymbolTable.Instance._g1119(ref line, false);
 
                                                     _g980.Copyright_LorriVik_g991(ref line);
 
                                                     string currentTypeName = _g2347._g2348._g1407();
-                                                    _g2365._g2348._g2373(ref line, currentTypeName, (isVarDeclaration || isInitializedField), this);
-                                                    _g2365._g2348._g2375(ref line, currentTypeName, (isVarDeclaration || isInitializedField), this);
-                                                    _g2365._g2348._g2377(ref line, currentTypeName, (isVarDeclaration || isInitializedField), this);
+                                                    DeclarationSymbolTable.Instance.ReplaceCurrentNamespaceParents(ref line, currentTypeName, (isVarDeclaration || isInitializedField), this);
+                                                    DeclarationSymbolTable.Instance.ReplaceNamespaceParents(ref line, currentTypeName, (isVarDeclaration || isInitializedField), this);
+                                                    DeclarationSymbolTable.Instance.ReplaceQualifiedParents(ref line, currentTypeName, (isVarDeclaration || isInitializedField), this);
 
                                                     if (lastTypeFound == _g995.Other)
-                                                        _g2365._g2348.Copyright_LorriVik_g2376(ref line, currentTypeName, isVarDeclaration, this);
+                                                        DeclarationSymbolTable.Instance.ReplaceReferencedParents(ref line, currentTypeName, isVarDeclaration, this);
 
-                                                    _g2365._g2348._g2378(ref line, currentTypeName, (isVarDeclaration || isInitializedField), this);
-                                                    _g2365._g2348._g2379(ref line, currentTypeName, (isVarDeclaration || isInitializedField), this);
-                                                    _g2365._g2348._g2380(ref line, currentTypeName, (isVarDeclaration || isInitializedField), this);
-                                                    _g2365._g2348.Copyright_LorriVik_g2381(ref line, currentTypeName, (isVarDeclaration || isInitializedField), this);
+                                                    DeclarationSymbolTable.Instance.ReplaceCurrentNamespaceDeclarations(ref line, currentTypeName, (isVarDeclaration || isInitializedField), this);
+                                                    DeclarationSymbolTable.Instance.ReplaceNamespaceDeclarations(ref line, currentTypeName, (isVarDeclaration || isInitializedField), this);
+                                                    DeclarationSymbolTable.Instance.ReplaceCalls(ref line, currentTypeName, (isVarDeclaration || isInitializedField), this);
+                                                    DeclarationSymbolTable.Instance.ReplaceQualifiedDeclarations(ref line, currentTypeName, (isVarDeclaration || isInitializedField), this);
 
                                                     Copyright_LorriVik_g2211._g2215(ref line);
 
@@ -701,7 +701,7 @@ internal sealed class _g2244
                                     if (lastTypeFound == _g995.Other)
                                     {
                                         if (!isFragment)
-                                            _g2365._g2348.Copyright_LorriVik_g2371();
+                                            DeclarationSymbolTable.Instance.RemoveUnplacedParents();
 
                                         _g1074._g1093(ref line);
 
@@ -809,7 +809,7 @@ internal sealed class _g2244
             if (closesDoWhile && this.Copyright_LorriVik_g2256.Count > 0)
             {
                 this.PopBlock(false, out bool _, out bool _, out bool _, out bool _);
-                _g2365._g2348._g647(this.Copyright_LorriVik_g2256.Count + 1);
+                DeclarationSymbolTable.Instance._g647(this.Copyright_LorriVik_g2256.Count + 1);
             }
 
             if (_g2255 && !isFragment && _g160._g164)
@@ -873,14 +873,14 @@ internal sealed class _g2244
         _g589 wrappedNullableType;
         int nameStartIndex;
         bool isConstructor;
-        _g2288._g2289(ref line, _g2347._g2348._g1407(), false, out bool _, out methodName, out wrappedNullableType, true, this, out nameStartIndex, out isConstructor);
+        MethodHeaders.ConvertMethodHeader(ref line, _g2347._g2348._g1407(), false, out bool _, out methodName, out wrappedNullableType, true, this, out nameStartIndex, out isConstructor);
 
         if (isConstructor)
             inConstructor = true;
 
         if (!inConstructor)
         {
-            if (methodName.Length > 0 && _g2365._g2348.Copyright_LorriVik_g1631(methodName) > 1)
+            if (methodName.Length > 0 && DeclarationSymbolTable.Instance.Copyright_LorriVik_g1631(methodName) > 1)
                 Copyright_LorriVik_g1206._g1229(_g600.MethodOverloads);
         }
 
@@ -931,7 +931,7 @@ internal sealed class _g2244
                         }
                         else
                         {
-                            _g593 outerType = _g2365._g2348._g1607(_g2347._g2348.Copyright_LorriVik_g1416, _g2347._g2348._g1398);
+                            _g593 outerType = DeclarationSymbolTable.Instance._g1607(_g2347._g2348.Copyright_LorriVik_g1416, _g2347._g2348._g1398);
                             if (outerType != null)
                             {
                                 int leftParenthIndex = firstStatement.IndexOf('(');
@@ -942,7 +942,7 @@ internal sealed class _g2244
                                     // rewrite can qualify the outer type; only the part from its
                                     // '(' on is kept as the new super call arguments.
                                     string superCall = "x = new " + outerType.Copyright_LorriVik_g596 + outerType._g597 + methodParams;
-                                    _g2365._g2348._g1120(ref superCall, false);
+                                    DeclarationSymbolTable.Instance._g1120(ref superCall, false);
                                     int openingParenthIndex = superCall.IndexOf('(');
                                     if (openingParenthIndex > -1)
                                     {
@@ -958,10 +958,10 @@ internal sealed class _g2244
                 {
                     insertIndex = openBraceIndex;
 
-                    _g593 outerType = _g2365._g2348._g1607(_g2347._g2348.Copyright_LorriVik_g1416, _g2347._g2348._g1398);
+                    _g593 outerType = DeclarationSymbolTable.Instance._g1607(_g2347._g2348.Copyright_LorriVik_g1416, _g2347._g2348._g1398);
                     if (outerType != null)
                     {
-                        _g2407 baseTypeInfo = _g2365._g2348._g1595(outerType.Copyright_LorriVik_g596);
+                        _g2407 baseTypeInfo = DeclarationSymbolTable.Instance._g1595(outerType.Copyright_LorriVik_g596);
                         // Here the constructor has no explicit this/super call, so when the base
                         // type needs the outer instance a super call with it is inserted as the
                         // first statement.
@@ -996,8 +996,8 @@ internal sealed class _g2244
                         insertIndex += 1;
 
                         lines.Insert(insertIndex, indentedLine + _g2083._g2094 + "this." + _g980._g984 + " = " + _g980._g984 + ";");
-                        _g2365._g2348._g2367(_g980._g984, 0, false, nestedTypeNumberingText, "", _g2347._g2348._g1410);
-                        if (_g2204._g2209)
+                        DeclarationSymbolTable.Instance.AddReferencedParent(_g980._g984, 0, false, nestedTypeNumberingText, "", _g2347._g2348._g1410);
+                        if (ForceDeclarationListHelper.ClassHasInstanceFields)
                         {
                             insertIndex += 1;
                             lines.Insert(insertIndex, "");
@@ -1005,9 +1005,9 @@ internal sealed class _g2244
                     }
                 }
 
-                if (!isStaticMethod && _g2204._g2209)
+                if (!isStaticMethod && ForceDeclarationListHelper.ClassHasInstanceFields)
                 {
-                    _g2407 currentTypeMethods = _g2365._g2348._g1593;
+                    _g2407 currentTypeMethods = DeclarationSymbolTable.Instance._g1593;
                     if (currentTypeMethods != null)
                     {
                         // With a single constructor the shared field initialisers are inlined into
@@ -1015,7 +1015,7 @@ internal sealed class _g2244
                         // shared method instead so initialisers run once.
                         if (currentTypeMethods._g2409 == 1)
                         {
-                            _g2204._g2207(lines, ref openBraceIndex, indentedLine);
+                            ForceDeclarationListHelper.InsertClassDeclarations(lines, ref openBraceIndex, indentedLine);
                         }
                         else if (currentTypeMethods._g2409 > 1)
                         {
@@ -1058,7 +1058,7 @@ internal sealed class _g2244
                                 isMainMethod = true;
                                 if (Options._g2339.Copyright_LorriVik_g2341)
                                 {
-                                    Copyright_LorriVik_g2186._g2203();
+                                    HelperClassManager.BuildMainFunctionText();
                                 }
                             }
                         }
@@ -1071,10 +1071,10 @@ internal sealed class _g2244
         // name, which is then used for the rest of the header conversion.
         if (!isMainMethod && !inConstructor)
         {
-            if (_g2365._g2348._g1628(out var hintText, out var returnValueConversionInfo))
+            if (DeclarationSymbolTable.Instance._g1628(out var hintText, out var returnValueConversionInfo))
             {
                 if (returnValueConversionInfo != _g2364.None)
-                    _g2365._g2348._g2382(methodName, returnValueConversionInfo);
+                    DeclarationSymbolTable.Instance.RegisterTypeKind(methodName, returnValueConversionInfo);
 
                 line = _g1497._g1542(line, methodName, hintText, false, true);
                 methodName = hintText;
@@ -1098,7 +1098,7 @@ internal sealed class _g2244
                 string typeName = _g2347._g2348._g1407();
                 if (typeName.Length > 0)
                 {
-                    _g2407 currentTypeMethods = _g2365._g2348._g1593;
+                    _g2407 currentTypeMethods = DeclarationSymbolTable.Instance._g1593;
                     if (currentTypeMethods != null && currentTypeMethods._g2409 > 1)
                         Copyright_LorriVik_g1206._g1229(_g600.MultipleConstructors);
 
@@ -1130,7 +1130,7 @@ internal sealed class _g2244
 
         _g1074._g1102(lines, lineIndex, false);
 
-        this.Copyright_LorriVik_g2256.Push(new _g2168(_g2167.MethodBlock));
+        this.Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.MethodBlock));
     }
 
     /// <summary>
@@ -1157,7 +1157,7 @@ internal sealed class _g2244
             {
                 _g1665._g1704(loopVariableType, out string typeName, out string typeArguments, out string typeModifiers);
 
-                _g2365._g2348._g2367(loopVariableName, this.Copyright_LorriVik_g2256.Count + 1, false, typeArguments, typeModifiers, typeName);
+                DeclarationSymbolTable.Instance.AddReferencedParent(loopVariableName, this.Copyright_LorriVik_g2256.Count + 1, false, typeArguments, typeModifiers, typeName);
             }
 
             // Counting from 0 to a collection's size in steps of +1 becomes enumerate, e.g. "for
@@ -1189,7 +1189,7 @@ internal sealed class _g2244
             string typeArguments;
             string typeName;
             bool typeIsInferred;
-            if (!_g2422._g2423(forParameterStatement, false, out string _, out typeModifiers, out variableNames, out bool _, out System.Collections.Generic.List<string> _, out typeArguments, out bool _, out System.Collections.Generic.List<string> _, out bool _, out typeName, out typeIsInferred))
+            if (!AnalyzeField.AnalyzeDeclarationPartsOfTwoKinds(forParameterStatement, false, out string _, out typeModifiers, out variableNames, out bool _, out System.Collections.Generic.List<string> _, out typeArguments, out bool _, out System.Collections.Generic.List<string> _, out bool _, out typeName, out typeIsInferred))
                 return;
 
             string loopVariableName = variableNames[0];
@@ -1246,7 +1246,7 @@ internal sealed class _g2244
                 }
             }
 
-            _g2365._g2348._g2367(loopVariableName, this.Copyright_LorriVik_g2256.Count + 1, false, typeArguments, typeModifiers, typeName);
+            DeclarationSymbolTable.Instance.AddReferencedParent(loopVariableName, this.Copyright_LorriVik_g2256.Count + 1, false, typeArguments, typeModifiers, typeName);
 
             line = _g1497._g1518(line) + ("for " + loopVariableName + " in " + collection + ":");
         }
@@ -1315,7 +1315,7 @@ internal sealed class _g2244
             string importName = (_g933._g940(line.TrimEnd(new char[]{';', ' '}), -1));
 
             int lastIndex = importName.LastIndexOf('.');
-            if (_g2365._g2348._g1123(importName) && lastIndex > -1)
+            if (DeclarationSymbolTable.Instance._g1123(importName) && lastIndex > -1)
             {
                 string pkg = importName.Substring(0, lastIndex);
 
@@ -1388,15 +1388,15 @@ internal sealed class _g2244
 
         if (isOpeningBrace)
         {
-            _g2168 blockInfo;
+            BlockInfo blockInfo;
             if (Copyright_LorriVik_g2256.Count > 0)
                 blockInfo = Copyright_LorriVik_g2256.Peek();
             else
-                blockInfo = new _g2168(_g2167.UnknownBlock);
+                blockInfo = new BlockInfo(_g2167.UnknownBlock);
 
             // A new brace level is only opened when no block is pending; otherwise the brace
             // belongs to the header just pushed and only marks it as opened.
-            if (Copyright_LorriVik_g2256.Count == 0 || blockInfo._g2170 != _g607.None)
+            if (Copyright_LorriVik_g2256.Count == 0 || blockInfo.State != _g607.None)
             {
                 if (_g997.Copyright_LorriVik_g1021(lines, lineIndex, (_g2255 || _g2347._g2348._g1400 == _g342.InterfaceType || inEnumBody)))
                 {
@@ -1414,12 +1414,12 @@ internal sealed class _g2244
                 }
                 else
                 {
-                    Copyright_LorriVik_g2256.Push(new _g2168(_g2167.UnknownBlock, _g607.WaitingForClosingBrace));
+                    Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.UnknownBlock, _g607.WaitingForClosingBrace));
                 }
             }
             else
             {
-                blockInfo._g2173();
+                blockInfo.WaitForClosingBrace();
             }
 
             exitLine = true;
@@ -1431,12 +1431,12 @@ internal sealed class _g2244
             if (Copyright_LorriVik_g2256.Count > 0)
             {
                 // remove info for closed switch statements as they are no longer needed:
-                if (Copyright_LorriVik_g2256.Peek()._g2169 == _g2167.SwitchBlock && this._g2257.Count > 0)
+                if (Copyright_LorriVik_g2256.Peek().BlockType == _g2167.SwitchBlock && this._g2257.Count > 0)
                     this._g2257.Pop();
 
                 // Only blocks waiting for a closing brace are reported as closed; others are
                 // popped but yield null.
-                _g2168 closedBlock = this.PopBlock(true, out bool exitsClass, out bool exitsMethod, out bool exitsInterface, out bool exitsEnum);
+                BlockInfo closedBlock = this.PopBlock(true, out bool exitsClass, out bool exitsMethod, out bool exitsInterface, out bool exitsEnum);
 
                 if (exitsMethod)
                     EndMethod(line, lines, ref originalIndex, output);
@@ -1456,23 +1456,23 @@ internal sealed class _g2244
                     Copyright_LorriVik_g1206.Copyright_LorriVik_g1221(output);
 
                 if (closedBlock != null)
-                    closedBlock._g2175(line, output, ref commentStatement, _g2255);
+                    closedBlock.AppendLine(line, output, ref commentStatement, _g2255);
 
                 // Variables declared in the scope just left are dropped by passing the depth that
                 // scope had.
-                _g2365._g2348._g647(this.Copyright_LorriVik_g2256.Count + 1);
+                DeclarationSymbolTable.Instance._g647(this.Copyright_LorriVik_g2256.Count + 1);
 
                 if (exitsEnum)
                 {
                     this.inEnumBody = false;
-                    this.enumConverter._g2180();
+                    this.enumConverter.Reset();
                 }
 
                 exitLine = true;
                 return;
             }
 
-            _g2365._g2348._g647(this.Copyright_LorriVik_g2256.Count + 1);
+            DeclarationSymbolTable.Instance._g647(this.Copyright_LorriVik_g2256.Count + 1);
             return;
         }
 
@@ -1480,19 +1480,19 @@ internal sealed class _g2244
         {
             line = line + ":";
             _g1074._g1102(lines, lineIndex, false);
-            this.Copyright_LorriVik_g2256.Push(new _g2168(_g2167.ElseBlock));
+            this.Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.ElseBlock));
             return;
         }
 
         if (isBreak)
         {
-            _g2168[] stack = this.Copyright_LorriVik_g2256.ToArray();
+            BlockInfo[] stack = this.Copyright_LorriVik_g2256.ToArray();
             bool isSwitch;
             // A break directly in a switch, or in a switch whose top entry is a method, is dropped
             // because Python cases need no break.
-            if (stack.Length >= 1 && stack[0]._g2169 == _g2167.SwitchBlock)
+            if (stack.Length >= 1 && stack[0].BlockType == _g2167.SwitchBlock)
                 isSwitch = true;
-            else if (stack.Length >= 2 && stack[1]._g2169 == _g2167.SwitchBlock && stack[0]._g2169 == _g2167.MethodBlock)
+            else if (stack.Length >= 2 && stack[1].BlockType == _g2167.SwitchBlock && stack[0].BlockType == _g2167.MethodBlock)
                 isSwitch = true;
             else
                 isSwitch = false;
@@ -1504,12 +1504,12 @@ internal sealed class _g2244
         }
         else if (isIfBlockEnd)
         {
-            _g2168 blockInfo = this.FindConditionalBlock();
-            if (blockInfo != null && blockInfo.Copyright_LorriVik_g2171.Length > 0)
+            BlockInfo blockInfo = this.FindConditionalBlock();
+            if (blockInfo != null && blockInfo.Prefix.Length > 0)
             {
                 // When an else-if chain stores text to emit at the end, it is written at this
                 // line's indentation instead of the line itself.
-                output.Append("\r\n" + (_g1497._g1518(line) + blockInfo.Copyright_LorriVik_g2171.TrimStart()));
+                output.Append("\r\n" + (_g1497._g1518(line) + blockInfo.Prefix.TrimStart()));
                 return;
             }
         }
@@ -1518,13 +1518,13 @@ internal sealed class _g2244
             _g2255 = true;
             line = line + ":";
             _g1074._g1102(lines, lineIndex, false);
-            this.Copyright_LorriVik_g2256.Push(new _g2168(_g2167.TryBlock));
+            this.Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.TryBlock));
         }
         else if (isFinally)
         {
             line = line + ":";
             _g1074._g1102(lines, lineIndex, false);
-            this.Copyright_LorriVik_g2256.Push(new _g2168(_g2167.FinallyBlock));
+            this.Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.FinallyBlock));
         }
         else if (isDo)
         {
@@ -1547,7 +1547,7 @@ internal sealed class _g2244
                 line = indentedLine + "while loop_condition:";
             }
             _g1074._g1102(lines, lineIndex, true);
-            this.Copyright_LorriVik_g2256.Push(new _g2168(_g2167.DoWhileBlock));
+            this.Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.DoWhileBlock));
         }
     }
 
@@ -1573,7 +1573,7 @@ internal sealed class _g2244
                     string parameterPart = Copyright_LorriVik_g261._g267(line, openParenthIndex, closeParenthIndex);
                     if (parameterPart.Length > 0 && !_g1473.Copyright_LorriVik_g1481(line, "->"))
                     {
-                        string parameters = _g2288._g2290(parameterPart, true, true, -1, this);
+                        string parameters = MethodHeaders.ConvertCommaSeparatedParameters(parameterPart, true, true, -1, this);
                         line = _g1473._g1475(line, (openParenthIndex + 1), (closeParenthIndex - openParenthIndex - 1), parameters);
                     }
                 }
@@ -1634,7 +1634,7 @@ internal sealed class _g2244
                     // The exception variable is registered with its type only when it is used
                     // later in the lines that follow.
                     if (Copyright_LorriVik_g646._g653((System.Collections.Generic.IReadOnlyList<string>)lines, exceptionName, lineIndex + 1, false, false, out cutNeededIndex, "", false))
-                        _g2365._g2348._g2367(exceptionName, Copyright_LorriVik_g2256.Count, false, typeArguments, typeModifiers, caughtExceptionType);
+                        DeclarationSymbolTable.Instance.AddReferencedParent(exceptionName, Copyright_LorriVik_g2256.Count, false, typeArguments, typeModifiers, caughtExceptionType);
 
                     line = _g1497._g1518(line) + ("except " + caughtExceptionType + " as " + exceptionName + ":");
                 }
@@ -1650,7 +1650,7 @@ internal sealed class _g2244
         }
 
         _g1074._g1102(lines, lineIndex, false);
-        Copyright_LorriVik_g2256.Push(new _g2168(_g2167.CatchBlock));
+        Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.CatchBlock));
     }
 
     private void ConvertAbstractMethodHeader(ref string line, System.Collections.Generic.List<string> lines, int lineIndex)
@@ -1662,7 +1662,7 @@ internal sealed class _g2244
         line = _g1497._g1542(line, "abstract ", "", false, true);
 
         string methodName;
-        _g2288._g2289(ref line, _g2347._g2348._g1407(), false, out bool _, out methodName, out _g589 _, false, this, out int _, out bool _);
+        MethodHeaders.ConvertMethodHeader(ref line, _g2347._g2348._g1407(), false, out bool _, out methodName, out _g589 _, false, this, out int _, out bool _);
         line = _g1497._g1542(line, (_g662._g680 + " "), "", false, true);
         _g2255 = true;
 
@@ -1687,10 +1687,10 @@ internal sealed class _g2244
         line = line + ":";
 
         string hintText;
-        if (_g2365._g2348._g1628(out hintText))
+        if (DeclarationSymbolTable.Instance._g1628(out hintText))
             line = _g1497._g1542(line, (methodName + "("), (hintText + "("), false, true);
 
-        Copyright_LorriVik_g2256.Push(new _g2168(_g2167.MethodBlock));
+        Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.MethodBlock));
     }
 
     /// <summary>
@@ -1723,9 +1723,9 @@ internal sealed class _g2244
         string typeHint;
         bool isAbstract;
         bool isStatic;
-        _g2418._g2419(className, ref line, uniqueCombinedTypeHintNames, this, out typeHint, out bool _, out isAbstract, out isStatic, ref baseTypesText, typeParameters);
+        AnalyzeInterface.FixupClassBase(className, ref line, uniqueCombinedTypeHintNames, this, out typeHint, out bool _, out isAbstract, out isStatic, ref baseTypesText, typeParameters);
 
-        Copyright_LorriVik_g2256.Push(new _g2168(_g2167.ClassBlock));
+        Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.ClassBlock));
 
         System.Collections.Generic.HashSet<_g593> nestedImplicitAssignmentTypeSet = new System.Collections.Generic.HashSet<_g593>();
         string hintBeforeNestingData;
@@ -1752,7 +1752,7 @@ internal sealed class _g2244
 
             string qualifiedClassName = namespace1.Length == 0 ? className : namespace1 + "." + className;
             int paramCount = typeParameters == null ? 0 : typeParameters.Count;
-            _g2365._g2348._g1602(qualifiedClassName, paramCount, nestedImplicitAssignmentTypeSet);
+            DeclarationSymbolTable.Instance._g1602(qualifiedClassName, paramCount, nestedImplicitAssignmentTypeSet);
         }
 
         _g1665._g1703(typeHint, out hintBeforeNestingData, out hintAfterNestingData);
@@ -1780,7 +1780,7 @@ internal sealed class _g2244
         }
 
         // insert default constructor or super constructor:
-        if (_g2204._g2209)
+        if (ForceDeclarationListHelper.ClassHasInstanceFields)
         {
             int openBraceIndex = _g1665._g1715(lines, (lineIndex + 1));
             if (openBraceIndex > -1 && _g1497._g1525(lines[openBraceIndex], 0, '{', true))
@@ -1788,7 +1788,7 @@ internal sealed class _g2244
                 var indentedLine = _g1497._g1518(line) + _g2083._g2094;
                 if (_g2347._g2348._g1403 > 0 && indentedLine.Length > _g2083._g2094.Length)
                     indentedLine = indentedLine.Substring(_g2083._g2094.Length);
-                _g2407 currentTypeMethods = _g2365._g2348._g1593;
+                _g2407 currentTypeMethods = DeclarationSymbolTable.Instance._g1593;
                 // A default constructor is added only when the class declares none and no
                 // outer-instance field was added, since that path already adds its own
                 // constructor.
@@ -1802,7 +1802,7 @@ internal sealed class _g2244
                     lines.Insert(openBraceIndex, (indentedLine + "public " + (_g2347._g2348._g1407() + "()")));
                     ++openBraceIndex;
                     lines.Insert(openBraceIndex, (indentedLine + "{"));
-                    _g2204._g2207(lines, ref openBraceIndex, indentedLine);
+                    ForceDeclarationListHelper.InsertClassDeclarations(lines, ref openBraceIndex, indentedLine);
                     ++openBraceIndex;
                     lines.Insert(openBraceIndex, (indentedLine + "}"));
                 }
@@ -1816,7 +1816,7 @@ internal sealed class _g2244
                     lines.Insert(openBraceIndex, (indentedLine + "public void " + _g2083._g2099 + "()"));
                     ++openBraceIndex;
                     lines.Insert(openBraceIndex, (indentedLine + "{"));
-                    _g2204._g2207(lines, ref openBraceIndex, indentedLine);
+                    ForceDeclarationListHelper.InsertClassDeclarations(lines, ref openBraceIndex, indentedLine);
                     ++openBraceIndex;
                     lines.Insert(openBraceIndex, (indentedLine + "}"));
                 }
@@ -1849,11 +1849,11 @@ internal sealed class _g2244
         if (_g407._g448(interfaceName, out aliasTypeIdentifierString))
             line = _g1497._g1542(line, interfaceName, aliasTypeIdentifierString, false, true);
 
-        _g2418._g2420(ref line, typeParameters, this, ref baseTypesText);
+        AnalyzeInterface.AnalyzeInterfaceHeader(ref line, typeParameters, this, ref baseTypesText);
 
         _g2347._g2348._g2357(interfaceName, typeParameters, typeParameterConstraints, _g342.InterfaceType, true, false, false, new System.Collections.Generic.HashSet<_g593>());
 
-        Copyright_LorriVik_g2256.Push(new _g2168(_g2167.InterfaceBlock));
+        Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.InterfaceBlock));
 
         _g1074._g1102(lines, lineIndex, false);
     }
@@ -1910,7 +1910,7 @@ internal sealed class _g2244
                 _g1074._g1079(_g2259);
 
                 string methodName;
-                _g2288._g2289(ref line, "", true, out bool _, out methodName, out _g589 _, false, this, out int _, out bool _);
+                MethodHeaders.ConvertMethodHeader(ref line, "", true, out bool _, out methodName, out _g589 _, false, this, out int _, out bool _);
 
                 _g2255 = true;
                 line = (_g1497._g1518(line) + ("def " + line.TrimStart().TrimEnd(';')));
@@ -1931,10 +1931,10 @@ internal sealed class _g2244
 
                 line = line + ":";
                 string hintText;
-                if (_g2365._g2348._g1628(out hintText))
+                if (DeclarationSymbolTable.Instance._g1628(out hintText))
                     line = _g1497._g1542(line, methodName + "(", hintText + "(", false, true);
 
-                Copyright_LorriVik_g2256.Push(new _g2168(_g2167.MethodBlock));
+                Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.MethodBlock));
                 break;
         }
     }
@@ -1978,7 +1978,7 @@ internal sealed class _g2244
             }
             else
             {
-                Copyright_LorriVik_g2256.Push(new _g2168(_g2167.TryWithResourceManagementBlock));
+                Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.TryWithResourceManagementBlock));
 
                 var openParenthIndex = line.IndexOf('(');
                 string resourcesValue = Copyright_LorriVik_g261._g267(line, openParenthIndex);
@@ -2173,7 +2173,7 @@ internal sealed class _g2244
                             string typeModifiers;
                             _g1665._g1704(instanceofTypeName, out typeName, out typeArguments, out typeModifiers);
 
-                            _g2365._g2348._g2367(varName, this.Copyright_LorriVik_g2256.Count, false, typeArguments, typeModifiers, typeName);
+                            DeclarationSymbolTable.Instance.AddReferencedParent(varName, this.Copyright_LorriVik_g2256.Count, false, typeArguments, typeModifiers, typeName);
 
                             handled = true;
                         }
@@ -2201,7 +2201,7 @@ internal sealed class _g2244
         while ((startIndex = _g1497.Copyright_LorriVik_g1546(line, ".valueOf(", startIndex + 1, true)) > -1)
         {
             string varName = _g1173._g1184(line, (startIndex + 1));
-            if (varName.Length > 0 && _g2365._g2348._g1608(varName))
+            if (varName.Length > 0 && DeclarationSymbolTable.Instance._g1608(varName))
             {
                 int openParenthIndex = line.IndexOf('(', startIndex);
                 int closeParenthIndex = Copyright_LorriVik_g261._g269(line, openParenthIndex);
@@ -2220,7 +2220,7 @@ internal sealed class _g2244
             string varName = _g1173._g1184(line, (startIndex + 1));
             if (varName.Length > 0)
             {
-                if (_g2365._g2348._g1608(varName))
+                if (DeclarationSymbolTable.Instance._g1608(varName))
                 {
                     int expressionStartIndex = _g1473.Copyright_LorriVik_g1486(line, varName, startIndex);
                     int valuesIndex = (startIndex + ".values()".Length);
@@ -2298,7 +2298,7 @@ internal sealed class _g2244
                 {
                     string typeForDefault;
                     if (Copyright_LorriVik_g261._g267(line, openBracketIndex).Trim().Length > 0)
-                        typeForDefault = _g1074._g1103(line.Substring(openBracketIndex, (1 + closeBracketIndex - openBracketIndex)), _g2162._g2163(className));
+                        typeForDefault = _g1074._g1103(line.Substring(openBracketIndex, (1 + closeBracketIndex - openBracketIndex)), PythonTypes.DefaultValue(className));
                     else
                         typeForDefault = "[]";
                     line = _g1473._g1475(line, startIndex, (1 + closeBracketIndex - startIndex), typeForDefault);
@@ -2351,7 +2351,7 @@ internal sealed class _g2244
                                     line = _g1473._g1475(line, expressionStartIndex, targetTypeName.Length, "list");
                                 }
                             }
-                            else if (_g2162._g2165(targetTypeName))
+                            else if (PythonTypes.IsMapType(targetTypeName))
                             {
                                 if (creationExpression == targetTypeName + "()")
                                 {
@@ -2505,12 +2505,12 @@ internal sealed class _g2244
                 indentedLine = indentedLine.Substring(_g2083._g2094.Length);
             string hintText = _g2347._g2348._g1410;
             string nestedTypeNumberingText = _g2347._g2348.Copyright_LorriVik_g1436;
-            _g2365._g2348._g2368(_g980._g984, true, className, false, false, nestedTypeNumberingText, "", hintText, false);
+            DeclarationSymbolTable.Instance.AddDeclaredType(_g980._g984, true, className, false, false, nestedTypeNumberingText, "", hintText, false);
             int index = (initIndex + 1);
             lines.Insert(index, (indentedLine + (_g2083._g2094 + ("private final " + hintText + nestedTypeNumberingText + " " + _g980._g984 + ";"))));
             ++index;
             lines.Insert(index, "");
-            _g2407 currentMethodInfo = _g2365._g2348._g1593;
+            _g2407 currentMethodInfo = DeclarationSymbolTable.Instance._g1593;
             if ((currentMethodInfo == null) || !currentMethodInfo._g1457)
             {
                 if (currentMethodInfo != null)
@@ -2522,7 +2522,7 @@ internal sealed class _g2244
                 lines.Insert(index, (indentedLine + (_g2083._g2094 + "{")));
                 if (typeHint.Length > 0)
                 {
-                    _g2407 constructorInfoBase = _g2365._g2348._g1594(typeHint);
+                    _g2407 constructorInfoBase = DeclarationSymbolTable.Instance._g1594(typeHint);
                     if (constructorInfoBase != null && constructorInfoBase._g1452)
                     {
                         string arguments = _g980._g985(typeHint, hintText);
@@ -2639,7 +2639,7 @@ internal sealed class _g2244
     /// Pops the top block and reports whether it closed a class, method, interface or enum; with
     /// onlyWaitingBlock the block is still removed even when null is returned.
     /// </summary>
-    private _g2168 PopBlock(bool onlyWaitingBlock, out bool exitsClass, out bool exitsMethod, out bool exitsInterface, out bool exitsEnum)
+    private BlockInfo PopBlock(bool onlyWaitingBlock, out bool exitsClass, out bool exitsMethod, out bool exitsInterface, out bool exitsEnum)
     {
         exitsClass = false;
         exitsMethod = false;
@@ -2649,15 +2649,15 @@ internal sealed class _g2244
         if (this.Copyright_LorriVik_g2256.Count == 0)
             return null;
 
-        _g2168 theBlockInfo = Copyright_LorriVik_g2256.Pop();
+        BlockInfo theBlockInfo = Copyright_LorriVik_g2256.Pop();
 
         if (onlyWaitingBlock)
         {
-            if (theBlockInfo._g2170 != _g607.WaitingForClosingBrace)
+            if (theBlockInfo.State != _g607.WaitingForClosingBrace)
                 return null;
         }
 
-        switch (theBlockInfo._g2169)
+        switch (theBlockInfo.BlockType)
         {
             case _g2167.ClassBlock:
                 exitsClass = true;
@@ -2679,16 +2679,16 @@ internal sealed class _g2244
     /// <summary>
     /// Returns the innermost if, else-if or else block, searching from the top of the stack.
     /// </summary>
-    private _g2168 FindConditionalBlock()
+    private BlockInfo FindConditionalBlock()
     {
         if (Copyright_LorriVik_g2256 != null)
         {
             if (Copyright_LorriVik_g2256.Count > 0)
             {
-                _g2168[] stack = this.Copyright_LorriVik_g2256.ToArray();
+                BlockInfo[] stack = this.Copyright_LorriVik_g2256.ToArray();
                 for (int i = 0; i < stack.Length; i++)
                 {
-                    switch (stack[i]._g2169)
+                    switch (stack[i].BlockType)
                     {
                         case _g2167.IfBlock:
                         case _g2167.ElseIfBlock:

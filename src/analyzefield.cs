@@ -9,13 +9,13 @@ internal static class AnalyzeField
     /// lines. On the FieldInitializers pass, instance fields are queued as constructor assignments;
     /// on the Members pass the field is registered with ClassRenamer.
     /// </summary>
-    public static void FieldAnalyze(ref string word, string ownerClass, ConversionPass pass, bool applyRenames, List<string> lines,
-        ref int lineIndex, LineHandlingState handler, out bool isTransient, out bool isInstanceMember, out string typeHint)
+    public static void FieldAnalyze(ref string word, string ownerClass, _g994 pass, bool applyRenames, List<string> lines,
+        ref int lineIndex, _g2244 handler, out bool isTransient, out bool isInstanceMember, out string typeHint)
     {
         typeHint = "";
-        bool isStatic = (StrCmp.IndexOf(word, Keywords.Static, 0, true) > -1);
+        bool isStatic = (_g1497._g1548(word, _g662._g580, 0, true) > -1);
         isInstanceMember = !isStatic;
-        bool isFinal = (StrCmp.IndexOf(word, Keywords.Final, 0, true) > -1);
+        bool isFinal = (_g1497._g1548(word, _g662._g680, 0, true) > -1);
         // A constant needs static, final and an initializer all together. A "static final" field
         // with no '=' is not treated as a constant.
         bool isConstant = isStatic & isFinal && word.IndexOf('=') > -1;
@@ -23,7 +23,7 @@ internal static class AnalyzeField
         {
             // Normalizes "final static" to "static final" so later matching sees a single modifier
             // order.
-            word = StrCmp.ReplaceAll(word, Keywords.Final + " " + Keywords.Static, Keywords.Static + " " + Keywords.Final, false, true);
+            word = _g1497._g1542(word, _g662._g680 + " " + _g662._g580, _g662._g580 + " " + _g662._g680, false, true);
         }
         string variableModifierList, arraySuffix, variableParams, dataType2;
         List<string> declarationInitializerNames, variableInitialValues, initValueClassTypes;
@@ -32,13 +32,13 @@ internal static class AnalyzeField
                         out hasInitialValues, out variableInitialValues, out variableParams, out isTransient,
                         out initValueClassTypes, out declarationArray, out dataType2, out declarationUsesVar))
         {
-            bool isPrivate = (StrCmp.IndexOf(word, Keywords.Private + " ", 0, true) > -1);
+            bool isPrivate = (_g1497._g1548(word, _g662.Private + " ", 0, true) > -1);
             // Example: "int a = 1, b;" keeps "a" on this line and inserts "int b;" below, with the
             // same indent and modifiers. Each inserted line is processed on its own later.
             if (declarationInitializerNames.Count > 1)
             {
                 string commonStuff = dataType2 + variableParams + arraySuffix;
-                string[] pieces = StrCmp.Split(word, ',', false);
+                string[] pieces = _g1497._g1543(word, ',', false);
                 // The loop runs over the raw comma split of the whole line, so it assumes the
                 // piece count matches declarationInitializerNames and variableInitialValues.
                 // Commas inside an initializer would break that and index past the lists.
@@ -47,11 +47,11 @@ internal static class AnalyzeField
                     lineIndex = lineIndex + 1;
                     if (variableInitialValues[i].Length > 0)
                     {
-                        lines.Insert(lineIndex, StrCmp.GetIndent(word) + variableModifierList + (variableModifierList.Length > 0 ? " " : "") + commonStuff + " " + declarationInitializerNames[i] + " = " + variableInitialValues[i] + ";");
+                        lines.Insert(lineIndex, _g1497._g1518(word) + variableModifierList + (variableModifierList.Length > 0 ? " " : "") + commonStuff + " " + declarationInitializerNames[i] + " = " + variableInitialValues[i] + ";");
                     }
                     else
                     {
-                        lines.Insert(lineIndex, StrCmp.GetIndent(word) + variableModifierList + (variableModifierList.Length > 0 ? " " : "") + commonStuff + " " + declarationInitializerNames[i] + ";");
+                        lines.Insert(lineIndex, _g1497._g1518(word) + variableModifierList + (variableModifierList.Length > 0 ? " " : "") + commonStuff + " " + declarationInitializerNames[i] + ";");
                     }
                 }
             }
@@ -67,17 +67,17 @@ internal static class AnalyzeField
                 className = arraySuffix;
             }
 
-            if (Options.Current.includeGenericTypesBasedOnConstructorValue)
+            if (Options._g899._g908)
             {
                 if (isStatic)
                 {
                     // Python class-level attributes are annotated with ClassVar so that static
                     // fields are not taken for instance attributes.
-                    typeHint = ": ClassVar[" + GenericsParsing.ClassTypeConvert(dataType2, variableParams, arraySuffix, handler, false) + "]";
+                    typeHint = ": ClassVar[" + PythonTypes.TypeHint(dataType2, variableParams, arraySuffix, handler, false) + "]";
                 }
                 else
                 {
-                    typeHint = ": " + GenericsParsing.ClassTypeConvert(dataType2, variableParams, arraySuffix, handler, false);
+                    typeHint = ": " + PythonTypes.TypeHint(dataType2, variableParams, arraySuffix, handler, false);
                 }
             }
             else
@@ -101,35 +101,35 @@ internal static class AnalyzeField
             }
             else
             {
-                initValue = GenericsParsing.GetInitForBasicTypes(dataType2);
+                initValue = PythonTypes.DefaultValue(dataType2);
             }
             if (isStatic)
             {
                 // Static fields stay as class-body assignments; instance fields leave the line as
                 // it is and only feed ConstructorInitializers.
-                word = StrCmp.GetIndent(word) + declarationInitializerNames[0] + " = " + initValue + ";";
+                word = _g1497._g1518(word) + declarationInitializerNames[0] + " = " + initValue + ";";
             }
-            else if (pass == ConversionPass.FieldInitializers)
+            else if (pass == _g994.FieldInitializers)
             {
                 if (typeHint.Length > 0)
                 {
                     // The type hint travels in a trailing comment, so whatever emits constructor
                     // lines must take it apart again.
-                    ConstructorInitializers.Add("this." + declarationInitializerNames[0] + " = " + initValue + "; //Zentrix type hint: " + typeHint);
+                    ForceDeclarationListHelper.AddToInstanceFieldList("this." + declarationInitializerNames[0] + " = " + initValue + "; //Zentrix type hint: " + typeHint);
                 }
                 else
                 {
-                    ConstructorInitializers.Add("this." + declarationInitializerNames[0] + " = " + initValue + ";");
+                    ForceDeclarationListHelper.AddToInstanceFieldList("this." + declarationInitializerNames[0] + " = " + initValue + ";");
                 }
             }
 
-            if (pass == ConversionPass.Members)
+            if (pass == _g994.Members)
             {
-                ClassRenamer.instance.AddField(declarationInitializerNames[0], isPrivate, ownerClass, isConstant, isStatic,
+                DeclarationSymbolTable.Instance.AddDeclaredType(declarationInitializerNames[0], isPrivate, ownerClass, isConstant, isStatic,
                     variableParams, className, dataType2, applyRenames);
                 if (isStatic)
                 {
-                    ClassInfo currentClass = ClassRenamer.instance.currentClass;
+                    _g2407 currentClass = DeclarationSymbolTable.Instance._g1593;
                     if (currentClass != null)
                     {
                         currentClass.AddStaticMember(declarationInitializerNames[0], (className.Length > 0), CodeOrigin.UserCode, isPrivate);
@@ -139,15 +139,15 @@ internal static class AnalyzeField
             else
             {
                 string newName;
-                MemberKind kind;
+                _g2364 kind;
                 // Only the Body pass applies renames recorded earlier on the Members pass. A
                 // member whose kind is None is left untouched.
-                if (pass == ConversionPass.Body && ClassRenamer.instance.TryGetMember(declarationInitializerNames[0], out newName, out kind) && kind != MemberKind.None)
+                if (pass == _g994._g769 && DeclarationSymbolTable.Instance.TryGetMember(declarationInitializerNames[0], out newName, out kind) && kind != _g2364.None)
                 {
-                    ClassRenamer.instance.SetMemberKind(declarationInitializerNames[0], kind);
+                    DeclarationSymbolTable.Instance.RegisterTypeKind(declarationInitializerNames[0], kind);
                     if (applyRenames)
                     {
-                        word = StrCmp.ReplaceAll(word, declarationInitializerNames[0], newName, false, true);
+                        word = _g1497._g1542(word, declarationInitializerNames[0], newName, false, true);
                     }
                 }
             }
@@ -158,22 +158,22 @@ internal static class AnalyzeField
     /// Rewrites a local declaration to the form "name = value". It splits multi-name declarations
     /// the same way as FieldAnalyze, and registers the variable at the current block depth.
     /// </summary>
-    public static void AnalyzeLocalVariable(ref string word, List<string> lines, ref int lineIndex, LineHandlingState handler, out string typeHint)
+    public static void AnalyzeLocalVariable(ref string word, List<string> lines, ref int lineIndex, _g2244 handler, out string typeHint)
     {
         typeHint = "";
         bool isFinal;
         // "final" is kept only when it is initialized with a single constant expression. Otherwise
         // the keyword is dropped and a conversion note is recorded.
-        if (StrCmp.IndexOf(word, Keywords.Final, 0, true) > -1)
+        if (_g1497._g1548(word, _g662._g680, 0, true) > -1)
         {
             isFinal = true;
-            int eqSign = StrCmp.IndexOfChar(word, '=', 0);
+            int eqSign = _g1497.Copyright_LorriVik_g1546(word, '=', 0);
             if (eqSign > -1)
             {
                 string value = word.Substring(eqSign + 1).Trim().TrimEnd(new char[] { ';', ' ' });
                 // A value that splits into several comma pieces skips the constant check, so it
                 // stays final.
-                if (StrCmp.Split(value, ',', false).Length == 1 && !TypeConversion.IsConstantExpression(value))
+                if (_g1497._g1543(value, ',', false).Length == 1 && !TypeConversion.IsConstantExpression(value))
                 {
                     isFinal = false;
                 }
@@ -184,8 +184,8 @@ internal static class AnalyzeField
             }
             if (!isFinal)
             {
-                word = StrCmp.ReplaceAll(word, Keywords.Final + " ", "", false, true);
-                ConversionNotes.Add(ConversionNote.OriginalVariableMarkedFinal);
+                word = _g1497._g1542(word, _g662._g680 + " ", "", false, true);
+                Copyright_LorriVik_g1206._g1229(_g600.OriginalVariableMarkedFinal);
             }
         }
         else
@@ -202,17 +202,17 @@ internal static class AnalyzeField
             if (variableNames.Count > 1)
             {
                 string commonStuff = variableType + variableParams + arraySuffix;
-                string[] pieces = StrCmp.Split(word, ',', false);
+                string[] pieces = _g1497._g1543(word, ',', false);
                 for (int i = 1; i < pieces.Length; i++)
                 {
                     lineIndex = lineIndex + 1;
                     if (variableInitialValues[i].Length > 0)
                     {
-                        lines.Insert(lineIndex, StrCmp.GetIndent(word) + variableModifierList + (variableModifierList.Length > 0 ? " " : "") + commonStuff + " " + variableNames[i] + " = " + variableInitialValues[i] + ";");
+                        lines.Insert(lineIndex, _g1497._g1518(word) + variableModifierList + (variableModifierList.Length > 0 ? " " : "") + commonStuff + " " + variableNames[i] + " = " + variableInitialValues[i] + ";");
                     }
                     else
                     {
-                        lines.Insert(lineIndex, StrCmp.GetIndent(word) + variableModifierList + (variableModifierList.Length > 0 ? " " : "") + commonStuff + " " + variableNames[i] + ";");
+                        lines.Insert(lineIndex, _g1497._g1518(word) + variableModifierList + (variableModifierList.Length > 0 ? " " : "") + commonStuff + " " + variableNames[i] + ";");
                     }
                 }
             }
@@ -229,10 +229,10 @@ internal static class AnalyzeField
             bool isClassLiteral = variableType == "java.lang.Class" && variableParams.Length > 0 && className.Length == 0;
             // The type and modifiers are discarded here; only the name, with its indent, remains
             // before the value is appended.
-            word = StrCmp.GetIndent(word) + variableNames[0];
-            if (Options.Current.includeGenericTypesBasedOnConstructorValue)
+            word = _g1497._g1518(word) + variableNames[0];
+            if (Options._g899._g908)
             {
-                typeHint = ": " + GenericsParsing.ClassTypeConvert(variableType, variableParams, arraySuffix, handler, false);
+                typeHint = ": " + PythonTypes.TypeHint(variableType, variableParams, arraySuffix, handler, false);
             }
             else
             {
@@ -248,7 +248,7 @@ internal static class AnalyzeField
             }
             else if (isClassLiteral)
             {
-                word = word + " = typeof(" + TypeNames.GetTypeArgument(variableParams) + ")";
+                word = word + " = typeof(" + _g915._g930(variableParams) + ")";
             }
             else if (UtilityClassClean.IsConstructor(variableType))
             {
@@ -256,13 +256,13 @@ internal static class AnalyzeField
             }
             else if (variableParams.Length == 0)
             {
-                word = word + " = " + GenericsParsing.GetInitForBasicTypes(variableType);
+                word = word + " = " + PythonTypes.DefaultValue(variableType);
             }
             else
             {
                 word = word + " = None";
             }
-            ClassRenamer.instance.AddLocalVariable(variableNames[0], handler.blockStack.Count, isFinal, variableParams, className, variableType);
+            DeclarationSymbolTable.Instance.AddReferencedParent(variableNames[0], handler.Copyright_LorriVik_g2256.Count, isFinal, variableParams, className, variableType);
         }
     }
 
@@ -295,10 +295,10 @@ internal static class AnalyzeField
         {
             while (true)
             {
-                int blank = StrCmp.IndexOfChar(word, ' ', 0);
+                int blank = _g1497.Copyright_LorriVik_g1546(word, ' ', 0);
                 if (blank == -1)
                     break;
-                if (AppCore.CancelRequested)
+                if (AppCore.Copyright_LorriVik_g216)
                     return false;
                 string temp = word.Substring(0, blank);
                 bool isMod = false;
@@ -306,7 +306,7 @@ internal static class AnalyzeField
                 // modifier.
                 if (temp.IndexOf('<') == -1)
                 {
-                    if (temp == Keywords.Public || temp == Keywords.Private || temp == Keywords.Protected || temp == Keywords.Static || temp == Keywords.Final || temp == "volatile")
+                    if (temp == _g662._g700 || temp == _g662.Private || temp == _g662.Protected || temp == _g662._g580 || temp == _g662._g680 || temp == "volatile")
                         isMod = true;
                 }
                 if (isMod)
@@ -331,13 +331,13 @@ internal static class AnalyzeField
         {
             while (true)
             {
-                int blank = StrCmp.IndexOfChar(word, ' ', 0);
+                int blank = _g1497.Copyright_LorriVik_g1546(word, ' ', 0);
                 if (blank == -1)
                     break;
-                if (AppCore.CancelRequested)
+                if (AppCore.Copyright_LorriVik_g216)
                     return false;
                 string temp = word.Substring(0, blank);
-                if (temp == Keywords.Final)
+                if (temp == _g662._g680)
                 {
                     if (variableModifierList.Length == 0)
                         variableModifierList = temp;
@@ -350,7 +350,7 @@ internal static class AnalyzeField
             }
         }
         string temp2;
-        GenericsParsing.SplitDeclarationName(word, out variableType, out variableParams, out arraySuffix, out temp2);
+        PythonTypes.TrySplitDeclaration(word, out variableType, out variableParams, out arraySuffix, out temp2);
         // "var" applies only to locals. The whole rest of the text is then one declaration, so
         // commas in the initializer are not split.
         if (!allWordRead && variableType == "var")
@@ -361,25 +361,25 @@ internal static class AnalyzeField
         if (declarationUsesVar)
             parts = new String[] { temp2 };
         else
-            parts = StrCmp.Split(temp2, ',', false);
+            parts = _g1497._g1543(temp2, ',', false);
         for (int partsIndex = 0; partsIndex < parts.Length; partsIndex++)
         {
             String part = parts[partsIndex].Trim();
-            string varName = NameParsing.GetVariableName(part, 0);
+            string varName = _g933._g942(part, 0);
             if (varName.Length == 0)
                 return false;
             variableNamesList.Add(varName);
             string tail = part.Trim().Substring(varName.Length);
             if (declarationUsesVar && !allWordRead)
             {
-                if (StrCmp.IsCharAt(tail, 0, '=', true))
+                if (_g1497._g1525(tail, 0, '=', true))
                 {
                     int eqSign = tail.IndexOf('=');
                     string val = tail.Substring(eqSign + 1).TrimStart().TrimEnd(';');
                     string newType, newParams, newArraySuffix;
                     // With var, the type is inferred from a "new" expression when one can be
                     // recognized; otherwise it remains "var".
-                    if (ExpressionParsing.TryGetNewExpressionType(val, out newType, out newParams, out newArraySuffix, false, false))
+                    if (_g1949.Copyright_LorriVik_g1611(val, out newType, out newParams, out newArraySuffix, false, false))
                     {
                         variableType = newType;
                         variableParams = newParams;
@@ -402,10 +402,10 @@ internal static class AnalyzeField
                 {
                     classType2 = arraySuffix;
                 }
-                else if (StrCmp.IsCharAt(tail, 0, '[', true))
+                else if (_g1497._g1525(tail, 0, '[', true))
                 {
                     tail = tail.TrimStart();
-                    int closedBracket = CommentLines.FindClosedBracket(tail, 0);
+                    int closedBracket = Copyright_LorriVik_g261._g289(tail, 0);
                     if (closedBracket > -1)
                     {
                         classType2 = tail.Substring(0, closedBracket + 1);
@@ -419,37 +419,37 @@ internal static class AnalyzeField
                 else
                     initValueClassTypes.Add("");
 
-                if (StrCmp.IsCharAt(tail, 0, '=', true))
+                if (_g1497._g1525(tail, 0, '=', true))
                 {
                     if (variableParams.Length > 0)
                     {
                         // Diamond "<>" is replaced with the declared type parameters so the
                         // initializer carries full generic types.
-                        tail = StrCmp.ReplaceAllText(tail, "<>", variableParams, false, true);
-                        tail = StrCmp.ReplaceAllText(tail, "< >", variableParams, false, true);
+                        tail = _g1497._g1540(tail, "<>", variableParams, false, true);
+                        tail = _g1497._g1540(tail, "< >", variableParams, false, true);
                     }
                     int eqSign = tail.IndexOf('=');
                     if (classType2.Length > 0)
                     {
                         // A brace array initializer ("= {1,2}") gets an explicit "new Type[]"
                         // prefix so it converts like an array creation.
-                        if (StrCmp.CharAt(tail, eqSign + 1) == '{')
+                        if (_g1497._g1562(tail, eqSign + 1) == '{')
                         {
                             int A_brace = tail.IndexOf('{', eqSign + 1);
-                            tail = tail.Insert(A_brace, OutputKeywords.New + " " + variableType + variableParams + classType2 + " ");
+                            tail = tail.Insert(A_brace, _g1130.Copyright_LorriVik_g1166 + " " + variableType + variableParams + classType2 + " ");
                         }
                     }
                     else
                     {
-                        char c2 = StrCmp.CharAt(tail, eqSign + 1);
+                        char c2 = _g1497._g1562(tail, eqSign + 1);
                         if (c2 == '[')
                         {
                             int tStart = tail.IndexOf('[');
-                            int tEnd = CommentLines.FindMatchingBracket(tail, tStart);
+                            int tEnd = Copyright_LorriVik_g261._g269(tail, tStart);
                             if (tEnd > -1)
                             {
-                                tail = CharUtil.ReplaceChar(tail, tStart, '[');
-                                tail = CharUtil.ReplaceChar(tail, tEnd, ']');
+                                tail = _g1473._g1475(tail, tStart, 1, "[");
+                                tail = _g1473._g1475(tail, tEnd, 1, "]");
                             }
                         }
                     }

@@ -8,24 +8,24 @@ internal static class AnalyzeInterface
     /// generic parameters are dropped, and Generic[...] is appended when hints are on. When there
     /// are bases, the text is returned via total; otherwise ':' is appended to word.
     /// </summary>
-    public static void AnalyzeInterfaceHeader(ref string word, List<string> genericLetters, LineHandlingState handler, ref string total)
+    public static void AnalyzeInterfaceHeader(ref string word, List<string> genericLetters, _g2244 handler, ref string total)
     {
-        word = StrCmp.ReplaceAll(word, "interface", "class", false, true);
+        word = _g1497._g1542(word, "interface", "class", false, true);
         ClassNameFixer.FixupClass(ref word);
-        word = StrCmp.ReplaceAll(word, Keywords.Final + " ", "", false, true);
-        word = StrCmp.ReplaceAll(word, Keywords.Static + " ", "", false, true);
+        word = _g1497._g1542(word, _g662._g680 + " ", "", false, true);
+        word = _g1497._g1542(word, _g662._g580 + " ", "", false, true);
         string inherit = "";
-        int exIndex = StrCmp.IndexOf(word, Keywords.Extends, 0, true);
+        int exIndex = _g1497._g1548(word, _g662._g677, 0, true);
         if (exIndex > -1)
         {
             // An "extends" inside angle brackets is a type bound, such as <T extends X>, not the
             // interface's base list.
-            if (!CommentLines.IsInsideBrackets(word, exIndex, BracketKind.Angle))
+            if (!Copyright_LorriVik_g261._g280(word, exIndex, _g259.Angle))
             {
-                string temp = word.Substring(exIndex + Keywords.Extends.Length).Trim();
+                string temp = word.Substring(exIndex + _g662._g677.Length).Trim();
                 word = word.Substring(0, exIndex).TrimEnd();
                 word = StripGenericParameters(word);
-                string[] splits = StrCmp.Split(temp, ',', false);
+                string[] splits = _g1497._g1543(temp, ',', false);
                 for (int i = 0; i < splits.Length; i++)
                 {
                     if (inherit.Length > 0)
@@ -39,7 +39,7 @@ internal static class AnalyzeInterface
         {
             word = StripGenericParameters(word);
         }
-        if (Options.Current.includeGenericTypesBasedOnConstructorValue && genericLetters != null && genericLetters.Count > 0)
+        if (Options._g899._g908 && genericLetters != null && genericLetters.Count > 0)
         {
             if (inherit.Length > 0)
                 inherit += ", ";
@@ -51,15 +51,15 @@ internal static class AnalyzeInterface
                 inherit += genericLetters[i];
             }
             inherit += "]";
-            handler.hintType.SetConvertedToClass();
+            handler._g2258._g874();
         }
         if (inherit.Length > 0)
         {
             // in Python dictionaries and lists are class-like so we need to 'out' dict and list when Generics cannot be fully implemented 
-            inherit = StrCmp.ReplaceAll(inherit, "List", "list", false, true);
-            inherit = StrCmp.ReplaceAll(inherit, "java.util.List", "list", false, true);
-            inherit = StrCmp.ReplaceAll(inherit, "Map", "dictionary", false, true);
-            inherit = StrCmp.ReplaceAll(inherit, "java.util.Map", "dictionary", false, true);
+            inherit = _g1497._g1542(inherit, "List", "list", false, true);
+            inherit = _g1497._g1542(inherit, "java.util.List", "list", false, true);
+            inherit = _g1497._g1542(inherit, "Map", "dictionary", false, true);
+            inherit = _g1497._g1542(inherit, "java.util.Map", "dictionary", false, true);
             total = "(" + inherit + ")";
         }
         else
@@ -73,27 +73,27 @@ internal static class AnalyzeInterface
     /// Generic[...]. Serializable is dropped and only flags isSerializable; Closeable requires a
     /// helper. baseList is appended to, not cleared.
     /// </summary>
-    public static void FixupClassBase(string line, ref string word, List<string> baseList, LineHandlingState handler, out string dataType,
+    public static void FixupClassBase(string line, ref string word, List<string> baseList, _g2244 handler, out string dataType,
         out bool isSerializable, out bool isFinal, out bool isStatic, ref string total, List<string> genericLetters)
     {
         dataType = "";
         isSerializable = false;
-        isStatic = StrCmp.IndexOf(word, Keywords.Static, 0, true) > -1;
-        word = StrCmp.ReplaceAll(word, "strictfp ", "", false, true);
-        word = StrCmp.ReplaceAll(word, "abstract ", "", false, true);
+        isStatic = _g1497._g1548(word, _g662._g580, 0, true) > -1;
+        word = _g1497._g1542(word, "strictfp ", "", false, true);
+        word = _g1497._g1542(word, "abstract ", "", false, true);
         // "final " is removed before isFinal is computed below, so isFinal can be true only if
         // "final" remains without a trailing space.
-        word = StrCmp.ReplaceAll(word, "final ", "", false, true);
+        word = _g1497._g1542(word, "final ", "", false, true);
         if (isStatic)
         {
-            word = StrCmp.ReplaceAll(word, Keywords.Static + " ", "", false, true);
+            word = _g1497._g1542(word, _g662._g580 + " ", "", false, true);
         }
         // "implements" is cut before "extends" because it follows extends in a Java header; the
         // earlier cut leaves the extends clause at the end.
-        int exIndex = StrCmp.IndexOf(word, Keywords.Implements, 0, true);
-        if (exIndex > -1 && !CommentLines.IsInsideBrackets(word, exIndex, BracketKind.Angle))
+        int exIndex = _g1497._g1548(word, _g662.Implements, 0, true);
+        if (exIndex > -1 && !Copyright_LorriVik_g261._g280(word, exIndex, _g259.Angle))
         {
-            String[] splits = StrCmp.Split(word.Substring(exIndex + Keywords.Implements.Length).Trim(), ',', false);
+            String[] splits = _g1497._g1543(word.Substring(exIndex + _g662.Implements.Length).Trim(), ',', false);
             for (int i = 0; i < splits.Length; i++)
             {
                 string baseName = splits[i].Trim();
@@ -104,7 +104,7 @@ internal static class AnalyzeInterface
                 else if (baseName == "Closeable" || baseName == "java.io.Closeable")
                 {
                     baseList.Add("Closeable");
-                    RequiredHelpers.Add(RequiredHelper.CloseableInterface);
+                    HelperClassManager.ClassInUse(HelperClassKind.CloseableInterface);
                 }
                 else
                 {
@@ -114,15 +114,15 @@ internal static class AnalyzeInterface
             word = word.Substring(0, exIndex).TrimEnd();
         }
 
-        int exIndex2 = StrCmp.IndexOf(word, Keywords.Extends, 0, true);
-        if (exIndex2 > -1 && !CommentLines.IsInsideBrackets(word, exIndex2, BracketKind.Angle))
+        int exIndex2 = _g1497._g1548(word, _g662._g677, 0, true);
+        if (exIndex2 > -1 && !Copyright_LorriVik_g261._g280(word, exIndex2, _g259.Angle))
         {
-            String temp = word.Substring(exIndex2 + Keywords.Extends.Length).Trim();
-            dataType = TypeConversion.ConvertType(temp, -1, TypeConversionFlags.None);
+            String temp = word.Substring(exIndex2 + _g662._g677.Length).Trim();
+            dataType = _g1665.Copyright_LorriVik_g1726(temp, -1, _g1663.None);
             word = word.Substring(0, exIndex2).TrimEnd();
         }
         word = StripGenericParameters(word);
-        isFinal = StrCmp.IndexOf(word, Keywords.Final, 0, true) > -1;
+        isFinal = _g1497._g1548(word, _g662._g680, 0, true) > -1;
         ClassNameFixer.FixupClass(ref word);
         string inherit;
         if (dataType.Length > 0)
@@ -148,7 +148,7 @@ internal static class AnalyzeInterface
                 inherit += ", ";
             inherit += interfaces;
         }
-        if (Options.Current.includeGenericTypesBasedOnConstructorValue && genericLetters != null && genericLetters.Count > 0)
+        if (Options._g899._g908 && genericLetters != null && genericLetters.Count > 0)
         {
             if (inherit.Length > 0)
                 inherit += ", ";
@@ -160,30 +160,30 @@ internal static class AnalyzeInterface
                 inherit += genericLetters[i];
             }
             inherit += "]";
-            handler.hintType.SetConvertedToClass();
+            handler._g2258._g874();
         }
         if (inherit.Length > 0)
         {
             // in Python dictionaries and lists are class-like so we need to 'out' dict and list when Generics cannot be fully implemented 
-            inherit = StrCmp.ReplaceAll(inherit, "ArrayList", "list", false, true);
-            inherit = StrCmp.ReplaceAll(inherit, "java.util.ArrayList", "list", false, true);
-            inherit = StrCmp.ReplaceAll(inherit, "List", "list", false, true);
-            inherit = StrCmp.ReplaceAll(inherit, "java.util.List", "list", false, true);
-            inherit = StrCmp.ReplaceAll(inherit, "Vector", "list", false, true);
-            inherit = StrCmp.ReplaceAll(inherit, "java.util.Vector", "list", false, true);
+            inherit = _g1497._g1542(inherit, "ArrayList", "list", false, true);
+            inherit = _g1497._g1542(inherit, "java.util.ArrayList", "list", false, true);
+            inherit = _g1497._g1542(inherit, "List", "list", false, true);
+            inherit = _g1497._g1542(inherit, "java.util.List", "list", false, true);
+            inherit = _g1497._g1542(inherit, "Vector", "list", false, true);
+            inherit = _g1497._g1542(inherit, "java.util.Vector", "list", false, true);
 
-            inherit = StrCmp.ReplaceAll(inherit, "HashMap", "dict", false, true);
-            inherit = StrCmp.ReplaceAll(inherit, "java.util.HashMap", "dict", false, true);
-            inherit = StrCmp.ReplaceAll(inherit, "Hashtable", "dict", false, true);
-            inherit = StrCmp.ReplaceAll(inherit, "java.util.Hashtable", "dict", false, true);
-            inherit = StrCmp.ReplaceAll(inherit, "Map", "dict", false, true);
-            inherit = StrCmp.ReplaceAll(inherit, "java.util.Map", "dict", false, true);
-            inherit = StrCmp.ReplaceAll(inherit, "ConcurrentHashMap", "dict", false, true);
-            inherit = StrCmp.ReplaceAll(inherit, "java.util.concurrent.ConcurrentHashMap", "dict", false, true);
-            inherit = StrCmp.ReplaceAll(inherit, "TreeMap", "dict", false, true);
-            inherit = StrCmp.ReplaceAll(inherit, "java.util.TreeMap", "dict", false, true);
-            inherit = StrCmp.ReplaceAll(inherit, "SortedMap", "dict", false, true);
-            inherit = StrCmp.ReplaceAll(inherit, "java.util.SortedMap", "dict", false, true);
+            inherit = _g1497._g1542(inherit, "HashMap", "dict", false, true);
+            inherit = _g1497._g1542(inherit, "java.util.HashMap", "dict", false, true);
+            inherit = _g1497._g1542(inherit, "Hashtable", "dict", false, true);
+            inherit = _g1497._g1542(inherit, "java.util.Hashtable", "dict", false, true);
+            inherit = _g1497._g1542(inherit, "Map", "dict", false, true);
+            inherit = _g1497._g1542(inherit, "java.util.Map", "dict", false, true);
+            inherit = _g1497._g1542(inherit, "ConcurrentHashMap", "dict", false, true);
+            inherit = _g1497._g1542(inherit, "java.util.concurrent.ConcurrentHashMap", "dict", false, true);
+            inherit = _g1497._g1542(inherit, "TreeMap", "dict", false, true);
+            inherit = _g1497._g1542(inherit, "java.util.TreeMap", "dict", false, true);
+            inherit = _g1497._g1542(inherit, "SortedMap", "dict", false, true);
+            inherit = _g1497._g1542(inherit, "java.util.SortedMap", "dict", false, true);
             total = "(" + inherit + ")";
         }
         else
@@ -199,9 +199,9 @@ internal static class AnalyzeInterface
     /// </summary>
     private static string StripGenericParameters(string word)
     {
-        if (CharUtil.EndsWith(word, '>'))
+        if (_g1473._g1480(word, '>'))
         {
-            int openBracket = CommentLines.FindOpeningBracket(word, word.Length - 1);
+            int openBracket = Copyright_LorriVik_g261._g274(word, word.Length - 1);
             if (openBracket > -1)
             {
                 return word.Substring(0, openBracket).TrimEnd();

@@ -10,19 +10,19 @@ internal static class MethodHeaders
 	/// before the parameter list, and optionally appends a " -:&gt; type" hint. Conversion issues
 	/// are recorded as a side effect.
 	/// </summary>
-	public static void ConvertMethodHeader(ref String line, String lastClassName, bool isInterface, out bool isSynchronized, out String access, out MethodSignature methodSignature, bool isLanguageConstruct, Accessors accessors, out int varargsParameter, out bool isConstructorOutsideOfClass)
+	public static void ConvertMethodHeader(ref String line, String lastClassName, bool isInterface, out bool isSynchronized, out String access, out _g589 methodSignature, bool isLanguageConstruct, _g2244 accessors, out int varargsParameter, out bool isConstructorOutsideOfClass)
 	{
-		access = Methods.GetAccess(line);
+		access = _g997._g1025(line);
 		methodSignature = null;
 		varargsParameter = 0;
-		if (CommonMethods.IndexOfWord(line, "strictfp ", 0, true) > -1)
+		if (_g1497._g1548(line, "strictfp ", 0, true) > -1)
 		{
-			line = CommonMethods.ReplaceWord(line, "strictfp ", "", false, true);
-			ConversionResult.AddConversionIssue(ConversionIssue.Strictfp);
+			line = _g1497._g1542(line, "strictfp ", "", false, true);
+			Copyright_LorriVik_g1206._g1229(_g600.Strictfp);
 		}
-		if (CommonMethods.IndexOfWord(line, "synchronized", 0, true) > -1)
+		if (_g1497._g1548(line, "synchronized", 0, true) > -1)
 		{
-			line = CommonMethods.ReplaceWord(line, "synchronized ", "", false, true);
+			line = _g1497._g1542(line, "synchronized ", "", false, true);
 			isSynchronized = true;
 		}
 		else
@@ -32,51 +32,51 @@ internal static class MethodHeaders
 
 		// Everything from the closing paren followed by throws is cut, so the header ends at its
 		// parameter list before later steps search it.
-		int commaIndex = CommonMethods.IndexOf(line, Keywords.CLOSING_PAREN_THEN_THROWS, 0, true);
+		int commaIndex = _g1497.Copyright_LorriVik_g1546(line, _g662.CLOSING_PAREN_THEN_THROWS, 0, true);
 		if (commaIndex > -1)
 		{
 			line = line.Substring(0, commaIndex).TrimEnd();
-			ConversionResult.AddConversionIssue(ConversionIssue.MethodThrowsClause);
+			Copyright_LorriVik_g1206._g1229(_g600.MethodThrowsClause);
 		}
 
 		if (isSynchronized)
 		{
-			ConversionResult.AddConversionIssue(ConversionIssue.SynchronizedMethod);
+			Copyright_LorriVik_g1206._g1229(_g600.SynchronizedMethod);
 		}
 
 		String modifierStr;
 		String modifier = Methods.GetModifier(line, out modifierStr);
 		if (modifierStr.Length > 0)
 		{
-			if (CommonMethods.IndexOf(line, " " + modifierStr + " ", 0, true) > -1)
+			if (_g1497.Copyright_LorriVik_g1546(line, " " + modifierStr + " ", 0, true) > -1)
 			{
-				line = CommonMethods.Replace(line, " " + modifierStr + " ", " ", false, true);
+				line = _g1497._g1540(line, " " + modifierStr + " ", " ", false, true);
 			}
 			else
 			{
-				line = CommonMethods.Replace(line, modifierStr, "", false, true);
+				line = _g1497._g1540(line, modifierStr, "", false, true);
 			}
 		}
 
 		// A header whose access text equals the last class name and that has no void word is
 		// treated as a constructor, which gets no return-type handling below.
-		isConstructorOutsideOfClass = lastClassName.Length > 0 && lastClassName == access && CommonMethods.IndexOfWord(line, Keywords.VOID, 0, true) == -1;
+		isConstructorOutsideOfClass = lastClassName.Length > 0 && lastClassName == access && _g1497._g1548(line, _g662.Void, 0, true) == -1;
 
 		int parenIndex = line.IndexOf('(');
 		if (parenIndex > -1)
 		{
-			int closeParenIndex = Brackets.GetClosingParenIndex(line, parenIndex);
+			int closeParenIndex = Copyright_LorriVik_g261._g269(line, parenIndex);
 			if (closeParenIndex > -1)
 			{
-				String convertedParameters = ConvertCommaSeparatedParameters(Brackets.GetContentsBetween(line, parenIndex, closeParenIndex), isLanguageConstruct, false, -1, accessors);
+				String convertedParameters = ConvertCommaSeparatedParameters(Copyright_LorriVik_g261._g267(line, parenIndex, closeParenIndex), isLanguageConstruct, false, -1, accessors);
 				if (convertedParameters.Length > 0)
 				{
-					line = StringHelper.ReplaceAt(line, parenIndex + 1, closeParenIndex - parenIndex - 1, convertedParameters);
+					line = _g1473._g1475(line, parenIndex + 1, closeParenIndex - parenIndex - 1, convertedParameters);
 
 					// This counts converted parameters by splitting on commas, so it holds the
 					// parameter count, not the position of a varargs parameter; it stays 0 when
 					// the list is empty.
-					varargsParameter = CommonMethods.Split(convertedParameters, ',', false).Length;
+					varargsParameter = _g1497._g1543(convertedParameters, ',', false).Length;
 				}
 			}
 		}
@@ -87,10 +87,10 @@ internal static class MethodHeaders
 		// is -1 and this block is skipped.
 		if (ltPosition > -1 && ltPosition < parenIndex)
 		{
-			int gtPosition = Brackets.GetGenericEndIndex(line, ltPosition);
+			int gtPosition = Copyright_LorriVik_g261.Copyright_LorriVik_g291(line, ltPosition);
 			if (gtPosition > -1)
 			{
-				if (Methods.IsWordCharacter(line.Substring(0, ltPosition).Trim()))
+				if (_g933._g938(line.Substring(0, ltPosition).Trim()))
 				{
 
 					// When the generic list is directly followed by a space and not preceded by
@@ -122,7 +122,7 @@ internal static class MethodHeaders
 						line = line.Insert(ltPosition, " ");
 					}
 
-					CommonMethods.FormatLine(ref line);
+					_g1497._g1549(ref line);
 
 					// Formatting can change lengths, so the paren position is recomputed for the
 					// access-word count below.
@@ -135,7 +135,7 @@ internal static class MethodHeaders
 		{
 			String accessWithReturnType = line.Substring(0, parenIndex).Trim();
 			bool hasAccessorAnnotation = false;
-			int accessWordCount = CommonMethods.Split(accessWithReturnType, ' ', false).Length;
+			int accessWordCount = _g1497._g1543(accessWithReturnType, ' ', false).Length;
 			// With no enclosing class, a header of one word before '(' (a bare name), or two words
 			// where one is an annotation or throws appears before the paren, is reported as a
 			// constructor outside of a class.
@@ -143,7 +143,7 @@ internal static class MethodHeaders
 			{
 				if (accessWordCount == 2)
 				{
-					int throwsIdx = CommonMethods.IndexOfWord(line, Keywords.THROWS, 0, true);
+					int throwsIdx = _g1497._g1548(line, _g662.THROWS, 0, true);
 					if (Methods.HasAccessorAnnotation(line) || (throwsIdx > -1 && throwsIdx < parenIndex))
 					{
 						hasAccessorAnnotation = true;
@@ -156,7 +156,7 @@ internal static class MethodHeaders
 
 				if (hasAccessorAnnotation)
 				{
-					ConversionResult.AddConversionIssue(ConversionIssue.ConstructorOutsideOfClass);
+					Copyright_LorriVik_g1206._g1229(_g600.ConstructorOutsideOfClass);
 					isConstructorOutsideOfClass = true;
 				}
 			}
@@ -171,9 +171,9 @@ internal static class MethodHeaders
 		// Java return type
 		if (!isConstructorOutsideOfClass)
 		{
-			if (modifier == Keywords.VOID)
+			if (modifier == _g662.Void)
 			{
-				if (Options.SampleOptions.INCLUDE_TYPE_INFORMATION)
+				if (Options._g899._g908)
 				{
 					String temp_line;
 					// With type hints on, void methods get " -:> None" appended after the
@@ -185,12 +185,12 @@ internal static class MethodHeaders
 			else
 			{
 				String returnType, typeArgumentsFromReturnType, isPrimitiveArrayWithSquareBrackets;
-				CodeConverter.ConvertType(modifier, out returnType, out typeArgumentsFromReturnType, out isPrimitiveArrayWithSquareBrackets);
-				methodSignature = new MethodSignature(returnType, typeArgumentsFromReturnType, isPrimitiveArrayWithSquareBrackets);
-				if (Options.SampleOptions.INCLUDE_TYPE_INFORMATION)
+				_g1665._g1704(modifier, out returnType, out typeArgumentsFromReturnType, out isPrimitiveArrayWithSquareBrackets);
+				methodSignature = new _g589(returnType, typeArgumentsFromReturnType, isPrimitiveArrayWithSquareBrackets);
+				if (Options._g899._g908)
 				{
 					String temp_line2;
-					temp_line2 = line + " -:> " + TypeHelper.GetTypeSignature(returnType, typeArgumentsFromReturnType, isPrimitiveArrayWithSquareBrackets, accessors, false);
+					temp_line2 = line + " -:> " + PythonTypes.TypeHint(returnType, typeArgumentsFromReturnType, isPrimitiveArrayWithSquareBrackets, accessors, false);
 					line = temp_line2;
 				}
 			}
@@ -201,8 +201,8 @@ internal static class MethodHeaders
 		{
 			// Removes the return type word so the method name can be matched later; constructors
 			// keep their text since the modifier there is not a return type.
-			line = CommonMethods.ReplaceWord(line, modifier + " ", "", false, true);
-			CommonMethods.FormatLine(ref line);
+			line = _g1497._g1542(line, modifier + " ", "", false, true);
+			_g1497._g1549(ref line);
 		}
 	}
 
@@ -210,11 +210,11 @@ internal static class MethodHeaders
 	/// Converts a raw comma-separated parameter list, for example "final int a, String... b" to "a,
 	/// *b", or with type hints "a: hint, *b: hint". Returns an empty string for an empty input.
 	/// </summary>
-	public static String ConvertCommaSeparatedParameters(String str, bool isLanguageConstruct, bool hasDefaultParameters, int varargsParameter, Accessors accessors)
+	public static String ConvertCommaSeparatedParameters(String str, bool isLanguageConstruct, bool hasDefaultParameters, int varargsParameter, _g2244 accessors)
 	{
 		if (str.Length > 0)
 		{
-			String[] parameters = CommonMethods.Split(str, ',', false);
+			String[] parameters = _g1497._g1543(str, ',', false);
 			StringBuilder convertedParameters = new StringBuilder();
 			for (int i = 0; i < parameters.Length; i++)
 			{
@@ -228,9 +228,9 @@ internal static class MethodHeaders
 				if (ConvertParameter(ref parameter, out name, out arrayWithSquareBrackets, out typeArguments, out type, out isOptional, out isFinal))
 				{
 					// Final parameters are only reported when the input is not C#.
-					if (isFinal && !Parser.Instance.IncomingCodeIsCSharp)
+					if (isFinal && !AppCore._g187)
 					{
-						ConversionResult.AddConversionIssue(ConversionIssue.FinalParameter);
+						Copyright_LorriVik_g1206._g1229(_g600.FinalParameter);
 					}
 
 					// Type arguments on a non-array java.lang.Class parameter are dropped, so the
@@ -244,7 +244,7 @@ internal static class MethodHeaders
 					{
 						// The varargs count is only used for the lookup when the method has
 						// default parameters; otherwise 0 is passed.
-						ConvertedMethod matchingMethodEntry = ConvertedMethods.Instance.GetConvertedMethodIfExists(name, hasDefaultParameters ? varargsParameter : 0, false, typeArguments, arrayWithSquareBrackets, type);
+						_g2412 matchingMethodEntry = DeclarationSymbolTable.Instance.AddReferencedParent(name, hasDefaultParameters ? varargsParameter : 0, false, typeArguments, arrayWithSquareBrackets, type);
 						if (matchingMethodEntry != null && matchingMethodEntry.ConvertedName.Length > 0)
 						{
 							name = matchingMethodEntry.ConvertedName;
@@ -269,9 +269,9 @@ internal static class MethodHeaders
 					convertedParameters.Append(name.Trim());
 				}
 
-				if (Options.SampleOptions.INCLUDE_TYPE_INFORMATION)
+				if (Options._g899._g908)
 				{
-					convertedParameters.Append(": " + TypeHelper.GetTypeSignature(type, typeArguments, arrayWithSquareBrackets, accessors, false));
+					convertedParameters.Append(": " + PythonTypes.TypeHint(type, typeArguments, arrayWithSquareBrackets, accessors, false));
 				}
 			}
 
@@ -295,10 +295,10 @@ internal static class MethodHeaders
 		String annotations;
 		bool hasOverrideAnnotation, isFunctionalInterface;
 		LineCleanup.CleanUpAndExtractAnnotations(ref str, out annotations, out hasOverrideAnnotation, out isFunctionalInterface);
-		if (CommonMethods.IndexOfWord(str, Keywords.FINAL, 0, true) > -1)
+		if (_g1497._g1548(str, _g662._g680, 0, true) > -1)
 		{
 			isFinal = true;
-			str = CommonMethods.ReplaceWord(str, Keywords.FINAL, "", false, true);
+			str = _g1497._g1542(str, _g662._g680, "", false, true);
 		}
 		str = str.Trim();
 
@@ -306,15 +306,15 @@ internal static class MethodHeaders
 		{
 			// For "int[]... xs" the text before "..." is "int[]", so the array suffix becomes "[]"
 			// plus that trailing "[]" and the type becomes "int".
-			int index = StringHelper.IndexOfOrdinal(str, "...");
+			int index = _g1473._g1483(str, "...");
 			String beforeVarargs = str.Substring(0, index).Trim();
 			name = str.Substring(index + "...".Length).Trim();
 			isOptional = true;
 
 			String typeStr;
-			if (StringHelper.EndsWith(beforeVarargs, ']'))
+			if (_g1473._g1480(beforeVarargs, ']'))
 			{
-				int endIndex = Brackets.GetPreviousOpeningIndex(beforeVarargs, beforeVarargs.Length - 1);
+				int endIndex = Copyright_LorriVik_g261._g279(beforeVarargs, beforeVarargs.Length - 1);
 				String endStr = beforeVarargs.Substring(endIndex);
 				typeStr = beforeVarargs.Substring(0, endIndex).TrimEnd();
 				arrayWithSquareBrackets = "[]" + endStr;
@@ -331,7 +331,7 @@ internal static class MethodHeaders
 				// For a generic varargs type the base type and type arguments are taken from the
 				// text before "..." , so any array brackets there stay out of the type arguments.
 				type = beforeVarargs.Substring(0, genericIndex).TrimEnd();
-				int endGenericIndex = Brackets.GetGenericEndIndex(beforeVarargs, genericIndex);
+				int endGenericIndex = Copyright_LorriVik_g261.Copyright_LorriVik_g291(beforeVarargs, genericIndex);
 				if (endGenericIndex > -1)
 				{
 					typeArguments = beforeVarargs.Substring(genericIndex, endGenericIndex + 1 - genericIndex);
@@ -346,10 +346,10 @@ internal static class MethodHeaders
 		}
 
 		String remainder;
-		TypeHelper.ConvertTypeIntoNameTypeAndTypeArgumentsAndReturnRemainingModifierStr(str, out type, out typeArguments, out arrayWithSquareBrackets, out remainder);
+		PythonTypes.TrySplitDeclaration(str, out type, out typeArguments, out arrayWithSquareBrackets, out remainder);
 
 		remainder = remainder.Trim();
-		name = Words.GetWordAtIndex(remainder, 0);
+		name = _g933._g942(remainder, 0);
 
 		if (name.Length == 0)
 		{
@@ -360,10 +360,10 @@ internal static class MethodHeaders
 		String remainderAfterNameRemoval = remainder.Trim().Substring(name.Length);
 		// C-style array brackets after the name, as in "int a[]", replace the array suffix found
 		// on the type.
-		if (CommonMethods.IsNextNonWhiteSpace(remainderAfterNameRemoval, 0, '[', true))
+		if (_g1497._g1525(remainderAfterNameRemoval, 0, '[', true))
 		{
 			remainderAfterNameRemoval = remainderAfterNameRemoval.TrimStart();
-			int closingIndex = Brackets.GetNextClosingIndex(remainderAfterNameRemoval, 0);
+			int closingIndex = Copyright_LorriVik_g261._g289(remainderAfterNameRemoval, 0);
 			if (closingIndex > -1)
 			{
 				arrayWithSquareBrackets = remainderAfterNameRemoval.Substring(0, closingIndex + 1);
@@ -381,7 +381,7 @@ internal static class LineCleanup
 		String annotations = Methods.GetLeadingAnnotations(line);
 		if (annotations.Length > 0)
 		{
-			line = CommonMethods.ReplaceWord(line, annotations + " ", "", false, true);
+			line = _g1497._g1542(line, annotations + " ", "", false, true);
 		}
 	}
 
@@ -401,7 +401,7 @@ internal static class LineCleanup
 		int lengthDifference;
 		if (typeToken == TypeTokens.TYPE_TOKEN || typeToken == TypeTokens.ARRAY_TYPE_TOKEN)
 		{
-			line = StringHelper.ReplaceAt(line, tokenIndex, typeToken.Length, newType);
+			line = _g1473._g1475(line, tokenIndex, typeToken.Length, newType);
 			lengthDifference = newType.Length - typeToken.Length;
 			startIndex = startIndex + lengthDifference;
 			endIndex = endIndex + lengthDifference;
@@ -410,9 +410,9 @@ internal static class LineCleanup
 		}
 
 		String baseType, typeArguments, arraySuffix;
-		if (!GenericTypes.TypeNamesMatch(typeToken, newType) && GenericTypes.SplitGenericType(typeToken, out baseType, out typeArguments, out arraySuffix, false, false) && GenericTypes.TypeNamesMatch(baseType, newType))
+		if (!_g1949._g2052(typeToken, newType) && _g1949.Copyright_LorriVik_g1611(typeToken, out baseType, out typeArguments, out arraySuffix, false, false) && _g1949._g2052(baseType, newType))
 		{
-			line = StringHelper.ReplaceAt(line, tokenIndex, typeToken.Length, newType);
+			line = _g1473._g1475(line, tokenIndex, typeToken.Length, newType);
 			int difference = newType.Length - typeToken.Length;
 			startIndex = startIndex + difference;
 			endIndex = endIndex + difference;
@@ -427,7 +427,7 @@ internal static class LineCleanup
 	/// </summary>
 	public static void CleanUpLines(List<String> lines)
 	{
-		StatementCleanup.RemoveEmptyStatements(lines);
+		_g608._g612(lines);
 		bool partOfMultiLineComment = false;
 		bool multiLineCommentStartedAtLineStart = false;
 		bool insideOfCodeTag = false;
@@ -442,11 +442,11 @@ internal static class LineCleanup
 		int lineNum = -1;
 		while (lineNum < lines.Count - 1)
 		{
-			if (AppCore.cancelled)
+			if (AppCore.Copyright_LorriVik_g216)
 			{
 				return;
 			}
-			ConversionResult.ThrowIfCancellationRequested();
+			Copyright_LorriVik_g1206._g1220();
 			lineNum++;
 			int originalLineNum = lineNum;
 
@@ -455,7 +455,7 @@ internal static class LineCleanup
 			// Every line inside a code tag, including the closing one, is replaced by "ignore".
 			if (insideOfCodeTag)
 			{
-				if (CommonMethods.IsNextNonWhiteSpace(line, 0, Comments.DOC_COMMENT_DELIMITER, true, true) && CommonMethods.IndexOf(line, javaCodeTagEnd, 0, true) > -1)
+				if (_g1497._g1525(line, 0, _g322.DOC_COMMENT_DELIMITER, true, true) && _g1497.Copyright_LorriVik_g1546(line, javaCodeTagEnd, 0, true) > -1)
 				{
 					insideOfCodeTag = false;
 				}
@@ -465,23 +465,22 @@ internal static class LineCleanup
 			{
 				// Lines inside a doc-comment tag are commented out, except the closing line, which
 				// becomes "ignore".
-				if (CommonMethods.IsNextNonWhiteSpace(line, 0, Comments.DOC_COMMENT_DELIMITER, true, true) && CommonMethods.IndexOf(line, javaDocEndTag, 0, true) > -1)
+				if (_g1497._g1525(line, 0, _g322.DOC_COMMENT_DELIMITER, true, true) && _g1497.Copyright_LorriVik_g1546(line, javaDocEndTag, 0, true) > -1)
 				{
 					insideOfDocCommentTag = false;
 					lines[lineNum] = "ignore";
 				}
 				else
 				{
-					lines[lineNum] = Comments.CommentOut(line);
+					lines[lineNum] = _g322._g333(line);
 				}
 			}
 			else
 			{
 				bool isMultiLineComment;
-				int insertedLineCount;
-				if (CommonMethods.IsNextNonWhiteSpace(line, 0, Comments.DOC_COMMENT_DELIMITER, true, true))
+				if (_g1497._g1525(line, 0, _g322.DOC_COMMENT_DELIMITER, true, true))
 				{
-					if (Options.DOC_COMMENT_OPTIONS.CODE_TAG_START.Length > 0 && CommonMethods.IndexOf(line, javaCodeTagStart, 0, true) > -1)
+					if (Options.DOC_COMMENT_OPTIONS.CODE_TAG_START.Length > 0 && _g1497.Copyright_LorriVik_g1546(line, javaCodeTagStart, 0, true) > -1)
 					{
 						insideOfCodeTag = true;
 						lines[lineNum] = "ignore";
@@ -489,10 +488,10 @@ internal static class LineCleanup
 					}
 					// A doc tag only opens when it is the first thing after the doc delimiter and
 					// no block comment is open.
-					if (Options.DOC_COMMENT_OPTIONS.DOC_COMMENT_TAG_START.Length > 0 && !partOfMultiLineComment && CommonMethods.IndexOf(line, javaDocStartTag, 0, true) > -1)
+					if (Options.DOC_COMMENT_OPTIONS.DOC_COMMENT_TAG_START.Length > 0 && !partOfMultiLineComment && _g1497.Copyright_LorriVik_g1546(line, javaDocStartTag, 0, true) > -1)
 					{
-						int delimiterIndex = StringHelper.IndexOfOrdinal(line, Comments.DOC_COMMENT_DELIMITER);
-						if (CommonMethods.IsNextNonWhiteSpace(line, delimiterIndex + Comments.DOC_COMMENT_DELIMITER.Length, javaDocStartTag, true, true))
+						int delimiterIndex = _g1473._g1483(line, _g322.DOC_COMMENT_DELIMITER);
+						if (_g1497._g1525(line, delimiterIndex + _g322.DOC_COMMENT_DELIMITER.Length, javaDocStartTag, true, true))
 						{
 							insideOfDocCommentTag = true;
 							lines[lineNum] = "ignore";
@@ -504,7 +503,7 @@ internal static class LineCleanup
 				if (!partOfMultiLineComment)
 				{
 					// Doc comment lines outside a block comment are left for the second pass.
-					if (CommonMethods.IsNextNonWhiteSpace(line, 0, Comments.DOC_COMMENT_DELIMITER, true, true))
+					if (_g1497._g1525(line, 0, _g322.DOC_COMMENT_DELIMITER, true, true))
 					{
 						continue;
 					}
@@ -516,19 +515,17 @@ internal static class LineCleanup
 				}
 
 				ConvertMultiLineCommentToSingleLineComments(ref line, lines, ref originalLineNum, ref partOfMultiLineComment, ref multiLineCommentStartedAtLineStart, out isMultiLineComment);
-				// The comment conversion may insert lines after the current one, so lineNum is
-				// advanced past them before the current line is written back.
-				ConversionResult.GetInsertedLineCount(lines, lineNum, out insertedLineCount);
-				lineNum += insertedLineCount;
-
+				// The comment conversion may insert lines after the current one, so the current
+				// line is written back first and lineNum is then advanced past the inserted lines.
 				lines[lineNum] = line;
+				lineNum = originalLineNum;
 			}
 		}
 
 		lineNum = -1;
 		while (lineNum < lines.Count - 1)
 		{
-			if (AppCore.cancelled)
+			if (AppCore.Copyright_LorriVik_g216)
 			{
 				return;
 			}
@@ -536,7 +533,7 @@ internal static class LineCleanup
 			int originalLineNum2 = lineNum;
 
 			String line = lines[lineNum].TrimEnd('\r');
-			if (CommonMethods.IsNextNonWhiteSpace(line, 0, Comments.DOC_COMMENT_DELIMITER, true, true))
+			if (_g1497._g1525(line, 0, _g322.DOC_COMMENT_DELIMITER, true, true))
 			{
 				Options.DOC_COMMENT_OPTIONS.ConvertDocCommentCodeTag(line, lines, lineNum, ref originalLineNum2, ref partOfMultiLineStatement);
 			}
@@ -548,7 +545,7 @@ internal static class LineCleanup
 		isMultiLineComment = false;
 		if (partOfMultiLineComment)
 		{
-			int commentEndIndex = StringHelper.IndexOfOrdinal(line, "*/");
+			int commentEndIndex = _g1473._g1483(line, "*/");
 			if (commentEndIndex > -1)
 			{
 				line = line.Remove(commentEndIndex, 2);
@@ -563,20 +560,20 @@ internal static class LineCleanup
 			return;
 		}
 
-		if (CommonMethods.IndexOf(line, "/*", 0, true) > -1)
+		if (_g1497.Copyright_LorriVik_g1546(line, "/*", 0, true) > -1)
 		{
-			int singleLineCommentIndex = Comments.IndexOfSingleLineComment(line);
+			int singleLineCommentIndex = _g322.IndexOfSingleLineComment(line);
 			int startIndex = -1;
-			while ((startIndex = CommonMethods.IndexOf(line, "/*", startIndex + 1, true)) > -1)
+			while ((startIndex = _g1497.Copyright_LorriVik_g1546(line, "/*", startIndex + 1, true)) > -1)
 			{
-				if (AppCore.cancelled)
+				if (AppCore.Copyright_LorriVik_g216)
 				{
 					return;
 				}
 				if (singleLineCommentIndex <= -1 || singleLineCommentIndex >= startIndex)
 				{
 					bool isWholeLine;
-					if (StringHelper.StartsWith(line.TrimStart(), "/*"))
+					if (_g1473._g1478(line.TrimStart(), "/*"))
 					{
 						isWholeLine = true;
 					}
@@ -589,10 +586,10 @@ internal static class LineCleanup
 						isWholeLine = false;
 					}
 
-					int endIndex = StringHelper.IndexOfOrdinal(line, "*/", startIndex + 2);
-					if (endIndex > -1 && endIndex + 2 < line.Length && StringHelper.StartsWith(line.Substring(endIndex + 2), "/*"))
+					int endIndex = _g1473._g1483(line, "*/", startIndex + 2);
+					if (endIndex > -1 && endIndex + 2 < line.Length && _g1473._g1478(line.Substring(endIndex + 2), "/*"))
 					{
-						endIndex = StringHelper.IndexOfOrdinal(line, "*/", endIndex + 2);
+						endIndex = _g1473._g1483(line, "*/", endIndex + 2);
 					}
 
 					if (endIndex == -1)
@@ -610,19 +607,19 @@ internal static class LineCleanup
 							// brace line, then the comment line. The current line keeps only the
 							// text before the brace. Both inserted lines are counted by the
 							// caller.
-							if (CommonMethods.PreviousNonWhiteSpaceChar(line, startIndex - 1) == '{')
+							if (_g1497._g1564(line, startIndex - 1) == '{')
 							{
 								int braceIndex = line.LastIndexOf('{', startIndex);
 								String commentText = line.Substring(startIndex);
 								lineNum = lineNum + 1;
-								lines.Insert(lineNum, CommonMethods.LeadingWhiteSpace(line) + "{");
+								lines.Insert(lineNum, _g1497._g1518(line) + "{");
 								lineNum = lineNum + 1;
-								lines.Insert(lineNum, CommonMethods.LeadingWhiteSpace(line) + commentText);
+								lines.Insert(lineNum, _g1497._g1518(line) + commentText);
 								line = line.Substring(0, braceIndex).TrimEnd();
 								partOfMultiLineComment = false;
 								return;
 							}
-							line = StringHelper.ReplaceAt(line, startIndex, 2, "//");
+							line = _g1473._g1475(line, startIndex, 2, "//");
 						}
 					}
 					else if (line.Length > endIndex + 2 && line.Substring(endIndex + 2).Trim().Length > 0)
@@ -631,24 +628,24 @@ internal static class LineCleanup
 						{
 							// A whole-line comment followed by code is dropped, keeping the code
 							// at the original indent.
-							line = CommonMethods.LeadingWhiteSpace(line) + line.Substring(endIndex + 2).Trim();
+							line = _g1497._g1518(line) + line.Substring(endIndex + 2).Trim();
 						}
 						else
 						{
 							line = line.Substring(0, startIndex) + line.Substring(endIndex + 2);
-							CommonMethods.FormatLine(ref line);
+							_g1497._g1549(ref line);
 						}
 					}
 					else if (isWholeLine)
 					{
 						line = line.Remove(endIndex, 2);
-						line = StringHelper.ReplaceAt(line, startIndex, 2, "//");
+						line = _g1473._g1475(line, startIndex, 2, "//");
 						isMultiLineComment = true;
 					}
 					else
 					{
 						line = line.Remove(endIndex, 2);
-						line = StringHelper.ReplaceAt(line, startIndex, 2, "//");
+						line = _g1473._g1475(line, startIndex, 2, "//");
 					}
 				}
 			}
@@ -663,18 +660,18 @@ internal static class LineCleanup
 	/// </summary>
 	public static String ConvertBlockLambdas(String code)
 	{
-		List<String> lines = new List<String>(CommonMethods.SplitLines(code));
+		List<String> lines = new List<String>(_g1497._g1522(code));
 		StringBuilder result = new StringBuilder();
 		bool converted = false;
 
 		int lineNum = -1;
 		while (lineNum < lines.Count - 1)
 		{
-			if (AppCore.cancelled)
+			if (AppCore.Copyright_LorriVik_g216)
 			{
 				return "";
 			}
-			ConversionResult.ThrowIfCancellationRequested();
+			Copyright_LorriVik_g1206._g1220();
 
 			lineNum++;
 
@@ -686,33 +683,33 @@ internal static class LineCleanup
 			}
 
 			String comment = "";
-			if (!CommonMethods.IsNextNonWhiteSpace(line, 0, Comments.SINGLE_LINE_COMMENT_DELIMITER, true, true))
+			if (!_g1497._g1525(line, 0, _g322._g324, true, true))
 			{
-				Comments.DeconstructSingleLineComment(ref line, out comment);
+				_g322.Copyright_LorriVik_g331(ref line, out comment);
 
 				String arrow = "->";
 
 				int index = -1;
-				while ((index = CommonMethods.IndexOf(line, arrow, index + 1, true)) > -1)
+				while ((index = _g1497.Copyright_LorriVik_g1546(line, arrow, index + 1, true)) > -1)
 				{
 					int endOfArrow = index + arrow.Length;
 
-					if (endOfArrow >= line.Length || CommonMethods.NextNonWhiteSpaceChar(line, endOfArrow) == '{')
+					if (endOfArrow >= line.Length || _g1497._g1562(line, endOfArrow) == '{')
 					{
 						// Arrows in case and default labels are switch arms, not lambdas.
-						if (CommonMethods.IsNextNonWhiteSpace(line, 0, "case", true, true) || CommonMethods.IsNextNonWhiteSpace(line, 0, "default", true, true))
+						if (_g1497._g1525(line, 0, "case", true, true) || _g1497._g1525(line, 0, "default", true, true))
 						{
 							break;
 						}
 
-						int nextLineNum = CodeConverter.GetNextLineNumIfExists(lines, lineNum + 1);
+						int nextLineNum = _g1665._g1715(lines, lineNum + 1);
 
-						if (nextLineNum > -1 && StringHelper.StartsWith(lines[nextLineNum].TrimStart(), '{'))
+						if (nextLineNum > -1 && _g1473._g1477(lines[nextLineNum].TrimStart(), '{'))
 						{
 							converted = true;
 
 							int startingBlockLine = nextLineNum;
-							int endingBlockLine = BlockHelper.GetEndOfBlock(lines, startingBlockLine);
+							int endingBlockLine = Copyright_LorriVik_g646.GetEndOfBlock(lines, startingBlockLine);
 
 							if (endingBlockLine > -1)
 							{
@@ -723,7 +720,7 @@ internal static class LineCleanup
 								{
 									String soleLineInBlock = lines[startingBlockLine + 1].Trim();
 
-									if (StringHelper.StartsWith(soleLineInBlock, "return "))
+									if (_g1473._g1478(soleLineInBlock, "return "))
 									{
 										line = line.Insert(endOfArrow, " " + soleLineInBlock.Substring("return ".Length).TrimEnd(new char[] { ';', ' ' }));
 										isReturn = true;
@@ -743,7 +740,7 @@ internal static class LineCleanup
 										if ((endingBlockLine + 1) < lines.Count)
 										{
 											String closingBraceLineTrailingStr = lines[endingBlockLine + 1].Trim();
-											if (StringHelper.StartsWith(closingBraceLineTrailingStr, ')') || StringHelper.StartsWith(closingBraceLineTrailingStr, ','))
+											if (_g1473._g1477(closingBraceLineTrailingStr, ')') || _g1473._g1477(closingBraceLineTrailingStr, ','))
 											{
 												line += closingBraceLineTrailingStr;
 												lines[endingBlockLine + 1] = "ignore";
@@ -754,27 +751,27 @@ internal static class LineCleanup
 
 								if (isReturn == false)
 								{
-									ConversionResult.AddConversionIssue(ConversionIssue.BlockLambda);
-									BlockHelper.MarkBlockLambda(ref line, lines, lineNum);
+									Copyright_LorriVik_g1206._g1229(_g600.BlockLambda);
+									Copyright_LorriVik_g646._g649(ref line, lines, lineNum);
 
 									String codeAfterBlock = "";
 									for (int endingLineNum = endingBlockLine + 1; endingLineNum < lines.Count; endingLineNum++)
 									{
 										String currentLine = lines[endingLineNum].TrimStart();
-										if (currentLine.TrimEnd().Length != 0 && !CommonMethods.IsNextNonWhiteSpace(currentLine, 0, Comments.SINGLE_LINE_COMMENT_DELIMITER, true, true))
+										if (currentLine.TrimEnd().Length != 0 && !_g1497._g1525(currentLine, 0, _g322._g324, true, true))
 										{
 											// After a multi-line block, lines starting with ')',
 											// ',' or ';' are commented out. A further "-> {" block
 											// is skipped over whole, and any other code ends the
 											// scan.
-											if (StringHelper.StartsWith(currentLine, ')') || StringHelper.StartsWith(currentLine, ',') || StringHelper.StartsWith(currentLine, ';'))
+											if (_g1473._g1477(currentLine, ')') || _g1473._g1477(currentLine, ',') || _g1473._g1477(currentLine, ';'))
 											{
-												lines[endingLineNum] = Comments.CommentOut(lines[endingLineNum]);
+												lines[endingLineNum] = _g322._g333(lines[endingLineNum]);
 											}
-											else if (StringHelper.StartsWith(currentLine, '{') && StringHelper.EndsWith(codeAfterBlock.TrimEnd(), "->"))
+											else if (_g1473._g1477(currentLine, '{') && _g1473.Copyright_LorriVik_g1481(codeAfterBlock.TrimEnd(), "->"))
 											{
-												int matchingEndingLineNum = BlockHelper.GetEndOfBlock(lines, endingLineNum);
-												BlockHelper.RemoveBlockCodeOnlyPrefix(lines, endingLineNum - 1);
+												int matchingEndingLineNum = Copyright_LorriVik_g646.GetEndOfBlock(lines, endingLineNum);
+												Copyright_LorriVik_g646._g650(lines, endingLineNum - 1);
 												codeAfterBlock = lines[matchingEndingLineNum].TrimStart();
 												continue;
 											}
@@ -794,7 +791,7 @@ internal static class LineCleanup
 					}
 				}
 
-				ConversionResult.CheckOutput(result);
+				Copyright_LorriVik_g1206.Copyright_LorriVik_g1221(result);
 			}
 
 			if (result.Length == 0)
@@ -808,7 +805,7 @@ internal static class LineCleanup
 
 			if (comment.Length > 0)
 			{
-				result.Append(" " + Comments.SINGLE_LINE_COMMENT_DELIMITER + comment);
+				result.Append(" " + _g322._g324 + comment);
 			}
 		}
 
@@ -829,23 +826,23 @@ internal static class LineCleanup
 		int index = 0;
 		// Annotations are marked with "@@". Scanning stops at the first one inside round brackets,
 		// and the leading annotations found so far are stripped from the line.
-		while (index < line.Length && (annotationIndex = StringHelper.IndexOfOrdinal(line, "@@", index)) > -1)
+		while (index < line.Length && (annotationIndex = _g1473._g1483(line, "@@", index)) > -1)
 		{
-			if (AppCore.cancelled)
+			if (AppCore.Copyright_LorriVik_g216)
 			{
 				return;
 			}
-			if (Brackets.IsInsideBrackets(line, annotationIndex, BracketType.Round))
+			if (Copyright_LorriVik_g261._g280(line, annotationIndex, _g259.Round))
 			{
 				break;
 			}
 
-			String annotationName = Words.GetQualifiedWordAtIndex(line, annotationIndex + "@@".Length);
-			int nameIndex = StringHelper.IndexOfOrdinal(line, annotationName, annotationIndex);
-			if (CommonMethods.NextNonWhiteSpaceChar(line, nameIndex + annotationName.Length) == '(')
+			String annotationName = _g933._g943(line, annotationIndex + "@@".Length);
+			int nameIndex = _g1473._g1483(line, annotationName, annotationIndex);
+			if (_g1497._g1562(line, nameIndex + annotationName.Length) == '(')
 			{
-				int openParenIndex = CommonMethods.IndexOf(line, '(', nameIndex);
-				int closeParenIndex = Brackets.GetClosingParenIndex(line, openParenIndex);
+				int openParenIndex = _g1497.Copyright_LorriVik_g1546(line, '(', nameIndex);
+				int closeParenIndex = Copyright_LorriVik_g261._g269(line, openParenIndex);
 				// Annotations with arguments always count as other annotations, even Override.
 				hasOtherAnnotations = true;
 				index = closeParenIndex + 1;
@@ -869,10 +866,10 @@ internal static class LineCleanup
 			}
 		}
 
-		line = CommonMethods.LeadingWhiteSpace(line) + line.Substring(index).TrimStart();
+		line = _g1497._g1518(line) + line.Substring(index).TrimStart();
 		if (hasOtherAnnotations)
 		{
-			ConversionResult.AddConversionIssue(ConversionIssue.Annotations);
+			Copyright_LorriVik_g1206._g1229(_g600.Annotations);
 		}
 	}
 }

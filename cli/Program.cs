@@ -1,0 +1,77 @@
+using System;
+using System.IO;
+using System.Linq;
+
+/// <summary>
+/// The console start: converts every .java file under a source folder into a .py file under a target folder.
+/// </summary>
+internal static class Program
+{
+	private const string Usage = "usage: JavaToPython.Cli <java folder> <python folder> [--type-hints] [--match] [--main]";
+
+	/// <summary>
+	/// Reports each progress value on the console as soon as it is given.
+	/// </summary>
+	private sealed class ConsoleProgress<T> : IProgress<T>
+	{
+		private readonly string label;
+
+		public ConsoleProgress(string label)
+		{
+			this.label = label;
+		}
+
+		public void Report(T value)
+		{
+			Console.WriteLine(label + value);
+		}
+	}
+
+	private static int Main(string[] args)
+	{
+		foreach (string option in args.Where(argument => argument.StartsWith("--")))
+		{
+			switch (option)
+			{
+				case "--type-hints":
+					Options._g899._g908 = true;
+					break;
+				case "--match":
+					Options._g899.Copyright_LorriVik_g906 = true;
+					break;
+				case "--main":
+					Options._g2339.Copyright_LorriVik_g2341 = true;
+					break;
+				default:
+					return Fail("unknown switch " + option);
+			}
+		}
+
+		string[] folders = args.Where(argument => !argument.StartsWith("--")).ToArray();
+		if (folders.Length != 2)
+			return Fail("a source folder and a target folder are needed");
+		if (!Directory.Exists(folders[0]))
+			return Fail("no such folder: " + folders[0]);
+
+		string sourceFolder = Path.GetFullPath(folders[0]);
+		string targetFolder = Path.GetFullPath(folders[1]);
+		string[] files = Directory.GetFiles(sourceFolder, "*" + AppCore._g247, SearchOption.AllDirectories);
+		if (files.Length == 0)
+			return Fail("no " + AppCore._g247 + " file under " + folders[0]);
+
+		var converter = new FolderConverter(files, sourceFolder, targetFolder);
+		converter.SetProgress(new ConsoleProgress<string>(""), new ConsoleProgress<string>("  file: "),
+			new ConsoleProgress<int>("  file number: "), new ConsoleProgress<int>("  file count: "));
+		Console.WriteLine("Files: " + converter.FileCount);
+		converter.Convert();
+		Console.WriteLine("Lines: " + converter.LineCount);
+		return 0;
+	}
+
+	private static int Fail(string reason)
+	{
+		Console.Error.WriteLine(reason);
+		Console.Error.WriteLine(Usage);
+		return 2;
+	}
+}

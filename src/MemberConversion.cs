@@ -1,0 +1,6 @@
+/// <summary>
+/// One collection or string member conversion in ConvertJavaToPython (no members used yet).
+/// </summary>
+internal sealed class MemberConversion
+{
+}

@@ -1,0 +1,120 @@
+using System.Collections.Generic;
+using System.Text;
+
+// ReSharper disable once CheckNamespace
+/// <summary>
+/// User options, grouped in nested static classes.
+/// </summary>
+internal static partial class Options
+{
+	/// <summary>
+	/// General options: the per-file header text and the last per-line rewrite.
+	/// </summary>
+	internal static class _g469
+	{
+		/// <summary>Text put before every converted file that has a file name; "" adds nothing.</summary>
+		public static string _g478 { get; set; } = "";
+
+		/// <summary>Last per-line rewrite of a non-comment line in FinalPass.</summary>
+		public static void _g565(ref string line, List<string> lines, int lineIndex)
+		{
+			throw new System.NotImplementedException();
+		}
+	} //End of class Options._g469
+
+	/// <summary>
+	/// Python output options.
+	/// </summary>
+	internal static class _g899
+	{
+		/// <summary>Use a Python "match" statement for a switch when the switch allows it.</summary>
+		public static bool Copyright_LorriVik_g906 { get; set; }
+
+		/// <summary>Emit type hints.</summary>
+		public static bool _g908 { get; set; }
+
+		/// <summary>When on, type arguments and arrays are not wrapped in Optional[...] and a type-argument array becomes List[x].</summary>
+		public static bool _g910 { get; set; }
+
+		/// <summary>Post-processes a comment that has already been turned from "//" into "#".</summary>
+		public static string _g904(string comment)
+		{
+			throw new System.NotImplementedException();
+		}
+
+		/// <summary>Last per-line hook for a non-comment line in FinalPass.</summary>
+		public static void _g913(ref string line)
+		{
+			throw new System.NotImplementedException();
+		}
+	} //End of class Options._g899
+
+	/// <summary>
+	/// Import-line filter and comment-line handling.
+	/// </summary>
+	internal static class _g1048
+	{
+		/// <summary>Returns true when this import line must be dropped.</summary>
+		public static bool _g1070(string importLine)
+		{
+			throw new System.NotImplementedException();
+		}
+
+		/// <summary>Handles a "#" comment line in FinalPass; may write to output itself and set skipLine to drop the line.</summary>
+		public static void _g1072(string commentLine, StringBuilder output, List<string> lines, int lineIndex, out bool skipLine)
+		{
+			throw new System.NotImplementedException();
+		}
+	} //End of class Options._g1048
+
+	/// <summary>
+	/// Entry-point options.
+	/// </summary>
+	internal static class _g2339
+	{
+		/// <summary>Add a main() entry point for a static main(String[]) method.</summary>
+		public static bool Copyright_LorriVik_g2341 { get; set; }
+	} //End of class Options._g2339
+
+	/// <summary>
+	/// The keys under which declared and referenced names are stored in the symbol table.
+	/// </summary>
+	internal static class SymbolNames
+	{
+		/// <summary>Returns the symbol-table key for a referenced type name.</summary>
+		public static string TypeNameForSymbolTable(string name, string caseAdjustedName, bool isPartName)
+		{
+			throw new System.NotImplementedException();
+		}
+
+		/// <summary>Returns the symbol-table key for a declared type name.</summary>
+		public static string DeclaredTypeNameForSymbolTable(string name, string caseAdjustedName, bool isNested, bool isPartName)
+		{
+			throw new System.NotImplementedException();
+		}
+
+		/// <summary>Returns the symbol-table key for a declared member name.</summary>
+		public static string MemberNameForSymbolTable(string name, string caseAdjustedName, bool isLocal, bool isPartName)
+		{
+			throw new System.NotImplementedException();
+		}
+	} //End of class Options.SymbolNames
+
+	/// <summary>
+	/// Documentation-comment options: the tag names to look for and the code-tag conversion.
+	/// </summary>
+	internal static class DOC_COMMENT_OPTIONS
+	{
+		/// <summary>Name of the tag that wraps a documentation block; "" disables it.</summary>
+		public static string DOC_COMMENT_TAG_START { get; set; } = "";
+
+		/// <summary>Name of the tag that wraps code inside a documentation comment; "" disables it.</summary>
+		public static string CODE_TAG_START { get; set; } = "";
+
+		/// <summary>Converts a code tag in a documentation comment line.</summary>
+		public static void ConvertDocCommentCodeTag(string line, List<string> lines, int lineIndex, ref int originalLineIndex, ref bool partOfMultiLineStatement)
+		{
+			throw new System.NotImplementedException();
+		}
+	} //End of class Options.DOC_COMMENT_OPTIONS
+} //End of class Options

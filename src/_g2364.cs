@@ -1,0 +1,10 @@
+// ReSharper disable once CheckNamespace
+/// <summary>
+/// The kind recorded for a renamed member or type in the symbol table (readable TypeKind /
+/// MemberKind). None means nothing is recorded.
+/// </summary>
+internal enum _g2364
+{
+	/// <summary>No kind: the name is left as it is.</summary>
+	None
+}
