@@ -53,9 +53,21 @@ internal static class AppCore
 	/// <summary>True once cancellation has been requested; the passes then stop.</summary>
 	public static bool Copyright_LorriVik_g216 { get; set; }
 
-	/// <summary>Returns true once lineCount passes the line limit (may append a notice to output).</summary>
+	/// <summary>The number of counted lines converted in each file.</summary>
+	private const int LineLimit = 100;
+
+	/// <summary>
+	/// Returns true once lineCount passes the line limit, and then appends one comment line to
+	/// output saying that the rest of the file was not converted. The limit always applies.
+	/// </summary>
 	public static bool Copyright_LorriVik_g211(int lineCount, System.Text.StringBuilder output)
 	{
-		throw new System.NotImplementedException();
+		if (lineCount <= LineLimit)
+		{
+			return false;
+		}
+
+		output.Append("\r\n# The limit of " + LineLimit + " converted lines per file was reached: the rest of this file was not converted.");
+		return true;
 	}
 } //End of class AppCore

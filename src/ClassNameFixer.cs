@@ -1,12 +1,36 @@
+using System.Collections.Generic;
+
 // ReSharper disable once CheckNamespace
 /// <summary>
 /// Cleans up class and interface headers.
 /// </summary>
 internal static class ClassNameFixer
 {
-	/// <summary>Removes the access modifiers and annotations from a class or interface header.</summary>
+	/// <summary>The words before "class" that Python has no place for.</summary>
+	private static readonly HashSet<string> DroppedWords = new HashSet<string> { "public", "protected", "private", "sealed", "non-sealed" };
+
+	/// <summary>
+	/// Removes the access modifiers, sealed and the annotations from a class or interface header,
+	/// and the permits clause after it; the indent stays.
+	/// </summary>
 	public static void FixupClass(ref string header)
 	{
-		throw new System.NotImplementedException();
+		var words = new List<string>(_g1497._g1543(header.Trim(), ' ', true));
+		var classIndex = words.FindIndex(word => word == _g662._g669 || word == "interface");
+		for (var index = classIndex - 1; index >= 0; index--)
+		{
+			if (DroppedWords.Contains(words[index]) || _g1473._g1478(words[index], "@"))
+			{
+				words.RemoveAt(index);
+			}
+		}
+
+		var permitsIndex = words.IndexOf("permits");
+		if (permitsIndex > 0)
+		{
+			words.RemoveRange(permitsIndex, words.Count - permitsIndex);
+		}
+
+		header = _g1497._g1518(header) + string.Join(" ", words);
 	}
 } //End of class ClassNameFixer

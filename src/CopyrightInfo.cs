@@ -4,9 +4,13 @@
 /// </summary>
 internal static class CopyrightInfo
 {
-	/// <summary>Returns the copyright year range shown for the given product.</summary>
+	/// <summary>The first year of the copyright range.</summary>
+	private const int FirstYear = 2024;
+
+	/// <summary>Returns the copyright year range shown in a helper header: the first year to the current year.</summary>
 	public static string CopyrightYearRange(string productName)
 	{
-		throw new System.NotImplementedException();
+		int currentYear = System.DateTime.Now.Year;
+		return currentYear > FirstYear ? FirstYear + " - " + currentYear : FirstYear.ToString();
 	}
 } //End of class CopyrightInfo

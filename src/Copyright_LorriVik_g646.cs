@@ -7,45 +7,195 @@ using System.Collections.Generic;
 /// </summary>
 internal static class Copyright_LorriVik_g646
 {
-	/// <summary>Comments out line and the rest of the construct it starts, including its braced body.</summary>
+	/// <summary>Comments out line and, unless it ends its statement with ';', the braced body that follows it.</summary>
 	public static void _g649(ref string line, List<string> lines, int lineIndex)
 	{
-		throw new System.NotImplementedException();
+		string code = line;
+		_g322.Copyright_LorriVik_g331(ref code, out string _);
+		line = _g322._g333(line);
+		if (!_g1473._g1480(code.TrimEnd(), ';'))
+		{
+			_g650(lines, lineIndex);
+		}
 	}
 
-	/// <summary>Comments out the block that follows the header at lineIndex.</summary>
+	/// <summary>Comments out the block whose '{' is the next code line after the header at lineIndex, through its '}' line.</summary>
 	public static void _g650(List<string> lines, int lineIndex)
 	{
-		throw new System.NotImplementedException();
+		int openIndex = NextCodeLine(lines, lineIndex + 1);
+		if (openIndex == -1 || !_g1473._g1477(lines[openIndex].Trim(), '{'))
+		{
+			return;
+		}
+		int closeIndex = GetEndOfBlock(lines, openIndex);
+		if (closeIndex == -1)
+		{
+			return;
+		}
+		for (int index = openIndex; index <= closeIndex; index++)
+		{
+			if (lines[index].Trim().Length > 0 && !_g1473._g1478(lines[index].TrimStart(), _g322._g324))
+			{
+				lines[index] = _g322._g333(lines[index]);
+			}
+		}
 	}
 
-	/// <summary>Returns true when the statement that starts with line ends there.</summary>
+	/// <summary>
+	/// Returns true when the statement that starts with line ends on it: its code ends with ';',
+	/// or it is a header whose block starts on the next code line (as "switch (x)" or "try (...)"
+	/// before their "{").
+	/// </summary>
 	public static bool Copyright_LorriVik_g651(string line, IReadOnlyList<string> lines, int lineIndex)
 	{
-		throw new System.NotImplementedException();
+		return Copyright_LorriVik_g651(line, lines, lineIndex, out int _);
 	}
 
-	/// <summary>Returns true when the statement that starts with line ends, and gives the index of its last line.</summary>
+	/// <summary>Works like the overload above and gives the index of the statement's last line, which in the first pass's line form is lineIndex.</summary>
 	public static bool Copyright_LorriVik_g651(string line, IReadOnlyList<string> lines, int lineIndex, out int endIndex)
 	{
-		throw new System.NotImplementedException();
+		endIndex = lineIndex;
+		string code = line;
+		_g322.Copyright_LorriVik_g331(ref code, out string _);
+		code = code.Trim();
+		if (_g1473._g1480(code, ';'))
+		{
+			return true;
+		}
+		if (code.Length == 0 || _g1473._g1480(code, '{') || _g1473._g1480(code, '}'))
+		{
+			return false;
+		}
+		int nextIndex = NextCodeLine(lines, lineIndex + 1);
+		return nextIndex > -1 && _g1473._g1477(lines[nextIndex].Trim(), '{');
 	}
 
-	/// <summary>Searches the lines forward from startIndex for text and gives the index of the line where it was found.</summary>
+	/// <summary>
+	/// Searches the lines from startIndex for text and gives the index of the line where it was
+	/// found. With matchWholeLine the trimmed line must be text; otherwise text is a whole word in
+	/// the code (comments and literals skipped) and the search ends with the block that holds
+	/// startIndex. The other options are not used by the callers.
+	/// </summary>
 	public static bool _g653(IReadOnlyList<string> lines, string text, int startIndex, bool matchWholeLine, bool secondOption, out int foundIndex, string optionText, bool fourthOption)
 	{
-		throw new System.NotImplementedException();
+		_g253 braceCounter = new _g253();
+		for (foundIndex = startIndex; foundIndex < lines.Count; foundIndex++)
+		{
+			string code = lines[foundIndex].Trim();
+			if (matchWholeLine)
+			{
+				if (code == text)
+				{
+					return true;
+				}
+				continue;
+			}
+			if (_g1473._g1478(code, _g322._g324))
+			{
+				continue;
+			}
+			_g322.Copyright_LorriVik_g331(ref code, out string _);
+			if (_g1497._g1548(code, text, 0, true) > -1)
+			{
+				return true;
+			}
+			if (braceCounter._g257(code, out bool closed) && closed)
+			{
+				break;
+			}
+		}
+		foundIndex = -1;
+		return false;
 	}
 
-	/// <summary>Adds braces around the brace-less single-statement bodies of the if/for/while/do header at lineIndex.</summary>
+	/// <summary>
+	/// Adds braces around the brace-less single-statement body (the next code line, with its own
+	/// block or if chain) of the if/for/while/do header at lineIndex, and for an if around those of
+	/// its else-if and else branches. A body that already has its braces (the first pass's line
+	/// form) is left as it is.
+	/// </summary>
 	public static void Copyright_LorriVik_g661(List<string> lines, int lineIndex)
 	{
-		throw new System.NotImplementedException();
+		bool isIf = _g608._g623(lines[lineIndex]) || _g608._g624(lines[lineIndex]);
+		int bodyIndex = NextCodeLine(lines, lineIndex + 1);
+		if (bodyIndex == -1)
+		{
+			return;
+		}
+		if (!_g1473._g1477(lines[bodyIndex].Trim(), '{'))
+		{
+			// The body's own header gets its braces first, so its whole statement can be found.
+			string body = lines[bodyIndex].Trim();
+			if (!_g1473._g1480(body, ';') && (_g608._g623(body) || _g608.Copyright_LorriVik_g626(body) || _g1497._g1525(body, 0, "while", false, true) || _g1497._g1525(body, 0, "do", false, true)))
+			{
+				Copyright_LorriVik_g661(lines, bodyIndex);
+			}
+			int endIndex = EndOfStatement(lines, bodyIndex);
+			string indent = _g1497._g1518(lines[lineIndex]);
+			lines.Insert(endIndex + 1, indent + "}");
+			lines.Insert(bodyIndex, indent + "{");
+		}
+		if (!isIf)
+		{
+			return;
+		}
+		int elseIndex = NextCodeLine(lines, GetEndOfBlock(lines, bodyIndex) + 1);
+		if (elseIndex > -1 && _g1497._g1525(lines[elseIndex], 0, "else", true, true))
+		{
+			Copyright_LorriVik_g661(lines, elseIndex);
+		}
 	}
 
 	/// <summary>Returns the index of the '}' that closes the '{' on braceLineIndex, or -1 when there is none.</summary>
 	public static int GetEndOfBlock(List<string> lines, int braceLineIndex)
 	{
-		throw new System.NotImplementedException();
+		if (braceLineIndex < 0)
+		{
+			return -1;
+		}
+		_g253 braceCounter = new _g253();
+		for (int index = braceLineIndex; index < lines.Count; index++)
+		{
+			string code = lines[index].Trim();
+			if (_g1473._g1478(code, _g322._g324))
+			{
+				continue;
+			}
+			_g322.Copyright_LorriVik_g331(ref code, out string _);
+			if (braceCounter._g257(code, out bool closed) && closed)
+			{
+				return index;
+			}
+		}
+		return -1;
+	}
+
+	/// <summary>The index of the last line of the statement at startIndex: its block's '}' for a header followed by a block, of the whole chain for an if.</summary>
+	private static int EndOfStatement(List<string> lines, int startIndex)
+	{
+		if (_g608._g623(lines[startIndex]))
+		{
+			return _g608._g614(lines, startIndex);
+		}
+		int nextIndex = NextCodeLine(lines, startIndex + 1);
+		if (nextIndex > -1 && !_g1473._g1480(lines[startIndex].TrimEnd(), ';') && _g1473._g1477(lines[nextIndex].Trim(), '{'))
+		{
+			return GetEndOfBlock(lines, nextIndex);
+		}
+		return startIndex;
+	}
+
+	/// <summary>The index of the next line at or after startIndex that holds code (not blank, not a whole-line comment), or -1.</summary>
+	private static int NextCodeLine(IReadOnlyList<string> lines, int startIndex)
+	{
+		for (int index = System.Math.Max(startIndex, 0); index < lines.Count; index++)
+		{
+			string trimmed = lines[index].Trim();
+			if (trimmed.Length > 0 && !_g1473._g1478(trimmed, _g322._g324))
+			{
+				return index;
+			}
+		}
+		return -1;
 	}
 } //End of class Copyright_LorriVik_g646

@@ -2,34 +2,251 @@ using System.Collections.Generic;
 
 // ReSharper disable once CheckNamespace
 /// <summary>
-/// Converts anonymous inner classes into generated nested classes.
+/// Converts anonymous inner classes ("new X() { ... }") into generated static nested classes of
+/// the class being converted, written after the field or method that uses them.
 /// </summary>
 internal static class Copyright_LorriVik_g786
 {
 	/// <summary>Marker inside the names of the generated classes; a class name containing it is nested.</summary>
 	public const string _g789 = "_Anonymous";
 
-	/// <summary>Resets the anonymous-class state on leaving a class whose name lacks the marker.</summary>
+	/// <summary>The keywords that name a type, after which a declared name follows.</summary>
+	private static readonly HashSet<string> PrimitiveTypes = new HashSet<string> { "void", "boolean", "byte", "char", "short", "int", "long", "float", "double" };
+
+	/// <summary>The lines of the generated classes not yet inserted by _g793.</summary>
+	private static readonly List<string> pendingLines = new List<string>();
+
+	/// <summary>How many classes have been generated for each base type name, for unique names.</summary>
+	private static readonly Dictionary<string, int> generatedCounts = new Dictionary<string, int>();
+
+	/// <summary>Resets the anonymous-class state on leaving a class whose name lacks the marker: generated lines not yet inserted are dropped.</summary>
 	public static void Copyright_LorriVik_g791()
 	{
-		throw new System.NotImplementedException();
+		pendingLines.Clear();
 	}
 
-	/// <summary>Returns true when line starts an anonymous inner class ("new X(...) {"), giving the text around it and its positions.</summary>
+	/// <summary>
+	/// Returns true when line is the header of an anonymous inner class in the first pass's line
+	/// form: it ends with "new X(...)" and the next code line is the body's "{". Gives the text
+	/// before "new", the text after the body's closing '}', the index of the "{" line (outerStartIndex),
+	/// of the '}' line and the position of "new" in line.
+	/// </summary>
 	public static bool _g792(string line, List<string> lines, int lineIndex, out string beforeText, out string afterText, out int outerStartIndex, out int secondIndex, out int thirdIndex)
 	{
-		throw new System.NotImplementedException();
+		beforeText = "";
+		afterText = "";
+		secondIndex = -1;
+		outerStartIndex = _g1665._g1715(lines, lineIndex + 1);
+		string code = line;
+		_g322.Copyright_LorriVik_g331(ref code, out string _);
+		thirdIndex = NewIndex(code);
+		if (thirdIndex == -1 || outerStartIndex == -1 || lines[outerStartIndex].Trim() != "{")
+		{
+			return false;
+		}
+		secondIndex = Copyright_LorriVik_g646.GetEndOfBlock(lines, outerStartIndex);
+		if (secondIndex == -1)
+		{
+			return false;
+		}
+		beforeText = code.Substring(0, thirdIndex);
+		afterText = lines[secondIndex].Trim().Substring(1);
+		return true;
 	}
 
 	/// <summary>Inserts the pending generated class lines after index and advances index past them.</summary>
 	public static void _g793(List<string> lines, ref int index)
 	{
-		throw new System.NotImplementedException();
+		lines.InsertRange(index + 1, pendingLines);
+		index += pendingLines.Count;
+		pendingLines.Clear();
 	}
 
-	/// <summary>Converts the anonymous inner class found by _g792; false when it could not be converted.</summary>
+	/// <summary>
+	/// Converts the anonymous inner class found by _g792: its body becomes a generated static
+	/// nested class (written later by _g793), the body lines leave lines, and line creates an
+	/// instance of the generated class. Returns false, changing nothing, when the class passes
+	/// constructor arguments or its body uses a name it does not declare (a local, field or method
+	/// of the enclosing code), which a nested class could not reach. The other parameters are not
+	/// needed for this.
+	/// </summary>
 	public static bool _g794(ref string line, bool inMethod, bool isStaticMethod, Dictionary<string, string> importedTypes, Dictionary<string, string> importedMembers, string beforeText, string afterText, List<string> lines, int lineIndex, int outerStartIndex)
 	{
-		throw new System.NotImplementedException();
+		string code = line;
+		_g322.Copyright_LorriVik_g331(ref code, out string _);
+		int openIndex = Copyright_LorriVik_g261._g274(code, code.Length - 1);
+		int closeIndex = Copyright_LorriVik_g646.GetEndOfBlock(lines, outerStartIndex);
+		if (Copyright_LorriVik_g261._g267(code, openIndex).Length > 0 || closeIndex == -1)
+		{
+			return false;
+		}
+		List<string> body = lines.GetRange(outerStartIndex + 1, closeIndex - outerStartIndex - 1);
+		if (!IsSelfContained(body))
+		{
+			return false;
+		}
+		string typeText = code.Substring(beforeText.Length + "new".Length, openIndex - beforeText.Length - "new".Length).Trim();
+		string typeName = typeText.IndexOf('<') > -1 ? typeText.Substring(0, typeText.IndexOf('<')) : typeText;
+		typeName = typeName.Substring(typeName.LastIndexOf('.') + 1);
+		generatedCounts.TryGetValue(typeName, out int count);
+		generatedCounts[typeName] = ++count;
+		string className = typeName + _g789 + (count > 1 ? count.ToString() : "");
+		// Only a base type declared in the converted sources exists in the Python output.
+		string baseText = DeclarationSymbolTable.Instance._g1594(typeName) == null ? "" : " extends " + typeText.Replace("<>", "");
+		string indent = _g1497._g1518(lines[outerStartIndex]);
+		string classIndent = inMethod && indent.Length >= _g2083._g2094.Length ? indent.Substring(_g2083._g2094.Length) : indent;
+		pendingLines.Add("");
+		if (baseText.Length == 0)
+		{
+			AddCallMethod(body);
+		}
+		pendingLines.Add(classIndent + "private static class " + className + baseText);
+		pendingLines.Add(classIndent + "{");
+		foreach (string bodyLine in body)
+		{
+			pendingLines.Add(bodyLine.Trim().Length == 0 ? "" : classIndent + _g2083._g2094 + _g1497._g1574(bodyLine, System.Math.Min(_g1497._g1518(bodyLine).Length, indent.Length + _g2083._g2094.Length)));
+		}
+		pendingLines.Add(classIndent + "}");
+		lines.RemoveRange(outerStartIndex, closeIndex - outerStartIndex + 1);
+		line = beforeText + "new " + _g2347._g2348._g1407() + "." + className + "()" + afterText;
+		return true;
+	}
+
+	/// <summary>The index of "new" when code ends with "new X(...)" (X possibly qualified or generic), else -1.</summary>
+	public static int NewIndex(string code)
+	{
+		code = code.TrimEnd();
+		if (!_g1473._g1480(code, ')'))
+		{
+			return -1;
+		}
+		int openIndex = Copyright_LorriVik_g261._g274(code, code.Length - 1);
+		if (openIndex < 1)
+		{
+			return -1;
+		}
+		string before = code.Substring(0, openIndex).TrimEnd();
+		if (_g1473._g1480(before, '>'))
+		{
+			int angleIndex = Copyright_LorriVik_g261._g292(before, before.Length - 1);
+			if (angleIndex < 1)
+			{
+				return -1;
+			}
+			before = before.Substring(0, angleIndex).TrimEnd();
+		}
+		string typeName = _g933._g940(before, -1);
+		if (typeName.Length == 0)
+		{
+			return -1;
+		}
+		before = before.Substring(0, before.Length - typeName.Length).TrimEnd();
+		int newIndex = before.Length - "new".Length;
+		return _g1497._g1550(before, "new", newIndex, true) == newIndex && newIndex > -1 ? newIndex : -1;
+	}
+
+	/// <summary>
+	/// A library interface's instance is called as a Python callable ("r.run()" becomes "r()"),
+	/// so a body with one method also gets a "__call__" method passing its arguments on to it.
+	/// </summary>
+	private static void AddCallMethod(List<string> body)
+	{
+		int headerIndex = -1;
+		_g253 braceCounter = new _g253();
+		for (int index = 0; index + 1 < body.Count; index++)
+		{
+			if (braceCounter.UnendedBlocks == 0 && body[index + 1].Trim() == "{" && body[index].IndexOf('(') > -1)
+			{
+				if (headerIndex > -1)
+				{
+					return;
+				}
+				headerIndex = index;
+			}
+			braceCounter._g257(body[index], out bool _);
+		}
+		if (headerIndex == -1)
+		{
+			return;
+		}
+		string header = body[headerIndex].Trim();
+		// Annotations before the header are left out.
+		while (_g1473._g1478(header, "@@"))
+		{
+			int nameEnd = 2 + _g933._g943(header, 2).Length;
+			header = (_g1497._g1562(header, nameEnd) == '(' ? header.Substring(Copyright_LorriVik_g261._g269(header, header.IndexOf('(', nameEnd)) + 1) : header.Substring(nameEnd)).TrimStart();
+		}
+		int openIndex = header.IndexOf('(');
+		int closeIndex = Copyright_LorriVik_g261._g269(header, openIndex);
+		string methodName = _g933._g939(header, openIndex - 1);
+		string before = header.Substring(0, header.LastIndexOf(methodName, openIndex, System.StringComparison.Ordinal));
+		List<string> arguments = new List<string>();
+		foreach (string parameter in _g1497._g1543(Copyright_LorriVik_g261._g267(header, openIndex), ',', true))
+		{
+			arguments.Add(_g933._g939(parameter, -1));
+		}
+		string indent = _g1497._g1518(body[headerIndex]);
+		int endIndex = Copyright_LorriVik_g646.GetEndOfBlock(body, headerIndex + 1);
+		body.InsertRange(endIndex + 1, new[] { indent + before + "__call__" + header.Substring(openIndex, closeIndex - openIndex + 1), indent + "{",
+			indent + _g2083._g2094 + (_g1497._g1550(before, "void", before.Length, true) > -1 ? "" : "return ") + "this." + methodName + "(" + string.Join(", ", arguments) + ");", indent + "}" });
+	}
+
+	/// <summary>
+	/// True when every lower-case name the body uses, other than after '.', is a keyword or is
+	/// declared in the body (it follows a type, as in "int x", "List&lt;T&gt; x", "int[] x" or
+	/// "void run", or is a lambda parameter "x -&gt;"), and the body does not use "Outer.this".
+	/// </summary>
+	private static bool IsSelfContained(List<string> body)
+	{
+		// Each name with the character before it ('a' after a name, 'g' after a generic's '>').
+		List<(string word, char previous)> words = new List<(string, char)>();
+		HashSet<string> declared = new HashSet<string>();
+		foreach (string bodyLine in body)
+		{
+			string code = bodyLine.Trim();
+			_g322.Copyright_LorriVik_g331(ref code, out string _);
+			bool[] inLiteral = _g1497.LiteralMask(code);
+			char previous = ' ';
+			for (int index = 0; index < code.Length; index++)
+			{
+				if (inLiteral[index])
+				{
+					previous = '"';
+				}
+				else if (_g933._g934(code[index]))
+				{
+					string word = _g933._g942(code, index);
+					string previousWord = previous == 'a' ? words[words.Count - 1].word : "";
+					bool afterType = previousWord.Length > 0 && (!_g1130._g1159(previousWord) || PrimitiveTypes.Contains(previousWord)) || previous == ']' || previous == 'g';
+					if (afterType || _g1497._g1525(code, index + word.Length, "->", true, true))
+					{
+						declared.Add(word);
+					}
+					words.Add((word, previous));
+					index += word.Length - 1;
+					previous = 'a';
+				}
+				else if (code[index] == '>' && Copyright_LorriVik_g261._g292(code, index) > -1)
+				{
+					previous = 'g';
+				}
+				else if (!char.IsWhiteSpace(code[index]))
+				{
+					previous = code[index];
+				}
+			}
+		}
+		foreach (var (word, previous) in words)
+		{
+			if (word == "this" && previous == '.')
+			{
+				return false;
+			}
+			if (previous != '.' && char.IsLower(word[0]) && !_g1130._g1159(word) && !declared.Contains(word))
+			{
+				return false;
+			}
+		}
+		return true;
 	}
 } //End of class Copyright_LorriVik_g786

@@ -77,10 +77,68 @@ internal sealed class Copyright_LorriVik_g856
 	}
 
 	/// <summary>
-	/// Writes the needed Python import lines at the top of output.
+	/// Writes the needed Python import lines at the top of output, followed by a blank line. With
+	/// type hints on, annotations are postponed ("from __future__ import annotations"), so a hint
+	/// may name a class defined further down.
 	/// </summary>
 	public void Copyright_LorriVik_g881(StringBuilder output)
 	{
-		throw new System.NotImplementedException();
+		var typingNames = new System.Collections.Generic.List<string>();
+		if (callableNeeded)
+		{
+			typingNames.Add("Callable");
+		}
+
+		if (classVarNeeded)
+		{
+			typingNames.Add("ClassVar");
+		}
+
+		if (dictNeeded)
+		{
+			typingNames.Add("Dict");
+		}
+
+		if (genericNeeded)
+		{
+			typingNames.Add("Generic");
+		}
+
+		if (listNeeded)
+		{
+			typingNames.Add("List");
+		}
+
+		if (optionalNeeded)
+		{
+			typingNames.Add("Optional");
+		}
+
+		var imports = new StringBuilder();
+		if (Options._g899._g908 && output.Length > 0)
+		{
+			imports.Append("from __future__ import annotations\r\n");
+		}
+
+		if (mathNeeded)
+		{
+			imports.Append("import math\r\n");
+		}
+
+		if (enumNeeded)
+		{
+			imports.Append("from enum import Enum\r\n");
+		}
+
+		if (typingNames.Count > 0)
+		{
+			imports.Append("from typing import " + string.Join(", ", typingNames) + "\r\n");
+		}
+
+		imports.Append(HelperClassManager.HelperClassImports());
+		if (imports.Length > 0)
+		{
+			output.Insert(0, imports + (output.Length > 0 ? "\r\n" : ""));
+		}
 	}
 }

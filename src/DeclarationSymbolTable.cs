@@ -36,11 +36,6 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
 
     public _g2412 AddReferencedParent(string name, int position, bool preserveCase, string leadingText, string trailingText, string scopeName)
     {
-        // Names that are already known are not recorded as referenced parents. Callers must allow
-        // the null result.
-        if (IsKnownName(name))
-            return null!;
-
         string caseAdjustedParentName = NameCasing.AdjustTypeNameCase(name, preserveCase);
         _g2364 partNameKind = _g2364.None;
         string nameToPullFromSymTab = Options.SymbolNames.TypeNameForSymbolTable(name, caseAdjustedParentName, partNameKind != _g2364.None);
@@ -51,7 +46,7 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
         _g2412 allowedParent = new _g2412(name, false, "", "", false, partNameKind, nameToPullFromSymTab, position, preserveCase, false, leadingText, trailingText, scopeName);
 
         // Drops any earlier entry with the same name before adding, so AllowedParents holds at
-        // most one entry per name.
+        // most one entry per name: the latest declaration, with its own type and block depth.
         if (IsKnownName(name))
             _g608._g634(name, AllowedParents);
         AllowedParents.Add(allowedParent);
@@ -156,10 +151,11 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
         }
 
         // Implicit constructors do not mark the type, so HasConstructor reflects constructors
-        // written in the source.
+        // written in the source. The type being declared is marked, also at top level, where
+        // joinedTypeName is only the namespace.
         if (likelyConstructor && !isImplicit)
         {
-            _g2407? joinedTypeNameInfo = _g1595(joinedTypeName);
+            _g2407? joinedTypeNameInfo = _g1593;
             if (joinedTypeNameInfo != null)
                 joinedTypeNameInfo.Copyright_LorriVik_g2411();
         }
@@ -414,10 +410,8 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
         {
             foreach (DeclarationUC declaration in namedTypeDeclarationsInCurrentNamespace)
             {
-                // Callable declarations are skipped here; ReplaceCalls handles them.
-                if (declaration.Info.IsCallable)
-                    continue;
-
+                // Callable declarations are rewritten here too (an unqualified call of a method of
+                // the type); ReplaceCalls handles "super(", "this(" and qualified calls.
                 declaration.ReplaceInCurrentNamespace(ref text, scopeName, ignoreCase, context);
             }
         }
@@ -572,6 +566,8 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
 
     public void RegisterTypeKind(string name, _g2364 kind)
     {
+        // Read back by TryGetMember and _g1628 for the member of that name.
+        MemberKinds[name] = kind;
     }
 
     public bool IsNamedType(string name)

@@ -7,15 +7,23 @@ using System.Collections.Generic;
 internal sealed class DeclarationUC
 {
 	/// <summary>
-	/// Stores the declaration. Only the arguments mapped to the members below are kept.
+	/// Stores the declaration. Only the arguments mapped to the members below are kept; a member
+	/// declared while a nested type is being entered is marked as such.
 	/// </summary>
 	public DeclarationUC(string name, string typeName, string containingNamespace, bool isLocal, string variableNames, string declarationParameters, bool parametersNeeded, bool likelyConstructor, bool isImplicit, int minParams, int maxParams, List<MethodParameter> parameters, bool hasVariableParameters, string simpleDeclarationType, _g2364 kind, string convertedName, bool isPrivate, bool isProtected, bool isStatic)
 	{
 		// Field-like declarations are the ones split into type, names and initializer; the others
-		// are methods and constructors.
-		Info = new DeclarationInfo(name, !parametersNeeded);
+		// are methods and constructors, as is a split one whose names hold a parameter list (a
+		// method with a return type other than void).
+		Info = new DeclarationInfo(name, !parametersNeeded || variableNames.IndexOf('(') > -1);
 		ContainingNamespace = containingNamespace;
 		IsLocalOnly = isLocal;
+		IsConstructor = likelyConstructor;
+		IsImplicit = isImplicit;
+		IsStatic = isStatic;
+		DeclarationType = simpleDeclarationType;
+		Parameters = parameters;
+		IsNestedTypeMember = _g2347._g2348._g1399 > 1;
 	}
 
 	/// <summary>
@@ -34,39 +42,93 @@ internal sealed class DeclarationUC
 	public bool IsLocalOnly { get; }
 
 	/// <summary>
-	/// Rewrites unqualified uses of the declaration in a line of the current namespace.
+	/// True for a constructor.
 	/// </summary>
-	public void ReplaceInCurrentNamespace(ref string text, string scopeName, bool isDeclaration, _g2244 context) { throw new System.NotImplementedException(); }
+	public bool IsConstructor { get; }
 
 	/// <summary>
-	/// Rewrites uses of the declaration in a line, seen from the outer namespace namespaceUnit at
-	/// the given 1-based level.
+	/// True for a constructor that is not written in the source.
 	/// </summary>
-	public void ReplaceInNamespace(ref string text, string scopeName, string namespaceUnit, int namespaceLevel, bool isDeclaration, _g2244 context) { throw new System.NotImplementedException(); }
+	public bool IsImplicit { get; }
 
 	/// <summary>
-	/// Rewrites the "super(" call that starts at targetIndex when it matches this constructor;
-	/// returns true when the text was changed.
+	/// True for a static member.
 	/// </summary>
-	public bool ReplaceConstructorCall(ref string text, int targetIndex, string scopeName, bool isDeclaration, _g2244 context) { throw new System.NotImplementedException(); }
+	public bool IsStatic { get; }
 
 	/// <summary>
-	/// Rewrites the "this(" call that starts at targetIndex when it matches this constructor of
-	/// the type typeKey; returns true when the text was changed.
+	/// The type of a field declaration ("" for a method or constructor).
 	/// </summary>
-	public bool ReplaceMethodCall(ref string text, string scopeName, string typeKey, bool isDeclaration, int targetIndex, _g2244 context) { throw new System.NotImplementedException(); }
+	public string DeclarationType { get; }
 
 	/// <summary>
-	/// Rewrites the member access fieldName that starts at fieldIndex; returns true when the text
-	/// was changed.
+	/// The parameters of a method or constructor (null when there are none).
 	/// </summary>
-	public bool ReplaceFieldAccess(ref string text, string scopeName, string fieldName, int fieldIndex, bool isDeclaration, _g2244 context) { throw new System.NotImplementedException(); }
+	public List<MethodParameter> Parameters { get; }
 
 	/// <summary>
-	/// Rewrites a qualified use of the declaration that ends at maxLength; on success maxLength is
-	/// moved past the rewritten text and true is returned.
+	/// True when the member belongs to a nested type.
 	/// </summary>
-	public bool ReplaceQualified(ref string text, string scopeName, ref int maxLength, bool isDeclaration, _g2244 context) { throw new System.NotImplementedException(); }
+	public bool IsNestedTypeMember { get; }
+
+	/// <summary>
+	/// Rewrites the uses of the member in a method line of the current namespace: "m(...)" becomes
+	/// "self.m(...)" or "ClassName.m(...)", a field as for _g2412 (see
+	/// SymbolTableBase.ReplaceMemberUses).
+	/// </summary>
+	public void ReplaceInCurrentNamespace(ref string text, string scopeName, bool isDeclaration, _g2244 context)
+	{
+		if (!IsLocalOnly && !IsConstructor)
+			DeclarationSymbolTable.Instance.ReplaceMemberUses(ref text, Info.Name, Info.IsCallable, context);
+	}
+
+	/// <summary>
+	/// Rewrites uses of the declaration seen from an outer namespace: Java makes nothing of an
+	/// enclosing package visible, so the text is left as it is.
+	/// </summary>
+	public void ReplaceInNamespace(ref string text, string scopeName, string namespaceUnit, int namespaceLevel, bool isDeclaration, _g2244 context)
+	{
+	}
+
+	/// <summary>
+	/// Rewrites the "super(" call that starts at targetIndex: FinalPass turns it into
+	/// "super().__init__(", so the text is left as it is and false is returned.
+	/// </summary>
+	public bool ReplaceConstructorCall(ref string text, int targetIndex, string scopeName, bool isDeclaration, _g2244 context)
+	{
+		return false;
+	}
+
+	/// <summary>
+	/// Rewrites the "this(" call that starts at targetIndex into "this.__init__(" when this is a
+	/// constructor of the current type; returns true when the text was changed.
+	/// </summary>
+	public bool ReplaceMethodCall(ref string text, string scopeName, string typeKey, bool isDeclaration, int targetIndex, _g2244 context)
+	{
+		if (!IsConstructor || Info.Name != _g2347._g2348._g1407() || string.CompareOrdinal(text, targetIndex, "this(", 0, 5) != 0)
+			return false;
+		text = text.Insert(targetIndex + 4, ".__init__");
+		return true;
+	}
+
+	/// <summary>
+	/// Rewrites the member access fieldName that starts at fieldIndex: a call of a method that its
+	/// receiver's type renames gets the new name (see SymbolTableBase.MethodRename); returns true
+	/// when the text was changed.
+	/// </summary>
+	public bool ReplaceFieldAccess(ref string text, string scopeName, string fieldName, int fieldIndex, bool isDeclaration, _g2244 context)
+	{
+		return DeclarationSymbolTable.Instance.RenameMethodAccess(ref text, fieldName, fieldIndex);
+	}
+
+	/// <summary>
+	/// Rewrites a qualified use of the declaration that ends at maxLength: Java names are kept, so
+	/// the text is left as it is and false is returned.
+	/// </summary>
+	public bool ReplaceQualified(ref string text, string scopeName, ref int maxLength, bool isDeclaration, _g2244 context)
+	{
+		return false;
+	}
 
 	/// <summary>
 	/// The name of a declaration and whether it can be called.

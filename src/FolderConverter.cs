@@ -59,8 +59,22 @@ public sealed class FolderConverter
 		}
 	}
 
+	/// <summary>
+	/// The Python module name of an output file: its path under the target folder without the
+	/// extension, with dots between the folders ("app/Main.py" gives "app.Main").
+	/// </summary>
+	private string ModuleName(string outputPath)
+	{
+		string relativePath = System.IO.Path.GetRelativePath(outputFolder, outputPath);
+		return System.IO.Path.ChangeExtension(relativePath, null).Replace(System.IO.Path.DirectorySeparatorChar, '.');
+	}
+
 	public void Convert()
 	{
+		// The tables and helper flags are static: each conversion starts from empty ones.
+		DeclarationSymbolTable.Instance.Reset();
+		ForceDeclarationListHelper.ResetList();
+		HelperClassManager.ResetHelperClasses();
 		Dictionary<string, _g742> files = new Dictionary<string, _g742>();
 		LoadFiles(files);
 		statusProgress.Report("First pass");
@@ -214,6 +228,7 @@ public sealed class FolderConverter
 				fileIndexProgress.Report(index + 1);
 			}
 
+			HelperClassManager.CurrentModuleName = ModuleName(path);
 			files[path]._g749(_g2244._g2184(
 				files[path]._g748, false, false, false,
 				files[path]._g747));

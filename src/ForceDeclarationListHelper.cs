@@ -9,7 +9,8 @@ internal static class ForceDeclarationListHelper
 
     /// <summary>
     /// declarationsFound reports whether the line at i was taken as a class-level declaration;
-    /// statements are stored trimmed, without bare braces.
+    /// the statements inside the block are stored trimmed (the block's own braces are not among
+    /// them) and the block leaves lines.
     /// </summary>
     public static void GetDeclarationsForClassDeclaration(List<string> lines, int i, bool isDeclaration, bool isInitialization, out bool declarationsFound)
     {
@@ -18,13 +19,12 @@ internal static class ForceDeclarationListHelper
             declarationsFound = true;
             List<string> declarationStatements = new();
             _g980._g989(lines, i, declarationStatements);
-            string classContext = _g2347._g2348._g1407();
+            string classContext = ClassKey;
             foreach (string arg in declarationStatements)
             {
-                // The class key is created even if every statement is a brace, so
-                // InsertClassDeclarations then emits only the header comment and blank line.
+                // Inner braces are kept: they give the statements their blocks.
                 ListInstanceFields.TryAdd(classContext, new List<string>());
-                if (arg.Trim() != "{" && arg.Trim() != "}")
+                if (arg.Trim().Length > 0)
                     ListInstanceFields[classContext].Add(arg.Trim());
             }
         }
@@ -38,7 +38,7 @@ internal static class ForceDeclarationListHelper
     /// </summary>
     public static void InsertClassDeclarations(List<string> lines, ref int i, string indent)
     {
-        string classContext = _g2347._g2348._g1407();
+        string classContext = ClassKey;
         if (ListInstanceFields.ContainsKey(classContext))
         {
             i++;
@@ -55,14 +55,14 @@ internal static class ForceDeclarationListHelper
 
     public static void AddToInstanceFieldList(string declaration)
     {
-        string classContext = _g2347._g2348._g1407();
+        string classContext = ClassKey;
         ListInstanceFields.TryAdd(classContext, new List<string>());
         // Duplicates are skipped here but not in GetDeclarationsForClassDeclaration.
         if (!ListInstanceFields[classContext].Contains(declaration.Trim()))
             ListInstanceFields[classContext].Add(declaration.Trim());
     }
 
-    public static bool ClassHasInstanceFields => _g2347._g2348._g1407().Length > 0 && ListInstanceFields.ContainsKey(_g2347._g2348._g1407());
+    public static bool ClassHasInstanceFields => _g2347._g2348._g1407().Length > 0 && ListInstanceFields.ContainsKey(ClassKey);
 
     /// <summary>
     /// Fields collected outside any class are stored under the empty class name.
@@ -70,4 +70,18 @@ internal static class ForceDeclarationListHelper
     public static bool FileHasInstanceFields => ListInstanceFields.ContainsKey("");
 
     private static readonly Dictionary<string, List<string>> ListInstanceFields = new();
+
+    /// <summary>
+    /// The list key of the current class: its package and nesting path, so that same-named
+    /// classes of other files or other outer classes keep their own fields; "" outside a class.
+    /// </summary>
+    private static string ClassKey
+    {
+        get
+        {
+            string path = _g2347._g2348._g1398;
+            string packageName = _g2347._g2348.Copyright_LorriVik_g1416;
+            return path.Length == 0 || packageName.Length == 0 ? path : packageName + "." + path;
+        }
+    }
 }

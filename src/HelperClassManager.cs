@@ -10,7 +10,7 @@ internal static class HelperClassManager
     /// </summary>
     private sealed class HelperClass
     {
-        private readonly string helperClassName;
+        public readonly string helperClassName;
         public string helperClassFileName;
         public bool InUse;
 
@@ -40,6 +40,12 @@ internal static class HelperClassManager
     private static string mainFunctionText;
 
     /// <summary>
+    /// The Python module of the file being converted, from which the main-function file imports
+    /// the class that holds main.
+    /// </summary>
+    public static string CurrentModuleName { get; set; } = "";
+
+    /// <summary>
     /// Entries are fixed once per process; only InUse flags and file names change afterwards.
     /// </summary>
     static HelperClassManager()
@@ -51,9 +57,7 @@ internal static class HelperClassManager
     {
         helperClasses.Clear();
         helperClasses.Add(HelperClassKind.ArrayHelper, new HelperClass(HelperClasses.ArrayHelperClassName, "contoso_arrays" + AppCore._g248, HelperClasses.ArrayHelperClassText));
-        // This entry is given the file name constant as its class name, so that is what gets
-        // registered during snippet conversion.
-        helperClasses.Add(HelperClassKind.CloseableInterface, new HelperClass(HelperClasses.CloseableInterfaceFileName, "contoso_closeable" + AppCore._g248, HelperClasses.CloseableInterfaceClassText));
+        helperClasses.Add(HelperClassKind.CloseableInterface, new HelperClass(HelperClasses.ClosesableInterfaceClassName, "contoso_closeable" + AppCore._g248, HelperClasses.CloseableInterfaceClassText));
         // Main function has no stored text; its text lives in mainFunctionText, built by
         // BuildMainFunctionText.
         helperClasses.Add(HelperClassKind.MainFunction, new HelperClass("", "", ""));
@@ -136,6 +140,21 @@ internal static class HelperClassManager
         }
     }
 
+    /// <summary>
+    /// The import lines a converted file needs for the helper classes in use (the main function
+    /// entry has none).
+    /// </summary>
+    public static string HelperClassImports()
+    {
+        string imports = "";
+        foreach (HelperClass helperClass in helperClasses.Values)
+        {
+            if (helperClass.InUse && helperClass.helperClassName.Length > 0)
+                imports += "from " + Path.GetFileNameWithoutExtension(helperClass.helperClassFileName) + " import " + helperClass.helperClassName + "\r\n";
+        }
+        return imports;
+    }
+
     public static bool HelperClassInUse
     {
         get
@@ -166,6 +185,11 @@ internal static class HelperClassManager
         ChangeHelperClassFileName(HelperClassKind.MainFunction, "contoso_" + mainFunctionName.ToLower() + "_main" + AppCore._g248);
 
         string className = _g2347._g2348._g1407();
+        // The main-function file is a module of its own, so it imports the class (its outermost
+        // class when nested) from the converted module.
+        if (className.Length > 0 && CurrentModuleName.Length > 0)
+            mainFunctionText += "from " + CurrentModuleName + " import " + className.Split('.')[0] + "\r\n\r\n";
+
         // With no current class, main([]) is called as a free function.
         if (className.Length > 0)
             className += ".";

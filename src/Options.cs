@@ -18,7 +18,7 @@ internal static partial class Options
 		/// <summary>Last per-line rewrite of a non-comment line in FinalPass.</summary>
 		public static void _g565(ref string line, List<string> lines, int lineIndex)
 		{
-			throw new System.NotImplementedException();
+			// No user rewrite is defined: the line stays as it is.
 		}
 	} //End of class Options._g469
 
@@ -39,13 +39,14 @@ internal static partial class Options
 		/// <summary>Post-processes a comment that has already been turned from "//" into "#".</summary>
 		public static string _g904(string comment)
 		{
-			throw new System.NotImplementedException();
+			// Comments are kept as they are written.
+			return comment;
 		}
 
 		/// <summary>Last per-line hook for a non-comment line in FinalPass.</summary>
 		public static void _g913(ref string line)
 		{
-			throw new System.NotImplementedException();
+			// No further rewrite: the line stays as it is.
 		}
 	} //End of class Options._g899
 
@@ -54,16 +55,35 @@ internal static partial class Options
 	/// </summary>
 	internal static class _g1048
 	{
-		/// <summary>Returns true when this import line must be dropped.</summary>
+		/// <summary>
+		/// Returns true when this import line must be dropped: an import from the Java library
+		/// (java., javax.), which has no Python module. A static import is kept for its note.
+		/// </summary>
 		public static bool _g1070(string importLine)
 		{
-			throw new System.NotImplementedException();
+			string moduleName = importLine.Trim();
+			foreach (string keyword in new[] { "from ", "import " })
+			{
+				if (moduleName.StartsWith(keyword))
+				{
+					moduleName = moduleName.Substring(keyword.Length).TrimStart();
+				}
+			}
+
+			// A static import is commented out with its note instead.
+			if (moduleName.StartsWith("static "))
+			{
+				return false;
+			}
+
+			return moduleName.StartsWith("java.") || moduleName.StartsWith("javax.");
 		}
 
 		/// <summary>Handles a "#" comment line in FinalPass; may write to output itself and set skipLine to drop the line.</summary>
 		public static void _g1072(string commentLine, StringBuilder output, List<string> lines, int lineIndex, out bool skipLine)
 		{
-			throw new System.NotImplementedException();
+			// Comment lines are written as they are.
+			skipLine = false;
 		}
 	} //End of class Options._g1048
 
@@ -84,19 +104,19 @@ internal static partial class Options
 		/// <summary>Returns the symbol-table key for a referenced type name.</summary>
 		public static string TypeNameForSymbolTable(string name, string caseAdjustedName, bool isPartName)
 		{
-			throw new System.NotImplementedException();
+			return caseAdjustedName;
 		}
 
 		/// <summary>Returns the symbol-table key for a declared type name.</summary>
 		public static string DeclaredTypeNameForSymbolTable(string name, string caseAdjustedName, bool isNested, bool isPartName)
 		{
-			throw new System.NotImplementedException();
+			return caseAdjustedName;
 		}
 
 		/// <summary>Returns the symbol-table key for a declared member name.</summary>
 		public static string MemberNameForSymbolTable(string name, string caseAdjustedName, bool isLocal, bool isPartName)
 		{
-			throw new System.NotImplementedException();
+			return caseAdjustedName;
 		}
 	} //End of class Options.SymbolNames
 
@@ -114,7 +134,7 @@ internal static partial class Options
 		/// <summary>Converts a code tag in a documentation comment line.</summary>
 		public static void ConvertDocCommentCodeTag(string line, List<string> lines, int lineIndex, ref int originalLineIndex, ref bool partOfMultiLineStatement)
 		{
-			throw new System.NotImplementedException();
+			// CODE_TAG_START is empty, so there is no code tag to convert.
 		}
 	} //End of class Options.DOC_COMMENT_OPTIONS
 } //End of class Options

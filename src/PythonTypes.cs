@@ -21,13 +21,14 @@ internal static class PythonTypes
 			case "boolean":
 			case "Boolean":
 				return "False";
+			case "BigDecimal":
+				return "0";
 			case "double":
 			case "Double":
-			case "BigDecimal":
 			case "float":
 			case "Float":
-				// Floating types get "0", not "0.0".
-				return "0";
+				// Floating types get "0.0", as Java prints their default as 0.0.
+				return "0.0";
 			case "char":
 			case "Character":
 				// The C# literal yields the Python text '\0'.
@@ -87,6 +88,10 @@ internal static class PythonTypes
 				break;
 			case "Boolean":
 				hint = "bool";
+				break;
+			case "?":
+				// An unbounded wildcard type argument.
+				hint = "object";
 				break;
 			default:
 			{
@@ -247,9 +252,13 @@ internal static class PythonTypes
 
 		if (_g1497._g1525(remainder, 0, '[', true))
 		{
-			// Only the first bracket group is taken into arrayPart.
+			// Every bracket group of the run ("[][]") is taken into arrayPart.
 			var bracketStart = remainder.IndexOf('[');
 			var bracketEnd = Copyright_LorriVik_g261._g289(remainder, bracketStart);
+			while (bracketEnd > -1 && _g1497._g1562(remainder, bracketEnd + 1) == '[')
+			{
+				bracketEnd = Copyright_LorriVik_g261._g289(remainder, remainder.IndexOf('[', bracketEnd + 1));
+			}
 			if (bracketEnd > -1)
 			{
 				arrayPart = remainder.Substring(bracketStart, 1 + bracketEnd - bracketStart);

@@ -106,21 +106,20 @@ internal sealed class SwitchStatementInfo
         {
             line = _g1497._g1518(line) + "case ";
 
-            // Match form joins fallen-through values as alternatives, "case a | b"; the text after
-            // "==" is the value part of a stored comparison.
+            // Match form joins fallen-through values as alternatives, "case a | b"; the value is
+            // what a stored comparison holds after the control variable ("x == v", "x.equals(v)").
             if (_previousUnendedConditions.Count > 0)
             {
                 foreach (string str in _previousUnendedConditions)
                 {
-                    string str2;
-                    int eq = str.IndexOf("==");
-                    if (eq > -1)
-                        str2 = str.Substring(eq + "==".Length).TrimStart();
-                    else
-                        str2 = str;
+                    string str2 = str.Substring(_controlVariable.Length).Trim();
+                    if (_g1473._g1478(str2, ".equals(") && _g1473._g1480(str2, ')'))
+                        str2 = str2.Substring(".equals(".Length, str2.Length - ".equals(".Length - 1);
+                    else if (_g1473._g1478(str2, "=="))
+                        str2 = str2.Substring("==".Length).TrimStart();
 
                     if (_g1665.RequiresParentheses(str2))
-                        line += "(" + str2 + ") |";
+                        line += "(" + str2 + ") | ";
                     else
                         line += str2 + " | ";
                 }
@@ -309,7 +308,13 @@ internal sealed class SwitchStatementInfo
                         if (j > 0)
                             conditions += " and ";
 
-                        conditions += condition.Replace("==", "!=");
+                        // The default line is not converted further, so a String or enum
+                        // comparison "s.equals(v)" is written as the Python "s != v".
+                        string equalsCall = _controlVariable + ".equals(";
+                        if (_g1473._g1478(condition, equalsCall))
+                            conditions += _controlVariable + " != " + condition.Substring(equalsCall.Length, condition.Length - equalsCall.Length - 1);
+                        else
+                            conditions += condition.Replace("==", "!=");
                     }
                 }
 

@@ -1,10 +1,167 @@
 internal static class TypeConversion
 {
 	/// <summary>
-	/// Returns true when the expression is a literal or constant expression.
+	/// Returns true when the expression is a literal or constant expression: literals (numbers,
+	/// strings, chars, true, false, null) joined by operators and parentheses.
 	/// </summary>
 	public static bool IsConstantExpression(string expression)
 	{
-		throw new System.NotImplementedException();
+		string text = expression.Trim();
+		bool[] inLiteral = _g1497.LiteralMask(text);
+		int index = 0;
+		while (index < text.Length)
+		{
+			if (inLiteral[index] || char.IsWhiteSpace(text[index]) || "+-*/%()!~&|^<>=?:".IndexOf(text[index]) > -1)
+			{
+				index++;
+				continue;
+			}
+
+			string word = _g933._g942(text, index);
+			if (word.Length == 0 && char.IsDigit(text[index]))
+			{
+				while (index < text.Length && (char.IsLetterOrDigit(text[index]) || text[index] == '.' || text[index] == '_'))
+				{
+					index++;
+				}
+
+				continue;
+			}
+
+			if (word != "true" && word != "false" && word != "null")
+			{
+				return false;
+			}
+
+			index += word.Length;
+		}
+
+		return text.Length > 0;
+	}
+
+	/// <summary>
+	/// Returns true when the expression is a char value: a char literal, a "charAt" call or a name
+	/// declared as char.
+	/// </summary>
+	public static bool IsCharValue(string expression)
+	{
+		string text = expression.Trim();
+		if (text.Length > 2 && text[0] == '\'' && text[text.Length - 1] == '\'')
+		{
+			return true;
+		}
+
+		if (_g1473._g1480(text, ')'))
+		{
+			int openIndex = Copyright_LorriVik_g261._g274(text, text.Length - 1);
+			return openIndex > -1 && _g1473.Copyright_LorriVik_g1481(text.Substring(0, openIndex).TrimEnd(), ".charAt");
+		}
+
+		return HasType(text, out string typeName) && (typeName == "char" || typeName == "Character");
+	}
+
+	/// <summary>
+	/// Returns true when the expression has an integral value: an integer literal, a name of an
+	/// integral type, a converted int(), len(), ord() or math.trunc() call, or such operands joined
+	/// by + - * / % (outside parentheses).
+	/// </summary>
+	public static bool IsIntegralValue(string expression)
+	{
+		string text = expression.Trim();
+		if (text.Length == 0)
+		{
+			return false;
+		}
+
+		string[] operands = SplitArithmetic(text);
+		if (operands.Length > 1)
+		{
+			foreach (string operand in operands)
+			{
+				if (!IsIntegralValue(operand))
+				{
+					return false;
+				}
+			}
+
+			return true;
+		}
+
+		if (text[0] == '-' || text[0] == '+')
+		{
+			return IsIntegralValue(text.Substring(1));
+		}
+
+		if (_g1473._g1477(text, '(') && Copyright_LorriVik_g261._g269(text, 0) == text.Length - 1)
+		{
+			return IsIntegralValue(text.Substring(1, text.Length - 2));
+		}
+
+		// The integral results of converted calls: int(...), len(...), ord(...), math.trunc(...).
+		foreach (string call in new[] { "int(", "len(", "ord(", "math.trunc(" })
+		{
+			if (_g1473._g1478(text, call) && Copyright_LorriVik_g261._g269(text, call.Length - 1) == text.Length - 1)
+			{
+				return true;
+			}
+		}
+
+		if (char.IsDigit(text[0]))
+		{
+			return text.IndexOfAny(".eEfFdD".ToCharArray()) == -1 || _g1473._g1478(text, "0x") || _g1473._g1478(text, "0X");
+		}
+
+		return HasType(text, out string typeName) && _g1949._g2003(typeName);
+	}
+
+	/// <summary>
+	/// Returns true when the type of the name or member chain is known, and gives its name.
+	/// </summary>
+	private static bool HasType(string expression, out string typeName)
+	{
+		typeName = "";
+		if (expression.Length == 0 || !_g933._g934(expression[0]))
+		{
+			return false;
+		}
+
+		return _g1949.Copyright_LorriVik_g1611(expression, out typeName, out string _, out string arraySuffix, false, false) && arraySuffix.Length == 0;
+	}
+
+	/// <summary>
+	/// Splits the text at its top-level binary + - * / % operators (a sign after another operator
+	/// stays with its operand).
+	/// </summary>
+	private static string[] SplitArithmetic(string text)
+	{
+		bool[] inLiteral = _g1497.LiteralMask(text);
+		var operands = new System.Collections.Generic.List<string>();
+		int depth = 0;
+		int start = 0;
+		for (int index = 0; index < text.Length; index++)
+		{
+			char character = text[index];
+			if (inLiteral[index])
+			{
+				continue;
+			}
+
+			if (character == '(' || character == '[')
+			{
+				depth++;
+			}
+			else if (character == ')' || character == ']')
+			{
+				depth--;
+			}
+			else if (depth == 0 && "+-*/%".IndexOf(character) > -1 && text.Substring(start, index - start).Trim().Length > 0 && "+-*/%=".IndexOf(_g1497._g1564(text, index - 1)) == -1)
+			{
+				operands.Add(text.Substring(start, index - start));
+				start = index + 1;
+			}
+		}
+
+		operands.Add(text.Substring(start));
+		return operands.ToArray();
 	}
 }

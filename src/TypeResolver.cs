@@ -2,8 +2,12 @@
 internal static class TypeResolver
 {
 	/// <summary>
-	/// True when the (possibly qualified) case label is an enum constant, so a Java switch on it
-	/// compares with equals().
+	/// True when the qualified case label is an enum constant ("Color.RED" with Color a known enum
+	/// type), so a Java switch on it compares with equals().
 	/// </summary>
-	public static bool IsEnum(string caseLabel) { throw new System.NotImplementedException(); }
+	public static bool IsEnum(string caseLabel)
+	{
+		int lastDot = caseLabel.LastIndexOf('.');
+		return lastDot > 0 && DeclarationSymbolTable.Instance._g1608(caseLabel.Substring(0, lastDot).Trim());
+	}
 } //End of class TypeResolver

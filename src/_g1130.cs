@@ -1,33 +1,88 @@
+using System.Collections.Generic;
+using System.Text;
+
 internal static class _g1130
 {
-	/// <summary>True when word is a keyword of the language selected by AppCore._g192.</summary>
+	/// <summary>The Java keywords and literal words.</summary>
+	private static readonly HashSet<string> JavaKeywords = new HashSet<string>
+	{
+		"abstract", "assert", "boolean", "break", "byte", "case", "catch", "char", "class", "const", "continue",
+		"default", "do", "double", "else", "enum", "extends", "final", "finally", "float", "for", "goto", "if",
+		"implements", "import", "instanceof", "int", "interface", "long", "native", "new", "package", "private",
+		"protected", "public", "return", "short", "static", "strictfp", "super", "switch", "synchronized", "this",
+		"throw", "throws", "transient", "try", "void", "volatile", "while", "true", "false", "null"
+	};
+
+	/// <summary>The Python reserved words that a Java name may be; lambda, None, True and False are left out, as the conversion writes them.</summary>
+	private static readonly HashSet<string> PythonOnlyKeywords = new HashSet<string>
+	{
+		"and", "as", "async", "await", "def", "del", "elif", "except", "from", "global", "in", "is", "nonlocal",
+		"not", "or", "pass", "raise", "with", "yield"
+	};
+
+	/// <summary>Always false: the language selected by AppCore._g192 is not a source of this converter.</summary>
 	public static bool _g1147(string word)
 	{
-		throw new System.NotImplementedException();
+		return false;
 	}
 
-	/// <summary>True when word is a keyword of the language selected by AppCore._g188.</summary>
+	/// <summary>Always false: the language selected by AppCore._g188 is not a source of this converter.</summary>
 	public static bool _g1149(string word)
 	{
-		throw new System.NotImplementedException();
+		return false;
 	}
 
-	/// <summary>True when word is a keyword of the language selected by AppCore._g194.</summary>
+	/// <summary>Always false: the language selected by AppCore._g194 is not a source of this converter.</summary>
 	public static bool _g1154(string word)
 	{
-		throw new System.NotImplementedException();
+		return false;
 	}
 
-	/// <summary>True when word is a keyword of the source language.</summary>
+	/// <summary>True when word is a keyword (or true, false, null) of the source language, Java.</summary>
 	public static bool _g1159(string word)
 	{
-		throw new System.NotImplementedException();
+		return JavaKeywords.Contains(word);
 	}
 
-	/// <summary>Fixes up keywords in a finished output line, e.g. identifiers that are reserved words in Python.</summary>
+	/// <summary>Fixes up keywords in a finished output line: a Java name that is a Python reserved word gets a trailing '_' where it can only be a name (directly followed by '.' or '[', or followed by ',', ')' or an assignment '='); literals are left alone.</summary>
 	public static void _g1164(ref string line)
 	{
-		throw new System.NotImplementedException();
+		var inLiteral = _g1497.LiteralMask(line);
+		var result = new StringBuilder();
+		var index = 0;
+		while (index < line.Length)
+		{
+			if (inLiteral[index] || !_g933._g934(line[index]) || index > 0 && _g933.Copyright_LorriVik_g936(line[index - 1]))
+			{
+				result.Append(line[index]);
+				index++;
+				continue;
+			}
+			var word = _g933._g942(line, index);
+			result.Append(word);
+			index += word.Length;
+			if (PythonOnlyKeywords.Contains(word) && IsNameUse(line, index))
+			{
+				result.Append('_');
+			}
+		}
+		line = result.ToString();
+	}
+
+	/// <summary>True when the text from afterWord shows the word before it to be a name.</summary>
+	private static bool IsNameUse(string line, int afterWord)
+	{
+		if (afterWord < line.Length && (line[afterWord] == '.' || line[afterWord] == '['))
+		{
+			return true;
+		}
+		var next = _g1497._g1562(line, afterWord);
+		if (next == ',' || next == ')')
+		{
+			return true;
+		}
+		var equalsIndex = line.IndexOf('=', afterWord);
+		return next == '=' && (equalsIndex + 1 == line.Length || line[equalsIndex + 1] != '=');
 	}
 
 	/// <summary>The object-creation keyword.</summary>
@@ -36,12 +91,12 @@ internal static class _g1130
 	/// <summary>The return keyword.</summary>
 	public const string _g1167 = "return";
 
-	/// <summary>A keyword allowed to start a cast operand (value not known yet).</summary>
-	public static string _g1168 { get { throw new System.NotImplementedException(); } }
+	/// <summary>A keyword allowed to start a cast operand: "super".</summary>
+	public const string _g1168 = "super";
 
-	/// <summary>A keyword allowed to start a cast operand (value not known yet).</summary>
-	public static string _g1169 { get { throw new System.NotImplementedException(); } }
+	/// <summary>A keyword allowed to start a cast operand: "this".</summary>
+	public const string _g1169 = "this";
 
-	/// <summary>A keyword allowed to start a cast operand (value not known yet).</summary>
-	public static string _g1172 { get { throw new System.NotImplementedException(); } }
+	/// <summary>A keyword allowed to start a cast operand: "true".</summary>
+	public const string _g1172 = "true";
 } //End of class _g1130

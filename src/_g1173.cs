@@ -1,8 +1,36 @@
 internal static class _g1173
 {
-	/// <summary>Returns the receiver expression before the '.' that precedes memberIndex (possibly parenthesised); "" when there is none.</summary>
+	/// <summary>Returns the receiver expression before the '.' that precedes memberIndex: a dotted name with its calls and indexes ("a.get(0)") or a parenthesised expression ("(a + b)"); "" when there is none or it is a number.</summary>
 	public static string _g1184(string line, int memberIndex)
 	{
-		throw new System.NotImplementedException();
+		var dotIndex = memberIndex - 1;
+		if (dotIndex < 1 || dotIndex >= line.Length || line[dotIndex] != '.')
+		{
+			return "";
+		}
+		var start = dotIndex;
+		while (start > 0)
+		{
+			var character = line[start - 1];
+			if (character == ')' || character == ']')
+			{
+				var openIndex = Copyright_LorriVik_g261._g274(line, start - 1);
+				if (openIndex == -1)
+				{
+					return "";
+				}
+				start = openIndex;
+			}
+			else if (_g933.Copyright_LorriVik_g936(character) || character == '.')
+			{
+				start--;
+			}
+			else
+			{
+				break;
+			}
+		}
+		var receiver = line.Substring(start, dotIndex - start);
+		return receiver.Length == 0 || char.IsDigit(receiver[0]) || receiver[0] == '.' ? "" : receiver;
 	}
 } //End of class _g1173

@@ -1,8 +1,20 @@
+using System.Collections.Generic;
+
 internal static class _g1487
 {
-	/// <summary>Post-processes the whole converted output of a file.</summary>
+	/// <summary>Post-processes the whole converted output of a file: a run of more than two blank lines is cut to two.</summary>
 	public static void _g1493(ref string output)
 	{
-		throw new System.NotImplementedException();
+		var kept = new List<string>();
+		var blankLines = 0;
+		foreach (var line in output.Split('\n'))
+		{
+			blankLines = line.Trim().Length == 0 ? blankLines + 1 : 0;
+			if (blankLines <= 2)
+			{
+				kept.Add(line);
+			}
+		}
+		output = string.Join("\n", kept);
 	}
 } //End of class _g1487

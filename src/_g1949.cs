@@ -1,36 +1,214 @@
 // ReSharper disable once CheckNamespace
+/// <summary>
+/// The static type of expressions, from the variables and fields in the symbol table, and facts
+/// about Java type names.
+/// </summary>
 internal static class _g1949
 {
 	/// <summary>
-	/// Infers the static type of an expression (variable, member chain, element access, "new T(..)")
-	/// and splits it into name, type arguments and array suffix; false when it is unknown.
+	/// Infers the static type of an expression (a variable or field, "this.f", a field chain
+	/// "a.b", an element access "a[i]" or "new T(..)" / "new T[n]") and splits it into name, type
+	/// arguments and array suffix; false when it is unknown. The two options are not used.
 	/// </summary>
 	public static bool Copyright_LorriVik_g1611(string expression, out string typeName, out string typeArguments, out string arraySuffix, bool optionA, bool optionB)
 	{
-		throw new System.NotImplementedException();
+		typeName = "";
+		typeArguments = "";
+		arraySuffix = "";
+		string text = expression.Trim();
+		while (text.Length > 1 && text[0] == '(' && Copyright_LorriVik_g261._g269(text, 0) == text.Length - 1)
+			text = text.Substring(1, text.Length - 2).Trim();
+		if (text.Length == 0)
+			return false;
+
+		if (text.StartsWith("new ", System.StringComparison.Ordinal))
+		{
+			string created = text.Substring(4).TrimStart();
+			int end = created.IndexOfAny(new[] { '(', '[', '{' });
+			if (end == -1)
+				return false;
+			SplitType(created.Substring(0, end), out typeName, out typeArguments, out _);
+			if (created[end] != '(')
+				arraySuffix = ArraySuffixOf(created.Substring(end));
+			return typeName.Length > 0;
+		}
+
+		if (text[text.Length - 1] == ']')
+		{
+			int openBracket = Copyright_LorriVik_g261._g274(text, text.Length - 1);
+			if (openBracket <= 0 || !Copyright_LorriVik_g1611(text.Substring(0, openBracket), out typeName, out typeArguments, out arraySuffix, optionA, optionB))
+				return false;
+			if (arraySuffix.Length >= 2)
+			{
+				arraySuffix = arraySuffix.Substring(2);
+				return true;
+			}
+			// An element of a collection with one type argument has that type.
+			string[] arguments = typeArguments.Length > 2 ? _g1497._g1543(typeArguments.Substring(1, typeArguments.Length - 2), ',', false) : new string[0];
+			if (arguments.Length != 1)
+				return false;
+			SplitType(arguments[0], out typeName, out typeArguments, out arraySuffix);
+			return true;
+		}
+
+		string[] parts = text.Split('.');
+		int first = parts[0] == _g662._g709 && parts.Length > 1 ? 1 : 0;
+		if (!VariableType(parts[first], first == 0, out typeName, out typeArguments, out arraySuffix))
+			return false;
+		for (int i = first + 1; i < parts.Length; i++)
+		{
+			_g2407 type = DeclarationSymbolTable.Instance._g1594(typeName);
+			if (type == null || arraySuffix.Length > 0 || !FieldType(type, parts[i].Trim(), out typeName, out typeArguments, out arraySuffix))
+				return false;
+		}
+		return true;
 	}
 
 	/// <summary>
-	/// Returns true when the type is an integral numeric type, primitive or boxed.
+	/// Returns true when the type is an integral numeric type, primitive or boxed (not char).
 	/// </summary>
 	public static bool _g2003(string typeName)
 	{
-		throw new System.NotImplementedException();
+		switch (typeName.StartsWith("java.lang.", System.StringComparison.Ordinal) ? typeName.Substring(10) : typeName)
+		{
+			case "byte":
+			case "short":
+			case "int":
+			case "long":
+			case "Byte":
+			case "Short":
+			case "Integer":
+			case "Long":
+				return true;
+			default:
+				return false;
+		}
 	}
 
 	/// <summary>
-	/// Returns the numeric kind of the type.
+	/// Returns the numeric kind of the type (String for String); None for any other type.
 	/// </summary>
 	public static Copyright_LorriVik_g341 _g2012(string typeName)
 	{
-		throw new System.NotImplementedException();
+		switch (typeName.StartsWith("java.lang.", System.StringComparison.Ordinal) ? typeName.Substring(10) : typeName)
+		{
+			case "byte":
+			case "Byte":
+				return Copyright_LorriVik_g341.Byte;
+			case "short":
+			case "Short":
+				return Copyright_LorriVik_g341.Short;
+			case "int":
+			case "Integer":
+				return Copyright_LorriVik_g341.Int;
+			case "long":
+			case "Long":
+				return Copyright_LorriVik_g341.Long;
+			case "float":
+			case "Float":
+				return Copyright_LorriVik_g341.Float;
+			case "double":
+			case "Double":
+				return Copyright_LorriVik_g341.Double;
+			case "String":
+				return Copyright_LorriVik_g341.String;
+			default:
+				return Copyright_LorriVik_g341.None;
+		}
 	}
 
 	/// <summary>
-	/// Returns true when the type, by simple and qualified name, needs no Python import.
+	/// Returns true when the imported type needs no Python import: a type of the Java platform
+	/// (java.*, javax.*), which the conversion maps to Python built-ins or helpers.
 	/// </summary>
 	public static bool _g2052(string simpleName, string qualifiedName)
 	{
-		throw new System.NotImplementedException();
+		return qualifiedName.StartsWith("java.", System.StringComparison.Ordinal) || qualifiedName.StartsWith("javax.", System.StringComparison.Ordinal);
+	}
+
+	/// <summary>
+	/// The type of a local variable or parameter (when variablesFirst; not after "this."), else of
+	/// a field of the current type or of an outer type.
+	/// </summary>
+	private static bool VariableType(string name, bool variablesFirst, out string typeName, out string typeArguments, out string arraySuffix)
+	{
+		typeName = typeArguments = arraySuffix = "";
+		if (variablesFirst)
+		{
+			_g2412 variable = DeclarationSymbolTable.Instance.FindVariable(name);
+			if (variable != null)
+			{
+				typeName = variable.TypeName;
+				typeArguments = variable.TypeArguments;
+				arraySuffix = variable.ArraySuffix;
+				return typeName.Length > 0;
+			}
+		}
+		for (_g2407 type = DeclarationSymbolTable.Instance._g1593; type != null; type = type.Outer)
+		{
+			if (FieldType(type, name, out typeName, out typeArguments, out arraySuffix))
+				return true;
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// The type of the field name declared in type.
+	/// </summary>
+	private static bool FieldType(_g2407 type, string name, out string typeName, out string typeArguments, out string arraySuffix)
+	{
+		typeName = typeArguments = arraySuffix = "";
+		foreach (_g2412 field in DeclarationSymbolTable.Instance.FieldsOf(type))
+		{
+			if (field.Copyright_LorriVik_g576 == name)
+			{
+				typeName = field.TypeName;
+				typeArguments = field.TypeArguments;
+				arraySuffix = field.ArraySuffix;
+				return typeName.Length > 0;
+			}
+		}
+		foreach (DeclarationUC declaration in type.Declarations)
+		{
+			if (!declaration.Info.IsCallable && declaration.Info.Name == name)
+			{
+				SplitType(declaration.DeclarationType, out typeName, out typeArguments, out arraySuffix);
+				return typeName.Length > 0;
+			}
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// Splits a type such as "Map&lt;K, V&gt;[]" into "Map", "&lt;K, V&gt;" and "[]".
+	/// </summary>
+	private static void SplitType(string type, out string typeName, out string typeArguments, out string arraySuffix)
+	{
+		type = type.Trim();
+		int lessThan = type.IndexOf('<');
+		int greaterThan = type.LastIndexOf('>');
+		int bracket = type.IndexOf('[', greaterThan + 1);
+		arraySuffix = bracket == -1 ? "" : ArraySuffixOf(type.Substring(bracket));
+		string withoutArray = bracket == -1 ? type : type.Substring(0, bracket).TrimEnd();
+		typeArguments = lessThan == -1 || greaterThan < lessThan ? "" : withoutArray.Substring(lessThan).Trim();
+		typeName = lessThan == -1 || greaterThan < lessThan ? withoutArray : withoutArray.Substring(0, lessThan).Trim();
+	}
+
+	/// <summary>
+	/// "[]" for each dimension of a bracket text such as "[n][]" or "[] {1, 2}".
+	/// </summary>
+	private static string ArraySuffixOf(string brackets)
+	{
+		string suffix = "";
+		int index = 0;
+		while (index < brackets.Length && brackets[index] == '[')
+		{
+			suffix += "[]";
+			int close = Copyright_LorriVik_g261._g289(brackets, index);
+			if (close == -1)
+				break;
+			index = PositionHelper.SkipSpaces(brackets, close + 1);
+		}
+		return suffix;
 	}
 }

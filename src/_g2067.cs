@@ -6,27 +6,70 @@ using System.Collections.Generic;
 /// </summary>
 internal static class _g2067
 {
-	/// <summary>Rewrites the type-related text of a statement line.</summary>
+	/// <summary>The type-argument text recorded for each declared type and base-type hint.</summary>
+	private static readonly Dictionary<string, string> TypeArguments = new Dictionary<string, string>();
+
+	/// <summary>The combined base-type names of the current class.</summary>
+	private static readonly List<string> BaseTypeNames = new List<string>();
+
+	/// <summary>Rewrites the type-related text of a statement line: explicit type arguments of a call, as in "Collections.&lt;String&gt;emptyList()", are dropped.</summary>
 	public static void _g2075(ref string line, bool flag)
 	{
-		throw new System.NotImplementedException();
+		var index = -1;
+		while ((index = _g1497.Copyright_LorriVik_g1546(line, ".<", index + 1, true)) > -1)
+		{
+			var closeIndex = Copyright_LorriVik_g261.Copyright_LorriVik_g291(line, index + 1);
+			if (closeIndex > -1 && _g933._g943(line, closeIndex + 1).Length > 0)
+			{
+				line = line.Substring(0, index + 1) + line.Substring(closeIndex + 1).TrimStart();
+			}
+		}
 	}
 
 	/// <summary>Records a type name with its type-argument text.</summary>
 	public static void _g2079(string typeName, string typeArgumentsText)
 	{
-		throw new System.NotImplementedException();
+		if (typeName.Length > 0)
+		{
+			TypeArguments[typeName] = typeArgumentsText;
+		}
 	}
 
 	/// <summary>Records the combined base-type names of the current class.</summary>
 	public static void Copyright_LorriVik_g2081(List<string> typeNames)
 	{
-		throw new System.NotImplementedException();
+		BaseTypeNames.Clear();
+		BaseTypeNames.AddRange(typeNames);
 	}
 
-	/// <summary>Adjusts the header and name of a method that is not a constructor.</summary>
+	/// <summary>Adjusts the header and name of a method that is not a constructor: type parameters written between the name and its parameter list ("f&lt;T&gt;(") are dropped.</summary>
 	public static void _g2082(ref string line, ref string methodName, int nameStartIndex)
 	{
-		throw new System.NotImplementedException();
+		var parenthesisIndex = _g1497.Copyright_LorriVik_g1546(line, '(', 0);
+		var endIndex = parenthesisIndex - 1;
+		while (endIndex > 0 && line[endIndex] == ' ')
+		{
+			endIndex--;
+		}
+
+		if (endIndex > 0 && line[endIndex] == '>')
+		{
+			var openIndex = Copyright_LorriVik_g261._g274(line, endIndex);
+			if (openIndex > 0)
+			{
+				line = line.Remove(openIndex, parenthesisIndex - openIndex);
+			}
+		}
+
+		if (methodName.IndexOf('<') > -1)
+		{
+			methodName = methodName.Substring(0, methodName.IndexOf('<')).TrimEnd();
+		}
+	}
+
+	/// <summary>Forgets the base types of the previous class.</summary>
+	public static void ClearClass()
+	{
+		BaseTypeNames.Clear();
 	}
 } //End of class _g2067

@@ -6,6 +6,7 @@ internal sealed class _g2244
     private bool inConstructor;
     private bool inEnumBody;
     private bool hasStaticInitializer;
+    private string staticInitializerTypeName = "";
 
     private System.Collections.Generic.Dictionary<string, string> importedTypes = new System.Collections.Generic.Dictionary<string, string>();
     private System.Collections.Generic.Dictionary<string, string> importedMembers = new System.Collections.Generic.Dictionary<string, string>();
@@ -210,12 +211,14 @@ internal sealed class _g2244
 
                     if (commentStatement.Length > 0 && Options._g899._g908)
                     {
-                        // A comment beginning "Tangible type hint: " is not kept as a comment; its
-                        // remainder is inserted before the '=' of the converted line at the end of
-                        // this method, or appended when there is no '='.
-                        if (_g1473._g1478(commentStatement, "Tangible type hint: "))
+                        // A comment that is the type-hint marker AnalyzeField.FieldAnalyze writes
+                        // (one word, then "type hint: ") is not kept as a comment; its remainder is
+                        // inserted before the '=' of the converted line at the end of this method,
+                        // or appended when there is no '='.
+                        int hintMarkerIndex = _g1473._g1483(commentStatement, " type hint: ");
+                        if (hintMarkerIndex > 0 && commentStatement.IndexOf(' ') == hintMarkerIndex)
                         {
-                            tangibleTypeHint = commentStatement.Substring("Tangible type hint: ".Length);
+                            tangibleTypeHint = commentStatement.Substring(hintMarkerIndex + " type hint: ".Length);
                             commentStatement = "";
                         }
                     }
@@ -594,13 +597,15 @@ internal sealed class _g2244
                                                         line = _g322._g333(line);
                                                         skipConversion = true;
                                                     }
-                                                    else if (_g1497._g1525(line, 0, _g662.Copyright_LorriVik_g666, true, true))
+                                                    // Only a labelled break or continue is commented out;
+                                                    // a plain one stays a statement.
+                                                    else if (_g1497._g1525(line, 0, _g662.Copyright_LorriVik_g666, true, true) && _g1473._g1474(line) != _g662.Copyright_LorriVik_g666 + ";")
                                                     {
                                                         Copyright_LorriVik_g1206._g1229(_g600.LabelsOrGotos);
                                                         line = _g322._g333(line);
                                                         skipConversion = true;
                                                     }
-                                                    else if (_g1497._g1525(line, 0, _g662.Copyright_LorriVik_g671, true, true))
+                                                    else if (_g1497._g1525(line, 0, _g662.Copyright_LorriVik_g671, true, true) && _g1473._g1474(line) != _g662.Copyright_LorriVik_g671 + ";")
                                                     {
                                                         Copyright_LorriVik_g1206._g1229(_g600.LabelsOrGotos);
                                                         line = _g322._g333(line);
@@ -832,8 +837,7 @@ internal sealed class _g2244
     }
 
     /// <summary>
-    /// Resets all per-method state so the next method starts clean, and appends a call to the
-    /// static initializer when one was defined, indented one level less than the given line.
+    /// Resets all per-method state so the next method starts clean.
     /// </summary>
     private void EndMethod(string line, System.Collections.Generic.List<string> lines, ref int originalIndex, System.Text.StringBuilder output)
     {
@@ -846,12 +850,6 @@ internal sealed class _g2244
         isStaticMethod = false;
 
         returnValueConverter = null;
-
-        if (hasStaticInitializer)
-        {
-            output.Append("\r\n\r\n" + _g1497._g1574(_g1497._g1518(line), _g2083._g2094.Length) + "_static_initializer()");
-            hasStaticInitializer = false;
-        }
 
         _g294.Copyright_LorriVik_g301();
 
@@ -885,7 +883,10 @@ internal sealed class _g2244
         }
 
         if (methodName == "_static_initializer")
+        {
             hasStaticInitializer = true;
+            staticInitializerTypeName = _g2347._g2348._g1407();
+        }
 
         if (wrappedNullableType != null)
             returnValueConverter = new _g2328(wrappedNullableType._g590, wrappedNullableType.Copyright_LorriVik_g591, wrappedNullableType._g592);
@@ -1445,6 +1446,14 @@ internal sealed class _g2244
                 {
                     _g294.Copyright_LorriVik_g296();
 
+                    // The static initializer uses the class by name, so it is called once the
+                    // class body has ended, at the class header's indent.
+                    if (hasStaticInitializer && staticInitializerTypeName == _g2347._g2348._g1407())
+                    {
+                        output.Append("\r\n\r\n" + _g1497._g1574(_g1497._g1518(line), _g2083._g2094.Length) + staticInitializerTypeName + "._static_initializer()");
+                        hasStaticInitializer = false;
+                    }
+
                     if (_g1473._g1483(_g2347._g2348._g1407(), Copyright_LorriVik_g786._g789) == -1)
                         Copyright_LorriVik_g786.Copyright_LorriVik_g791();
                 }
@@ -1488,9 +1497,12 @@ internal sealed class _g2244
         {
             BlockInfo[] stack = this.Copyright_LorriVik_g2256.ToArray();
             bool isSwitch;
-            // A break directly in a switch, or in a switch whose top entry is a method, is dropped
-            // because Python cases need no break.
-            if (stack.Length >= 1 && stack[0].BlockType == _g2167.SwitchBlock)
+            // A break directly in a switch (or in a braced block of a case), or in a switch whose
+            // top entry is a method, is dropped because Python cases need no break.
+            int innermost = 0;
+            while (innermost < stack.Length - 1 && stack[innermost].BlockType == _g2167.UnknownBlock)
+                innermost++;
+            if (stack.Length >= 1 && stack[innermost].BlockType == _g2167.SwitchBlock)
                 isSwitch = true;
             else if (stack.Length >= 2 && stack[1].BlockType == _g2167.SwitchBlock && stack[0].BlockType == _g2167.MethodBlock)
                 isSwitch = true;
@@ -1589,10 +1601,11 @@ internal sealed class _g2244
             string statementInParenths = Copyright_LorriVik_g261._g267(line, openingParenthIndex);
             if (statementInParenths.IndexOf('|') > -1)
             {
-                // Multi-catch "A | B e" becomes a tuple; a variable name is attached to whichever
-                // part it appears in.
+                // Multi-catch "A | B e" becomes a tuple, "except (A, B) as e:"; the variable name
+                // stands after the last type.
                 string[] multipleExceptionTypes = _g1497._g1543(statementInParenths, '|', false);
                 line = _g1497._g1518(line) + "except (";
+                string exceptionVariableName = "";
                 for (int i = 0; i < multipleExceptionTypes.Length; i++)
                 {
                     if (i > 0)
@@ -1606,17 +1619,17 @@ internal sealed class _g2244
                     else
                     {
                         string currentExceptionType = current.Substring(0, firstSpaceIndex);
-                        string currentExceptionVariableName = current.Substring(firstSpaceIndex).Trim();
-                        line = line + (currentExceptionType + " as " + currentExceptionVariableName);
+                        exceptionVariableName = current.Substring(firstSpaceIndex).Trim();
+                        line = line + currentExceptionType;
                     }
                 }
-                line = line + "):";
+                line = line + ")" + (exceptionVariableName.Length > 0 ? " as " + exceptionVariableName : "") + ":";
             }
             else
             {
                 if (_g1473._g1478(statementInParenths, _g662._g680 + " "))
                 {
-                    statementInParenths = statementInParenths.Substring(_g662.Copyright_LorriVik_g681.Length + 1);
+                    statementInParenths = statementInParenths.Substring(_g662._g680.Length + 1);
                     line = _g1497._g1540(line, "(final ", "(", false, true);
                     Copyright_LorriVik_g1206._g1229(_g600.FinalCatchParameter);
                 }
@@ -2268,6 +2281,9 @@ internal sealed class _g2244
                 // array creation:
                 int openBracketIndex = line.IndexOf('[', startIndex);
                 int closeBracketIndex = Copyright_LorriVik_g261._g289(line, openBracketIndex);
+                // Every dimension is taken: "new int[2][3]" ends at the last ']'.
+                while (closeBracketIndex > -1 && _g1497._g1562(line, closeBracketIndex + 1) == '[')
+                    closeBracketIndex = Copyright_LorriVik_g261._g289(line, line.IndexOf('[', closeBracketIndex + 1));
                 if (_g1497._g1562(line, closeBracketIndex + 1) == '{')
                 {
                     // array with initializer:

@@ -16,10 +16,44 @@ internal sealed class _g2328
 	}
 
 	/// <summary>
-	/// Converts a return expression to fit the declared return type; true when it changed.
+	/// Converts a return expression to fit the declared return type; true when it changed. An
+	/// integral value returned as double or float is made a float ("5" gives "5.0", "a / b" gives
+	/// "float(a / b)"), a char returned as an integral type becomes its code ("ord(c)").
 	/// </summary>
 	public bool _g2335(ref string expression, bool option)
 	{
-		throw new System.NotImplementedException();
+		if (arraySuffix.Length > 0 || typeArguments.Length > 0)
+		{
+			return false;
+		}
+
+		switch (returnType)
+		{
+			case "double":
+			case "float":
+				if (!TypeConversion.IsIntegralValue(expression))
+				{
+					return false;
+				}
+
+				string value = expression.Trim();
+				string digits = value.TrimStart('-', '+');
+				bool isDecimalLiteral = digits.Length > 0 && System.Linq.Enumerable.All(digits, character => char.IsDigit(character) || character == '_');
+				expression = isDecimalLiteral ? value + ".0" : "float(" + value + ")";
+				return true;
+			case "int":
+			case "long":
+			case "short":
+			case "byte":
+				if (!TypeConversion.IsCharValue(expression))
+				{
+					return false;
+				}
+
+				expression = "ord(" + expression.Trim() + ")";
+				return true;
+			default:
+				return false;
+		}
 	}
 }

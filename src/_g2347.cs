@@ -8,6 +8,25 @@ using System.Collections.Generic;
 internal sealed class _g2347
 {
 	/// <summary>
+	/// One type declaration being converted.
+	/// </summary>
+	private sealed class TypeFrame
+	{
+		public string Name = "";
+		public List<string> TypeParameters = new List<string>();
+		public _g342 Kind;
+	}
+
+	/// <summary>
+	/// The types being converted, outermost first.
+	/// </summary>
+	private readonly List<TypeFrame> types = new List<TypeFrame>();
+
+	private string methodHeader = "";
+
+	private string pendingIncrement = "";
+
+	/// <summary>
 	/// The single shared instance (readable ConversionContext.Instance / Current).
 	/// </summary>
 	public static _g2347 _g2348 { get; } = new _g2347();
@@ -27,64 +46,114 @@ internal sealed class _g2347
 	public string Copyright_LorriVik_g1416 { get; private set; }
 
 	/// <summary>
-	/// The outer levels of the current package, one entry per level (readable NamespaceLevels).
+	/// The outer packages whose members are visible without an import: none in Java.
 	/// </summary>
-	public IEnumerable<string> NamespaceLevels { get { throw new System.NotImplementedException(); } }
+	public IEnumerable<string> NamespaceLevels => System.Array.Empty<string>();
 
 	/// <summary>
 	/// The text put before the outer-instance parameter type in a generated constructor
-	/// parameter list.
+	/// parameter list: nothing in Java.
 	/// </summary>
-	public string ParameterModifierPrefix { get { throw new System.NotImplementedException(); } }
+	public string ParameterModifierPrefix => "";
 
 	/// <summary>
-	/// The key of the current type, as used by the symbol table lookups.
+	/// The key of the current type as used by the symbol table lookups: its nesting path
+	/// ("Outer.Inner"), without the package; "" outside any type.
 	/// </summary>
-	public string _g1398 { get { throw new System.NotImplementedException(); } }
+	public string _g1398
+	{
+		get
+		{
+			string path = "";
+			foreach (TypeFrame type in types)
+				path += (path.Length > 0 ? "." : "") + type.Name;
+			return path;
+		}
+	}
 
 	/// <summary>
 	/// The depth of the type stack (1 for a top-level type).
 	/// </summary>
-	public int _g1399 { get { throw new System.NotImplementedException(); } }
+	public int _g1399 => types.Count;
 
 	/// <summary>
-	/// The kind of the current type.
+	/// The kind of the current type (ClassType outside any type).
 	/// </summary>
-	public _g342 _g1400 { get { throw new System.NotImplementedException(); } }
+	public _g342 _g1400 => types.Count > 0 ? types[types.Count - 1].Kind : _g342.ClassType;
 
 	/// <summary>
-	/// When greater than 0, generated lines are outdented by one indent unit.
+	/// When greater than 0, generated lines are outdented by one indent unit: Java has no
+	/// namespace block that indents the types, so it is 0.
 	/// </summary>
-	public int _g1403 { get { throw new System.NotImplementedException(); } }
+	public int _g1403 => 0;
 
 	/// <summary>
 	/// The name of the enclosing (outer) type, the type of the outer-instance field or parameter
-	/// (readable EnclosingTypeName).
+	/// (readable EnclosingTypeName); "" for a top-level type.
 	/// </summary>
-	public string _g1410 { get { throw new System.NotImplementedException(); } }
+	public string _g1410 => types.Count > 1 ? types[types.Count - 2].Name : "";
 
 	/// <summary>
-	/// The type-argument text of the enclosing type, written after _g1410.
+	/// The type-argument text of the enclosing type ("&lt;T, U&gt;"), written after _g1410.
 	/// </summary>
-	public string Copyright_LorriVik_g1436 { get { throw new System.NotImplementedException(); } }
+	public string Copyright_LorriVik_g1436 => types.Count > 1 && types[types.Count - 2].TypeParameters.Count > 0 ? "<" + string.Join(", ", types[types.Count - 2].TypeParameters) + ">" : "";
 
 	/// <summary>
 	/// The operand of an increment or decrement split out of an earlier expression that is still
-	/// to be applied; "" when there is none.
+	/// to be applied; "" when there is none. Reading it takes it, so it is applied once.
 	/// </summary>
-	public string _g1432 { get { throw new System.NotImplementedException(); } }
+	public string _g1432
+	{
+		get
+		{
+			string operand = pendingIncrement;
+			pendingIncrement = "";
+			return operand;
+		}
+		set => pendingIncrement = value;
+	}
 
 	/// <summary>
-	/// True when a free-standing block in the current type is converted with _g980._g990 instead
-	/// of _g980._g989.
+	/// True when a free-standing block in the current type is a static initializer, converted with
+	/// _g980._g990 instead of _g980._g989: never, since the "static" line before such a block is
+	/// made a method header first (_g980._g992), which takes the block as its body.
 	/// </summary>
-	public bool _g2359 { get { throw new System.NotImplementedException(); } }
+	public bool _g2359 => false;
 
 	/// <summary>
 	/// True when the current type is an inner (non-static nested) class, whose constructors take
 	/// the outer instance.
 	/// </summary>
-	public bool _g2360 { get { throw new System.NotImplementedException(); } }
+	public bool _g2360
+	{
+		get
+		{
+			_g2407 info = DeclarationSymbolTable.Instance._g1593;
+			return info != null && info._g1452;
+		}
+	}
+
+	/// <summary>
+	/// True between the start of a method (_g1420) and its end (_g1384).
+	/// </summary>
+	internal bool InMethod => methodHeader.Length > 0;
+
+	/// <summary>
+	/// The name of the current method ("" outside a method).
+	/// </summary>
+	internal string MethodName
+	{
+		get
+		{
+			int openParenthesis = methodHeader.IndexOf('(');
+			return openParenthesis > 0 ? _g933._g939(methodHeader, openParenthesis - 1) : "";
+		}
+	}
+
+	/// <summary>
+	/// True in a constructor of the current type.
+	/// </summary>
+	internal bool InConstructor => InMethod && MethodName == _g1407();
 
 	/// <summary>
 	/// Records the package named by the package statement.
@@ -98,50 +167,101 @@ internal sealed class _g2347
 	/// The simple name of the current type; "" outside any type (readable CurrentTypeName /
 	/// CurrentClass).
 	/// </summary>
-	public string _g1407() { throw new System.NotImplementedException(); }
+	public string _g1407()
+	{
+		return types.Count > 0 ? types[types.Count - 1].Name : "";
+	}
 
 	/// <summary>
 	/// Leaves the current type when its class or interface body closes.
 	/// </summary>
-	public void _g1402() { throw new System.NotImplementedException(); }
+	public void _g1402()
+	{
+		if (types.Count > 0)
+			types.RemoveAt(types.Count - 1);
+	}
 
 	/// <summary>
-	/// Records the header of the method being entered.
+	/// Records the header of the method being entered; the variables of the method before are
+	/// forgotten (its parameters have block depth 0, which no closing brace drops).
 	/// </summary>
-	public void _g1420(string methodHeader) { throw new System.NotImplementedException(); }
+	public void _g1420(string methodHeader)
+	{
+		this.methodHeader = methodHeader;
+		DeclarationSymbolTable.Instance._g647(0);
+	}
 
 	/// <summary>
-	/// Clears the per-method state when a method ends.
+	/// Clears the per-method state when a method ends: the method and its variables.
 	/// </summary>
-	public void _g1384() { throw new System.NotImplementedException(); }
+	public void _g1384()
+	{
+		methodHeader = "";
+		DeclarationSymbolTable.Instance._g647(0);
+	}
 
 	/// <summary>
 	/// Resets the context for a new file (the caller passes false for a whole file).
 	/// </summary>
-	public void _g1428(bool isFragment, string fileName) { throw new System.NotImplementedException(); }
+	public void _g1428(bool isFragment, string fileName)
+	{
+		Copyright_LorriVik_g1416 = "";
+		types.Clear();
+		methodHeader = "";
+		pendingIncrement = "";
+		DeclarationSymbolTable.Instance._g647(0);
+	}
 
 	/// <summary>
 	/// Records the base type of the current type: its name and its type-argument text.
 	/// </summary>
-	public void _g1429(string baseTypeName, string baseTypeArguments) { throw new System.NotImplementedException(); }
+	public void _g1429(string baseTypeName, string baseTypeArguments)
+	{
+		_g2407 info = DeclarationSymbolTable.Instance._g1593;
+		if (info != null && baseTypeName.Length > 0 && !info.BaseTypeNames.Contains(baseTypeName))
+			info.BaseTypeNames.Insert(0, baseTypeName);
+	}
 
 	/// <summary>
-	/// Records the combined base-type names of the current type.
+	/// Records the combined base-type names of the current type (its implemented interfaces).
 	/// </summary>
-	public void _g1437(List<string> baseTypeNames) { throw new System.NotImplementedException(); }
+	public void _g1437(List<string> baseTypeNames)
+	{
+		_g2407 info = DeclarationSymbolTable.Instance._g1593;
+		if (info == null || baseTypeNames == null)
+			return;
+		foreach (string baseTypeName in baseTypeNames)
+		{
+			if (!info.BaseTypeNames.Contains(baseTypeName))
+				info.BaseTypeNames.Add(baseTypeName);
+		}
+	}
 
 	/// <summary>
-	/// Records the base type of the current type with its parsed type arguments.
+	/// Records the base type of the current type with its parsed type arguments (the name as
+	/// _g1429 does; the arguments are not needed).
 	/// </summary>
-	public void _g1439(string baseTypeName, List<string> baseTypeArguments) { throw new System.NotImplementedException(); }
+	public void _g1439(string baseTypeName, List<string> baseTypeArguments)
+	{
+		_g1429(baseTypeName, "");
+	}
 
 	/// <summary>
-	/// Enters a class or interface declaration.
+	/// Enters a class, interface or enum declaration, and records the type in the symbol table
+	/// with its enclosing type.
 	/// </summary>
-	public void _g2357(string typeName, List<string> typeParameters, List<string> typeParameterConstraints, _g342 kind, bool isAbstract, bool isStatic, bool isNested, HashSet<_g593> baseTypes) { throw new System.NotImplementedException(); }
+	public void _g2357(string typeName, List<string> typeParameters, List<string> typeParameterConstraints, _g342 kind, bool isAbstract, bool isStatic, bool isNested, HashSet<_g593> baseTypes)
+	{
+		types.Add(new TypeFrame { Name = typeName, TypeParameters = typeParameters ?? new List<string>(), Kind = kind });
+		DeclarationSymbolTable.Instance.EnterType(SymbolTableBase.CurrentTypeKey, kind, isStatic, typeParameters == null ? 0 : typeParameters.Count, baseTypes);
+	}
 
 	/// <summary>
-	/// The name of the class that holds the program's main method.
+	/// The name of the class that holds the program's main method: the top-level type being
+	/// converted.
 	/// </summary>
-	public string GetMainClassName() { throw new System.NotImplementedException(); }
+	public string GetMainClassName()
+	{
+		return types.Count > 0 ? types[0].Name : "";
+	}
 } //End of class _g2347

@@ -1,12 +1,14 @@
 // ReSharper disable once CheckNamespace
 /// <summary>
-/// A variable or type that is known in a scope and whose uses may be rewritten (readable
-/// AllowedParentUC).
+/// A variable (local, parameter) or a field that is known in a scope and whose uses may be
+/// rewritten (readable AllowedParentUC).
 /// </summary>
 internal sealed class _g2412
 {
 	/// <summary>
-	/// Stores the entry. Only the arguments mapped to the members below are kept.
+	/// Stores the entry. A field (isType, from AddDeclaredType) gets the key of its owner type
+	/// outerName; leadingText, trailingText and scopeName carry the type arguments, array suffix
+	/// and type name of the variable or field.
 	/// </summary>
 	public _g2412(string name, bool isType, string outerName, string containingNamespace, bool isNested, _g2364 kind, string convertedName, int position, bool preserveCase, bool isSourceType, string leadingText, string trailingText, string scopeName)
 	{
@@ -14,10 +16,16 @@ internal sealed class _g2412
 		ContainingNamespace = containingNamespace;
 		ConvertedName = convertedName;
 		Position = position;
+		IsStatic = isSourceType;
+		TypeArguments = leadingText;
+		ArraySuffix = trailingText;
+		TypeName = scopeName;
+		if (isType)
+			OwnerKey = _g2347._g2348._g1407() == outerName ? SymbolTableBase.CurrentTypeKey : SymbolTableBase.Qualify(containingNamespace, outerName);
 	}
 
 	/// <summary>
-	/// The name of the variable or type as written in the source (readable Name).
+	/// The name of the variable or field as written in the source (readable Name).
 	/// </summary>
 	public string Copyright_LorriVik_g576 { get; }
 
@@ -37,24 +45,69 @@ internal sealed class _g2412
 	public string ConvertedName { get; }
 
 	/// <summary>
-	/// Rewrites unqualified uses of the entry in a line of the current namespace.
+	/// The key of the type that declares the field ("" for a variable).
 	/// </summary>
-	public void ReplaceInCurrentNamespace(ref string text, string scopeName, bool isDeclaration, _g2244 context) { throw new System.NotImplementedException(); }
+	public string OwnerKey { get; } = "";
 
 	/// <summary>
-	/// Rewrites uses of the entry in a line, seen from the outer namespace namespaceUnit at the
-	/// given 1-based level.
+	/// True for a static field.
 	/// </summary>
-	public void ReplaceInNamespace(ref string text, string scopeName, string namespaceUnit, int namespaceLevel, bool isDeclaration, _g2244 context) { throw new System.NotImplementedException(); }
+	public bool IsStatic { get; }
 
 	/// <summary>
-	/// Rewrites uses of the entry as a local (referenced) name in a line.
+	/// The declared type name, without type arguments or array suffix.
 	/// </summary>
-	public void Replace(ref string text, string scopeName, bool isDeclaration, _g2244 context) { throw new System.NotImplementedException(); }
+	public string TypeName { get; }
 
 	/// <summary>
-	/// Rewrites a qualified use of the entry that ends at maxLength; on success maxLength is moved
-	/// past the rewritten text and true is returned.
+	/// The type-argument text of the declared type.
 	/// </summary>
-	public bool ReplaceQualified(ref string text, string scopeName, ref int maxLength, bool isDeclaration, _g2244 context) { throw new System.NotImplementedException(); }
+	public string TypeArguments { get; }
+
+	/// <summary>
+	/// The array suffix of the declared type.
+	/// </summary>
+	public string ArraySuffix { get; }
+
+	/// <summary>
+	/// Rewrites the uses of the field in a method line of the current namespace: "x" becomes
+	/// "self.x" or "ClassName.x" (see SymbolTableBase.ReplaceMemberUses).
+	/// </summary>
+	public void ReplaceInCurrentNamespace(ref string text, string scopeName, bool isDeclaration, _g2244 context)
+	{
+		DeclarationSymbolTable.Instance.ReplaceMemberUses(ref text, Copyright_LorriVik_g576, false, context);
+	}
+
+	/// <summary>
+	/// Rewrites uses of the entry seen from an outer namespace: Java makes nothing of an enclosing
+	/// package visible, so the text is left as it is.
+	/// </summary>
+	public void ReplaceInNamespace(ref string text, string scopeName, string namespaceUnit, int namespaceLevel, bool isDeclaration, _g2244 context)
+	{
+	}
+
+	/// <summary>
+	/// Rewrites uses of the entry as a local name: a local keeps its Java name, so the text is left
+	/// as it is (a local only shadows a field, see IsKnownName).
+	/// </summary>
+	public void Replace(ref string text, string scopeName, bool isDeclaration, _g2244 context)
+	{
+	}
+
+	/// <summary>
+	/// Rewrites the use of this field (declared in another namespace, e.g. inherited) that ends
+	/// just before the dot at maxLength - 1; on success maxLength is moved past the added qualifier
+	/// and true is returned.
+	/// </summary>
+	public bool ReplaceQualified(ref string text, string scopeName, ref int maxLength, bool isDeclaration, _g2244 context)
+	{
+		string head = text.Substring(0, maxLength - 1);
+		int length = head.Length;
+		DeclarationSymbolTable.Instance.ReplaceMemberUses(ref head, Copyright_LorriVik_g576, false, context);
+		if (head.Length == length)
+			return false;
+		text = head + text.Substring(maxLength - 1);
+		maxLength += head.Length - length;
+		return true;
+	}
 } //End of class _g2412

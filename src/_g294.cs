@@ -4,27 +4,25 @@
 /// </summary>
 internal static class _g294
 {
-	/// <summary>Resets the per-file state.</summary>
+	/// <summary>Resets the per-file state: the imports registered for the previous file.</summary>
 	public static void _g295()
 	{
-		throw new System.NotImplementedException();
+		_g797.Clear();
 	}
 
-	/// <summary>Resets the per-class state.</summary>
+	/// <summary>Resets the per-class state: the base types recorded for the previous class.</summary>
 	public static void Copyright_LorriVik_g296()
 	{
-		throw new System.NotImplementedException();
+		_g2067.ClearClass();
 	}
 
-	/// <summary>Resets the per-line state.</summary>
+	/// <summary>Resets the per-line state; the parts reset here keep none.</summary>
 	public static void _g297()
 	{
-		throw new System.NotImplementedException();
 	}
 
-	/// <summary>Resets the per-method state.</summary>
+	/// <summary>Resets the per-method state; the parts reset here keep none.</summary>
 	public static void Copyright_LorriVik_g301()
 	{
-		throw new System.NotImplementedException();
 	}
 } //End of class _g294

@@ -12,21 +12,36 @@ internal static class _g322
 	/// <summary>The start of a documentation comment line.</summary>
 	public const string DOC_COMMENT_DELIMITER = "///";
 
-	/// <summary>Splits a trailing "//" comment outside literals off line; comment receives the text after the "//".</summary>
+	/// <summary>Splits a trailing "//" comment outside literals off line (line keeps the code, trailing spaces trimmed); comment receives the text after the "//", "" when there is none.</summary>
 	public static void Copyright_LorriVik_g331(ref string line, out string comment)
 	{
-		throw new System.NotImplementedException();
+		var commentIndex = IndexOfSingleLineComment(line);
+		if (commentIndex == -1)
+		{
+			comment = "";
+			return;
+		}
+		comment = line.Substring(commentIndex + _g324.Length);
+		line = line.Substring(0, commentIndex).TrimEnd();
 	}
 
 	/// <summary>Comments line out, keeping its indent: indent + "//" + the rest of the line.</summary>
 	public static string _g333(string line)
 	{
-		throw new System.NotImplementedException();
+		return _g1497._g1518(line) + _g324 + line.TrimStart();
 	}
 
 	/// <summary>Index of the "//" that starts a single-line comment outside literals; -1 when there is none.</summary>
 	public static int IndexOfSingleLineComment(string line)
 	{
-		throw new System.NotImplementedException();
+		var inLiteral = _g1497.LiteralMask(line);
+		for (var index = 0; index + 1 < line.Length; index++)
+		{
+			if (!inLiteral[index] && line[index] == '/' && line[index + 1] == '/')
+			{
+				return index;
+			}
+		}
+		return -1;
 	}
 } //End of class _g322

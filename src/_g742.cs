@@ -14,22 +14,22 @@ internal sealed class _g742
 		_g744 = System.IO.Path.GetFileName(inputPath);
 		_g745 = inputPath;
 		Copyright_LorriVik_g746 = outputPath;
-		_g747 = System.IO.Path.GetFileName(inputPath);
+		_g747 = inputPath;
 	}
 
 	/// <summary>The encoding the file was read with; the output is written with it.</summary>
 	public Encoding _g743 { get; }
 
-	/// <summary>The name shown in the progress reports.</summary>
+	/// <summary>The file name (without its folder) shown in the progress reports.</summary>
 	public string _g744 { get; }
 
-	/// <summary>The input path, given to the first pass.</summary>
+	/// <summary>The full input path, given to the first pass.</summary>
 	public string _g745 { get; }
 
 	/// <summary>The path the converted file is written to.</summary>
 	public string Copyright_LorriVik_g746 { get; }
 
-	/// <summary>The file name given to passes two to nine.</summary>
+	/// <summary>The full input path, given to passes two to nine as their file name.</summary>
 	public string _g747 { get; }
 
 	/// <summary>The current text of the file.</summary>

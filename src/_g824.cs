@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Text;
 
 // ReSharper disable once CheckNamespace
@@ -9,15 +11,48 @@ internal static class _g824
 	/// <summary>Whether generated helper files are written with a byte order mark.</summary>
 	public static bool EncodingOutputBOM { get; set; }
 
-	/// <summary>Reads the file at path and detects its encoding.</summary>
+	/// <summary>
+	/// Reads the file at path and detects its encoding: a byte order mark (UTF-8, UTF-16, UTF-32)
+	/// gives an encoding that writes the mark again; without one, UTF-8 when the bytes are valid
+	/// UTF-8, otherwise Latin-1.
+	/// </summary>
 	public static void _g837(string path, out string content, out Encoding encoding)
 	{
-		throw new System.NotImplementedException();
+		byte[] bytes = File.ReadAllBytes(path);
+		encoding = null;
+		// UTF-32 LE goes first: its mark begins with the UTF-16 LE mark.
+		foreach (Encoding candidate in new Encoding[] { new UTF32Encoding(false, true), new UTF32Encoding(true, true), new UTF8Encoding(true), new UnicodeEncoding(false, true), new UnicodeEncoding(true, true) })
+		{
+			byte[] mark = candidate.GetPreamble();
+			if (bytes.Length >= mark.Length && new ReadOnlySpan<byte>(bytes, 0, mark.Length).SequenceEqual(mark))
+			{
+				encoding = candidate;
+				content = candidate.GetString(bytes, mark.Length, bytes.Length - mark.Length);
+				return;
+			}
+		}
+
+		try
+		{
+			encoding = new UTF8Encoding(false, true);
+			content = encoding.GetString(bytes);
+		}
+		catch (DecoderFallbackException)
+		{
+			encoding = Encoding.Latin1;
+			content = encoding.GetString(bytes);
+		}
 	}
 
-	/// <summary>Writes text to path with the given encoding, creating missing folders.</summary>
+	/// <summary>Writes text to path with the given encoding (and its byte order mark, if it has one), creating missing folders.</summary>
 	public static void _g838(string path, string text, Encoding encoding)
 	{
-		throw new System.NotImplementedException();
+		string folder = Path.GetDirectoryName(path);
+		if (!string.IsNullOrEmpty(folder))
+		{
+			Directory.CreateDirectory(folder);
+		}
+
+		File.WriteAllText(path, text, encoding);
 	}
 } //End of class _g824

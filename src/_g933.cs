@@ -1,44 +1,92 @@
 internal static class _g933
 {
-	/// <summary>True when character can start an identifier.</summary>
+	/// <summary>True when character can start an identifier (a letter, '_' or '$').</summary>
 	public static bool _g934(char character)
 	{
-		throw new System.NotImplementedException();
+		return char.IsLetter(character) || character == '_' || character == '$';
 	}
 
-	/// <summary>True when character can be part of an identifier.</summary>
+	/// <summary>True when character can be part of an identifier (a letter, a digit, '_' or '$').</summary>
 	public static bool Copyright_LorriVik_g936(char character)
 	{
-		throw new System.NotImplementedException();
+		return char.IsLetterOrDigit(character) || character == '_' || character == '$';
 	}
 
-	/// <summary>True when text is a valid identifier.</summary>
+	/// <summary>True when text is a valid identifier (no dots).</summary>
 	public static bool _g938(string text)
 	{
-		throw new System.NotImplementedException();
+		if (text.Length == 0 || !_g934(text[0]))
+		{
+			return false;
+		}
+		for (var index = 1; index < text.Length; index++)
+		{
+			if (!Copyright_LorriVik_g936(text[index]))
+			{
+				return false;
+			}
+		}
+		return true;
 	}
 
-	/// <summary>Returns the simple identifier ending at endIndex (-1 for the end of text), skipping trailing spaces.</summary>
+	/// <summary>Returns the simple identifier ending at endIndex (-1 for the end of text), skipping trailing spaces: "a.b.C" gives "C"; "" when there is none.</summary>
 	public static string _g939(string text, int endIndex)
 	{
-		throw new System.NotImplementedException();
+		return NameBefore(text, endIndex, false);
 	}
 
-	/// <summary>Returns the dotted (qualified) name ending at endIndex (-1 for the end of text), skipping trailing spaces.</summary>
+	/// <summary>Returns the dotted (qualified) name ending at endIndex (-1 for the end of text), skipping trailing spaces; "" when there is none.</summary>
 	public static string _g940(string text, int endIndex)
 	{
-		throw new System.NotImplementedException();
+		return NameBefore(text, endIndex, true);
 	}
 
 	/// <summary>Returns the simple identifier starting at startIndex, skipping leading spaces; "" when there is none.</summary>
 	public static string _g942(string text, int startIndex)
 	{
-		throw new System.NotImplementedException();
+		return NameAfter(text, startIndex, false);
 	}
 
-	/// <summary>Returns the dotted (qualified) name starting at startIndex, skipping leading spaces; "" when there is none.</summary>
+	/// <summary>Returns the dotted (qualified) name starting at startIndex, skipping leading spaces, without any type arguments, brackets or trailing '.': "java.util.List&lt;T&gt;" gives "java.util.List"; "" when there is none.</summary>
 	public static string _g943(string text, int startIndex)
 	{
-		throw new System.NotImplementedException();
+		return NameAfter(text, startIndex, true);
+	}
+
+	/// <summary>Reads the identifier (with dots when qualified is set) that ends at endIndex.</summary>
+	private static string NameBefore(string text, int endIndex, bool qualified)
+	{
+		var end = endIndex < 0 || endIndex >= text.Length ? text.Length - 1 : endIndex;
+		while (end >= 0 && char.IsWhiteSpace(text[end]))
+		{
+			end--;
+		}
+		var start = end + 1;
+		while (start > 0 && (Copyright_LorriVik_g936(text[start - 1]) || qualified && text[start - 1] == '.'))
+		{
+			start--;
+		}
+		var name = text.Substring(start, end - start + 1).Trim('.');
+		return name.Length > 0 && _g934(name[0]) ? name : "";
+	}
+
+	/// <summary>Reads the identifier (with dots when qualified is set) that starts at startIndex.</summary>
+	private static string NameAfter(string text, int startIndex, bool qualified)
+	{
+		var start = System.Math.Max(startIndex, 0);
+		while (start < text.Length && char.IsWhiteSpace(text[start]))
+		{
+			start++;
+		}
+		if (start >= text.Length || !_g934(text[start]))
+		{
+			return "";
+		}
+		var end = start + 1;
+		while (end < text.Length && (Copyright_LorriVik_g936(text[end]) || qualified && text[end] == '.' && end + 1 < text.Length && _g934(text[end + 1])))
+		{
+			end++;
+		}
+		return text.Substring(start, end - start);
 	}
 } //End of class _g933

@@ -16,10 +16,12 @@ internal static class AnalyzeInterface
         word = _g1497._g1542(word, _g662._g580 + " ", "", false, true);
         string inherit = "";
         int exIndex = _g1497._g1548(word, _g662._g677, 0, true);
+        while (exIndex > -1 && Copyright_LorriVik_g261._g280(word, exIndex, _g259.Angle))
+            exIndex = _g1497._g1548(word, _g662._g677, exIndex + 1, true);
         if (exIndex > -1)
         {
             // An "extends" inside angle brackets is a type bound, such as <T extends X>, not the
-            // interface's base list.
+            // interface's base list; the loop above has passed those.
             if (!Copyright_LorriVik_g261._g280(word, exIndex, _g259.Angle))
             {
                 string temp = word.Substring(exIndex + _g662._g677.Length).Trim();
@@ -28,9 +30,11 @@ internal static class AnalyzeInterface
                 string[] splits = _g1497._g1543(temp, ',', false);
                 for (int i = 0; i < splits.Length; i++)
                 {
+                    string baseName = splits[i].Trim();
+                    if (LibraryInterfaces.Contains(StripGenericParameters(baseName)))
+                        continue;
                     if (inherit.Length > 0)
                         inherit += ", ";
-                    string baseName = splits[i].Trim();
                     inherit += StripGenericParameters(baseName);
                 }
             }
@@ -58,8 +62,8 @@ internal static class AnalyzeInterface
             // in Python dictionaries and lists are class-like so we need to 'out' dict and list when Generics cannot be fully implemented 
             inherit = _g1497._g1542(inherit, "List", "list", false, true);
             inherit = _g1497._g1542(inherit, "java.util.List", "list", false, true);
-            inherit = _g1497._g1542(inherit, "Map", "dictionary", false, true);
-            inherit = _g1497._g1542(inherit, "java.util.Map", "dictionary", false, true);
+            inherit = _g1497._g1542(inherit, "Map", "dict", false, true);
+            inherit = _g1497._g1542(inherit, "java.util.Map", "dict", false, true);
             total = "(" + inherit + ")";
         }
         else
@@ -70,19 +74,18 @@ internal static class AnalyzeInterface
     }
     /// <summary>
     /// Builds a Python class header. The extends base comes first, then the implements list, then
-    /// Generic[...]. Serializable is dropped and only flags isSerializable; Closeable requires a
-    /// helper. baseList is appended to, not cleared.
+    /// Generic[...]. Serializable is dropped and only flags isSerializable; Closeable and
+    /// AutoCloseable need a helper. baseList is appended to, not cleared.
     /// </summary>
     public static void FixupClassBase(string line, ref string word, List<string> baseList, _g2244 handler, out string dataType,
-        out bool isSerializable, out bool isFinal, out bool isStatic, ref string total, List<string> genericLetters)
+        out bool isSerializable, out bool isAbstract, out bool isStatic, ref string total, List<string> genericLetters)
     {
         dataType = "";
         isSerializable = false;
         isStatic = _g1497._g1548(word, _g662._g580, 0, true) > -1;
+        isAbstract = _g1497._g1548(word, _g662._g663, 0, true) > -1;
         word = _g1497._g1542(word, "strictfp ", "", false, true);
         word = _g1497._g1542(word, "abstract ", "", false, true);
-        // "final " is removed before isFinal is computed below, so isFinal can be true only if
-        // "final" remains without a trailing space.
         word = _g1497._g1542(word, "final ", "", false, true);
         if (isStatic)
         {
@@ -101,12 +104,12 @@ internal static class AnalyzeInterface
                 {
                     isSerializable = true;
                 }
-                else if (baseName == "Closeable" || baseName == "java.io.Closeable")
+                else if (baseName == "Closeable" || baseName == "java.io.Closeable" || baseName == "AutoCloseable" || baseName == "java.lang.AutoCloseable")
                 {
                     baseList.Add("Closeable");
                     HelperClassManager.ClassInUse(HelperClassKind.CloseableInterface);
                 }
-                else
+                else if (!LibraryInterfaces.Contains(StripGenericParameters(baseName)))
                 {
                     baseList.Add(baseName);
                 }
@@ -115,6 +118,8 @@ internal static class AnalyzeInterface
         }
 
         int exIndex2 = _g1497._g1548(word, _g662._g677, 0, true);
+        while (exIndex2 > -1 && Copyright_LorriVik_g261._g280(word, exIndex2, _g259.Angle))
+            exIndex2 = _g1497._g1548(word, _g662._g677, exIndex2 + 1, true);
         if (exIndex2 > -1 && !Copyright_LorriVik_g261._g280(word, exIndex2, _g259.Angle))
         {
             String temp = word.Substring(exIndex2 + _g662._g677.Length).Trim();
@@ -122,7 +127,6 @@ internal static class AnalyzeInterface
             word = word.Substring(0, exIndex2).TrimEnd();
         }
         word = StripGenericParameters(word);
-        isFinal = _g1497._g1548(word, _g662._g680, 0, true) > -1;
         ClassNameFixer.FixupClass(ref word);
         string inherit;
         if (dataType.Length > 0)
@@ -192,6 +196,16 @@ internal static class AnalyzeInterface
         }
 
     }
+
+    /// <summary>
+    /// The Java library interfaces a class or interface may name as bases; Python has no class for
+    /// them and needs none, so they are dropped like Serializable.
+    /// </summary>
+    private static readonly HashSet<string> LibraryInterfaces = new HashSet<string>
+    {
+        "Comparable", "java.lang.Comparable", "Cloneable", "java.lang.Cloneable", "Runnable", "java.lang.Runnable",
+        "Iterable", "java.lang.Iterable", "Comparator", "java.util.Comparator"
+    };
 
     /// <summary>
     /// Removes a trailing &lt;...&gt; group. Example: "Foo&lt;K, V&gt;" gives "Foo". Input without

@@ -30,12 +30,12 @@ internal static class MethodHeaders
 			isSynchronized = false;
 		}
 
-		// Everything from the closing paren followed by throws is cut, so the header ends at its
+		// Everything after the closing paren followed by throws is cut, so the header ends at its
 		// parameter list before later steps search it.
 		int commaIndex = _g1497.Copyright_LorriVik_g1546(line, _g662.CLOSING_PAREN_THEN_THROWS, 0, true);
 		if (commaIndex > -1)
 		{
-			line = line.Substring(0, commaIndex).TrimEnd();
+			line = line.Substring(0, commaIndex + 1).TrimEnd();
 			Copyright_LorriVik_g1206._g1229(_g600.MethodThrowsClause);
 		}
 
@@ -81,16 +81,18 @@ internal static class MethodHeaders
 			}
 		}
 
-		// reorder generics
+		// remove the method's type parameters
 		int ltPosition = line.IndexOf('<');
-		// Only generics that start before the parameter list are reordered; with no '(' parenIndex
+		// Only generics that start before the parameter list are looked at; with no '(' parenIndex
 		// is -1 and this block is skipped.
 		if (ltPosition > -1 && ltPosition < parenIndex)
 		{
 			int gtPosition = Copyright_LorriVik_g261.Copyright_LorriVik_g291(line, ltPosition);
 			if (gtPosition > -1)
 			{
-				if (_g933._g938(line.Substring(0, ltPosition).Trim()))
+				// A list not glued to a type name ("static <T> void f") is the method's own
+				// type-parameter list.
+				if (ltPosition == 0 || !_g933.Copyright_LorriVik_g936(line[ltPosition - 1]))
 				{
 
 					// When the generic list is directly followed by a space and not preceded by
@@ -106,9 +108,7 @@ internal static class MethodHeaders
 					}
 
 					String genericStr = line.Substring(ltPosition, gtPosition - ltPosition + 1);
-					// Insert at parenIndex first and remove afterwards: the generics lie before
-					// the paren, so removing them first would shift the insert position.
-					line = line.Insert(parenIndex, genericStr);
+					// Python declares no type parameters on a method, so the list is removed.
 					line = line.Remove(ltPosition, genericStr.Length);
 
 					// After removal the text on either side of the old generic list meets; this
@@ -177,8 +177,8 @@ internal static class MethodHeaders
 				{
 					String temp_line;
 					// With type hints on, void methods get " -:> None" appended after the
-					// parameter list.
-					temp_line = line + " -:> None";
+					// parameter list (an abstract header's ';' goes first).
+					temp_line = line.TrimEnd(';') + " -:> None";
 					line = temp_line;
 				}
 			}
@@ -190,7 +190,7 @@ internal static class MethodHeaders
 				if (Options._g899._g908)
 				{
 					String temp_line2;
-					temp_line2 = line + " -:> " + PythonTypes.TypeHint(returnType, typeArgumentsFromReturnType, isPrimitiveArrayWithSquareBrackets, accessors, false);
+					temp_line2 = line.TrimEnd(';') + " -:> " + PythonTypes.TypeHint(returnType, typeArgumentsFromReturnType, isPrimitiveArrayWithSquareBrackets, accessors, false);
 					line = temp_line2;
 				}
 			}
@@ -515,10 +515,9 @@ internal static class LineCleanup
 				}
 
 				ConvertMultiLineCommentToSingleLineComments(ref line, lines, ref originalLineNum, ref partOfMultiLineComment, ref multiLineCommentStartedAtLineStart, out isMultiLineComment);
-				// The comment conversion may insert lines after the current one, so the current
-				// line is written back first and lineNum is then advanced past the inserted lines.
+				// The comment conversion may insert lines after the current one (a brace and the
+				// comment that followed it); they are scanned next, so the comment state opens.
 				lines[lineNum] = line;
-				lineNum = originalLineNum;
 			}
 		}
 
@@ -605,8 +604,7 @@ internal static class LineCleanup
 						{
 							// An unclosed comment that follows '{' is moved onto new lines: a
 							// brace line, then the comment line. The current line keeps only the
-							// text before the brace. Both inserted lines are counted by the
-							// caller.
+							// text before the brace. The caller scans both inserted lines next.
 							if (_g1497._g1564(line, startIndex - 1) == '{')
 							{
 								int braceIndex = line.LastIndexOf('{', startIndex);
@@ -654,7 +652,8 @@ internal static class LineCleanup
 
 	/// <summary>
 	/// Turns block lambdas whose body starts on the next line into inline form. A block holding
-	/// only "return x;" becomes "-&gt; x" and absorbs a closing ')' or ',' from the following line.
+	/// only "return x;" becomes "-&gt; x" (a block holding only a call "f(x);" becomes "-&gt; f(x)")
+	/// and absorbs a closing ')' or ',' from the following line.
 	/// Other blocks are marked and reported as issues. Returns the input unchanged when nothing was
 	/// converted, and "" when cancelled.
 	/// </summary>
@@ -720,9 +719,11 @@ internal static class LineCleanup
 								{
 									String soleLineInBlock = lines[startingBlockLine + 1].Trim();
 
-									if (_g1473._g1478(soleLineInBlock, "return "))
+									// A sole call statement ("System.out.println(x);") is an expression body
+									// as well.
+									if (_g1473._g1478(soleLineInBlock, "return ") || IsCallStatement(soleLineInBlock))
 									{
-										line = line.Insert(endOfArrow, " " + soleLineInBlock.Substring("return ".Length).TrimEnd(new char[] { ';', ' ' }));
+										line = line.Insert(endOfArrow, " " + (_g1473._g1478(soleLineInBlock, "return ") ? soleLineInBlock.Substring("return ".Length) : soleLineInBlock).TrimEnd(new char[] { ';', ' ' }));
 										isReturn = true;
 
 										String closingBraceLineLeadingStr = lines[endingBlockLine].Trim();
@@ -816,6 +817,17 @@ internal static class LineCleanup
 		return code;
 	}
 
+	/// <summary>
+	/// Returns true when the statement is a call and nothing else ("a.f(x);", "this.g();"): one
+	/// operand ending in ')' that does not start with a statement keyword such as "if(".
+	/// </summary>
+	private static bool IsCallStatement(String statement)
+	{
+		String call = statement.TrimEnd(new char[] { ';', ' ' });
+		String firstWord = _g933._g942(call, 0);
+		return _g1473._g1480(call, ')') && (!_g1130._g1159(firstWord) || firstWord == _g662._g709 || firstWord == _g662._g707) && _g1665.Copyright_LorriVik_g1726(call, -1, _g1663.None) == call;
+	}
+
 	public static void CleanUpAndExtractAnnotations(ref String line, out String annotations, out bool hasOverrideAnnotation, out bool isFunctionalInterface)
 	{
 		annotations = "";
@@ -843,6 +855,11 @@ internal static class LineCleanup
 			{
 				int openParenIndex = _g1497.Copyright_LorriVik_g1546(line, '(', nameIndex);
 				int closeParenIndex = Copyright_LorriVik_g261._g269(line, openParenIndex);
+				// An argument list that does not close on this line ends the scan.
+				if (closeParenIndex == -1)
+				{
+					break;
+				}
 				// Annotations with arguments always count as other annotations, even Override.
 				hasOtherAnnotations = true;
 				index = closeParenIndex + 1;

@@ -1,0 +1,235 @@
+using System.Diagnostics;
+using System.Text;
+using Xunit;
+
+/// <summary>
+/// The line classifier, the Java-construct rewrites and the analysis passes 2-7, the last through
+/// FolderConverter on a small folder.
+/// </summary>
+public class AnalysisPassTests
+{
+	[Theory]
+	[InlineData("package a.b;", "PackageStatement")]
+	[InlineData("import java.util.List;", "ImportStatement")]
+	[InlineData("public abstract class A<T extends Comparable<T>> extends B implements C, D", "ClassHeader")]
+	[InlineData("@@Deprecated public interface I extends J", "InterfaceHeader")]
+	[InlineData("enum Color", "EnumHeader")]
+	[InlineData("record Point(int x, int y)", "RecordHeader")]
+	[InlineData("@@Override public static <T> Map<String, List<T>> f(T a, int b) throws X", "MethodHeader")]
+	[InlineData("public A(int x)", "MethodHeader")]
+	[InlineData("protected abstract int g();", "AbstractMethodHeader")]
+	[InlineData("double area();", "Other")]
+	[InlineData("public native int h(int x);", "APIDeclaration")]
+	[InlineData("private Map<String, Integer> m = new HashMap<>();", "FieldDeclaration")]
+	[InlineData("int a[], b = 2;", "FieldDeclaration")]
+	[InlineData("Runnable r = () -> run();", "FieldDeclaration")]
+	[InlineData("return t;", "Other")]
+	[InlineData("B(int x)", "Other")]
+	public void ClassifiesTypeLevelLines(string line, string kind)
+	{
+		Assert.Equal(kind, _g997._g1012("    " + line, line.EndsWith(";"), "A").ToString());
+	}
+
+	[Fact]
+	public void ReadsNamesFromHeaders()
+	{
+		Assert.Equal("Box", _g997._g1022("public final class Box<T> extends Base"));
+		Assert.Equal("Color", _g997._g1023("public enum Color implements I"));
+		Assert.Equal("Shape", _g997._g1024("interface Shape<T>"));
+		Assert.Equal("f", _g997._g1025("public <T> List<T> f(T a)"));
+		Assert.Equal("f", _g997._g1025("public f<T>(a)"));
+		Assert.Equal("protected", _g997.Copyright_LorriVik_g1026("@@Override static protected void f()"));
+		Assert.Equal("", _g997.Copyright_LorriVik_g1026("void f();"));
+		Assert.Equal("a.b", _g997._g1033("package a.b;"));
+		_g997.Copyright_LorriVik_g1046("class Box<K extends Comparable<K>, V> extends B", out var parameters, out var constraints);
+		Assert.Equal(new[] { "K", "V" }, parameters);
+		Assert.Equal(new[] { "Comparable<K>", "" }, constraints);
+		_g997.Copyright_LorriVik_g1046("class Plain extends B", out parameters, out _);
+		Assert.Null(parameters);
+		Assert.True(_g997._g1045("java.util.ArrayList<String>"));
+		Assert.False(_g997._g1045("HashMap"));
+	}
+
+	[Fact]
+	public void ClassifiesBlockLines()
+	{
+		_g997._g1005("    break;", false, out bool isBlockLine, out _, out _, out _, out _, out _, out _, out bool isBreak, out _);
+		Assert.True(isBlockLine && isBreak);
+		// a plain continue is a block line, so the main pass never takes it for a label
+		_g997._g1005("  continue;", false, out isBlockLine, out _, out _, out _, out _, out _, out _, out _, out bool isContinue);
+		Assert.True(isBlockLine && isContinue);
+		_g997._g1005("  continue outer;", false, out isBlockLine, out _, out _, out _, out _, out _, out _, out _, out _);
+		Assert.False(isBlockLine);
+		_g997._g1005("  };", false, out _, out _, out _, out _, out _, out _, out bool isClosingBrace, out _, out _);
+		Assert.True(isClosingBrace);
+		_g997._g1005(" else", false, out _, out _, out _, out bool isElse, out _, out _, out _, out _, out _);
+		Assert.True(isElse);
+		Assert.True(_g997._g1020("    else if (a > (b))"));
+		Assert.False(_g997._g1020("if (a) return b;"));
+		Assert.True(_g997._g1030("    return x;"));
+		Assert.False(_g997._g1030("    x = 1;"));
+	}
+
+	[Fact]
+	public void FindsBlocksAndImports()
+	{
+		var lines = new List<string> { "try (R r = open())", "{", "    if (a)", "    {", "    }", "}", "catch (E e)", "{", "}" };
+		_g997._g1037(lines, 0, out int first, out int endTry, out int third, out bool generated, out _);
+		Assert.Equal((1, 5, 6, true), (first, endTry, third, generated));
+		Assert.True(_g997.Copyright_LorriVik_g1021(new List<string> { "int a;", "{" }, 1, false));
+		Assert.False(_g997.Copyright_LorriVik_g1021(new List<string> { "Runnable r = new Runnable()", "{" }, 1, false));
+		var types = new Dictionary<string, string>();
+		var members = new Dictionary<string, string>();
+		_g997._g1040("import a.b.Outer.Inner;", types, members, out bool skip);
+		Assert.False(skip);
+		Assert.Equal("Outer.Inner", members["Inner"]);
+		_g997._g1040("import java.util.Scanner;", types, members, out skip);
+		Assert.True(skip);
+	}
+
+	[Fact]
+	public void RewritesJavaConstructs()
+	{
+		string line = "    int x = Outer.this.count + Inner.this.count + Other.this.count;";
+		_g2347._g2348._g1428(false, "");
+		_g2347._g2348._g2357("Outer", null, null, _g342.ClassType, false, false, false, new HashSet<_g593>());
+		_g2347._g2348._g2357("Middle", null, null, _g342.ClassType, false, false, false, new HashSet<_g593>());
+		_g2347._g2348._g2357("Inner", null, null, _g342.ClassType, false, false, false, new HashSet<_g593>());
+		try
+		{
+			_g980._g983(ref line, new List<string>(), 0);
+		}
+		finally
+		{
+			_g2347._g2348._g1428(false, "");
+		}
+		Assert.Equal("    int x = this.outer_instance.outer_instance.count + this.count + Other.this.count;", line);
+
+		line = "list.forEach(System.out::println); s.map(String::trim).map(Box::new);";
+		_g980.Copyright_LorriVik_g991(ref line);
+		Assert.Equal("list.forEach(print); s.map(String.trim).map(Box);", line);
+
+		line = "    RED(1), @@Deprecated GREEN(2),";
+		_g980.Copyright_LorriVik_g986(ref line, new List<string>(), 0, out var constants, out _, out var kind, false);
+		Assert.Equal(_g995.FieldDeclaration, kind);
+		Assert.Equal(3, constants.Length);
+
+		var lines = new List<string> { "{", "    if (a)", "    {", "        b();", "    }", "}", "int c;" };
+		var statements = new List<string>();
+		_g980._g989(lines, 0, statements);
+		Assert.Equal(4, statements.Count);
+		Assert.Equal(new List<string> { "int c;" }, lines);
+
+		line = "    static";
+		int index = 0;
+		Assert.False(_g980._g992(ref line, new List<string> { line, "    {", "    }" }, ref index, out _));
+		Assert.Equal("    static void _static_initializer()", line);
+	}
+
+	[Fact]
+	public void RenamesPythonKeywordsUsedAsNames()
+	{
+		string line = "for x in items: in_count = in.read(from, is) + self.with";
+		_g407._g465(ref line);
+		Assert.Equal("for x in items: in_count = in_.read(from_, is_) + self.with_", line);
+		line = "from a import b";
+		_g407._g465(ref line);
+		Assert.Equal("from a import b", line);
+		Assert.True(_g407._g448("lambda", out string replacement));
+		Assert.Equal("lambda_", replacement);
+		Assert.False(_g407._g448("Lambda", out _));
+	}
+
+	[Fact]
+	public void CleansClassHeaders()
+	{
+		string header = "    public abstract class Box<T extends Number> extends Base<T> implements java.io.Serializable, Comparable<Box<T>>";
+		var bases = new List<string>();
+		string baseText = "";
+		AnalyzeInterface.FixupClassBase("Box", ref header, bases, null, out string baseType, out bool serializable, out bool isAbstract, out _, ref baseText, null);
+		Assert.Equal("    class Box", header);
+		Assert.True(serializable && isAbstract);
+		Assert.Equal("Base<T>", baseType);
+		header = "interface Store<K extends Key> extends Map<K, V>, Base";
+		baseText = "";
+		AnalyzeInterface.AnalyzeInterfaceHeader(ref header, null, null, ref baseText);
+		Assert.Equal("class Store", header);
+		Assert.Equal("(dict, Base)", baseText);
+		header = "  @@Sealed public sealed class Shape permits A, B";
+		ClassNameFixer.FixupClass(ref header);
+		Assert.Equal("  class Shape", header);
+	}
+
+	[Fact]
+	public void RewritesImportsAndGenerics()
+	{
+		string line = "x = new java.util.ArrayList<String>(); s = \"java.util.List\";";
+		_g797._g767(ref line, false);
+		Assert.Equal("x = new ArrayList<String>(); s = \"java.util.List\";", line);
+		Assert.True(_g797.Copyright_LorriVik_g806("java.lang.Math.PI", out string typeName));
+		Assert.Equal("java.lang.Math", typeName);
+		var tracker = new _g814();
+		Assert.True(tracker._g823("import static java.lang.Math.*;"));
+		Assert.False(tracker._g823("import static com.acme.Util.f;"));
+		Assert.True(tracker._g816("Math", "sqrt"));
+		line = "return Collections.<E>emptyList();";
+		_g2067._g2075(ref line, false);
+		Assert.Equal("return Collections.emptyList();", line);
+		line = "    public f<T>(x)";
+		string name = "f";
+		_g2067._g2082(ref line, ref name, 1);
+		Assert.Equal("    public f(x)", line);
+	}
+
+	/// <summary>Converts the Java files into a temporary folder and returns the Python text of each, by file name.</summary>
+	private static Dictionary<string, string> ConvertFolder(params (string Name, string Text)[] files)
+	{
+		string root = Path.Combine(Path.GetTempPath(), "j2p-analysis-" + Guid.NewGuid().ToString("N"));
+		foreach (var file in files)
+		{
+			Directory.CreateDirectory(Path.Combine(root, "java"));
+			File.WriteAllText(Path.Combine(root, "java", file.Name), file.Text.Replace("\n", "\r\n"));
+		}
+
+		var converter = new FolderConverter(Directory.GetFiles(Path.Combine(root, "java")), Path.Combine(root, "java"), Path.Combine(root, "python"));
+		var ignore = new Progress<string>();
+		converter.SetProgress(ignore, ignore, new Progress<int>(), new Progress<int>());
+		converter.Convert();
+		return files.ToDictionary(file => file.Name, file => File.ReadAllText(Path.Combine(root, "python", Path.ChangeExtension(file.Name, ".py"))));
+	}
+
+	[Fact]
+	public void TwoFilesShareTheirMembers()
+	{
+		var python = ConvertFolder(
+			("Base.java", "public class Base\n{\n    protected int count = 3;\n    public static final int LIMIT = 10;\n    public static int twice(int x) { return x * 2; }\n    static class Node { int a = 1; }\n}\n"),
+			("Derived.java", "public class Derived extends Base implements Shape, java.io.Serializable\n{\n    private String label = \"d\";\n    public double area() { return count * twice(LIMIT); }\n    static class Node { int b = 2; }\n}\n\ninterface Shape\n{\n    double area();\n}\n"));
+		Assert.Contains("self.count = 3", python["Base.java"]);
+		// the two Node classes keep their own fields
+		Assert.DoesNotContain("self.b = 2", python["Base.java"]);
+		Assert.DoesNotContain("self.a = 1", python["Derived.java"]);
+		string derived = python["Derived.java"];
+		Assert.Contains("class Derived(Base, Shape):", derived);
+		Assert.Contains("self.label = \"d\"", derived);
+		Assert.Contains("return self.count * Base.twice(Base.LIMIT)", derived);
+		Assert.Contains("    def area(self):\n        pass", derived.Replace("\r\n", "\n"));
+	}
+
+	[Fact]
+	public void ConvertedProgramRuns()
+	{
+		var python = ConvertFolder(("Prog.java",
+			"import java.util.List;\n\nclass Animal\n{\n    protected String name = \"cat\";\n    static int legs() { return 4; }\n}\n\n" +
+			"enum Size { SMALL, LARGE }\n\ninterface Speaker\n{\n    String speak();\n}\n\n" +
+			"public class Prog extends Animal implements Speaker\n{\n    public String speak() { return name + \"!\"; }\n\n" +
+			"    public static void main(String[] args)\n    {\n        Size size = Size.LARGE;\n        if (size == Size.LARGE) System.out.println(new Prog().speak());\n        System.out.println(legs());\n    }\n}\n"));
+		string folder = Path.Combine(Path.GetTempPath(), "j2p-run-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(folder);
+		File.WriteAllText(Path.Combine(folder, "Prog.py"), python["Prog.java"] + "\n\nProg.main([])\n");
+		var start = new ProcessStartInfo("python3", "Prog.py") { WorkingDirectory = folder, RedirectStandardOutput = true, RedirectStandardError = true };
+		using var process = Process.Start(start);
+		string output = process.StandardOutput.ReadToEnd() + process.StandardError.ReadToEnd();
+		process.WaitForExit();
+		Assert.Equal("cat!\n4", output.Trim().Replace("\r\n", "\n"));
+	}
+}

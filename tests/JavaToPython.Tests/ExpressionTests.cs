@@ -1,0 +1,296 @@
+using System.Diagnostics;
+using System.Text;
+using Xunit;
+
+/// <summary>
+/// Expressions: Java programs converted through FolderConverter and run under python3 (casts,
+/// instanceof, new, lambdas, the conditional operator, locals, return values, type hints), and
+/// the expression rules they rest on.
+/// </summary>
+public class ExpressionTests
+{
+	private sealed class Ignore<T> : IProgress<T>
+	{
+		public void Report(T value)
+		{
+		}
+	}
+
+	/// <summary>
+	/// Converts one Java class (file name = class name) in a new temporary folder, runs its main
+	/// under python3 and returns what it printed.
+	/// </summary>
+	private static string Run(string className, string java, bool typeHints = false)
+	{
+		string root = Path.Combine(Path.GetTempPath(), "j2p-ex-" + Guid.NewGuid().ToString("N"));
+		string source = Path.Combine(root, "java");
+		string target = Path.Combine(root, "python");
+		Directory.CreateDirectory(source);
+		File.WriteAllText(Path.Combine(source, className + ".java"), java.Replace("\n", "\r\n"));
+
+		bool oldHints = Options._g899._g908;
+		Options._g899._g908 = typeHints;
+		try
+		{
+			var converter = new FolderConverter(Directory.GetFiles(source, "*.java"), source, target);
+			converter.SetProgress(new Ignore<string>(), new Ignore<string>(), new Ignore<int>(), new Ignore<int>());
+			converter.Convert();
+		}
+		finally
+		{
+			Options._g899._g908 = oldHints;
+		}
+
+		string python = File.ReadAllText(Path.Combine(target, className + ".py"));
+		var start = new ProcessStartInfo("python3", "-c \"from " + className + " import " + className + "; " + className + ".main([])\"")
+		{
+			WorkingDirectory = target,
+			RedirectStandardOutput = true,
+			RedirectStandardError = true
+		};
+		using Process process = Process.Start(start);
+		string output = process.StandardOutput.ReadToEnd();
+		string errors = process.StandardError.ReadToEnd();
+		process.WaitForExit();
+		Assert.True(process.ExitCode == 0, errors + "\n" + python);
+		return output.Replace("\r\n", "\n").Trim();
+	}
+
+	private static string Lines(params object[] values)
+	{
+		return string.Join("\n", values);
+	}
+
+	private const string CastProgram = @"public class Casts {
+    static double half(int n) {
+        return n / 2;
+    }
+
+    static double zero() {
+        return 0;
+    }
+
+    public static void main(String[] args) {
+        double d = 7.9;
+        int i = (int) d;
+        System.out.println(i);
+        int a = 7, b = 2;
+        System.out.println((double) a / b);
+        System.out.println((int) -d + 1);
+        char c = (char) ('a' + 2);
+        System.out.println(c);
+        int[] counts = new int[3];
+        counts[c - 'a'] += c + 1;
+        System.out.println(counts[2]);
+        System.out.println((int) 'A');
+        Object o = ""text"";
+        String s = (String) o;
+        System.out.println(s + ((String) o).length());
+        long big = (long) (d * 2);
+        System.out.println(big);
+        System.out.println(half(5));
+        System.out.println(zero());
+    }
+}
+";
+
+	[Fact]
+	public void CastsAndReturnValuesRun()
+	{
+		Assert.Equal(Lines(7, 3.5, -6, "c", 100, 65, "text4", 15, "2.0", "0.0"), Run("Casts", CastProgram));
+	}
+
+	[Fact]
+	public void InstanceofNewAndLocalsRun()
+	{
+		string java = @"import java.util.ArrayList;
+import java.util.HashMap;
+import java.util.List;
+import java.util.Map;
+
+public class Objects {
+    static class Point {
+        int x;
+        int y;
+
+        Point(int x, int y) {
+            this.x = x;
+            this.y = y;
+        }
+    }
+
+    static String describe(Object o) {
+        if (o instanceof Integer) {
+            return ""int"";
+        } else if (o instanceof String s) {
+            return ""string "" + s.length();
+        } else if (o instanceof Point p && p.x > 0) {
+            return ""point "" + p.y;
+        }
+        return ""other"";
+    }
+
+    public static void main(String[] args) {
+        System.out.println(describe(5));
+        System.out.println(describe(""abc""));
+        System.out.println(describe(new Point(1, 9)));
+        System.out.println(describe(new Point(-1, 9)));
+        int[] zeros = new int[3];
+        int[] values = new int[] {4, 5, 6};
+        int[] more = {7, 8};
+        System.out.println(zeros[2] + values[1] + more[0]);
+        List<String> names = new ArrayList<>();
+        names.add(""x"");
+        Map<String, Integer> ages = new HashMap<>();
+        ages.put(""y"", 3);
+        System.out.println(names.size() + ages.size());
+        System.out.println(new ArrayList<>(names).size() + new Point(2, 3).y);
+        var count = 10;
+        final int limit = 20;
+        int total;
+        total = count + limit;
+        System.out.println(total);
+        double ratio;
+        ratio = 2;
+        System.out.println(ratio * 2);
+    }
+}
+";
+		Assert.Equal(Lines("int", "string 3", "point 9", "other", 12, 2, 4, 30, "4.0"), Run("Objects", java));
+	}
+
+	[Fact]
+	public void LambdasAndConditionalsRun()
+	{
+		string java = @"import java.util.function.BiFunction;
+import java.util.function.Function;
+import java.util.function.Supplier;
+
+public class Lambdas {
+    static int square(int n) {
+        return n * n;
+    }
+
+    public static void main(String[] args) {
+        Function<Integer, Integer> twice = x -> x * 2;
+        BiFunction<Integer, Integer, Integer> add = (a, b) -> a + b;
+        Supplier<String> hello = () -> ""hello"";
+        Function<Integer, String> sign = n -> n > 0 ? ""plus"" : n < 0 ? ""minus"" : ""zero"";
+        Function<Integer, Integer> square = Lambdas::square;
+        System.out.println(twice.apply(4) + add.apply(1, 2));
+        System.out.println(hello.get());
+        System.out.println(sign.apply(-3) + sign.apply(0) + sign.apply(2));
+        System.out.println(square.apply(4));
+        int v = 7;
+        String size = v > 5 ? ""big"" : ""small"";
+        System.out.println(size + "" "" + (v % 2 == 0 ? ""even"" : ""odd""));
+        boolean flag = !(v > 3) ? true : false;
+        System.out.println(flag);
+    }
+}
+";
+		Assert.Equal(Lines(11, "hello", "minuszeroplus", 16, "big odd", "False"), Run("Lambdas", java));
+	}
+
+	[Fact]
+	public void TypeHintsRun()
+	{
+		string java = @"import java.util.List;
+import java.util.ArrayList;
+
+public class Hinted {
+    private int count = 2;
+
+    public static <T> T first(List<T> items) {
+        return items.get(0);
+    }
+
+    public Hinted copy(Hinted other) {
+        return other;
+    }
+
+    public double scale(int factor) throws Exception {
+        return count * factor;
+    }
+
+    public static void main(String[] args) throws Exception {
+        List<String> names = new ArrayList<>();
+        names.add(""n"");
+        Hinted h = new Hinted();
+        String name = first(names);
+        System.out.println(name);
+        System.out.println(h.copy(h).scale(3));
+    }
+}
+";
+		Assert.Equal(Lines("n", "6.0"), Run("Hinted", java, true));
+	}
+
+	[Fact]
+	public void ConditionalOperatorBecomesConditionalExpression()
+	{
+		string line = "        x = a > b ? a : b";
+		Copyright_LorriVik_g391._g394(ref line);
+		Assert.Equal("        x = a if a > b else b", line);
+
+		line = "        print(f(n == 0 ? \"a?\" : n < 0 ? 'b' : \"c:\"), lambda y : y ? 1 : 2)";
+		Copyright_LorriVik_g391._g394(ref line);
+		Assert.Equal("        print(f(\"a?\" if n == 0 else 'b' if n < 0 else \"c:\"), lambda y : 1 if y else 2)", line);
+
+		line = "        return a ? b ? 1 : 2 : 3";
+		Copyright_LorriVik_g391._g394(ref line);
+		Assert.Equal("        return (1 if b else 2) if a else 3", line);
+	}
+
+	[Fact]
+	public void CastsConvertWhereTheyStand()
+	{
+		string line = "        y = (int) d * 2 + foo((double) a.b(c), (String) o) + (x) + ((Foo) p).q - (int) -z + (char) ('a' + i) + (int) 'b';";
+		Copyright_LorriVik_g391._g400(ref line);
+		Assert.Equal("        y = int(d) * 2 + foo(float(a.b(c)), o) + (x) + p.q - int(-z) + chr(ord('a') + i) + ord('b');", line);
+	}
+
+	[Fact]
+	public void ExpressionReadersAndDeclarationTest()
+	{
+		string line = "if (obj.items[0].get() instanceof List<String> s && new Foo<T>(1).x > 2)";
+		int instanceofIndex = line.IndexOf("instanceof", StringComparison.Ordinal);
+		Assert.Equal("obj.items[0].get() ", _g1665._g1725(line, instanceofIndex, _g1663.None));
+		Assert.Equal(" List<String>", _g1665.Copyright_LorriVik_g1726(line, instanceofIndex + "instanceof".Length - 1, _g1663.None));
+		Assert.Equal("new Foo<T>(1).x", _g1665.Copyright_LorriVik_g1726(line, line.IndexOf("&& ", StringComparison.Ordinal) + 2, _g1663.None));
+		Assert.Equal("new Foo<T>(1).x", _g1665._g1725(line, line.IndexOf(" > 2", StringComparison.Ordinal), _g1663.None));
+
+		foreach (string declaration in new[] { "int x;", "final var y = 2;", "Map<String, List<Integer>>[] m = null;", "int a[] = {1}, b;", "String s;" })
+			Assert.True(_g1665._g1732(declaration), declaration);
+		foreach (string statement in new[] { "x = 5;", "return x;", "foo(x);", "a.b = c;", "throw e;", "x == y;", "i++;", "new Foo();", "else" })
+			Assert.False(_g1665._g1732(statement), statement);
+
+		_g1665._g1704("java.util.Map<K, List<V>>[][]", out string name, out string arguments, out string array);
+		Assert.Equal(("java.util.Map", "<K, List<V>>", "[][]"), (name, arguments, array));
+	}
+
+	[Fact]
+	public void MethodReferencesAndInstanceTestsUsePythonNames()
+	{
+		string line = "f(String::valueOf, self::run, Point::new, Foo.Bar::baz, System.out::println)";
+		_g1665.Copyright_LorriVik_g1696(ref line);
+		Assert.Equal("f(str, self.run, Point, Foo.Bar.baz, print)", line);
+
+		line = "if isinstance(o, Integer) or isinstance(p, java.lang.String) or isinstance(q, int[]) or isinstance(r, Foo):";
+		_g962.Copyright_LorriVik_g971(ref line, false);
+		Assert.Equal("if isinstance(o, int) or isinstance(p, str) or isinstance(q, list) or isinstance(r, Foo):", line);
+	}
+
+	[Fact]
+	public void NeededImportsAreWrittenFirst()
+	{
+		var imports = new Copyright_LorriVik_g856();
+		imports._g877();
+		imports.Copyright_LorriVik_g876();
+		imports._g875();
+		imports._g873();
+		var output = new StringBuilder("class A:\r\n    pass");
+		imports.Copyright_LorriVik_g881(output);
+		Assert.Equal("import math\r\nfrom enum import Enum\r\nfrom typing import List, Optional\r\n\r\nclass A:\r\n    pass", output.ToString());
+	}
+}

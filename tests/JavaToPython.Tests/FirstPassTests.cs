@@ -1,0 +1,216 @@
+using System.Diagnostics;
+using System.Text;
+using Xunit;
+
+/// <summary>
+/// The first pass (_g945) into the one-statement-a-line form, and the block helpers
+/// (Copyright_LorriVik_g646, Copyright_LorriVik_g786) the main pass uses on that form.
+/// </summary>
+public class FirstPassTests
+{
+	/// <summary>Runs the first pass on the Java lines and returns its lines.</summary>
+	private static string[] FirstPass(params string[] java)
+	{
+		return _g945.Copyright_LorriVik_g951(string.Join("\n", java), out int _, false, false, "A.java", false).Split("\r\n");
+	}
+
+	private static void Check(string[] java, params string[] expected)
+	{
+		Assert.Equal(string.Join("\n", expected), string.Join("\n", FirstPass(java)));
+	}
+
+	[Fact]
+	public void BracesGoOnTheirOwnLinesAndIndentationFollowsTheBlocks()
+	{
+		Check(new[] { "public class A {", "\t  void f(int x) {", "  if (x > 1) {", "\tg();", "    } else if (x < 0) {", " h();", "} else {", "k(); }", "  }", "}" },
+			"public class A", "{", "    void f(int x)", "    {", "        if (x > 1)", "        {", "            g();", "        }", "        else if (x < 0)",
+			"        {", "            h();", "        }", "        else", "        {", "            k();", "        }", "    }", "}");
+	}
+
+	[Fact]
+	public void DoWhileEndStaysOnOneLine()
+	{
+		Check(new[] { "do {", "  x--;", "} while (x > 0);", "do x++; while (x < 5);" },
+			"do", "{", "    x--;", "} while (x > 0);", "do", "{", "    x++;", "} while (x < 5);");
+	}
+
+	[Fact]
+	public void BracelessBodiesGetBraces()
+	{
+		Check(new[] { "if (a) return b; // why", "for (int i = 0; i < 2; i++)", "    // each", "    f(i);", "if (a) if (b) f(); else g(); else h();", "while (x) x++;" },
+			"if (a)", "{", "    return b; // why", "}", "for (int i = 0; i < 2; i++)", "{", "    // each", "    f(i);", "}",
+			"if (a)", "{", "    if (b)", "    {", "        f();", "    }", "    else", "    {", "        g();", "    }", "}", "else", "{", "    h();", "}",
+			"while (x)", "{", "    x++;", "}");
+	}
+
+	[Fact]
+	public void StatementsSpanningLinesAreJoinedAndSharedLinesSplit()
+	{
+		Check(new[] { "foo(1,", "    2,", "    3);", "int n = list.stream()", "    .count(); int a = 1, b = 2;" },
+			"foo(1, 2, 3);", "int n = list.stream().count();", "int a = 1, b = 2;");
+	}
+
+	[Fact]
+	public void BlockCommentsBecomeLineCommentsAndLiteralsStayWhole()
+	{
+		Check(new[] { "/* Block", " * before", " */", "class A {", "  int x = 5; /* inline */ int y = f(/* arg */ 1);",
+			"  String s = \"x{;//y}\"; char c = '}'; int[] a = {1, 2}; // see */ here", "}" },
+			"// Block", "// * before", "//", "class A", "{", "    int x = 5;", "    int y = f(1);",
+			"    String s = \"x{;//y}\";", "    char c = '}';", "    int[] a = {1, 2}; // see */ here", "}");
+	}
+
+	[Fact]
+	public void CaseLabelsAndEnumBodies()
+	{
+		Check(new[] { "switch (x) {", "  case 1: f(); break;", "  default:", "    g();", "}", "enum Color { RED, GREEN }" },
+			"switch (x)", "{", "    case 1:", "        f();", "        break;", "    default:", "        g();", "}", "enum Color", "{", "    RED, GREEN", "}");
+	}
+
+	[Fact]
+	public void AnnotationsAreMarkedAndJoinedToTheirDeclaration()
+	{
+		Check(new[] { "@Override", "public void f() { // note", "}", "@interface Tag { }" },
+			"@@Override public void f() // note", "{", "}", "@interface Tag", "{", "}");
+	}
+
+	[Fact]
+	public void AnonymousClassAndBlockLambdaBodiesOpenOnTheirOwnLines()
+	{
+		Check(new[] { "Runnable r = new Runnable() {", "  public void run() { }", "};", "list.forEach(v -> {", "  f(v);", "});" },
+			"Runnable r = new Runnable()", "{", "    public void run()", "    {", "    }", "};", "list.forEach(v ->", "{", "    f(v);", "});");
+	}
+
+	[Fact]
+	public void LineCountIsTheNumberOfSourceLines()
+	{
+		_g945.Copyright_LorriVik_g951("class A {\r\n  int x; }\r\n", out int lineCount, false, false, "A.java", false);
+		Assert.Equal(2, lineCount);
+	}
+
+	[Fact]
+	public void FinalPassHookDropsRepeatedBlankLines()
+	{
+		Assert.True(_g945._g959("", new StringBuilder("x = 1\r\n")));
+		Assert.False(_g945._g959("", new StringBuilder("x = 1")));
+		Assert.False(_g945._g959("y = 2", new StringBuilder("x = 1\r\n")));
+	}
+
+	[Fact]
+	public void EndOfBlockAndCommentingOutAConstruct()
+	{
+		var lines = new List<string> { "class A", "{", "    void f()", "    {", "    }", "}", "x();" };
+		Assert.Equal(5, Copyright_LorriVik_g646.GetEndOfBlock(lines, 1));
+		Assert.Equal(-1, Copyright_LorriVik_g646.GetEndOfBlock(lines, 6));
+		string line = lines[0];
+		Copyright_LorriVik_g646._g649(ref line, lines, 0);
+		Assert.Equal("//class A", line);
+		Assert.Equal(new[] { "//{", "    //void f()", "    //{", "    //}", "//}", "x();" }, lines.Skip(1));
+	}
+
+	[Fact]
+	public void StatementEndsAtSemicolonOrBeforeItsBlock()
+	{
+		var lines = new List<string> { "switch (x)", "{", "int a = 1; // c", "public void f()" };
+		Assert.True(Copyright_LorriVik_g646.Copyright_LorriVik_g651(lines[0], lines, 0));
+		Assert.True(Copyright_LorriVik_g646.Copyright_LorriVik_g651(lines[2], lines, 2));
+		Assert.False(Copyright_LorriVik_g646.Copyright_LorriVik_g651(lines[3], lines, 3));
+	}
+
+	[Fact]
+	public void LookAheadFindsAWordInTheBlockOrAWholeLine()
+	{
+		var lines = new List<string> { "catch (Exception e)", "{", "    log(\"e\");", "}", "f(e);" };
+		Assert.False(Copyright_LorriVik_g646._g653(lines, "e", 1, false, false, out int _, "", false));
+		lines[2] = "    log(e);";
+		Assert.True(Copyright_LorriVik_g646._g653(lines, "e", 1, false, false, out int found, "", false));
+		Assert.Equal(2, found);
+		Assert.True(Copyright_LorriVik_g646._g653(lines, "{", 0, true, false, out found, "", false));
+		Assert.Equal(1, found);
+	}
+
+	[Fact]
+	public void BracesAddedForBracelessBodiesOnlyOnce()
+	{
+		var lines = new List<string> { "if (a)", "    if (b)", "        f();", "    else", "        g();", "else", "    h();", "x();" };
+		Copyright_LorriVik_g646.Copyright_LorriVik_g661(lines, 0);
+		string[] expected = { "if (a)", "{", "    if (b)", "    {", "        f();", "    }", "    else", "    {", "        g();", "    }", "}", "else", "{", "    h();", "}", "x();" };
+		Assert.Equal(expected, lines);
+		Copyright_LorriVik_g646.Copyright_LorriVik_g661(lines, 0);
+		Assert.Equal(expected, lines);
+	}
+
+	[Fact]
+	public void AnonymousClassHeaderIsDetected()
+	{
+		var lines = new List<string> { "foo(new Comparator<String>()", "{", "    int compare(String a, String b) { }", "});" };
+		Assert.True(Copyright_LorriVik_g786._g792(lines[0], lines, 0, out string before, out string after, out int open, out int close, out int _));
+		Assert.Equal(("foo(", ");", 1, 3), (before, after, open, close));
+		Assert.False(Copyright_LorriVik_g786._g792("int[] a = new int[] {1};", lines, 3, out _, out _, out _, out _, out _));
+	}
+
+	[Fact]
+	public void SelfContainedAnonymousClassBecomesACallableNestedClassWrittenAfterTheMethod()
+	{
+		_g2347._g2348._g1428(false, "Demo.java");
+		_g2347._g2348._g2357("Demo", null, null, _g342.ClassType, false, false, false, new HashSet<_g593>());
+		try
+		{
+			var lines = new List<string> { "    void f()", "    {", "        Ticker t = new Ticker()", "        {", "            public void tick(int n)", "            {",
+				"                System.out.println(n);", "            }", "        };", "        Ticker u = new Ticker()", "        {", "            void tick() { log(count); }", "        };", "    }" };
+			string line = lines[9];
+			Assert.True(Copyright_LorriVik_g786._g792(line, lines, 9, out string before, out string after, out int open, out int _, out int _));
+			Assert.False(Copyright_LorriVik_g786._g794(ref line, true, false, new(), new(), before, after, lines, 9, open));
+			line = lines[2];
+			Assert.True(Copyright_LorriVik_g786._g792(line, lines, 2, out before, out after, out open, out int _, out int _));
+			Assert.True(Copyright_LorriVik_g786._g794(ref line, true, false, new(), new(), before, after, lines, 2, open));
+			Assert.Equal("        Ticker t = new Demo.Ticker_Anonymous();", line);
+			Assert.Equal(8, lines.Count);
+			int index = 7;
+			Copyright_LorriVik_g786._g793(lines, ref index);
+			Assert.Equal(new[] { "    }", "", "    private static class Ticker_Anonymous", "    {", "        public void tick(int n)", "        {",
+				"            System.out.println(n);", "        }", "        public void __call__(int n)", "        {", "            this.tick(n);", "        }", "    }" }, lines.Skip(7));
+			Assert.Equal(19, index);
+		}
+		finally
+		{
+			_g2347._g2348._g1428(false, "");
+		}
+	}
+
+	private sealed class Ignore<T> : IProgress<T>
+	{
+		public void Report(T value)
+		{
+		}
+	}
+
+	[Fact]
+	public void JavaInTheUsualStylesConvertsAndRuns()
+	{
+		string java = "/* Layout styles\n * of every kind\n */\npublic class Styles\n{\n\tstatic int sign(int x) {\n\t\tif (x > 0) return 1;\n\t\telse if (x < 0)\n\t\t\treturn -1;\n\t\treturn 0;\n\t}\n"
+			+ "  static int sum(int a,\n                 int b,\n                 int c) { return a + b + c; } // three\n"
+			+ "    @SuppressWarnings(\"unused\")\n    public static void main(String[] args) {\n        int a = 1, b = 2; /* two */ int c = 3;\n"
+			+ "        System.out.println(\"a{b;c//d}\" + sum(a,\n            b,\n            c));\n        int n = 0;\n        do { n += 2; } while (n < 5);\n"
+			+ "        for (int i = 0; i < 2; i++)\n            if (i == 0) System.out.println(sign(-5) + n); else System.out.println(sign(i));\n"
+			+ "        switch (n) {\n            case 6: System.out.println(\"six\"); break;\n            default:\n                System.out.println(\"other\");\n        }\n"
+			+ "        Runnable r = new Runnable() {\n            public void run() { System.out.println(\"run\"); }\n        };\n        r.run();\n    }\n}\n";
+		string root = Path.Combine(Path.GetTempPath(), "j2p-fp-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(Path.Combine(root, "java"));
+		File.WriteAllText(Path.Combine(root, "java", "Styles.java"), java);
+		var converter = new FolderConverter(new[] { Path.Combine(root, "java", "Styles.java") }, Path.Combine(root, "java"), Path.Combine(root, "python"));
+		converter.SetProgress(new Ignore<string>(), new Ignore<string>(), new Ignore<int>(), new Ignore<int>());
+		converter.Convert();
+		var start = new ProcessStartInfo("python3", "-c \"from Styles import Styles; Styles.main([])\"")
+		{
+			WorkingDirectory = Path.Combine(root, "python"),
+			RedirectStandardOutput = true,
+			RedirectStandardError = true
+		};
+		using Process process = Process.Start(start);
+		string output = process.StandardOutput.ReadToEnd();
+		string errors = process.StandardError.ReadToEnd();
+		process.WaitForExit();
+		Assert.True(process.ExitCode == 0, errors);
+		Assert.Equal("a{b;c//d}6\n5\n1\nsix\nrun", output.Replace("\r\n", "\n").Trim());
+	}
+}

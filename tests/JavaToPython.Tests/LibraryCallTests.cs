@@ -1,0 +1,248 @@
+using System.Diagnostics;
+using System.Text;
+using Xunit;
+
+/// <summary>
+/// Java library calls into Python (Copyright_LorriVik_g2211): programs converted through
+/// FolderConverter and run under python3, and the rewrite rules in the main pass's order.
+/// </summary>
+public class LibraryCallTests
+{
+	private sealed class Ignore<T> : IProgress<T>
+	{
+		public void Report(T value)
+		{
+		}
+	}
+
+	/// <summary>Converts one class Main in a new temporary folder, runs Main.main under python3 and returns what it printed.</summary>
+	private static string Run(string java)
+	{
+		string root = Path.Combine(Path.GetTempPath(), "j2p-lib-" + Guid.NewGuid().ToString("N"));
+		string source = Path.Combine(root, "java");
+		string target = Path.Combine(root, "python");
+		Directory.CreateDirectory(source);
+		File.WriteAllText(Path.Combine(source, "Main.java"), java.Replace("\n", "\r\n"));
+		var converter = new FolderConverter(Directory.GetFiles(source, "*.java"), source, target);
+		converter.SetProgress(new Ignore<string>(), new Ignore<string>(), new Ignore<int>(), new Ignore<int>());
+		converter.Convert();
+
+		string python = File.ReadAllText(Path.Combine(target, "Main.py"));
+		var start = new ProcessStartInfo("python3", "-c \"from Main import Main; Main.main([])\"")
+		{
+			WorkingDirectory = target,
+			RedirectStandardOutput = true,
+			RedirectStandardError = true
+		};
+		using Process process = Process.Start(start);
+		string output = process.StandardOutput.ReadToEnd();
+		string errors = process.StandardError.ReadToEnd();
+		process.WaitForExit();
+		Assert.True(process.ExitCode == 0, errors + "\n" + python);
+		return output.Replace("\r\n", "\n");
+	}
+
+	/// <summary>Runs a statement through the library-call steps in the main pass's order.</summary>
+	private static string Convert(string line, _g814 javaImports = null, Copyright_LorriVik_g856 pythonImports = null)
+	{
+		javaImports ??= new _g814();
+		pythonImports ??= new Copyright_LorriVik_g856();
+		Copyright_LorriVik_g2211._g2215(ref line);
+		Copyright_LorriVik_g2211._g2239(ref line);
+		Copyright_LorriVik_g2211.Copyright_LorriVik_g2221(ref line);
+		Copyright_LorriVik_g2211._g2214(ref line);
+		Copyright_LorriVik_g2211._g2223(ref line, pythonImports);
+		Copyright_LorriVik_g2211._g2218(ref line, javaImports, pythonImports);
+		Copyright_LorriVik_g2211._g2219(ref line, javaImports);
+		Copyright_LorriVik_g2211.Copyright_LorriVik_g2216(ref line, javaImports);
+		Copyright_LorriVik_g2211._g2243(ref line);
+		Copyright_LorriVik_g2211._g2220(ref line);
+		Copyright_LorriVik_g2211._g2224(ref line, pythonImports);
+		return line;
+	}
+
+	/// <summary>The notes a conversion of line leaves, as the main pass writes them.</summary>
+	private static string Notes(string line)
+	{
+		Copyright_LorriVik_g1206._g1220();
+		Convert(line);
+		var output = new StringBuilder();
+		Copyright_LorriVik_g1206.Copyright_LorriVik_g1221(output);
+		return output.ToString();
+	}
+
+	[Fact]
+	public void StringsPrintingAndFormatsRunLikeJava()
+	{
+		string output = Run(@"public class Main {
+    public static void main(String[] args) {
+        String t = ""  Hello World  "".trim();
+        System.out.println(t.length());
+        System.out.println(t.charAt(4));
+        System.out.println(t.substring(6) + t.substring(0, 5));
+        System.out.println(t.indexOf(""World""));
+        System.out.println(t.toUpperCase() + t.toLowerCase());
+        if (t.startsWith(""Hell"") && t.endsWith(""ld"") && t.contains(""lo W"") && t.equals(""Hello World"") && !t.isEmpty()) {
+            System.out.println(""checks"");
+        }
+        if (""ABC"".equalsIgnoreCase(""abc"")) {
+            System.out.println(""same"");
+        }
+        String[] parts = ""a,b,c"".split("","");
+        System.out.println(parts.length);
+        System.out.println(parts[2]);
+        System.out.println(""a-b"".replace(""-"", ""+""));
+        System.out.print(""no newline "");
+        System.out.println();
+        System.out.printf(""%d items, %.2f avg, %s%n"", 7, 3.14159, ""ok"");
+        System.out.println(String.format(""%5s|%-3d|"", ""ab"", 4));
+        System.out.println(String.valueOf(12));
+        System.out.println(Integer.parseInt(""41"") + 1);
+        char c = ""x1"".charAt(1);
+        if (Character.isDigit(c) && Character.isLetter(t.charAt(0))) {
+            System.out.println(""chars"");
+        }
+    }
+}");
+		Assert.Equal("11\no\nWorldHello\n6\nHELLO WORLDhello world\nchecks\nsame\n3\nc\na+b\nno newline \n7 items, 3.14 avg, ok\n   ab|4  |\n12\n42\nchars\n", output);
+	}
+
+	[Fact]
+	public void CollectionsAndMathRunLikeJava()
+	{
+		string output = Run(@"import java.util.*;
+
+public class Main {
+    private List<String> names = new ArrayList<>();
+
+    public static void main(String[] args) {
+        List<Integer> list = new ArrayList<>();
+        list.add(5);
+        list.add(7);
+        list.add(0, 1);
+        list.set(1, 6);
+        System.out.println(list.get(1) + list.size());
+        list.remove(0);
+        System.out.println(list);
+        list.clear();
+        if (list.isEmpty() && !list.contains(7)) {
+            System.out.println(""empty"");
+        }
+        Main m = new Main();
+        m.names.add(""x"");
+        System.out.println(m.names.get(0));
+        Map<String, Integer> ages = new HashMap<>();
+        ages.put(""ann"", 30);
+        ages.put(""bob"", 25);
+        ages.remove(""bob"");
+        System.out.println(ages.get(""ann"") + ages.size());
+        if (ages.containsKey(""ann"")) {
+            for (String key : ages.keySet()) {
+                System.out.println(key);
+            }
+        }
+        for (int v : ages.values()) {
+            System.out.println(v);
+        }
+        for (Map.Entry<String, Integer> e : ages.entrySet()) {
+            System.out.println(e.getKey());
+            System.out.println(e.getValue());
+        }
+        int[] numbers = {3, 1, 2};
+        System.out.println(numbers.length);
+        System.out.println(Math.max(3, 9) + Math.min(4, 2) + Math.abs(-4));
+        System.out.println(Math.sqrt(16.0) + Math.pow(2, 10));
+        System.out.println(Math.floor(2.7) + Math.ceil(2.2));
+    }
+}");
+		Assert.Equal("9\n[6, 7]\nempty\nx\n31\nann\n30\nann\n30\n3\n15\n1028.0\n5.0\n", output);
+	}
+
+	[Fact]
+	public void ArraysCallsUseTheHelperClass()
+	{
+		string output = Run(@"import java.util.Arrays;
+
+public class Main {
+    public static void main(String[] args) {
+        int[] arr = new int[3];
+        Arrays.fill(arr, 4);
+        int[] longer = Arrays.copyOf(arr, 5);
+        System.out.println(longer.length + longer[0] + longer[4]);
+    }
+}");
+		Assert.Equal("9\n", output);
+	}
+
+	[Theory]
+	[InlineData("System.out.println(x);", "print(x);")]
+	[InlineData("System.out.print(x);", "print(x, end=\"\");")]
+	[InlineData("System.out.printf(\"%d: %.2f%n\", n, avg);", "print(\"%d: %.2f\\n\" % (n, avg), end=\"\");")]
+	[InlineData("s = String.format(\"%d%%\", p);", "s = \"%d%%\" % p;")]
+	[InlineData("t = s.substring(1) + s.substring(2, 4) + s.charAt(i);", "t = s[1:] + s[2:4] + s[i];")]
+	[InlineData("if (s.equals(\"x\") && !t.isEmpty())", "if (s == \"x\" && !(len(t) == 0))")]
+	[InlineData("x = a.equals(b) == false;", "x = (a == b) == false;")]
+	[InlineData("b = s.contains(a + b) || s.trim().split(\"\\\\s+\").length > 1;", "b = (a + b) in s || len(s.strip().split()) > 1;")]
+	[InlineData("list.remove(list.size() - 1);", "list.pop(len(list) - 1);")]
+	[InlineData("list.remove(\"x\");", "list.remove(\"x\");")]
+	[InlineData("v = map.getOrDefault(k, 0);", "v = map.get(k, 0);")]
+	[InlineData("z = Paths.get(\"a\");", "z = Paths.get(\"a\");")]
+	[InlineData("for c in s.toCharArray():", "for c in list(s):")]
+	[InlineData("w = new ArrayList<>(Arrays.asList(\"b\", \"a\"));", "w = new ArrayList<>([\"b\", \"a\"]);")]
+	[InlineData("r = Math.round(x) + Math.PI;", "r = int(math.floor(x + 0.5)) + math.pi;")]
+	public void CallsBecomePython(string java, string python)
+	{
+		Assert.Equal(python, Convert(java));
+	}
+
+	[Fact]
+	public void ReceiverTypeDecidesBetweenListAndMap()
+	{
+		DeclarationSymbolTable.Instance.AddReferencedParent("ages", 90, false, "<String, Integer>", "", "Map");
+		DeclarationSymbolTable.Instance.AddReferencedParent("seen", 90, false, "<String>", "", "Set");
+		try
+		{
+			Assert.Equal("a = ages.get(k) + items[0];", Convert("a = ages.get(k) + items.get(0);"));
+			Assert.Equal("ages.pop(k, None);", Convert("ages.remove(k);"));
+			Assert.Equal("seen.add(k);", Convert("seen.add(k);"));
+			Assert.Equal("seen.discard(k);", Convert("seen.remove(k);"));
+		}
+		finally
+		{
+			DeclarationSymbolTable.Instance._g647(90);
+		}
+	}
+
+	[Fact]
+	public void StaticImportsAreTakenFromTheTracker()
+	{
+		var javaImports = new _g814();
+		var pythonImports = new Copyright_LorriVik_g856();
+		Assert.Equal("sqrt(x) + PI;", Convert("sqrt(x) + PI;", javaImports, pythonImports));
+		javaImports._g823("import static java.lang.Math.*;");
+		javaImports._g823("import static java.lang.System.out;");
+		Assert.Equal("print(math.sqrt(x) + math.pi);", Convert("out.println(sqrt(x) + PI);", javaImports, pythonImports));
+		var output = new StringBuilder("x = 1");
+		pythonImports.Copyright_LorriVik_g881(output);
+		Assert.StartsWith("import math", output.ToString());
+	}
+
+	[Fact]
+	public void MathPowMarksTheMathImport()
+	{
+		var pythonImports = new Copyright_LorriVik_g856();
+		Assert.Equal("y = math.pow(2, n);", Convert("y = Math.pow(2, n);", null, pythonImports));
+		var output = new StringBuilder("y = 1");
+		pythonImports.Copyright_LorriVik_g881(output);
+		Assert.StartsWith("import math", output.ToString());
+	}
+
+	[Fact]
+	public void NotesForLettersAndFormatSpecifiers()
+	{
+		Assert.Contains("'isalpha'", Notes("b = Character.isLetter(c);"));
+		Assert.Contains("'isalnum'", Notes("b = Character.isLetterOrDigit(c);"));
+		Assert.Contains("format specifier", Notes("s = String.format(\"%,d\", n);"));
+		Assert.DoesNotContain("format specifier", Notes("s = String.format(\"%-5s|%05.1f\", a, b);"));
+	}
+}

@@ -1,0 +1,378 @@
+using System.Diagnostics;
+using System.Text;
+using Xunit;
+
+/// <summary>
+/// Statements and control flow: Java programs converted through FolderConverter and run under
+/// python3, and the rules of the statement steps they rest on.
+/// </summary>
+public class StatementTests
+{
+	private sealed class Ignore<T> : IProgress<T>
+	{
+		public void Report(T value)
+		{
+		}
+	}
+
+	/// <summary>
+	/// Converts one Java class (file name = class name) in a new temporary folder, runs its main
+	/// under python3 and returns what it printed, one line per output line.
+	/// </summary>
+	private static string Run(string className, string java, bool useMatch = false)
+	{
+		string root = Path.Combine(Path.GetTempPath(), "j2p-st-" + Guid.NewGuid().ToString("N"));
+		string source = Path.Combine(root, "java");
+		string target = Path.Combine(root, "python");
+		Directory.CreateDirectory(source);
+		File.WriteAllText(Path.Combine(source, className + ".java"), java.Replace("\n", "\r\n"));
+
+		bool oldMatch = Options._g899.Copyright_LorriVik_g906;
+		Options._g899.Copyright_LorriVik_g906 = useMatch;
+		try
+		{
+			var converter = new FolderConverter(Directory.GetFiles(source, "*.java"), source, target);
+			converter.SetProgress(new Ignore<string>(), new Ignore<string>(), new Ignore<int>(), new Ignore<int>());
+			converter.Convert();
+		}
+		finally
+		{
+			Options._g899.Copyright_LorriVik_g906 = oldMatch;
+		}
+
+		string python = File.ReadAllText(Path.Combine(target, className + ".py"));
+		var start = new ProcessStartInfo("python3", "-c \"from " + className + " import " + className + "; " + className + ".main([])\"")
+		{
+			WorkingDirectory = target,
+			RedirectStandardOutput = true,
+			RedirectStandardError = true
+		};
+		using Process process = Process.Start(start);
+		if (!process.WaitForExit(20000))
+		{
+			process.Kill();
+			Assert.Fail("python3 did not finish:\n" + python);
+		}
+		string output = process.StandardOutput.ReadToEnd();
+		string errors = process.StandardError.ReadToEnd();
+		Assert.True(process.ExitCode == 0, errors + "\n" + python);
+		return output.Replace("\r\n", "\n").Trim();
+	}
+
+	private static string Lines(params object[] values)
+	{
+		return string.Join("\n", values);
+	}
+
+	[Fact]
+	public void LoopsAndConditionsRun()
+	{
+		string java = @"import java.util.ArrayList;
+import java.util.List;
+
+public class Flow {
+    public static void main(String[] args) {
+        int total = 0;
+        for (int i = 0; i < 5; i++) {
+            if (i == 1) {
+                continue;
+            } else if (i == 4) {
+                break;
+            } else {
+                total += i;
+            }
+        }
+        System.out.println(total);
+        int n = 3;
+        while (n > 0)
+            n--;
+        System.out.println(n);
+        int k = 0;
+        do {
+            k += 2;
+            if (k > 6) {
+                continue;
+            }
+        } while (k < 7);
+        System.out.println(k);
+        List<Integer> items = new ArrayList<>();
+        items.add(4);
+        items.add(5);
+        for (int i = 0; i < items.size(); i++) {
+            System.out.println(i);
+        }
+        for (int item : items) {
+            System.out.println(item);
+        }
+        for (int j = 10; j >= 0; j -= 5) {
+            System.out.println(j);
+        }
+        for (int a = 1; a < 100; a *= 3) {
+            if (a == 3) {
+                continue;
+            }
+            System.out.println(a);
+        }
+    }
+}
+";
+		Assert.Equal(Lines(5, 0, 8, 0, 1, 4, 5, 10, 5, 0, 1, 9, 27, 81), Run("Flow", java));
+	}
+
+	private const string SwitchProgram = @"public class Sw {
+    static String name(int d) {
+        String result = """";
+        switch (d) {
+            case 1:
+                result = ""one"";
+                break;
+            case 2:
+            case 3:
+                result = ""few"";
+                break;
+            default:
+                result = ""many"";
+        }
+        return result;
+    }
+
+    static int fall(int d) {
+        int r = 0;
+        switch (d) {
+            case 1:
+                r += 1;
+            case 2:
+                r += 10;
+                break;
+            case 3:
+                r += 100;
+            default:
+                r += 1000;
+        }
+        return r;
+    }
+
+    static String day(String s) {
+        String r = """";
+        switch (s) {
+            case ""sat"":
+            case ""sun"":
+                r = ""weekend"";
+                break;
+            default:
+                r = ""weekday"";
+        }
+        return r;
+    }
+
+    public static void main(String[] args) {
+        for (int i = 1; i <= 4; i++) {
+            System.out.println(name(i));
+            System.out.println(fall(i));
+        }
+        System.out.println(day(""sun""));
+        System.out.println(day(""mon""));
+    }
+}
+";
+
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void SwitchRunsAsIfChainAndAsMatch(bool useMatch)
+	{
+		Assert.Equal(Lines("one", 11, "few", 10, "few", 1100, "many", 1000, "weekend", "weekday"), Run("Sw", SwitchProgram, useMatch));
+	}
+
+	[Fact]
+	public void ExceptionsRun()
+	{
+		string java = @"class AppError extends Exception {
+    public AppError(String message) {
+        super(message);
+    }
+}
+
+class OtherError extends Exception {
+    public OtherError(String message) {
+        super(message);
+    }
+}
+
+public class Ex {
+    static void check(int v) throws AppError, OtherError {
+        if (v < 0) {
+            throw new AppError(""negative"");
+        }
+        if (v == 0) {
+            throw new OtherError(""zero"");
+        }
+    }
+
+    public static void main(String[] args) {
+        for (int v = -1; v <= 1; v++) {
+            try {
+                check(v);
+                System.out.println(""ok"");
+            } catch (AppError e) {
+                System.out.println(""app"");
+            } catch (final OtherError e) {
+                System.out.println(""other"");
+            } finally {
+                System.out.println(""done"");
+            }
+        }
+        try {
+            check(0);
+        } catch (AppError | OtherError e) {
+            System.out.println(""either"");
+        }
+        int x = 5;
+        assert x > 0 : ""positive"";
+        System.out.println(x);
+    }
+}
+";
+		Assert.Equal(Lines("app", "done", "other", "done", "ok", "done", "either", 5), Run("Ex", java));
+	}
+
+	[Fact]
+	public void TryWithResourcesRunsAsWith()
+	{
+		string java = @"class Res implements AutoCloseable {
+    public void close() {
+        System.out.println(""closed"");
+    }
+}
+
+public class Tw {
+    public static void main(String[] args) {
+        try (Res r = new Res()) {
+            System.out.println(""body"");
+        }
+    }
+}
+";
+		Assert.Equal(Lines("body", "closed"), Run("Tw", java));
+	}
+
+	[Fact]
+	public void ExpressionStatementsRun()
+	{
+		string java = @"public class Expr {
+    private int count;
+    private String label = null;
+
+    void bump() {
+        this.count++;
+        count += 2;
+    }
+
+    public static void main(String[] args) {
+        Expr e = new Expr();
+        e.bump();
+        System.out.println(e.count);
+        if (e.label == null && !false) {
+            System.out.println(""none"");
+        }
+        int[] a = new int[3];
+        a[1] = 7;
+        int i = 0;
+        a[i++] = 4;
+        System.out.println(a[0] + a[1] + a[2]);
+        System.out.println(i);
+        int[][] grid = new int[2][3];
+        grid[1][2] = 5;
+        System.out.println(grid[1][2] + grid[0][0]);
+        int[] b = {1, 2, 3};
+        System.out.println(b[2]);
+        int seven = 7;
+        System.out.println(seven / 2);
+        System.out.println(""n="" + i + 1);
+        boolean flag = true;
+        if (flag || e == null) {
+            System.out.println(""yes"");
+        }
+    }
+}
+";
+		Assert.Equal(Lines(3, "none", 11, 1, 5, 3, 3, "n=11", "yes"), Run("Expr", java));
+	}
+
+	[Fact]
+	public void AssignmentsAndIncrementsInsideExpressionsRun()
+	{
+		string java = @"public class Inc {
+    static int counter = 0;
+
+    static int next() {
+        return counter++;
+    }
+
+    public static void main(String[] args) {
+        int[] arr = new int[4];
+        int idx = 0;
+        arr[idx++] = 1;
+        arr[++idx] = 2;
+        System.out.println(arr[0] + arr[1] * 10 + arr[2] * 100);
+        System.out.println(idx);
+        System.out.println(next() + next());
+        int w = 0;
+        while ((w = w + 3) < 10) {
+            System.out.println(w);
+        }
+        int s = 0;
+        while (s++ < 3);
+        System.out.println(s);
+        int x = 16;
+        int y = x > 5 ? x-- : ++x;
+        System.out.println(y);
+        System.out.println(x);
+    }
+}
+";
+		Assert.Equal(Lines(201, 2, 1, 3, 6, 9, 4, 16, 15), Run("Inc", java));
+	}
+
+	[Fact]
+	public void ArraySizesBecomeListsOfDefaults()
+	{
+		Assert.Equal("[0] * 3", _g1074._g1103("[3]", "0"));
+		Assert.Equal("[[0] * 3 for _ in range(2)]", _g1074._g1103("[2][3]", "0"));
+		Assert.Equal("[None] * (n + 1)", _g1074._g1103("[n + 1][]", "0"));
+	}
+
+	[Fact]
+	public void ClassicForBecomesRangeOnlyWhenItCan()
+	{
+		var lines = new List<string> { "for (int i = 0; i <= 10; i += 2)", "{", "    f(i);", "}" };
+		_g1074.Copyright_LorriVik_g1096("int i = 0", "i <= 10", "i += 2", lines, 0, out bool isWhile, out string end, out string step, out string name, out string start, out string _, out string _);
+		Assert.False(isWhile);
+		Assert.Equal(("i", "0", "11", "2"), (name, start, end, step));
+
+		// The body changes the variable: a while loop, the increment at the end and before continue.
+		lines = new List<string> { "for (int i = 9; i > 0; i--)", "{", "    if (g(i))", "    {", "        continue;", "    }", "    i = h(i);", "}" };
+		_g1074.Copyright_LorriVik_g1096("int i = 9", "i > 0", "i--", lines, 0, out isWhile, out _, out _, out _, out _, out _, out _);
+		Assert.True(isWhile);
+		Assert.Equal(2, lines.Count(line => line.Trim() == "i--;"));
+		Assert.Equal("i--;", lines[lines.Count - 2].Trim());
+	}
+
+	[Fact]
+	public void IncrementStatementsAndFinalOperators()
+	{
+		string line = "    this.count++;";
+		_g1074._g1089(ref line);
+		Assert.Equal("    this.count += 1", line);
+
+		line = "    --a[j];";
+		_g1074._g1089(ref line);
+		Assert.Equal("    a[j] -= 1", line);
+
+		line = "if a&&!b || c != d and \"x && !y\":";
+		_g1074._g1097(ref line);
+		_g1074._g1099(ref line);
+		_g1074._g1094(ref line);
+		Assert.Equal("if a and not b or c != d and \"x && !y\":", line);
+	}
+}

@@ -1,0 +1,169 @@
+using Xunit;
+
+/// <summary>
+/// The symbol table and the context, seen through the analysis passes and the main pass on Java
+/// text in pass-1 form (one statement a line, braces on their own lines).
+/// </summary>
+public class SymbolTableTests
+{
+	/// <summary>
+	/// Runs passes two to seven and the main pass over one file and returns the main-pass output.
+	/// </summary>
+	private static string Convert(params string[] lines)
+	{
+		string code = string.Join("\r\n", lines);
+		foreach (_g994 pass in new[] { _g994.TypesAndStaticMembers, _g994.BaseClasses, _g994.Members, _g994.BaseInterfaceMembers, _g994._g769, _g994.FieldInitializers })
+			_g997._g1002(code, pass, false, "Test.java", "");
+		return _g2244._g2184(code, false, false, false, "Test.java");
+	}
+
+	[Fact]
+	public void LocalShadowsFieldOnlyInItsBlock()
+	{
+		string output = Convert(
+			"public class Box",
+			"{",
+			"    private int x;",
+			"    public int test(int y)",
+			"    {",
+			"        if (y > 0)",
+			"        {",
+			"            int x = y * 2;",
+			"            y = x + 1;",
+			"        }",
+			"        return x + y;",
+			"    }",
+			"    public void set(int x)",
+			"    {",
+			"        this.x = x;",
+			"    }",
+			"}");
+		Assert.Contains("y = x + 1", output);
+		Assert.Contains("return self.x + y", output);
+		Assert.Contains("this.x = x", output);
+		Assert.DoesNotContain("self.x = self.x", output);
+	}
+
+	[Fact]
+	public void FieldsAndCallsOfTheClassAreQualified()
+	{
+		string output = Convert(
+			"public class Counter",
+			"{",
+			"    private int count;",
+			"    private static int total = 0;",
+			"    public void add(int n)",
+			"    {",
+			"        count += n;",
+			"        total += n;",
+			"        log(n);",
+			"    }",
+			"    private void log(int n)",
+			"    {",
+			"        print(n, getTotal());",
+			"    }",
+			"    public static int getTotal()",
+			"    {",
+			"        return total;",
+			"    }",
+			"}");
+		Assert.Contains("self.count += n", output);
+		Assert.Contains("Counter.total += n", output);
+		Assert.Contains("self.log(n)", output);
+		Assert.Contains("print(n, Counter.getTotal())", output);
+		Assert.Contains("return Counter.total", output);
+	}
+
+	[Fact]
+	public void MethodNamedLikeFieldIsRenamed()
+	{
+		string output = Convert(
+			"public class Pile",
+			"{",
+			"    private int size;",
+			"    public int size()",
+			"    {",
+			"        return size;",
+			"    }",
+			"    public boolean same(Pile other)",
+			"    {",
+			"        return size() == other.size();",
+			"    }",
+			"}");
+		Assert.Contains("def size_(self):", output);
+		Assert.Contains("return self.size_() == other.size_()", output);
+	}
+
+	[Fact]
+	public void EnumValueOfBecomesIndexer()
+	{
+		string output = Convert(
+			"public class Paint",
+			"{",
+			"    enum Color",
+			"    {",
+			"        RED, GREEN",
+			"    }",
+			"    public static void main(String[] args)",
+			"    {",
+			"        Color c = Color.valueOf(args[0]);",
+			"    }",
+			"}");
+		Assert.Contains("class Color(Enum):", output);
+		Assert.Contains("c = Paint.Color[args[0]]", output);
+	}
+
+	[Fact]
+	public void ConstructorIsAddedOrShared()
+	{
+		string single = Convert(
+			"public class Point",
+			"{",
+			"    private int x = 1;",
+			"}");
+		Assert.Contains("def __init__(self):", single);
+
+		string shared = Convert(
+			"public class Pair",
+			"{",
+			"    private int a = 1;",
+			"    public Pair()",
+			"    {",
+			"        this(2);",
+			"    }",
+			"    public Pair(int a)",
+			"    {",
+			"        this.a = a;",
+			"    }",
+			"}");
+		Assert.Contains("def " + _g2083._g2099 + "(self):", shared);
+		Assert.Contains("multiple constructors", shared);
+		Assert.Contains("this.__init__(2)", shared);
+	}
+
+	[Fact]
+	public void InnerClassTakesAndStoresOuterInstance()
+	{
+		string output = Convert(
+			"public class Shop",
+			"{",
+			"    private String owner;",
+			"    class Item",
+			"    {",
+			"        int price;",
+			"        String describe()",
+			"        {",
+			"            return owner + price;",
+			"        }",
+			"    }",
+			"    public Item make()",
+			"    {",
+			"        return new Item();",
+			"    }",
+			"}");
+		Assert.Contains("def __init__(self, " + _g980._g984 + "):", output);
+		Assert.Contains("this." + _g980._g984 + " = " + _g980._g984, output);
+		Assert.Contains("return self." + _g980._g984 + ".owner + ", output);
+		Assert.Contains("Shop.Item(self)", output);
+	}
+}
