@@ -44,15 +44,17 @@ internal static class Copyright_LorriVik_g2211
 
 	/// <summary>
 	/// Statements and field initialisers: Math, Integer, Double, String and Character static
-	/// members, "array.length", "s.length()" and "c.size()".
+	/// members, "array.length", "s.length()" and "c.size()", the Java exceptions and getMessage.
 	/// </summary>
 	public static void _g2215(ref string line)
 	{
 		ConvertMath(ref line, "Math.", null);
+		PythonTypes.ConvertExceptionNames(ref line);
+		ConvertCalls(ref line, ".getMessage", (receiver, arguments, isStatement) => arguments.Length == 0 && !DeclaresMethod(receiver, "getMessage") ? "str(" + receiver + ")" : null);
 
 		ConvertCalls(ref line, "Integer.parseInt", (receiver, arguments, isStatement) => arguments.Length == 1 ? "int(" + arguments[0] + ")" : null);
 		ConvertCalls(ref line, "Double.parseDouble", (receiver, arguments, isStatement) => arguments.Length == 1 ? "float(" + arguments[0] + ")" : null);
-		ConvertCalls(ref line, "String.valueOf", (receiver, arguments, isStatement) => arguments.Length == 1 ? "str(" + arguments[0] + ")" : null);
+		ConvertCalls(ref line, "String.valueOf", (receiver, arguments, isStatement) => arguments.Length == 1 ? _g1074.JavaString(arguments[0]) : null);
 		line = _g1497._g1542(line, "Integer.MAX_VALUE", "2147483647", true, true);
 		line = _g1497._g1542(line, "Integer.MIN_VALUE", "-2147483648", true, true);
 
@@ -115,12 +117,13 @@ internal static class Copyright_LorriVik_g2211
 	}
 
 	/// <summary>
-	/// Tests shared by strings and collections: equals and equalsIgnoreCase into '==', contains into
+	/// Tests shared by strings, collections and enums: equals and equalsIgnoreCase into '==', contains into
 	/// 'in', isEmpty into a length test.
 	/// </summary>
 	public static void _g2214(ref string line)
 	{
-		ConvertCalls(ref line, ".equals", (receiver, arguments, isStatement) => arguments.Length == 1 && !IsProgramType(receiver) ? receiver + " == " + Primary(arguments[0]) : null);
+		// A program type keeps its own equals, except an enum, whose equals is Java's '=='.
+		ConvertCalls(ref line, ".equals", (receiver, arguments, isStatement) => arguments.Length == 1 && (!IsProgramType(receiver) || DeclarationSymbolTable.Instance._g1608(ReceiverType(receiver))) ? receiver + " == " + Primary(arguments[0]) : null);
 		ConvertCalls(ref line, ".equalsIgnoreCase", (receiver, arguments, isStatement) => arguments.Length == 1 ? receiver + ".lower() == " + Primary(arguments[0]) + ".lower()" : null);
 		ConvertCalls(ref line, ".contains", (receiver, arguments, isStatement) => arguments.Length == 1 && !IsProgramType(receiver) ? Primary(arguments[0]) + " in " + receiver : null);
 		ConvertCalls(ref line, ".isEmpty", (receiver, arguments, isStatement) => arguments.Length == 0 && !IsProgramType(receiver) ? "len(" + receiver + ") == 0" : null);
@@ -283,8 +286,14 @@ internal static class Copyright_LorriVik_g2211
 				ConvertCalls(ref line, prefix + method, (receiver, arguments, isStatement) => arguments.Length > 0 ? "print(" + FormatExpression(arguments) + ", end=\"\")" : null);
 			return;
 		}
-		ConvertCalls(ref line, prefix + "println", (receiver, arguments, isStatement) => arguments.Length <= 1 ? "print(" + string.Join("", arguments) + ")" : null);
-		ConvertCalls(ref line, prefix + "print", (receiver, arguments, isStatement) => arguments.Length == 1 ? "print(" + arguments[0] + ", end=\"\")" : null);
+		ConvertCalls(ref line, prefix + "println", (receiver, arguments, isStatement) => arguments.Length <= 1 ? "print(" + (arguments.Length == 0 ? "" : PrintedText(arguments[0])) + ")" : null);
+		ConvertCalls(ref line, prefix + "print", (receiver, arguments, isStatement) => arguments.Length == 1 ? "print(" + PrintedText(arguments[0]) + ", end=\"\")" : null);
+	}
+
+	/// <summary>A printed value: a boolean as Java prints it, "true" / "false"; anything else as it is.</summary>
+	private static string PrintedText(string argument)
+	{
+		return _g1949.IsBoolean(argument) ? _g1074.JavaString(argument) : argument;
 	}
 
 	/// <summary>
@@ -456,6 +465,14 @@ internal static class Copyright_LorriVik_g2211
 	{
 		string type = ReceiverType(receiver);
 		return type.Length > 0 && !type.EndsWith("]") && DeclarationSymbolTable.Instance._g1594(type) != null;
+	}
+
+	/// <summary>True when the receiver's type is a program type that declares the method itself.</summary>
+	private static bool DeclaresMethod(string receiver, string method)
+	{
+		string type = ReceiverType(receiver);
+		_g2407 typeInfo = type.Length == 0 ? null : DeclarationSymbolTable.Instance._g1594(type);
+		return typeInfo != null && typeInfo.Declarations.Exists(declaration => declaration.Info.IsCallable && declaration.Info.Name == method);
 	}
 
 	/// <summary>True when the receiver is a class name of unknown type (a static call such as "Paths.get").</summary>

@@ -12,6 +12,18 @@ internal sealed class Copyright_LorriVik_g856
 	private bool mathNeeded;
 	private bool optionalNeeded;
 
+	/// <summary>The file's imports of types of the folder: "pkg.Type", or "pkg.*" for a package.</summary>
+	private readonly System.Collections.Generic.List<string> typeImports = new System.Collections.Generic.List<string>();
+
+	/// <summary>
+	/// Records an import of a type ("pkg.Type") or a package ("pkg.*") of the folder; its Python
+	/// import lines are made from the types the converted text uses.
+	/// </summary>
+	public void AddTypeImport(string name)
+	{
+		typeImports.Add(name);
+	}
+
 	/// <summary>
 	/// Marks that the typing import of Callable is needed.
 	/// </summary>
@@ -79,10 +91,42 @@ internal sealed class Copyright_LorriVik_g856
 	/// <summary>
 	/// Writes the needed Python import lines at the top of output, followed by a blank line. With
 	/// type hints on, annotations are postponed ("from __future__ import annotations"), so a hint
-	/// may name a class defined further down.
+	/// may name a class defined further down. A type of another converted file that the text uses
+	/// is imported from its module: at the top when a line outside the methods needs it (a base
+	/// class), else at the end of output, so that two modules using each other both load.
 	/// </summary>
 	public void Copyright_LorriVik_g881(StringBuilder output)
 	{
+		var typeLines = new System.Collections.Generic.SortedSet<string>();
+		var lateTypeLines = new System.Collections.Generic.SortedSet<string>();
+		var methodIndent = -1;
+		foreach (var textLine in output.ToString().Split('\n'))
+		{
+			var line = textLine.TrimEnd('\r');
+			_g322.Copyright_LorriVik_g331(ref line, out _);
+			var indent = line.Length - line.TrimStart().Length;
+			if (line.Trim().Length > 0 && (methodIndent == -1 || indent <= methodIndent))
+			{
+				// a method body runs later, when the modules are loaded
+				methodIndent = line.TrimStart().StartsWith("def ", System.StringComparison.Ordinal) ? indent : -1;
+			}
+
+			foreach (var index in PositionHelper.FindUses(line, null, null))
+			{
+				var type = DeclarationSymbolTable.Instance.ImportedType(PositionHelper.IdentifierAt(line, index), typeImports);
+				if (type != null && type.Module != HelperClassManager.CurrentModuleName)
+				{
+					(methodIndent == -1 ? typeLines : lateTypeLines).Add("from " + type.Module + " import " + type.Name + "\r\n");
+				}
+			}
+		}
+
+		lateTypeLines.ExceptWith(typeLines);
+		if (lateTypeLines.Count > 0)
+		{
+			output.Append("\r\n" + string.Concat(lateTypeLines));
+		}
+
 		var typingNames = new System.Collections.Generic.List<string>();
 		if (callableNeeded)
 		{
@@ -136,6 +180,7 @@ internal sealed class Copyright_LorriVik_g856
 		}
 
 		imports.Append(HelperClassManager.HelperClassImports());
+		imports.Append(string.Concat(typeLines));
 		if (imports.Length > 0)
 		{
 			output.Insert(0, imports + (output.Length > 0 ? "\r\n" : ""));

@@ -292,11 +292,15 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
         if (AllowedParentsByNamespace.Count == 0)
             return;
 
-        if (AllowedParentsByNamespace.TryGetValue(_g2347._g2348.Copyright_LorriVik_g1416, out List<_g2412>? allowedParentsInCurrentNamespace))
+        // The fields of base types in other packages are used unqualified too.
+        foreach (string packageName in MemberPackages())
         {
-            foreach (_g2412 allowedParent in allowedParentsInCurrentNamespace)
+            if (AllowedParentsByNamespace.TryGetValue(packageName, out List<_g2412>? allowedParentsInCurrentNamespace))
             {
-                allowedParent.ReplaceInCurrentNamespace(ref text, scopeName, ignoreCase, context);
+                foreach (_g2412 allowedParent in allowedParentsInCurrentNamespace)
+                {
+                    allowedParent.ReplaceInCurrentNamespace(ref text, scopeName, ignoreCase, context);
+                }
             }
         }
     }
@@ -406,13 +410,16 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
         if (DeclarationsByType.Count == 0)
             return;
 
-        if (DeclarationsByType.TryGetValue(_g2347._g2348.Copyright_LorriVik_g1416, out List<DeclarationUC>? namedTypeDeclarationsInCurrentNamespace))
+        foreach (string packageName in MemberPackages())
         {
-            foreach (DeclarationUC declaration in namedTypeDeclarationsInCurrentNamespace)
+            if (DeclarationsByType.TryGetValue(packageName, out List<DeclarationUC>? namedTypeDeclarationsInCurrentNamespace))
             {
-                // Callable declarations are rewritten here too (an unqualified call of a method of
-                // the type); ReplaceCalls handles "super(", "this(" and qualified calls.
-                declaration.ReplaceInCurrentNamespace(ref text, scopeName, ignoreCase, context);
+                foreach (DeclarationUC declaration in namedTypeDeclarationsInCurrentNamespace)
+                {
+                    // Callable declarations are rewritten here too (an unqualified call of a method of
+                    // the type); ReplaceCalls handles "super(", "this(" and qualified calls.
+                    declaration.ReplaceInCurrentNamespace(ref text, scopeName, ignoreCase, context);
+                }
             }
         }
     }

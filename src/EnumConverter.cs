@@ -7,8 +7,9 @@ internal sealed class EnumConverter
 {
 	private bool constantsEnded;
 	private bool isComplexEnum;
+	private bool strWritten;
 	/// <summary>
-	/// A shallow copy, which carries constantsEnded, isComplexEnum and lastValue.
+	/// A shallow copy, which carries constantsEnded, isComplexEnum, strWritten and lastValue.
 	/// </summary>
 	public EnumConverter Clone => (EnumConverter)MemberwiseClone();
 
@@ -16,6 +17,7 @@ internal sealed class EnumConverter
 	{
 		isComplexEnum = false;
 		constantsEnded = false;
+		strWritten = false;
 		// Restoring "-1" makes implicit numbering start again for each enum.
 		lastValue = "-1";
 	}
@@ -98,6 +100,13 @@ internal sealed class EnumConverter
 			}
 
 			var indent = _g1497._g1518(line);
+			// Before the first constant: str() gives the constant's name, as Java prints it.
+			if (!strWritten)
+			{
+				output.Append("\r\n" + indent + "def __str__(self): return self.name");
+				strWritten = true;
+			}
+
 			for (var constantIndex = 0; constantIndex < constants.Length; constantIndex++)
 			{
 				// The flag is set before this constant is emitted, so the constant carrying the

@@ -115,6 +115,8 @@ public sealed class FolderConverter
 
 			// Passes two to seven make the same call and differ only in the _g994 kind. Their
 			// return value is not stored.
+			// The types this pass registers are recorded with their module, for the imports.
+			HelperClassManager.CurrentModuleName = ModuleName(path);
 			_g997._g1002(files[path]._g748, _g994.TypesAndStaticMembers, false,
 				files[path]._g747, "");
 			if (AppCore.Copyright_LorriVik_g216)

@@ -4,6 +4,38 @@ using System.Collections.Generic;
 internal static class PythonTypes
 {
 	/// <summary>
+	/// The Java exceptions that have a Python built-in counterpart. RuntimeException is Exception,
+	/// so that catching it also catches the unchecked exceptions mapped to ValueError, IndexError...
+	/// </summary>
+	private static readonly Dictionary<string, string> Exceptions = new Dictionary<string, string>
+	{
+		{ "Throwable", "BaseException" }, { "Exception", "Exception" }, { "RuntimeException", "Exception" },
+		{ "IllegalArgumentException", "ValueError" }, { "NumberFormatException", "ValueError" }, { "IllegalStateException", "RuntimeError" },
+		{ "ArithmeticException", "ArithmeticError" }, { "IndexOutOfBoundsException", "IndexError" }, { "ArrayIndexOutOfBoundsException", "IndexError" },
+		{ "StringIndexOutOfBoundsException", "IndexError" }, { "NullPointerException", "AttributeError" }, { "ClassCastException", "TypeError" },
+		{ "UnsupportedOperationException", "NotImplementedError" }, { "IOException", "IOError" }, { "FileNotFoundException", "FileNotFoundError" },
+		{ "InterruptedException", "InterruptedError" }, { "StackOverflowError", "RecursionError" }, { "OutOfMemoryError", "MemoryError" }
+	};
+
+	/// <summary>
+	/// Replaces the Java exception names used as names on line (not after '.') with their Python
+	/// built-ins, leaving the types the program declares itself.
+	/// </summary>
+	public static void ConvertExceptionNames(ref string line)
+	{
+		foreach (KeyValuePair<string, string> exception in Exceptions)
+		{
+			int index = -1;
+			while ((index = _g1497._g1548(line, exception.Key, index + 1, true)) > -1)
+			{
+				if (_g1497._g1564(line, index - 1) == '.' || DeclarationSymbolTable.Instance._g1594(exception.Key) != null)
+					continue;
+				line = line.Remove(index, exception.Key.Length).Insert(index, exception.Value);
+			}
+		}
+	}
+
+	/// <summary>
 	/// The _g1949._g2003 test runs before the switch, so a type that passes it gets "0" even if it
 	/// is listed below.
 	/// </summary>

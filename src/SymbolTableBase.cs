@@ -461,6 +461,61 @@ internal abstract class SymbolTableBase
 	}
 
 	/// <summary>
+	/// The top-level type of the folder that the simple name means in the file being converted,
+	/// as Java finds it: a single-type import ("pkg.Type"), the file's package, then a wildcard
+	/// import ("pkg.*"); null when there is none.
+	/// </summary>
+	internal _g2407 ImportedType(string name, List<string> imports)
+	{
+		List<string> keys = imports.FindAll(import => import.EndsWith("." + name, System.StringComparison.Ordinal));
+		keys.Add(Qualify(_g2347._g2348.Copyright_LorriVik_g1416, name));
+		keys.AddRange(imports.FindAll(import => import.EndsWith(".*", System.StringComparison.Ordinal)).ConvertAll(import => import.Replace("*", name)));
+		foreach (string key in keys)
+		{
+			if (TypeByKey(key) is _g2407 type && type.Outer == null && !string.IsNullOrEmpty(type.Module))
+				return type;
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// The packages whose members the type being converted may use unqualified: its own, and
+	/// those of the bases of it and of its outer types.
+	/// </summary>
+	internal List<string> MemberPackages()
+	{
+		List<string> packages = new List<string> { _g2347._g2348.Copyright_LorriVik_g1416 };
+		for (_g2407 outer = _g1593; outer != null; outer = outer.Outer)
+		{
+			foreach (_g2407 type in Hierarchy(outer, 0))
+			{
+				string packageName = type.Key.Substring(0, System.Math.Max(type.Key.Length - type.Path.Length - 1, 0));
+				if (!packages.Contains(packageName))
+					packages.Add(packageName);
+			}
+		}
+		return packages;
+	}
+
+	/// <summary>
+	/// True when a top-level type of the folder is in the package.
+	/// </summary>
+	internal bool IsFolderPackage(string packageName)
+	{
+		foreach (_g2407 type in typesByKey.Values)
+		{
+			if (type.Outer == null && type.Key == Qualify(packageName, type.Name))
+				return true;
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// True when the type being converted extends a class of the folder.
+	/// </summary>
+	internal bool ExtendsFolderClass => _g1593 is _g2407 current && BaseNamesOf(current).Exists(name => FindType(name, current.Outer ?? current) is _g2407 baseType && baseType != current && baseType.Kind == _g342.ClassType);
+
+	/// <summary>
 	/// Finds a type by simple, nested or qualified name as seen from the type from: its nested
 	/// types and those of its outer types, then the types of the package, then any type.
 	/// </summary>

@@ -163,8 +163,8 @@ internal static class _g1074
 	/// Type-aware rewrite of a statement or field line, run before the symbol-table passes: a
 	/// string concatenation gets its other operands wrapped in str() ("n + "a"" gives
 	/// "str(n) + "a"", as Java adds the numbers before the first string), and a division of two
-	/// integral operands becomes math.trunc(a / float(b)); a division whose operand types are
-	/// unknown gets a note.
+	/// integral operands becomes math.trunc(a / float(b)), as does "q /= b" with an integral q; a
+	/// division whose operand types are unknown gets a note.
 	/// </summary>
 	public static void Copyright_LorriVik_g1086(ref string line, bool isDeclaration)
 	{
@@ -874,6 +874,12 @@ internal static class _g1074
 			// "s += x" with a String s appends x as a string.
 			bool appendsToString = i > 0 && separators[i - 1] == "+=" && IsStringOperand(parts[i - 1]);
 			parts[i] = ConvertAdditive(parts[i], appendsToString);
+			// "q /= n" with an integral q keeps Java's integer result.
+			if (i > 0 && separators[i - 1] == "/=" && parts[i].Trim().Length > 0 && IsIntegral(NumericKind(parts[i - 1])))
+			{
+				separators[i - 1] = "= ";
+				parts[i] = "math.trunc(" + parts[i - 1].Trim() + " / float(" + parts[i].Trim() + "))";
+			}
 		}
 		return Join(parts, separators);
 	}
@@ -903,15 +909,24 @@ internal static class _g1074
 		if (firstString == -1)
 		{
 			string joined = Join(terms, operators);
-			return appendsToString && joined.Trim().Length > 0 ? leading + "str(" + joined.Trim() + ")" + trailing : joined;
+			return appendsToString && joined.Trim().Length > 0 ? leading + JavaString(joined) + trailing : joined;
 		}
 
 		string result = terms[firstString].Trim();
 		if (firstString > 0)
-			result = "str(" + Join(terms.GetRange(0, firstString), operators).Trim() + ") + " + result;
+			result = JavaString(Join(terms.GetRange(0, firstString), operators)) + " + " + result;
 		for (int i = firstString + 1; i < terms.Count; i++)
-			result += " " + operators[i - 1] + " " + (IsStringOperand(terms[i]) ? terms[i].Trim() : "str(" + terms[i].Trim() + ")");
+			result += " " + operators[i - 1] + " " + (IsStringOperand(terms[i]) ? terms[i].Trim() : JavaString(terms[i]));
 		return leading + result + trailing;
+	}
+
+	/// <summary>
+	/// The operand as Java appends it to a string: str(x), and str(x).lower() for a boolean, which
+	/// Java writes "true" / "false".
+	/// </summary>
+	public static string JavaString(string operand)
+	{
+		return "str(" + operand.Trim() + ")" + (_g1949.IsBoolean(operand) ? ".lower()" : "");
 	}
 
 	/// <summary>
@@ -1014,6 +1029,9 @@ internal static class _g1074
 			return EndOfLiteral(text, 0) == text.Length - 1;
 		if (text[0] == '\'' || char.IsDigit(text[0]))
 			return false;
+		// An exception's message (it becomes str(e)).
+		if (Regex.IsMatch(text, @"\.\s*getMessage\s*\(\s*\)$"))
+			return true;
 
 		return _g1949.Copyright_LorriVik_g1611(text, out string typeName, out string _, out string arraySuffix, false, false) && arraySuffix.Length == 0 && _g1949._g2012(typeName) == Copyright_LorriVik_g341.String;
 	}

@@ -6,9 +6,10 @@
 internal static class _g1949
 {
 	/// <summary>
-	/// Infers the static type of an expression (a variable or field, "this.f", a field chain
-	/// "a.b", an element access "a[i]" or "new T(..)" / "new T[n]") and splits it into name, type
-	/// arguments and array suffix; false when it is unknown. The two options are not used.
+	/// Infers the static type of an expression (a variable or field, "this.f" / "self.f", a field
+	/// chain "a.b" or "Type.f", an element access "a[i]", "new T(..)" / "new T[n]" or a call of a
+	/// program method, by its declared return type) and splits it into name, type arguments and
+	/// array suffix; false when it is unknown. The two options are not used.
 	/// </summary>
 	public static bool Copyright_LorriVik_g1611(string expression, out string typeName, out string typeArguments, out string arraySuffix, bool optionA, bool optionB)
 	{
@@ -51,9 +52,19 @@ internal static class _g1949
 			return true;
 		}
 
+		if (text[text.Length - 1] == ')')
+			return CallType(text, out typeName, out typeArguments, out arraySuffix);
+
 		string[] parts = text.Split('.');
-		int first = parts[0] == _g662._g709 && parts.Length > 1 ? 1 : 0;
-		if (!VariableType(parts[first], first == 0, out typeName, out typeArguments, out arraySuffix))
+		int first = (parts[0] == _g662._g709 || parts[0] == "self") && parts.Length > 1 ? 1 : 0;
+		_g2407 staticType = parts.Length > 1 && first == 0 && DeclarationSymbolTable.Instance.FindVariable(parts[0]) == null ? DeclarationSymbolTable.Instance._g1594(parts[0]) : null;
+		if (staticType != null)
+		{
+			if (!FieldType(staticType, parts[1].Trim(), out typeName, out typeArguments, out arraySuffix))
+				return false;
+			first = 1;
+		}
+		else if (!VariableType(parts[first], first == 0, out typeName, out typeArguments, out arraySuffix))
 			return false;
 		for (int i = first + 1; i < parts.Length; i++)
 		{
@@ -62,6 +73,26 @@ internal static class _g1949
 				return false;
 		}
 		return true;
+	}
+
+	/// <summary>
+	/// True when the expression is known to be a boolean: a literal, a negation, a comparison or
+	/// logical expression (not a conditional), a boolean variable or program method, or a Java
+	/// library test such as isEmpty() or contains(x).
+	/// </summary>
+	public static bool IsBoolean(string expression)
+	{
+		string text = expression.Trim();
+		while (text.Length > 1 && text[0] == '(' && Copyright_LorriVik_g261._g269(text, 0) == text.Length - 1)
+			text = text.Substring(1, text.Length - 2).Trim();
+		string code = MaskBrackets(text);
+		if (code.IndexOf('?') > -1)
+			return false;
+		if (text == "true" || text == "false" || code.StartsWith("!") || System.Text.RegularExpressions.Regex.IsMatch(code, "[<]|(?<!-)>|==|!=|&&|\\|\\|| instanceof "))
+			return true;
+		if (Copyright_LorriVik_g1611(text, out string typeName, out string _, out string arraySuffix, false, false))
+			return arraySuffix.Length == 0 && (typeName == "boolean" || typeName == "Boolean");
+		return System.Text.RegularExpressions.Regex.IsMatch(text, @"\.\s*(isEmpty|hasNext|contains|containsKey|containsValue|equals|equalsIgnoreCase|startsWith|endsWith|matches|isDigit|isLetter|isLetterOrDigit|isUpperCase|isLowerCase|isWhitespace|isdigit|isalpha|isalnum|isupper|islower|isspace)\s*\([^()]*\)$");
 	}
 
 	/// <summary>
@@ -150,6 +181,66 @@ internal static class _g1949
 				return true;
 		}
 		return false;
+	}
+
+	/// <summary>
+	/// The declared return type of a call "m(..)", "this.m(..)", "Type.m(..)" or "x.m(..)" of a
+	/// method of the program.
+	/// </summary>
+	private static bool CallType(string text, out string typeName, out string typeArguments, out string arraySuffix)
+	{
+		typeName = typeArguments = arraySuffix = "";
+		int openIndex = Copyright_LorriVik_g261._g274(text, text.Length - 1);
+		string callee = openIndex > 0 ? text.Substring(0, openIndex).Trim() : "";
+		int dotIndex = callee.LastIndexOf('.');
+		string receiver = dotIndex == -1 ? "" : callee.Substring(0, dotIndex).Trim();
+		string name = callee.Substring(dotIndex + 1).Trim();
+		if (!_g933._g938(name) || receiver.IndexOfAny(new[] { '(', '"' }) > -1)
+			return false;
+		_g2407 type = DeclarationSymbolTable.Instance._g1593;
+		if (receiver.Length > 0 && receiver != _g662._g709 && receiver != "self")
+		{
+			type = DeclarationSymbolTable.Instance.FindVariable(receiver) == null ? DeclarationSymbolTable.Instance._g1594(receiver) : null;
+			if (type == null && Copyright_LorriVik_g1611(receiver, out string receiverType, out string _, out string receiverArray, false, false) && receiverArray.Length == 0)
+				type = DeclarationSymbolTable.Instance._g1594(receiverType);
+		}
+		for (; type != null; type = receiver.Length == 0 ? type.Outer : null)
+		{
+			DeclarationUC method = type.Declarations.Find(declaration => declaration.Info.IsCallable && declaration.Info.Name == name && declaration.DeclarationType.Length > 0);
+			if (method != null)
+			{
+				SplitType(method.DeclarationType, out typeName, out typeArguments, out arraySuffix);
+				return typeName.Length > 0;
+			}
+		}
+		return false;
+	}
+
+	/// <summary>The text with everything inside brackets and literals blanked out.</summary>
+	private static string MaskBrackets(string text)
+	{
+		char[] masked = text.ToCharArray();
+		int depth = 0;
+		for (int i = 0; i < masked.Length; i++)
+		{
+			char character = masked[i];
+			if (character == '"' || character == '\'')
+			{
+				int end = i + 1;
+				while (end < masked.Length && masked[end] != character)
+					end += masked[end] == '\\' ? 2 : 1;
+				for (; i < masked.Length && i <= end; i++)
+					masked[i] = ' ';
+				i--;
+			}
+			else if (character == '(' || character == '[')
+				depth++;
+			else if (character == ')' || character == ']')
+				depth--;
+			if (depth > 0 || character == ')' || character == ']')
+				masked[i] = ' ';
+		}
+		return new string(masked);
 	}
 
 	/// <summary>

@@ -614,6 +614,9 @@ internal sealed class _g2244
                                                     else if (_g1497._g1525(line, 0, "synchronized", true, true))
                                                     {
                                                         Copyright_LorriVik_g1206._g1229(_g600.SynchronizedBlock);
+                                                        // The body runs as a plain block; the header stays as a comment.
+                                                        commentStatement = " " + line.Trim() + commentStatement;
+                                                        line = _g1497._g1518(line) + "if True:";
                                                         _g1074._g1102(lines, lineIndex, false);
                                                         this.Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.SynchronizedBlock));
                                                     }
@@ -910,6 +913,14 @@ internal sealed class _g2244
                 // constructor is never treated as calling the base class.
                 bool callsThis = _g1497._g1525(firstStatement, 0, (_g662._g709 + "("), true, true);
                 bool callsSuper = !callsThis && _g1497._g1525(firstStatement, 0, (_g662._g707 + "("), true, true);
+                if (!callsThis && !callsSuper && DeclarationSymbolTable.Instance.ExtendsFolderClass)
+                {
+                    // Java's implicit "super()": Python runs the base __init__ only when called.
+                    firstStatementIndex = openBraceIndex + 1;
+                    lines.Insert(firstStatementIndex, _g1497._g1518(lines[openBraceIndex]) + _g2083._g2094 + _g662._g707 + "();");
+                    firstStatement = lines[firstStatementIndex];
+                    callsSuper = true;
+                }
 
                 int insertIndex;
                 if (callsThis || callsSuper)
@@ -1005,6 +1016,10 @@ internal sealed class _g2244
                         }
                     }
                 }
+
+                // Java runs the base constructor before the instance-field initialisers.
+                if (callsSuper)
+                    openBraceIndex = insertIndex;
 
                 if (!isStaticMethod && ForceDeclarationListHelper.ClassHasInstanceFields)
                 {
@@ -1285,6 +1300,17 @@ internal sealed class _g2244
             Copyright_LorriVik_g1206._g1229(_g600.JavaImportStaticCouldNotBeConverted);
             line = _g322._g333(line);
 
+            return;
+        }
+
+        // A type or package of the folder is imported from the modules of the types it gives
+        // that the file uses (Copyright_LorriVik_g881).
+        string folderImport = line.Trim().TrimEnd(';', ' ').Substring("import".Length).Trim();
+        _g2407 folderType = DeclarationSymbolTable.Instance.TypeByKey(folderImport);
+        if (folderImport.EndsWith(".*") ? DeclarationSymbolTable.Instance.IsFolderPackage(folderImport.Substring(0, folderImport.Length - 2)) : folderType != null && folderType.Outer == null)
+        {
+            this._g2258.AddTypeImport(folderImport);
+            skipLine = true;
             return;
         }
 

@@ -26,6 +26,12 @@ internal sealed class _g2407
 	public string Name { get; }
 
 	/// <summary>
+	/// The Python module of a top-level type: its file's path under the target folder, dotted
+	/// ("com.zoo.Dog"); null when unknown.
+	/// </summary>
+	public string Module { get; set; }
+
+	/// <summary>
 	/// The enclosing type, or null for a top-level type.
 	/// </summary>
 	public _g2407 Outer { get; set; }

@@ -20,6 +20,17 @@ internal static class _g407
 	/// </summary>
 	private static readonly string[] NameKeywords = { "in", "is", "from", "as", "with", "def", "del", "pass", "yield", "global", "nonlocal", "async", "await", "raise", "lambda" };
 
+	/// <summary>
+	/// The Python built-ins a Java local or parameter may be named like; such a name would hide the
+	/// built-in the converted code calls ("max = 3" breaks "max(a, b)").
+	/// </summary>
+	private static readonly string[] Builtins =
+	{
+		"str", "list", "max", "min", "sum", "len", "print", "abs", "dict", "set", "type", "id", "input", "object", "map", "filter", "range",
+		"iter", "next", "hash", "format", "round", "sorted", "reversed", "any", "all", "open", "zip", "tuple", "bool", "chr", "ord", "repr",
+		"isinstance", "enumerate", "bytes", "pow", "divmod", "callable"
+	};
+
 	/// <summary>Gives the replacement name for a declared name; false when it keeps its name.</summary>
 	public static bool _g448(string name, out string replacement)
 	{
@@ -53,5 +64,47 @@ internal static class _g407
 				}
 			}
 		}
+
+		RenameBuiltins(ref line);
+	}
+
+	/// <summary>
+	/// Renames the locals and parameters in scope that are named like a Python built-in, where they
+	/// stand as a name: never after '.' or "::", before '(' (the built-in call), as the type of an isinstance
+	/// or, on a "def" line, anywhere but a parameter's place (the type hints).
+	/// </summary>
+	private static void RenameBuiltins(ref string line)
+	{
+		bool isDef = _g1497._g1525(line, 0, "def", true, true);
+		foreach (var name in Builtins)
+		{
+			if (DeclarationSymbolTable.Instance.FindVariable(name) == null)
+				continue;
+			var index = -1;
+			while ((index = _g1497._g1548(line, name, index + 1, true)) > -1)
+			{
+				var before = _g1497._g1564(line, index - 1);
+				var next = _g1497._g1562(line, index + name.Length);
+				var openIndex = before == ',' ? OpenBracket(line, index) : -1;
+				if (before == '.' || next == '(' || before == ':' && line.Substring(0, index).TrimEnd().EndsWith("::") || openIndex > 0 && line.Substring(0, openIndex).TrimEnd().EndsWith("isinstance")
+					|| isDef && (before != '(' && before != ',' || ":,)=".IndexOf(next) == -1))
+					continue;
+				line = line.Insert(index + name.Length, "_");
+			}
+		}
+	}
+
+	/// <summary>Index of the bracket left open before index, or -1.</summary>
+	private static int OpenBracket(string line, int index)
+	{
+		var depth = 0;
+		for (var i = index - 1; i >= 0; i--)
+		{
+			if (line[i] == ')' || line[i] == ']')
+				depth++;
+			else if ((line[i] == '(' || line[i] == '[') && depth-- == 0)
+				return i;
+		}
+		return -1;
 	}
 } //End of class _g407

@@ -517,6 +517,11 @@ internal static class _g997
 		var typeKind = kind == _g2167.ClassBlock ? _g342.ClassType : kind == _g2167.EnumBlock ? _g342.EnumType : _g342.InterfaceType;
 		_g2347._g2348._g2357(name, typeParameters, constraints, typeKind, isAbstract, isStatic, false, new HashSet<_g593>());
 		var info = DeclarationSymbolTable.Instance._g1593;
+		if (pass == _g994.TypesAndStaticMembers && info != null && info.Outer == null)
+		{
+			info.Module = HelperClassManager.CurrentModuleName;
+		}
+
 		if (pass == _g994.TypesAndStaticMembers && info != null && kind == _g2167.ClassBlock && !isStatic && outerKind == _g2167.ClassBlock)
 		{
 			// a class nested in a class, without static, is an inner class

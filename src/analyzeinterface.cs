@@ -60,10 +60,11 @@ internal static class AnalyzeInterface
         if (inherit.Length > 0)
         {
             // in Python dictionaries and lists are class-like so we need to 'out' dict and list when Generics cannot be fully implemented 
-            inherit = _g1497._g1542(inherit, "List", "list", false, true);
+            // The qualified names go first: the simple name would match inside them.
             inherit = _g1497._g1542(inherit, "java.util.List", "list", false, true);
-            inherit = _g1497._g1542(inherit, "Map", "dict", false, true);
+            inherit = _g1497._g1542(inherit, "List", "list", false, true);
             inherit = _g1497._g1542(inherit, "java.util.Map", "dict", false, true);
+            inherit = _g1497._g1542(inherit, "Map", "dict", false, true);
             total = "(" + inherit + ")";
         }
         else
@@ -169,25 +170,27 @@ internal static class AnalyzeInterface
         if (inherit.Length > 0)
         {
             // in Python dictionaries and lists are class-like so we need to 'out' dict and list when Generics cannot be fully implemented 
-            inherit = _g1497._g1542(inherit, "ArrayList", "list", false, true);
+            // The qualified names go first: the simple name would match inside them.
             inherit = _g1497._g1542(inherit, "java.util.ArrayList", "list", false, true);
-            inherit = _g1497._g1542(inherit, "List", "list", false, true);
+            inherit = _g1497._g1542(inherit, "ArrayList", "list", false, true);
             inherit = _g1497._g1542(inherit, "java.util.List", "list", false, true);
-            inherit = _g1497._g1542(inherit, "Vector", "list", false, true);
+            inherit = _g1497._g1542(inherit, "List", "list", false, true);
             inherit = _g1497._g1542(inherit, "java.util.Vector", "list", false, true);
+            inherit = _g1497._g1542(inherit, "Vector", "list", false, true);
 
-            inherit = _g1497._g1542(inherit, "HashMap", "dict", false, true);
             inherit = _g1497._g1542(inherit, "java.util.HashMap", "dict", false, true);
-            inherit = _g1497._g1542(inherit, "Hashtable", "dict", false, true);
+            inherit = _g1497._g1542(inherit, "HashMap", "dict", false, true);
             inherit = _g1497._g1542(inherit, "java.util.Hashtable", "dict", false, true);
-            inherit = _g1497._g1542(inherit, "Map", "dict", false, true);
+            inherit = _g1497._g1542(inherit, "Hashtable", "dict", false, true);
             inherit = _g1497._g1542(inherit, "java.util.Map", "dict", false, true);
-            inherit = _g1497._g1542(inherit, "ConcurrentHashMap", "dict", false, true);
+            inherit = _g1497._g1542(inherit, "Map", "dict", false, true);
             inherit = _g1497._g1542(inherit, "java.util.concurrent.ConcurrentHashMap", "dict", false, true);
-            inherit = _g1497._g1542(inherit, "TreeMap", "dict", false, true);
+            inherit = _g1497._g1542(inherit, "ConcurrentHashMap", "dict", false, true);
             inherit = _g1497._g1542(inherit, "java.util.TreeMap", "dict", false, true);
-            inherit = _g1497._g1542(inherit, "SortedMap", "dict", false, true);
+            inherit = _g1497._g1542(inherit, "TreeMap", "dict", false, true);
             inherit = _g1497._g1542(inherit, "java.util.SortedMap", "dict", false, true);
+            inherit = _g1497._g1542(inherit, "SortedMap", "dict", false, true);
+            PythonTypes.ConvertExceptionNames(ref inherit);
             total = "(" + inherit + ")";
         }
         else

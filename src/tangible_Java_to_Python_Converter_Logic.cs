@@ -7,8 +7,8 @@ internal static class MethodHeaders
 	/// <summary>
 	/// Rewrites one method header line in place: strips strictfp, synchronized, the throws clause
 	/// and the return-type modifier, converts the parameter list, moves leading generics to just
-	/// before the parameter list, and optionally appends a " -:&gt; type" hint. Conversion issues
-	/// are recorded as a side effect.
+	/// before the parameter list, optionally appends a " -:&gt; type" hint, and names "String
+	/// toString()" __str__. Conversion issues are recorded as a side effect.
 	/// </summary>
 	public static void ConvertMethodHeader(ref String line, String lastClassName, bool isInterface, out bool isSynchronized, out String access, out _g589 methodSignature, bool isLanguageConstruct, _g2244 accessors, out int varargsParameter, out bool isConstructorOutsideOfClass)
 	{
@@ -203,6 +203,13 @@ internal static class MethodHeaders
 			// keep their text since the modifier there is not a return type.
 			line = _g1497._g1542(line, modifier + " ", "", false, true);
 			_g1497._g1549(ref line);
+		}
+
+		// "String toString()" serves Python's str() and print().
+		if (access == "toString" && varargsParameter == 0 && (modifier == "String" || modifier == "java.lang.String"))
+		{
+			line = _g1497._g1542(line, "toString", "__str__", false, true);
+			access = "__str__";
 		}
 	}
 

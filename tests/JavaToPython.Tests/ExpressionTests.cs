@@ -132,7 +132,8 @@ public class Objects {
 
     public static void main(String[] args) {
         System.out.println(describe(5));
-        System.out.println(describe(""abc""));
+        String str = ""abc"";
+        System.out.println(describe(str) + str.length());
         System.out.println(describe(new Point(1, 9)));
         System.out.println(describe(new Point(-1, 9)));
         int[] zeros = new int[3];
@@ -149,6 +150,7 @@ public class Objects {
         final int limit = 20;
         int total;
         total = count + limit;
+        total /= 7;
         System.out.println(total);
         double ratio;
         ratio = 2;
@@ -156,7 +158,7 @@ public class Objects {
     }
 }
 ";
-		Assert.Equal(Lines("int", "string 3", "point 9", "other", 12, 2, 4, 30, "4.0"), Run("Objects", java));
+		Assert.Equal(Lines("int", "string 33", "point 9", "other", 12, 2, 4, 4, "4.0"), Run("Objects", java));
 	}
 
 	[Fact]
@@ -189,7 +191,7 @@ public class Lambdas {
     }
 }
 ";
-		Assert.Equal(Lines(11, "hello", "minuszeroplus", 16, "big odd", "False"), Run("Lambdas", java));
+		Assert.Equal(Lines(11, "hello", "minuszeroplus", 16, "big odd", "false"), Run("Lambdas", java));
 	}
 
 	[Fact]
@@ -272,9 +274,9 @@ public class Hinted {
 	[Fact]
 	public void MethodReferencesAndInstanceTestsUsePythonNames()
 	{
-		string line = "f(String::valueOf, self::run, Point::new, Foo.Bar::baz, System.out::println)";
+		string line = "f(String::valueOf, self::run, Point::new, Foo.Bar::baz, System.out::println, String::length)";
 		_g1665.Copyright_LorriVik_g1696(ref line);
-		Assert.Equal("f(str, self.run, Point, Foo.Bar.baz, print)", line);
+		Assert.Equal("f(str, self.run, Point, Foo.Bar.baz, print, len)", line);
 
 		line = "if isinstance(o, Integer) or isinstance(p, java.lang.String) or isinstance(q, int[]) or isinstance(r, Foo):";
 		_g962.Copyright_LorriVik_g971(ref line, false);

@@ -102,9 +102,12 @@ public class LibraryCallTests
         if (Character.isDigit(c) && Character.isLetter(t.charAt(0))) {
             System.out.println(""chars"");
         }
+        boolean empty = t.isEmpty();
+        System.out.println(empty);
+        System.out.println(""is "" + empty + "" "" + (t.length() > 3) + t.endsWith(""d""));
     }
 }");
-		Assert.Equal("11\no\nWorldHello\n6\nHELLO WORLDhello world\nchecks\nsame\n3\nc\na+b\nno newline \n7 items, 3.14 avg, ok\n   ab|4  |\n12\n42\nchars\n", output);
+		Assert.Equal("11\no\nWorldHello\n6\nHELLO WORLDhello world\nchecks\nsame\n3\nc\na+b\nno newline \n7 items, 3.14 avg, ok\n   ab|4  |\n12\n42\nchars\nfalse\nis false truetrue\n", output);
 	}
 
 	[Fact]
@@ -150,7 +153,8 @@ public class Main {
         }
         int[] numbers = {3, 1, 2};
         System.out.println(numbers.length);
-        System.out.println(Math.max(3, 9) + Math.min(4, 2) + Math.abs(-4));
+        int max = Math.max(3, 9);
+        System.out.println(Math.max(max, 1) + Math.min(4, 2) + Math.abs(-4));
         System.out.println(Math.sqrt(16.0) + Math.pow(2, 10));
         System.out.println(Math.floor(2.7) + Math.ceil(2.2));
     }
@@ -172,6 +176,59 @@ public class Main {
     }
 }");
 		Assert.Equal("9\n", output);
+	}
+
+	[Fact]
+	public void ExceptionsRunLikeJava()
+	{
+		string output = Run(@"public class Main {
+    static class MyError extends RuntimeException {
+        MyError(String message) { super(message); }
+    }
+    enum Level { LOW, HIGH }
+
+    static int check(int v) {
+        if (v < 0) throw new IllegalArgumentException(""negative "" + v);
+        if (v == 0) throw new IllegalStateException(""zero"");
+        if (v > 9) throw new MyError(""big"");
+        return v;
+    }
+
+    public static void main(String[] args) {
+        int[] values = {1, -1, 0, 10};
+        for (int v : values) {
+            try {
+                System.out.println(check(v));
+            } catch (IllegalArgumentException e) {
+                System.out.println(""arg "" + e.getMessage());
+            } catch (IllegalStateException | MyError e) {
+                System.out.println(""state "" + e.getMessage());
+            }
+        }
+        try {
+            int[] a = new int[1];
+            a[Integer.parseInt(""2"")] = 1;
+        } catch (ArrayIndexOutOfBoundsException e) {
+            System.out.println(""index"");
+        }
+        try {
+            Integer.parseInt(""x"");
+        } catch (RuntimeException e) {
+            System.out.println(""runtime"");
+        }
+        try {
+            int z = values[2];
+            System.out.println(5 / z);
+        } catch (ArithmeticException e) {
+            System.out.println(""arith"");
+        }
+        Level level = Level.HIGH;
+        if (level.equals(Level.HIGH)) {
+            System.out.println(""high"");
+        }
+    }
+}");
+		Assert.Equal("1\narg negative -1\nstate zero\nstate big\nindex\nruntime\narith\nhigh\n", output);
 	}
 
 	[Theory]

@@ -1,3 +1,6 @@
+using System;
+using System.Diagnostics;
+using System.IO;
 using Xunit;
 
 /// <summary>
@@ -165,5 +168,25 @@ public class SymbolTableTests
 		Assert.Contains("this." + _g980._g984 + " = " + _g980._g984, output);
 		Assert.Contains("return self." + _g980._g984 + ".owner + ", output);
 		Assert.Contains("Shop.Item(self)", output);
+	}
+
+	[Fact]
+	public void ToStringAndEnumConstantPrintAsInJava()
+	{
+		string root = Path.Combine(Path.GetTempPath(), "j2p-str-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(root);
+		File.WriteAllText(Path.Combine(root, "Pet.java"), "public class Pet\r\n{\r\n    enum Size { SMALL, BIG }\r\n"
+			+ "    @Override\r\n    public String toString() { return \"pet \" + Size.BIG; }\r\n"
+			+ "    public static void main(String[] args)\r\n    {\r\n        System.out.println(new Pet());\r\n        System.out.println(Size.SMALL);\r\n    }\r\n}\r\n");
+		var converter = new FolderConverter(new[] { Path.Combine(root, "Pet.java") }, root, Path.Combine(root, "py"));
+		var ignore = new Progress<string>();
+		converter.SetProgress(ignore, ignore, new Progress<int>(), new Progress<int>());
+		converter.Convert();
+		File.AppendAllText(Path.Combine(root, "py", "Pet.py"), "\nPet.main([])\n");
+		var start = new ProcessStartInfo("python3", "Pet.py") { WorkingDirectory = Path.Combine(root, "py"), RedirectStandardOutput = true, RedirectStandardError = true };
+		using var process = Process.Start(start);
+		string output = process.StandardOutput.ReadToEnd() + process.StandardError.ReadToEnd();
+		process.WaitForExit();
+		Assert.Equal("pet BIG\nSMALL", output.Trim().Replace("\r\n", "\n"));
 	}
 }
