@@ -72,6 +72,9 @@ internal static class Copyright_LorriVik_g2211
 			});
 		}
 
+		// toString() serves str(): a converted class's toString is its __str__.
+		ConvertCalls(ref line, ".toString", (receiver, arguments, isStatement) => arguments.Length > 0 ? null : receiver == "super" ? "super.__str__()" : "str(" + receiver + ")");
+		ConvertCalls(ref line, "toString", (receiver, arguments, isStatement) => arguments.Length == 0 ? "str(self)" : null);
 		ConvertArrayLengths(ref line);
 		ConvertCalls(ref line, ".length", (receiver, arguments, isStatement) => arguments.Length == 0 && !IsProgramType(receiver) ? "len(" + receiver + ")" : null);
 		ConvertCalls(ref line, ".size", (receiver, arguments, isStatement) => arguments.Length == 0 && !IsProgramType(receiver) ? "len(" + receiver + ")" : null);
@@ -123,7 +126,9 @@ internal static class Copyright_LorriVik_g2211
 	public static void _g2214(ref string line)
 	{
 		// A program type keeps its own equals, except an enum, whose equals is Java's '=='.
-		ConvertCalls(ref line, ".equals", (receiver, arguments, isStatement) => arguments.Length == 1 && (!IsProgramType(receiver) || DeclarationSymbolTable.Instance._g1608(ReceiverType(receiver))) ? receiver + " == " + Primary(arguments[0]) : null);
+		ConvertCalls(ref line, ".equals", (receiver, arguments, isStatement) => arguments.Length == 1 && (!IsProgramType(receiver) || IsEnumType(receiver)) ? receiver + " == " + Primary(arguments[0]) : null);
+		ConvertCalls(ref line, ".name", (receiver, arguments, isStatement) => arguments.Length == 0 && IsEnumType(receiver) ? receiver + ".name" : null);
+		ConvertCalls(ref line, ".ordinal", (receiver, arguments, isStatement) => arguments.Length == 0 && IsEnumType(receiver) ? receiver + ".value" : null);
 		ConvertCalls(ref line, ".equalsIgnoreCase", (receiver, arguments, isStatement) => arguments.Length == 1 ? receiver + ".lower() == " + Primary(arguments[0]) + ".lower()" : null);
 		ConvertCalls(ref line, ".contains", (receiver, arguments, isStatement) => arguments.Length == 1 && !IsProgramType(receiver) ? Primary(arguments[0]) + " in " + receiver : null);
 		ConvertCalls(ref line, ".isEmpty", (receiver, arguments, isStatement) => arguments.Length == 0 && !IsProgramType(receiver) ? "len(" + receiver + ") == 0" : null);
@@ -465,6 +470,13 @@ internal static class Copyright_LorriVik_g2211
 	{
 		string type = ReceiverType(receiver);
 		return type.Length > 0 && !type.EndsWith("]") && DeclarationSymbolTable.Instance._g1594(type) != null;
+	}
+
+	/// <summary>True when the receiver's type is an enum of the program.</summary>
+	private static bool IsEnumType(string receiver)
+	{
+		string type = ReceiverType(receiver);
+		return type.Length > 0 && DeclarationSymbolTable.Instance._g1608(type);
 	}
 
 	/// <summary>True when the receiver's type is a program type that declares the method itself.</summary>

@@ -157,30 +157,11 @@ internal static class _g980
 	}
 
 	/// <summary>
-	/// Rewrites method references: "X::new" is the type X, "System.out::println" is print and any
-	/// other "::" becomes a member access.
+	/// Leaves the method references ("A::b") of a main-pass line as they are: the final pass
+	/// converts them with its table of Python callables (_g1665.Copyright_LorriVik_g1696).
 	/// </summary>
 	public static void Copyright_LorriVik_g991(ref string line)
 	{
-		int index;
-		while ((index = _g1497.Copyright_LorriVik_g1546(line, "::", 0, true)) > -1)
-		{
-			var receiver = _g933._g940(line, index - 1);
-			var member = _g933._g942(line, index + 2);
-			if (member == "new")
-			{
-				line = line.Substring(0, index) + line.Substring(index + 2 + member.Length);
-			}
-			else if (receiver == "System.out" && (member == "println" || member == "print"))
-			{
-				var receiverIndex = index - receiver.Length;
-				line = line.Substring(0, receiverIndex) + "print" + line.Substring(index + 2 + member.Length);
-			}
-			else
-			{
-				line = line.Substring(0, index) + "." + line.Substring(index + 2);
-			}
-		}
 	}
 
 	/// <summary>

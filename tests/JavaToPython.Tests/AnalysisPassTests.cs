@@ -105,10 +105,6 @@ public class AnalysisPassTests
 		}
 		Assert.Equal("    int x = this.outer_instance.outer_instance.count + this.count + Other.this.count;", line);
 
-		line = "list.forEach(System.out::println); s.map(String::trim).map(Box::new);";
-		_g980.Copyright_LorriVik_g991(ref line);
-		Assert.Equal("list.forEach(print); s.map(String.trim).map(Box);", line);
-
 		line = "    RED(1), @@Deprecated GREEN(2),";
 		_g980.Copyright_LorriVik_g986(ref line, new List<string>(), 0, out var constants, out _, out var kind, false);
 		Assert.Equal(_g995.FieldDeclaration, kind);
