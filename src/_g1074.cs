@@ -341,7 +341,8 @@ internal static class _g1074
 
 	/// <summary>
 	/// Prepares the body of the block whose header is at headerIndex for Python: a body with no
-	/// statement (only blank or comment lines) gets "pass". For a do block, a closing
+	/// statement (only blank or comment lines, or a labelled break or continue, which the main pass
+	/// comments out) gets "pass". For a do block, a closing
 	/// "} while (true);" is dropped later, so it does not count as a statement, and each continue
 	/// of the loop gets the loop's condition test before it.
 	/// </summary>
@@ -352,7 +353,7 @@ internal static class _g1074
 			return;
 
 		int next = braceIndex + 1;
-		while (next < lines.Count && (lines[next].Trim().Length == 0 || _g1473._g1478(lines[next].TrimStart(), _g322._g324)))
+		while (next < lines.Count && (lines[next].Trim().Length == 0 || _g1473._g1478(lines[next].TrimStart(), _g322._g324) || IsLabelledJump(lines[next].Trim())))
 			next++;
 		if (next == lines.Count)
 			return;
@@ -375,6 +376,14 @@ internal static class _g1074
 			string indent = _g1497._g1518(lines[continues[i]]);
 			lines.InsertRange(continues[i], new[] { indent + "if (!(" + condition + "))", indent + "{", indent + _g2083._g2094 + "break;", indent + "}" });
 		}
+	}
+
+	/// <summary>
+	/// True for "break label;" or "continue label;".
+	/// </summary>
+	private static bool IsLabelledJump(string line)
+	{
+		return (_g1497._g1525(line, 0, _g662.Copyright_LorriVik_g666 + " ", false, true) || _g1497._g1525(line, 0, _g662.Copyright_LorriVik_g671 + " ", false, true)) && _g1473._g1480(line, ';');
 	}
 
 	/// <summary>
