@@ -184,8 +184,18 @@ internal static class _g1949
 	}
 
 	/// <summary>
+	/// Result types of the String and collection methods that programs use most, for a receiver
+	/// that is not a type of the program.
+	/// </summary>
+	private static readonly System.Collections.Generic.Dictionary<string, string> LibraryCallTypes = new System.Collections.Generic.Dictionary<string, string>
+	{
+		{ "length", "int" }, { "size", "int" }, { "indexOf", "int" }, { "lastIndexOf", "int" }, { "compareTo", "int" },
+		{ "charAt", "char" }, { "substring", "String" }, { "trim", "String" }, { "toUpperCase", "String" }, { "toLowerCase", "String" }
+	};
+
+	/// <summary>
 	/// The declared return type of a call "m(..)", "this.m(..)", "Type.m(..)" or "x.m(..)" of a
-	/// method of the program.
+	/// method of the program, or of a String or collection method on another receiver.
 	/// </summary>
 	private static bool CallType(string text, out string typeName, out string typeArguments, out string arraySuffix)
 	{
@@ -195,8 +205,10 @@ internal static class _g1949
 		int dotIndex = callee.LastIndexOf('.');
 		string receiver = dotIndex == -1 ? "" : callee.Substring(0, dotIndex).Trim();
 		string name = callee.Substring(dotIndex + 1).Trim();
-		if (!_g933._g938(name) || receiver.IndexOfAny(new[] { '(', '"' }) > -1)
+		if (!_g933._g938(name))
 			return false;
+		if (receiver.IndexOfAny(new[] { '(', '"' }) > -1)
+			return LibraryCallTypes.TryGetValue(name, out typeName);
 		_g2407 type = DeclarationSymbolTable.Instance._g1593;
 		if (receiver.Length > 0 && receiver != _g662._g709 && receiver != "self")
 		{
@@ -213,7 +225,7 @@ internal static class _g1949
 				return typeName.Length > 0;
 			}
 		}
-		return false;
+		return receiver.Length > 0 && DeclarationSymbolTable.Instance._g1594(receiver) == null && LibraryCallTypes.TryGetValue(name, out typeName);
 	}
 
 	/// <summary>The text with everything inside brackets and literals blanked out.</summary>
