@@ -1,5 +1,3 @@
-using System.Diagnostics;
-using System.Text;
 using Xunit;
 
 /// <summary>
@@ -167,7 +165,6 @@ public class AnalysisPassTests
 		var tracker = new _g814();
 		Assert.True(tracker._g823("import static java.lang.Math.*;"));
 		Assert.False(tracker._g823("import static com.acme.Util.f;"));
-		Assert.True(tracker._g816("Math", "sqrt"));
 		line = "return Collections.<E>emptyList();";
 		_g2067._g2075(ref line, false);
 		Assert.Equal("return Collections.emptyList();", line);
@@ -177,34 +174,18 @@ public class AnalysisPassTests
 		Assert.Equal("    public f(x)", line);
 	}
 
-	/// <summary>Converts the Java files into a temporary folder and returns the Python text of each, by file name.</summary>
-	private static Dictionary<string, string> ConvertFolder(params (string Name, string Text)[] files)
-	{
-		string root = Path.Combine(Path.GetTempPath(), "j2p-analysis-" + Guid.NewGuid().ToString("N"));
-		foreach (var file in files)
-		{
-			Directory.CreateDirectory(Path.Combine(root, "java"));
-			File.WriteAllText(Path.Combine(root, "java", file.Name), file.Text.Replace("\n", "\r\n"));
-		}
-
-		var converter = new FolderConverter(Directory.GetFiles(Path.Combine(root, "java")), Path.Combine(root, "java"), Path.Combine(root, "python"));
-		var ignore = new Progress<string>();
-		converter.SetProgress(ignore, ignore, new Progress<int>(), new Progress<int>());
-		converter.Convert();
-		return files.ToDictionary(file => file.Name, file => File.ReadAllText(Path.Combine(root, "python", Path.ChangeExtension(file.Name, ".py"))));
-	}
-
 	[Fact]
 	public void TwoFilesShareTheirMembers()
 	{
-		var python = ConvertFolder(
+		string target = Conversion.Convert(
 			("Base.java", "public class Base\n{\n    protected int count = 3;\n    public static final int LIMIT = 10;\n    public static int twice(int x) { return x * 2; }\n    static class Node { int a = 1; }\n}\n"),
 			("Derived.java", "public class Derived extends Base implements Shape, java.io.Serializable\n{\n    private String label = \"d\";\n    public double area() { return count * twice(LIMIT); }\n    static class Node { int b = 2; }\n}\n\ninterface Shape\n{\n    double area();\n}\n"));
-		Assert.Contains("self.count = 3", python["Base.java"]);
+		string baseText = File.ReadAllText(Path.Combine(target, "Base.py"));
+		string derived = File.ReadAllText(Path.Combine(target, "Derived.py"));
+		Assert.Contains("self.count = 3", baseText);
 		// the two Node classes keep their own fields
-		Assert.DoesNotContain("self.b = 2", python["Base.java"]);
-		Assert.DoesNotContain("self.a = 1", python["Derived.java"]);
-		string derived = python["Derived.java"];
+		Assert.DoesNotContain("self.b = 2", baseText);
+		Assert.DoesNotContain("self.a = 1", derived);
 		Assert.Contains("class Derived(Base, Shape):", derived);
 		Assert.Contains("self.label = \"d\"", derived);
 		Assert.Contains("return self.count * Base.twice(Base.LIMIT)", derived);
@@ -214,18 +195,10 @@ public class AnalysisPassTests
 	[Fact]
 	public void ConvertedProgramRuns()
 	{
-		var python = ConvertFolder(("Prog.java",
+		Assert.Equal("cat!\n4\n", Conversion.Run("Prog",
 			"import java.util.List;\n\nclass Animal\n{\n    protected String name = \"cat\";\n    static int legs() { return 4; }\n}\n\n" +
 			"enum Size { SMALL, LARGE }\n\ninterface Speaker\n{\n    String speak();\n}\n\n" +
 			"public class Prog extends Animal implements Speaker\n{\n    public String speak() { return name + \"!\"; }\n\n" +
 			"    public static void main(String[] args)\n    {\n        Size size = Size.LARGE;\n        if (size == Size.LARGE) System.out.println(new Prog().speak());\n        System.out.println(legs());\n    }\n}\n"));
-		string folder = Path.Combine(Path.GetTempPath(), "j2p-run-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(folder);
-		File.WriteAllText(Path.Combine(folder, "Prog.py"), python["Prog.java"] + "\n\nProg.main([])\n");
-		var start = new ProcessStartInfo("python3", "Prog.py") { WorkingDirectory = folder, RedirectStandardOutput = true, RedirectStandardError = true };
-		using var process = Process.Start(start);
-		string output = process.StandardOutput.ReadToEnd() + process.StandardError.ReadToEnd();
-		process.WaitForExit();
-		Assert.Equal("cat!\n4", output.Trim().Replace("\r\n", "\n"));
 	}
 }

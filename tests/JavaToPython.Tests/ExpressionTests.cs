@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.Text;
 using Xunit;
 
@@ -9,58 +8,6 @@ using Xunit;
 /// </summary>
 public class ExpressionTests
 {
-	private sealed class Ignore<T> : IProgress<T>
-	{
-		public void Report(T value)
-		{
-		}
-	}
-
-	/// <summary>
-	/// Converts one Java class (file name = class name) in a new temporary folder, runs its main
-	/// under python3 and returns what it printed.
-	/// </summary>
-	private static string Run(string className, string java, bool typeHints = false)
-	{
-		string root = Path.Combine(Path.GetTempPath(), "j2p-ex-" + Guid.NewGuid().ToString("N"));
-		string source = Path.Combine(root, "java");
-		string target = Path.Combine(root, "python");
-		Directory.CreateDirectory(source);
-		File.WriteAllText(Path.Combine(source, className + ".java"), java.Replace("\n", "\r\n"));
-
-		bool oldHints = Options._g899._g908;
-		Options._g899._g908 = typeHints;
-		try
-		{
-			var converter = new FolderConverter(Directory.GetFiles(source, "*.java"), source, target);
-			converter.SetProgress(new Ignore<string>(), new Ignore<string>(), new Ignore<int>(), new Ignore<int>());
-			converter.Convert();
-		}
-		finally
-		{
-			Options._g899._g908 = oldHints;
-		}
-
-		string python = File.ReadAllText(Path.Combine(target, className + ".py"));
-		var start = new ProcessStartInfo("python3", "-c \"from " + className + " import " + className + "; " + className + ".main([])\"")
-		{
-			WorkingDirectory = target,
-			RedirectStandardOutput = true,
-			RedirectStandardError = true
-		};
-		using Process process = Process.Start(start);
-		string output = process.StandardOutput.ReadToEnd();
-		string errors = process.StandardError.ReadToEnd();
-		process.WaitForExit();
-		Assert.True(process.ExitCode == 0, errors + "\n" + python);
-		return output.Replace("\r\n", "\n").Trim();
-	}
-
-	private static string Lines(params object[] values)
-	{
-		return string.Join("\n", values);
-	}
-
 	private const string CastProgram = @"public class Casts {
     static double half(int n) {
         return n / 2;
@@ -97,7 +44,7 @@ public class ExpressionTests
 	[Fact]
 	public void CastsAndReturnValuesRun()
 	{
-		Assert.Equal(Lines(7, 3.5, -6, "c", 100, 65, "text4", 15, "2.0", "0.0"), Run("Casts", CastProgram));
+		Assert.Equal(Conversion.Lines(7, 3.5, -6, "c", 100, 65, "text4", 15, "2.0", "0.0"), Conversion.Run("Casts", CastProgram));
 	}
 
 	[Fact]
@@ -158,7 +105,7 @@ public class Objects {
     }
 }
 ";
-		Assert.Equal(Lines("int", "string 33", "point 9", "other", 12, 2, 4, 4, "4.0"), Run("Objects", java));
+		Assert.Equal(Conversion.Lines("int", "string 33", "point 9", "other", 12, 2, 4, 4, "4.0"), Conversion.Run("Objects", java));
 	}
 
 	[Fact]
@@ -191,7 +138,7 @@ public class Lambdas {
     }
 }
 ";
-		Assert.Equal(Lines(11, "hello", "minuszeroplus", 16, "big odd", "false"), Run("Lambdas", java));
+		Assert.Equal(Conversion.Lines(11, "hello", "minuszeroplus", 16, "big odd", "false"), Conversion.Run("Lambdas", java));
 	}
 
 	[Fact]
@@ -225,7 +172,17 @@ public class Hinted {
     }
 }
 ";
-		Assert.Equal(Lines("n", "6.0"), Run("Hinted", java, true));
+		Options._g899._g908 = true;
+		try
+		{
+			string target = Conversion.Convert(("Hinted.java", java));
+			Assert.Contains("def scale(self, factor: int) -> float:", File.ReadAllText(Path.Combine(target, "Hinted.py")));
+			Assert.Equal(Conversion.Lines("n", "6.0"), Conversion.RunMain(target, "Hinted"));
+		}
+		finally
+		{
+			Options._g899._g908 = false;
+		}
 	}
 
 	[Fact]

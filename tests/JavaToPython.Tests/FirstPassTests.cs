@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.Text;
 using Xunit;
 
@@ -177,13 +176,6 @@ public class FirstPassTests
 		}
 	}
 
-	private sealed class Ignore<T> : IProgress<T>
-	{
-		public void Report(T value)
-		{
-		}
-	}
-
 	[Fact]
 	public void JavaInTheUsualStylesConvertsAndRuns()
 	{
@@ -194,23 +186,6 @@ public class FirstPassTests
 			+ "        for (int i = 0; i < 2; i++)\n            if (i == 0) System.out.println(sign(-5) + n); else System.out.println(sign(i));\n"
 			+ "        switch (n) {\n            case 6: System.out.println(\"six\"); break;\n            default:\n                System.out.println(\"other\");\n        }\n"
 			+ "        Runnable r = new Runnable() {\n            public void run() { System.out.println(\"run\"); }\n        };\n        r.run();\n    }\n}\n";
-		string root = Path.Combine(Path.GetTempPath(), "j2p-fp-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(Path.Combine(root, "java"));
-		File.WriteAllText(Path.Combine(root, "java", "Styles.java"), java);
-		var converter = new FolderConverter(new[] { Path.Combine(root, "java", "Styles.java") }, Path.Combine(root, "java"), Path.Combine(root, "python"));
-		converter.SetProgress(new Ignore<string>(), new Ignore<string>(), new Ignore<int>(), new Ignore<int>());
-		converter.Convert();
-		var start = new ProcessStartInfo("python3", "-c \"from Styles import Styles; Styles.main([])\"")
-		{
-			WorkingDirectory = Path.Combine(root, "python"),
-			RedirectStandardOutput = true,
-			RedirectStandardError = true
-		};
-		using Process process = Process.Start(start);
-		string output = process.StandardOutput.ReadToEnd();
-		string errors = process.StandardError.ReadToEnd();
-		process.WaitForExit();
-		Assert.True(process.ExitCode == 0, errors);
-		Assert.Equal("a{b;c//d}6\n5\n1\nsix\nrun", output.Replace("\r\n", "\n").Trim());
+		Assert.Equal("a{b;c//d}6\n5\n1\nsix\nrun\n", Conversion.Run("Styles", java));
 	}
 }

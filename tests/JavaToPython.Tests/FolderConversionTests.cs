@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.Text;
 using Xunit;
 
@@ -8,54 +7,10 @@ using Xunit;
 /// </summary>
 public class FolderConversionTests
 {
-	/// <summary>Reports progress at once, on the converting thread.</summary>
-	private sealed class Callback<T> : IProgress<T>
-	{
-		private readonly Action<T> action;
-
-		public Callback(Action<T> action)
-		{
-			this.action = action;
-		}
-
-		public void Report(T value)
-		{
-			action(value);
-		}
-	}
-
-	/// <summary>Writes the sources under a new temporary folder, converts them and returns the target folder.</summary>
-	private static string Convert(Action<string> onStatus, params (string Path, string Text, Encoding Encoding)[] sources)
-	{
-		string root = Path.Combine(Path.GetTempPath(), "j2p-" + Guid.NewGuid().ToString("N"));
-		string sourceFolder = Path.Combine(root, "java");
-		string targetFolder = Path.Combine(root, "python");
-		foreach (var source in sources)
-		{
-			string path = Path.Combine(sourceFolder, source.Path);
-			Directory.CreateDirectory(Path.GetDirectoryName(path));
-			File.WriteAllText(path, source.Text.Replace("\n", "\r\n"), source.Encoding);
-		}
-
-		string[] files = Directory.GetFiles(sourceFolder, "*.java", SearchOption.AllDirectories);
-		var converter = new FolderConverter(files, sourceFolder, targetFolder);
-		converter.SetProgress(new Callback<string>(onStatus ?? (_ => { })), new Callback<string>(_ => { }),
-			new Callback<int>(_ => { }), new Callback<int>(_ => { }));
-		converter.Convert();
-		return targetFolder;
-	}
-
-	private static string Convert(params (string Path, string Text, Encoding Encoding)[] sources)
-	{
-		return Convert(null, sources);
-	}
-
-	private static readonly Encoding Utf8 = new UTF8Encoding(false);
-
 	[Fact]
 	public void SubfolderFileLandsAtSameRelativePathWithItsEncoding()
 	{
-		string target = Convert(
+		string target = Conversion.Convert(null,
 			("A.java", "// café\npublic class A\n{\n    public int f()\n    {\n        return 1;\n    }\n}\n", new UTF8Encoding(true)),
 			(Path.Combine("sub", "B.java"), "// naïve\npublic class B\n{\n    public int g()\n    {\n        return 2;\n    }\n}\n", Encoding.Latin1));
 
@@ -80,14 +35,14 @@ public class FolderConversionTests
 		string target;
 		try
 		{
-			target = Convert(status =>
+			target = Conversion.Convert(status =>
 			{
 				statuses.Add(status);
 				if (status == "Third pass")
 				{
 					AppCore.Copyright_LorriVik_g216 = true;
 				}
-			}, ("A.java", "public class A\n{\n}\n", Utf8), ("B.java", "public class B\n{\n}\n", Utf8));
+			}, ("A.java", "public class A\n{\n}\n", Conversion.Utf8), ("B.java", "public class B\n{\n}\n", Conversion.Utf8));
 		}
 		finally
 		{
@@ -107,8 +62,8 @@ public class FolderConversionTests
 			body.Append("        total = total + 1;\n");
 		}
 
-		string target = Convert(("Long.java", "public class Long\n{\n    public static int count()\n    {\n        int total = 0;\n"
-			+ body + "        return total;\n    }\n}\n", Utf8));
+		string target = Conversion.Convert(("Long.java", "public class Long\n{\n    public static int count()\n    {\n        int total = 0;\n"
+			+ body + "        return total;\n    }\n}\n"));
 
 		string[] lines = File.ReadAllLines(Path.Combine(target, "Long.py")).Where(line => line.Trim().Length > 0).ToArray();
 		Assert.Single(lines, line => line.Contains("rest of this file was not converted"));
@@ -122,14 +77,27 @@ public class FolderConversionTests
 	[Fact]
 	public void FlaggedConstructsComeOutWithTheirNotes()
 	{
-		string target = Convert(("Notes.java", "public class Notes\n{\n    private int count;\n\n    public void run(int x)\n    {\n"
+		string target = Conversion.Convert(("Notes.java", "public class Notes\n{\n    private int count;\n\n    public void run(int x)\n    {\n"
 			+ "        synchronized (this)\n        {\n            count = x >>> 2;\n        }\n"
-			+ "        outer:\n        for (int i = 0; i < 3; i++)\n        {\n            count++;\n        }\n    }\n}\n", Utf8));
+			+ "        outer:\n        for (int i = 0; i < 3; i++)\n        {\n            count++;\n        }\n    }\n}\n"));
 
 		string text = File.ReadAllText(Path.Combine(target, "Notes.py"));
 		Assert.Contains("#TODO TASK: Synchronized blocks are not converted by", text);
 		Assert.Contains("#TODO TASK: There is no Python equivalent to Java's unsigned right shift operator:", text);
 		Assert.Contains("#TODO TASK: There is no Python equivalent to Java labels and gotos:", text);
+	}
+
+	[Fact]
+	public void CommentsComeOutAsPythonComments()
+	{
+		string target = Conversion.Convert(("Hello.java", "/**\n * Greets.\n */\npublic class Hello\n{\n    /* block\n       comment */\n"
+			+ "    public static void main(String[] args)\n    {\n        // say it\n        System.out.println(\"a // b\"); // prints\n    }\n}\n"));
+
+		string text = File.ReadAllText(Path.Combine(target, "Hello.py"));
+		Assert.Contains("# * Greets.\r\n", text);
+		Assert.Matches("\n    # +block\r\n    # +comment\r\n", text);
+		Assert.Contains("        # say it\r\n        print(\"a // b\") # prints", text);
+		Assert.Equal("a // b\n", Conversion.RunMain(target, "Hello"));
 	}
 
 	[Fact]
@@ -155,10 +123,11 @@ public class FolderConversionTests
 		Options._g2339.Copyright_LorriVik_g2341 = true;
 		try
 		{
-			target = Convert(("app/Program.java", "package app;\n\nimport java.util.Arrays;\n\npublic class Program\n{\n"
+			target = Conversion.Convert(("app/Program.java", "package app;\n\nimport java.util.Arrays;\n\npublic class Program\n{\n"
 				+ "    public static void main(String[] args)\n    {\n        int[] values = new int[4];\n"
 				+ "        Arrays.fill(values, 7);\n        Arrays.fill(values, 1, 3, 0);\n"
-				+ "        System.out.println(values[0] + values[1] + values[3]);\n    }\n}\n", Utf8));
+				+ "        System.out.println(values[0] + values[1] + values[3]);\n        int[] longer = Arrays.copyOf(values, 5);\n"
+				+ "        System.out.println(longer.length + longer[0] + longer[4]);\n    }\n}\n"));
 		}
 		finally
 		{
@@ -168,23 +137,6 @@ public class FolderConversionTests
 		Assert.True(File.Exists(Path.Combine(target, "contoso_arrays.py")));
 		string mainFile = Assert.Single(Directory.GetFiles(target, "contoso_*_main.py"));
 		Assert.Contains("from app.Program import Program", File.ReadAllText(mainFile));
-		Assert.Equal("14", RunPython(mainFile, target));
-	}
-
-	/// <summary>Runs a Python file under python3 in folder and returns what it printed.</summary>
-	private static string RunPython(string file, string folder)
-	{
-		var start = new ProcessStartInfo("python3", "\"" + file + "\"")
-		{
-			WorkingDirectory = folder,
-			RedirectStandardOutput = true,
-			RedirectStandardError = true
-		};
-		using Process process = Process.Start(start);
-		string output = process.StandardOutput.ReadToEnd();
-		string errors = process.StandardError.ReadToEnd();
-		process.WaitForExit();
-		Assert.True(process.ExitCode == 0, errors);
-		return output.Trim();
+		Assert.Equal("14\n12\n", Conversion.RunPython(target, "\"" + mainFile + "\""));
 	}
 }

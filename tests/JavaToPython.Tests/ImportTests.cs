@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using Xunit;
 
 /// <summary>
@@ -6,62 +5,29 @@ using Xunit;
 /// </summary>
 public class ImportTests
 {
-	private sealed class Ignore<T> : IProgress<T>
-	{
-		public void Report(T value)
-		{
-		}
-	}
-
 	[Fact]
 	public void FilesUsingEachOtherAndAnotherPackageRunInPython()
 	{
-		string root = Path.Combine(Path.GetTempPath(), "j2p-" + Guid.NewGuid().ToString("N"));
-		var sources = new Dictionary<string, string>
-		{
-			["com/zoo/Keeper.java"] = "package com.zoo;\npublic class Keeper {\n    private String name;\n"
+		string target = Conversion.Convert(
+			("com/zoo/Keeper.java", "package com.zoo;\npublic class Keeper {\n    private String name;\n"
 				+ "    public Keeper(String name) {\n        this.name = name;\n    }\n"
 				+ "    public Cage build() {\n        return new Cage().assign(this);\n    }\n"
-				+ "    public String getName() {\n        return name;\n    }\n}\n",
-			["com/zoo/Cage.java"] = "package com.zoo;\npublic class Cage {\n    protected int size = 1;\n    private Keeper keeper;\n"
+				+ "    public String getName() {\n        return name;\n    }\n}\n"),
+			("com/zoo/Cage.java", "package com.zoo;\npublic class Cage {\n    protected int size = 1;\n    private Keeper keeper;\n"
 				+ "    public Cage() {\n        synchronized (this) {\n            size = size + 1;\n        }\n    }\n"
 				+ "    public Cage assign(Keeper keeper) {\n        this.keeper = keeper;\n        return this;\n    }\n"
 				+ "    public String owner() {\n        return keeper.getName() + \"/\" + size;\n    }\n"
-				+ "    public static Cage of(String name) {\n        return new Keeper(name).build();\n    }\n}\n",
-			["com/farm/Barn.java"] = "package com.farm;\nimport com.zoo.Cage;\npublic class Barn extends Cage {\n    private int cows = 3;\n"
+				+ "    public static Cage of(String name) {\n        return new Keeper(name).build();\n    }\n}\n"),
+			("com/farm/Barn.java", "package com.farm;\nimport com.zoo.Cage;\npublic class Barn extends Cage {\n    private int cows = 3;\n"
 				+ "    public Barn() {\n        cows += size;\n    }\n"
-				+ "    public String report() {\n        return owner() + \"/\" + cows;\n    }\n}\n",
-			["com/farm/Main.java"] = "package com.farm;\nimport com.zoo.*;\npublic class Main {\n"
+				+ "    public String report() {\n        return owner() + \"/\" + cows;\n    }\n}\n"),
+			("com/farm/Main.java", "package com.farm;\nimport com.zoo.*;\npublic class Main {\n"
 				+ "    public static void main(String[] args) {\n        System.out.println(Cage.of(\"bob\").owner());\n"
 				+ "        Barn barn = new Barn();\n        barn.assign(new Keeper(\"ann\"));\n"
-				+ "        System.out.println(barn.report());\n    }\n}\n"
-		};
-		foreach (var source in sources)
-		{
-			string path = Path.Combine(root, "java", source.Key);
-			Directory.CreateDirectory(Path.GetDirectoryName(path));
-			File.WriteAllText(path, source.Value);
-		}
-
-		string target = Path.Combine(root, "python");
-		var converter = new FolderConverter(Directory.GetFiles(Path.Combine(root, "java"), "*.java", SearchOption.AllDirectories),
-			Path.Combine(root, "java"), target);
-		converter.SetProgress(new Ignore<string>(), new Ignore<string>(), new Ignore<int>(), new Ignore<int>());
-		converter.Convert();
+				+ "        System.out.println(barn.report());\n    }\n}\n"));
 
 		Assert.StartsWith("from com.zoo.Cage import Cage", File.ReadAllText(Path.Combine(target, "com", "farm", "Barn.py")));
-		var python = new ProcessStartInfo("python3", "-c \"from com.farm.Main import Main; Main.main([])\"")
-		{
-			WorkingDirectory = target,
-			RedirectStandardOutput = true,
-			RedirectStandardError = true
-		};
-		using Process process = Process.Start(python);
-		string output = process.StandardOutput.ReadToEnd();
-		string errors = process.StandardError.ReadToEnd();
-		process.WaitForExit();
-		Assert.True(process.ExitCode == 0, errors);
 		// Cage's initialiser and synchronized block run before Barn's initialiser and body.
-		Assert.Equal("bob/2\nann/2/5\n", output.Replace("\r", ""));
+		Assert.Equal("bob/2\nann/2/5\n", Conversion.RunMain(target, "com.farm.Main"));
 	}
 }

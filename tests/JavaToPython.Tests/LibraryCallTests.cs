@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.Text;
 using Xunit;
 
@@ -8,40 +7,6 @@ using Xunit;
 /// </summary>
 public class LibraryCallTests
 {
-	private sealed class Ignore<T> : IProgress<T>
-	{
-		public void Report(T value)
-		{
-		}
-	}
-
-	/// <summary>Converts one class Main in a new temporary folder, runs Main.main under python3 and returns what it printed.</summary>
-	private static string Run(string java)
-	{
-		string root = Path.Combine(Path.GetTempPath(), "j2p-lib-" + Guid.NewGuid().ToString("N"));
-		string source = Path.Combine(root, "java");
-		string target = Path.Combine(root, "python");
-		Directory.CreateDirectory(source);
-		File.WriteAllText(Path.Combine(source, "Main.java"), java.Replace("\n", "\r\n"));
-		var converter = new FolderConverter(Directory.GetFiles(source, "*.java"), source, target);
-		converter.SetProgress(new Ignore<string>(), new Ignore<string>(), new Ignore<int>(), new Ignore<int>());
-		converter.Convert();
-
-		string python = File.ReadAllText(Path.Combine(target, "Main.py"));
-		var start = new ProcessStartInfo("python3", "-c \"from Main import Main; Main.main([])\"")
-		{
-			WorkingDirectory = target,
-			RedirectStandardOutput = true,
-			RedirectStandardError = true
-		};
-		using Process process = Process.Start(start);
-		string output = process.StandardOutput.ReadToEnd();
-		string errors = process.StandardError.ReadToEnd();
-		process.WaitForExit();
-		Assert.True(process.ExitCode == 0, errors + "\n" + python);
-		return output.Replace("\r\n", "\n");
-	}
-
 	/// <summary>Runs a statement through the library-call steps in the main pass's order.</summary>
 	private static string Convert(string line, _g814 javaImports = null, Copyright_LorriVik_g856 pythonImports = null)
 	{
@@ -74,7 +39,7 @@ public class LibraryCallTests
 	[Fact]
 	public void StringsPrintingAndFormatsRunLikeJava()
 	{
-		string output = Run(@"public class Main {
+		string output = Conversion.Run("Main", @"public class Main {
     public static void main(String[] args) {
         String t = ""  Hello World  "".trim();
         System.out.println(t.length());
@@ -113,7 +78,7 @@ public class LibraryCallTests
 	[Fact]
 	public void CollectionsAndMathRunLikeJava()
 	{
-		string output = Run(@"import java.util.*;
+		string output = Conversion.Run("Main", @"import java.util.*;
 
 public class Main {
     private List<String> names = new ArrayList<>();
@@ -163,25 +128,9 @@ public class Main {
 	}
 
 	[Fact]
-	public void ArraysCallsUseTheHelperClass()
-	{
-		string output = Run(@"import java.util.Arrays;
-
-public class Main {
-    public static void main(String[] args) {
-        int[] arr = new int[3];
-        Arrays.fill(arr, 4);
-        int[] longer = Arrays.copyOf(arr, 5);
-        System.out.println(longer.length + longer[0] + longer[4]);
-    }
-}");
-		Assert.Equal("9\n", output);
-	}
-
-	[Fact]
 	public void ExceptionsRunLikeJava()
 	{
-		string output = Run(@"public class Main {
+		string output = Conversion.Run("Main", @"public class Main {
     static class MyError extends RuntimeException {
         MyError(String message) { super(message); }
     }

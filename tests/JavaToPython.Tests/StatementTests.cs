@@ -1,5 +1,3 @@
-using System.Diagnostics;
-using System.Text;
 using Xunit;
 
 /// <summary>
@@ -8,62 +6,6 @@ using Xunit;
 /// </summary>
 public class StatementTests
 {
-	private sealed class Ignore<T> : IProgress<T>
-	{
-		public void Report(T value)
-		{
-		}
-	}
-
-	/// <summary>
-	/// Converts one Java class (file name = class name) in a new temporary folder, runs its main
-	/// under python3 and returns what it printed, one line per output line.
-	/// </summary>
-	private static string Run(string className, string java, bool useMatch = false)
-	{
-		string root = Path.Combine(Path.GetTempPath(), "j2p-st-" + Guid.NewGuid().ToString("N"));
-		string source = Path.Combine(root, "java");
-		string target = Path.Combine(root, "python");
-		Directory.CreateDirectory(source);
-		File.WriteAllText(Path.Combine(source, className + ".java"), java.Replace("\n", "\r\n"));
-
-		bool oldMatch = Options._g899.Copyright_LorriVik_g906;
-		Options._g899.Copyright_LorriVik_g906 = useMatch;
-		try
-		{
-			var converter = new FolderConverter(Directory.GetFiles(source, "*.java"), source, target);
-			converter.SetProgress(new Ignore<string>(), new Ignore<string>(), new Ignore<int>(), new Ignore<int>());
-			converter.Convert();
-		}
-		finally
-		{
-			Options._g899.Copyright_LorriVik_g906 = oldMatch;
-		}
-
-		string python = File.ReadAllText(Path.Combine(target, className + ".py"));
-		var start = new ProcessStartInfo("python3", "-c \"from " + className + " import " + className + "; " + className + ".main([])\"")
-		{
-			WorkingDirectory = target,
-			RedirectStandardOutput = true,
-			RedirectStandardError = true
-		};
-		using Process process = Process.Start(start);
-		if (!process.WaitForExit(20000))
-		{
-			process.Kill();
-			Assert.Fail("python3 did not finish:\n" + python);
-		}
-		string output = process.StandardOutput.ReadToEnd();
-		string errors = process.StandardError.ReadToEnd();
-		Assert.True(process.ExitCode == 0, errors + "\n" + python);
-		return output.Replace("\r\n", "\n").Trim();
-	}
-
-	private static string Lines(params object[] values)
-	{
-		return string.Join("\n", values);
-	}
-
 	[Fact]
 	public void LoopsAndConditionsRun()
 	{
@@ -116,7 +58,7 @@ public class Flow {
     }
 }
 ";
-		Assert.Equal(Lines(5, 0, 8, 0, 1, 4, 5, 10, 5, 0, 1, 9, 27, 81), Run("Flow", java));
+		Assert.Equal(Conversion.Lines(5, 0, 8, 0, 1, 4, 5, 10, 5, 0, 1, 9, 27, 81), Conversion.Run("Flow", java));
 	}
 
 	private const string SwitchProgram = @"public class Sw {
@@ -181,7 +123,15 @@ public class Flow {
 	[InlineData(true)]
 	public void SwitchRunsAsIfChainAndAsMatch(bool useMatch)
 	{
-		Assert.Equal(Lines("one", 11, "few", 10, "few", 1100, "many", 1000, "weekend", "weekday"), Run("Sw", SwitchProgram, useMatch));
+		Options._g899.Copyright_LorriVik_g906 = useMatch;
+		try
+		{
+			Assert.Equal(Conversion.Lines("one", 11, "few", 10, "few", 1100, "many", 1000, "weekend", "weekday"), Conversion.Run("Sw", SwitchProgram));
+		}
+		finally
+		{
+			Options._g899.Copyright_LorriVik_g906 = false;
+		}
 	}
 
 	[Fact]
@@ -233,7 +183,7 @@ public class Ex {
     }
 }
 ";
-		Assert.Equal(Lines("app", "done", "other", "done", "ok", "done", "either", 5), Run("Ex", java));
+		Assert.Equal(Conversion.Lines("app", "done", "other", "done", "ok", "done", "either", 5), Conversion.Run("Ex", java));
 	}
 
 	[Fact]
@@ -253,7 +203,7 @@ public class Tw {
     }
 }
 ";
-		Assert.Equal(Lines("body", "closed"), Run("Tw", java));
+		Assert.Equal(Conversion.Lines("body", "closed"), Conversion.Run("Tw", java));
 	}
 
 	[Fact]
@@ -296,7 +246,7 @@ public class Tw {
     }
 }
 ";
-		Assert.Equal(Lines(3, "none", 11, 1, 5, 3, 3, "n=11", "yes"), Run("Expr", java));
+		Assert.Equal(Conversion.Lines(3, "none", 11, 1, 5, 3, 3, "n=11", "yes"), Conversion.Run("Expr", java));
 	}
 
 	[Fact]
@@ -331,7 +281,7 @@ public class Tw {
     }
 }
 ";
-		Assert.Equal(Lines(201, 2, 1, 3, 6, 9, 4, 16, 15), Run("Inc", java));
+		Assert.Equal(Conversion.Lines(201, 2, 1, 3, 6, 9, 4, 16, 15), Conversion.Run("Inc", java));
 	}
 
 	[Fact]

@@ -1,6 +1,3 @@
-using System;
-using System.Diagnostics;
-using System.IO;
 using Xunit;
 
 /// <summary>
@@ -173,20 +170,8 @@ public class SymbolTableTests
 	[Fact]
 	public void ToStringAndEnumConstantPrintAsInJava()
 	{
-		string root = Path.Combine(Path.GetTempPath(), "j2p-str-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(root);
-		File.WriteAllText(Path.Combine(root, "Pet.java"), "public class Pet\r\n{\r\n    enum Size { SMALL, BIG }\r\n"
-			+ "    @Override\r\n    public String toString() { return \"pet \" + Size.BIG; }\r\n"
-			+ "    public static void main(String[] args)\r\n    {\r\n        System.out.println(new Pet());\r\n        System.out.println(Size.SMALL);\r\n    }\r\n}\r\n");
-		var converter = new FolderConverter(new[] { Path.Combine(root, "Pet.java") }, root, Path.Combine(root, "py"));
-		var ignore = new Progress<string>();
-		converter.SetProgress(ignore, ignore, new Progress<int>(), new Progress<int>());
-		converter.Convert();
-		File.AppendAllText(Path.Combine(root, "py", "Pet.py"), "\nPet.main([])\n");
-		var start = new ProcessStartInfo("python3", "Pet.py") { WorkingDirectory = Path.Combine(root, "py"), RedirectStandardOutput = true, RedirectStandardError = true };
-		using var process = Process.Start(start);
-		string output = process.StandardOutput.ReadToEnd() + process.StandardError.ReadToEnd();
-		process.WaitForExit();
-		Assert.Equal("pet BIG\nSMALL", output.Trim().Replace("\r\n", "\n"));
+		Assert.Equal("pet BIG\nSMALL\n", Conversion.Run("Pet", "public class Pet\n{\n    enum Size { SMALL, BIG }\n"
+			+ "    @Override\n    public String toString() { return \"pet \" + Size.BIG; }\n"
+			+ "    public static void main(String[] args)\n    {\n        System.out.println(new Pet());\n        System.out.println(Size.SMALL);\n    }\n}\n"));
 	}
 }
