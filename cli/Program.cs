@@ -7,7 +7,7 @@ using System.Linq;
 /// </summary>
 internal static class Program
 {
-	private const string Usage = "usage: JavaToPython.Cli <java folder> <python folder> [--type-hints] [--match] [--main]";
+	private const string Usage = "usage: JavaToPython.Cli <java folder> <python folder> [--type-hints] [--plain-type-arguments] [--match] [--main] [--trace]";
 
 	/// <summary>
 	/// Reports each progress value on the console as soon as it is given.
@@ -41,6 +41,12 @@ internal static class Program
 					break;
 				case "--main":
 					Options._g2339.Copyright_LorriVik_g2341 = true;
+					break;
+				case "--plain-type-arguments":
+					Options._g899._g910 = true;
+					break;
+				case "--trace":
+					_g720.Copyright_LorriVik_g736 = true;
 					break;
 				default:
 					return Fail("unknown switch " + option);
