@@ -79,17 +79,27 @@ internal static class _g962
 		while ((dotIndex = _g1497.Copyright_LorriVik_g1546(line, '.', dotIndex + 1)) > -1)
 		{
 			string method = _g933._g942(line, dotIndex + 1);
-			if (method.Length == 0 || _g1497._g1562(line, dotIndex + 1 + method.Length) != '(' || !FunctionalInterfaces.ContainsValue(method))
+			if (method.Length == 0 || _g1497._g1562(line, dotIndex + 1 + method.Length) != '(')
 			{
 				continue;
 			}
 
 			string receiver = _g1173._g1184(line, dotIndex + 1);
-			if (TypeOf(receiver, out string typeName, out string _, out string arraySuffix) && arraySuffix.Length == 0 && FunctionalInterfaces.TryGetValue(SimpleName(typeName), out string functionMethod) && functionMethod == method)
+			if (TypeOf(receiver, out string typeName, out string _, out string arraySuffix) && arraySuffix.Length == 0 && (FunctionalInterfaces.TryGetValue(SimpleName(typeName), out string functionMethod) && functionMethod == method || IsProgramFunctionalInterface(typeName, method)))
 			{
 				line = line.Remove(dotIndex, 1 + method.Length);
 			}
 		}
+	}
+
+	/// <summary>
+	/// True when typeName is an interface of the program whose only method is method, so a lambda
+	/// stands for it.
+	/// </summary>
+	private static bool IsProgramFunctionalInterface(string typeName, string method)
+	{
+		_g2407 type = DeclarationSymbolTable.Instance._g1594(typeName);
+		return type != null && type.Kind == _g342.InterfaceType && type.Declarations.FindAll(declaration => declaration.Info.IsCallable).Count == 1 && type.Declarations.Exists(declaration => declaration.Info.IsCallable && declaration.Info.Name == method);
 	}
 
 	/// <summary>
