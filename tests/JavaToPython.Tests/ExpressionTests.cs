@@ -116,6 +116,8 @@ import java.util.function.Function;
 import java.util.function.Supplier;
 
 public class Lambdas {
+    interface Op { int apply(int a, int b); }
+
     static int square(int n) {
         return n * n;
     }
@@ -130,6 +132,8 @@ public class Lambdas {
         System.out.println(hello.get());
         System.out.println(sign.apply(-3) + sign.apply(0) + sign.apply(2));
         System.out.println(square.apply(4));
+        Op times = (a, b) -> a * b;
+        System.out.println(times.apply(3, 5));
         int v = 7;
         String size = v > 5 ? ""big"" : ""small"";
         System.out.println(size + "" "" + (v % 2 == 0 ? ""even"" : ""odd""));
@@ -138,7 +142,7 @@ public class Lambdas {
     }
 }
 ";
-		Assert.Equal(Conversion.Lines(11, "hello", "minuszeroplus", 16, "big odd", "false"), Conversion.Run("Lambdas", java));
+		Assert.Equal(Conversion.Lines(11, "hello", "minuszeroplus", 16, 15, "big odd", "false"), Conversion.Run("Lambdas", java));
 	}
 
 	[Fact]
