@@ -196,7 +196,7 @@ internal static class Copyright_LorriVik_g391
 			}
 			else if (depth == 0)
 			{
-				if (character == ',' || character == ';' || character == ':' || (character == '=' && IsAssignmentAt(line, index)))
+				if (character == ',' || character == ';' || character == ':' || (character == '=' && _g1665.IsAssignmentAt(line, index)))
 				{
 					return index + 1;
 				}
@@ -255,13 +255,5 @@ internal static class Copyright_LorriVik_g391
 		}
 
 		return line.Length;
-	}
-
-	/// <summary>
-	/// True when the '=' at index is an assignment, not part of "==", "!=", "&lt;=" or "&gt;=".
-	/// </summary>
-	private static bool IsAssignmentAt(string text, int index)
-	{
-		return (index + 1 >= text.Length || text[index + 1] != '=') && (index == 0 || "=!<>".IndexOf(text[index - 1]) == -1);
 	}
 }

@@ -186,7 +186,7 @@ internal static class Copyright_LorriVik_g646
 	}
 
 	/// <summary>The index of the next line at or after startIndex that holds code (not blank, not a whole-line comment), or -1.</summary>
-	private static int NextCodeLine(IReadOnlyList<string> lines, int startIndex)
+	internal static int NextCodeLine(IReadOnlyList<string> lines, int startIndex)
 	{
 		for (int index = System.Math.Max(startIndex, 0); index < lines.Count; index++)
 		{

@@ -75,13 +75,5 @@ internal static class ForceDeclarationListHelper
     /// The list key of the current class: its package and nesting path, so that same-named
     /// classes of other files or other outer classes keep their own fields; "" outside a class.
     /// </summary>
-    private static string ClassKey
-    {
-        get
-        {
-            string path = _g2347._g2348._g1398;
-            string packageName = _g2347._g2348.Copyright_LorriVik_g1416;
-            return path.Length == 0 || packageName.Length == 0 ? path : packageName + "." + path;
-        }
-    }
+    private static string ClassKey => _g2347._g2348._g1398.Length == 0 ? "" : SymbolTableBase.CurrentTypeKey;
 }

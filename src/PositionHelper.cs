@@ -29,21 +29,19 @@ internal static class PositionHelper
 		List<int> uses = new List<int>();
 		HashSet<string> lambdaParameters = isCall == false ? LambdaParameters(text) : null;
 		string previousWord = "";
+		bool[] inLiteral = _g1497.LiteralMask(text);
 		for (int index = 0; index < text.Length; index++)
 		{
 			char character = text[index];
-			if (character == '"' || character == '\'')
-			{
-				index = LiteralEnd(text, index);
+			if (inLiteral[index])
 				continue;
-			}
 			if (char.IsDigit(character))
 			{
 				while (index + 1 < text.Length && (IsIdentifierPart(text, index + 1) || text[index + 1] == '.'))
 					index++;
 				continue;
 			}
-			if (!char.IsLetter(character) && character != '_' && character != '$')
+			if (!_g933._g934(character))
 				continue;
 			string word = IdentifierAt(text, index);
 			int before = index - 1;
@@ -98,22 +96,7 @@ internal static class PositionHelper
 	/// </summary>
 	public static bool IsIdentifierPart(string text, int index)
 	{
-		return index < text.Length && (char.IsLetterOrDigit(text[index]) || text[index] == '_' || text[index] == '$');
-	}
-
-	/// <summary>
-	/// The index of the quote that closes the string or char literal opened at start.
-	/// </summary>
-	private static int LiteralEnd(string text, int start)
-	{
-		for (int index = start + 1; index < text.Length; index++)
-		{
-			if (text[index] == '\\')
-				index++;
-			else if (text[index] == text[start])
-				return index;
-		}
-		return text.Length;
+		return index < text.Length && _g933.Copyright_LorriVik_g936(text[index]);
 	}
 
 	/// <summary>
@@ -130,11 +113,7 @@ internal static class PositionHelper
 				end--;
 			int start = end;
 			if (end >= 0 && text[end] == ')')
-			{
-				int depth = 0;
-				while (start >= 0 && (depth += text[start] == ')' ? 1 : text[start] == '(' ? -1 : 0) > 0)
-					start--;
-			}
+				start = Copyright_LorriVik_g261._g274(text, end);
 			else
 			{
 				while (start >= 0 && IsIdentifierPart(text, start))

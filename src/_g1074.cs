@@ -709,39 +709,19 @@ internal static class _g1074
 	}
 
 	/// <summary>
-	/// Returns text with the contents of its string and char literals blanked out, so patterns can
-	/// be matched on code only; the length and the indexes are kept.
+	/// Returns text with its string and char literals blanked out, so patterns can be matched on
+	/// code only; the length and the indexes are kept.
 	/// </summary>
 	private static string MaskLiterals(string text)
 	{
+		bool[] inLiteral = _g1497.LiteralMask(text);
 		char[] masked = text.ToCharArray();
 		for (int i = 0; i < masked.Length; i++)
 		{
-			if (masked[i] != '"' && masked[i] != '\'')
-				continue;
-
-			int end = EndOfLiteral(text, i);
-			for (int j = i + 1; j < end; j++)
-				masked[j] = ' ';
-			i = end;
+			if (inLiteral[i])
+				masked[i] = ' ';
 		}
 		return new string(masked);
-	}
-
-	/// <summary>
-	/// Returns the index of the quote that closes the literal opened at start (the last index when
-	/// it is not closed).
-	/// </summary>
-	private static int EndOfLiteral(string text, int start)
-	{
-		for (int i = start + 1; i < text.Length; i++)
-		{
-			if (text[i] == '\\')
-				i++;
-			else if (text[i] == text[start])
-				return i;
-		}
-		return text.Length - 1;
 	}
 
 	/// <summary>
@@ -754,11 +734,12 @@ internal static class _g1074
 		separators = new List<string>();
 		int depth = 0;
 		int start = 0;
+		bool[] inLiteral = _g1497.LiteralMask(text);
 		for (int i = 0; i < text.Length; i++)
 		{
 			char c = text[i];
-			if (c == '"' || c == '\'')
-				i = EndOfLiteral(text, i);
+			if (inLiteral[i])
+				continue;
 			else if (c == '(' || c == '[' || c == '{')
 				depth++;
 			else if (c == ')' || c == ']' || c == '}')
@@ -858,16 +839,13 @@ internal static class _g1074
 	private static string ConvertExpression(string text)
 	{
 		var converted = new StringBuilder();
+		bool[] inLiteral = _g1497.LiteralMask(text);
 		for (int i = 0; i < text.Length; i++)
 		{
 			char c = text[i];
 			int closeIndex;
-			if (c == '"' || c == '\'')
-			{
-				int end = EndOfLiteral(text, i);
-				converted.Append(text, i, end - i + 1);
-				i = end;
-			}
+			if (inLiteral[i])
+				converted.Append(c);
 			else if ((c == '(' || c == '[' || c == '{') && (closeIndex = Copyright_LorriVik_g261._g269(text, i)) > -1)
 			{
 				converted.Append(c + ConvertExpression(text.Substring(i + 1, closeIndex - i - 1)) + text[closeIndex]);
@@ -1035,7 +1013,7 @@ internal static class _g1074
 		if (text.Length == 0)
 			return false;
 		if (text[0] == '"')
-			return EndOfLiteral(text, 0) == text.Length - 1;
+			return Array.IndexOf(_g1497.LiteralMask(text), false) == -1;
 		if (text[0] == '\'' || char.IsDigit(text[0]))
 			return false;
 		// An exception's message (it becomes str(e)).

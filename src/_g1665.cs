@@ -465,7 +465,7 @@ internal static class _g1665
 	/// <summary>
 	/// True when the '=' at index is an assignment, not part of "==", "!=", "&lt;=" or "&gt;=".
 	/// </summary>
-	private static bool IsAssignmentAt(string text, int index)
+	internal static bool IsAssignmentAt(string text, int index)
 	{
 		return (index + 1 >= text.Length || text[index + 1] != '=') && (index == 0 || "=!<>".IndexOf(text[index - 1]) == -1);
 	}

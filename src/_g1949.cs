@@ -231,20 +231,14 @@ internal static class _g1949
 	/// <summary>The text with everything inside brackets and literals blanked out.</summary>
 	private static string MaskBrackets(string text)
 	{
+		bool[] inLiteral = _g1497.LiteralMask(text);
 		char[] masked = text.ToCharArray();
 		int depth = 0;
 		for (int i = 0; i < masked.Length; i++)
 		{
 			char character = masked[i];
-			if (character == '"' || character == '\'')
-			{
-				int end = i + 1;
-				while (end < masked.Length && masked[end] != character)
-					end += masked[end] == '\\' ? 2 : 1;
-				for (; i < masked.Length && i <= end; i++)
-					masked[i] = ' ';
-				i--;
-			}
+			if (inLiteral[i])
+				masked[i] = ' ';
 			else if (character == '(' || character == '[')
 				depth++;
 			else if (character == ')' || character == ']')

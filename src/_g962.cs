@@ -131,8 +131,8 @@ internal static class _g962
 			char next = operatorIndex + 1 < line.Length ? line[operatorIndex + 1] : ' ';
 			char previous = _g1497._g1564(line, operatorIndex - 1);
 			bool isCompound = next == '=' && (line[operatorIndex] == '+' || line[operatorIndex] == '-');
-			if (_g1497.LiteralMask(line)[operatorIndex] || next == line[operatorIndex] || next == '>' || next == '=' && !isCompound || previous == line[operatorIndex]
-				|| !(_g933.Copyright_LorriVik_g936(previous) || previous == ')' || previous == ']' || previous == '\''))
+			if (next == line[operatorIndex] || next == '>' || next == '=' && !isCompound || previous == line[operatorIndex]
+				|| !(_g933.Copyright_LorriVik_g936(previous) || previous == ')' || previous == ']' || previous == '\'') || _g1497.LiteralMask(line)[operatorIndex])
 			{
 				continue;
 			}

@@ -184,7 +184,7 @@ internal static class _g997
 	/// <summary>Returns true when the interface method header at lineIndex has a body (a default method).</summary>
 	public static bool _g1009(string line, List<string> lines, int lineIndex)
 	{
-		var nextIndex = NextCodeLine(lines, lineIndex + 1);
+		var nextIndex = Copyright_LorriVik_g646.NextCodeLine(lines, lineIndex + 1);
 		return !_g1473._g1480(line.TrimEnd(), ';') && nextIndex > -1 && lines[nextIndex].Trim() == "{";
 	}
 
@@ -407,7 +407,7 @@ internal static class _g997
 		requiresGeneratedCode = false;
 		thirdIndex = -1;
 		endTryIndex = -1;
-		firstIndex = NextCodeLine(lines, lineIndex + 1);
+		firstIndex = Copyright_LorriVik_g646.NextCodeLine(lines, lineIndex + 1);
 		if (firstIndex == -1 || lines[firstIndex].Trim() != "{")
 		{
 			return;
@@ -419,7 +419,7 @@ internal static class _g997
 			return;
 		}
 
-		thirdIndex = NextCodeLine(lines, endTryIndex + 1);
+		thirdIndex = Copyright_LorriVik_g646.NextCodeLine(lines, endTryIndex + 1);
 		requiresGeneratedCode = thirdIndex > -1 && (_g1497._g1525(lines[thirdIndex], 0, _g662._g668, true, true) || _g1497._g1525(lines[thirdIndex], 0, _g662.Copyright_LorriVik_g681, true, true));
 	}
 
@@ -529,8 +529,7 @@ internal static class _g997
 		}
 		else if (pass == _g994.BaseClasses)
 		{
-			var packageName = _g2347._g2348.Copyright_LorriVik_g1416;
-			var key = packageName.Length == 0 ? _g2347._g2348._g1398 : packageName + "." + _g2347._g2348._g1398;
+			var key = SymbolTableBase.CurrentTypeKey;
 			var baseTypes = new HashSet<_g593>();
 			var interfaces = new List<string>();
 			foreach (var baseType in BaseTypeNames(header, kind, out var extendedClass))
@@ -734,7 +733,7 @@ internal static class _g997
 			{
 				depth--;
 			}
-			else if (character == '=' && depth == 0 && (index + 1 >= text.Length || text[index + 1] != '=') && (index == 0 || "=!<>".IndexOf(text[index - 1]) == -1))
+			else if (character == '=' && depth == 0 && _g1665.IsAssignmentAt(text, index))
 			{
 				return index;
 			}
@@ -743,20 +742,6 @@ internal static class _g997
 		return -1;
 	}
 
-	/// <summary>Index of the first line at or after start that holds code (not blank, not a whole-line comment); -1 when there is none.</summary>
-	private static int NextCodeLine(List<string> lines, int start)
-	{
-		for (var index = System.Math.Max(start, 0); index < lines.Count; index++)
-		{
-			var text = lines[index].Trim();
-			if (text.Length > 0 && !_g1473._g1478(text, _g322._g324))
-			{
-				return index;
-			}
-		}
-
-		return -1;
-	}
 
 	/// <summary>The code of the last code line at or before start, without its trailing comment; "" when there is none.</summary>
 	private static string PreviousCodeLineText(List<string> lines, int start)
