@@ -368,7 +368,13 @@ internal sealed class _g2244
                                                     case _g995.FieldDeclaration:
                                                         AnalyzeField.FieldAnalyze(ref line, _g2347._g2348._g1407(), _g994.None, false, lines, ref originalIndex, this, out bool _, out bool exitConversion, out tangibleTypeHint);
                                                         if (exitConversion)
+                                                        {
+                                                            // The field's line emits nothing (its value is set in
+                                                            // __init__); its trailing comment stays where it stood.
+                                                            if (commentStatement.Length > 0)
+                                                                output.Append("\r\n" + _g1497._g1518(line) + _g322._g324 + commentStatement);
                                                             return;
+                                                        }
                                                         if (Options._g899._g908)
                                                             _g2258._g869();
                                                         isInitializedField = true;

@@ -90,11 +90,12 @@ public class FolderConversionTests
 	[Fact]
 	public void CommentsComeOutAsPythonComments()
 	{
-		string target = Conversion.Convert(("Hello.java", "/**\n * Greets.\n */\npublic class Hello\n{\n    /* block\n       comment */\n"
+		string target = Conversion.Convert(("Hello.java", "/**\n * Greets.\n */\npublic class Hello\n{\n    private int count = 1; // kept\n    /* block\n       comment */\n"
 			+ "    public static void main(String[] args)\n    {\n        // say it\n        System.out.println(\"a // b\"); // prints\n    }\n}\n"));
 
 		string text = File.ReadAllText(Path.Combine(target, "Hello.py"));
 		Assert.Contains("# * Greets.\r\n", text);
+		Assert.Contains("\n    # kept\r\n", text);
 		Assert.Matches("\n    # +block\r\n    # +comment\r\n", text);
 		Assert.Contains("        # say it\r\n        print(\"a // b\") # prints", text);
 		Assert.Equal("a // b\n", Conversion.RunMain(target, "Hello"));
