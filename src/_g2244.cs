@@ -2280,7 +2280,7 @@ internal sealed class _g2244
                         expressionStartIndex += "len(".Length;
                     }
                     int closingParenthIndex = line.IndexOf(')', startIndex);
-                    line = _g1473._g1475(line, expressionStartIndex, 1 + closingParenthIndex - expressionStartIndex, "[e.name for e in " + varName + "]");
+                    line = _g1473._g1475(line, expressionStartIndex, 1 + closingParenthIndex - expressionStartIndex, "[e for e in " + varName + "]");
                 }
             }
         }

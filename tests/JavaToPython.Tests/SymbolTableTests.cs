@@ -174,4 +174,12 @@ public class SymbolTableTests
 			+ "    @Override\n    public String toString() { return \"pet \" + Size.BIG; }\n"
 			+ "    public static void main(String[] args)\n    {\n        System.out.println(new Pet());\n        System.out.println(Size.SMALL);\n    }\n}\n"));
 	}
+
+	[Fact]
+	public void EnumValuesAreTheConstants()
+	{
+		Assert.Equal("MON 0\nTUE 1\n2\n", Conversion.Run("Week", "public class Week\n{\n    enum Day { MON, TUE }\n"
+			+ "    public static void main(String[] args)\n    {\n        for (Day d : Day.values())\n"
+			+ "            System.out.println(d.name() + \" \" + d.ordinal());\n        System.out.println(Day.values().length);\n    }\n}\n"));
+	}
 }
