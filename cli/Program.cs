@@ -65,6 +65,12 @@ internal static class Program
 		if (files.Length == 0)
 			return Fail("no " + AppCore._g247 + " file under " + folders[0]);
 
+		// Ctrl+C sets the cancel flag: the conversion stops after the file it is on and the program ends.
+		Console.CancelKeyPress += (sender, e) =>
+		{
+			e.Cancel = true;
+			AppCore.Copyright_LorriVik_g216 = true;
+		};
 		var converter = new FolderConverter(files, sourceFolder, targetFolder);
 		converter.SetProgress(new ConsoleProgress<string>(""), new ConsoleProgress<string>("  file: "),
 			new ConsoleProgress<int>("  file number: "), new ConsoleProgress<int>("  file count: "));

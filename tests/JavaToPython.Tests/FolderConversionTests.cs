@@ -54,6 +54,35 @@ public class FolderConversionTests
 	}
 
 	[Fact]
+	public void CtrlCStopsTheStartAfterTheFileItIsOn()
+	{
+		string source = Path.Combine(Path.GetTempPath(), "j2p-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(source);
+		for (int i = 0; i < 300; i++)
+		{
+			File.WriteAllText(Path.Combine(source, "C" + i + ".java"), "public class C" + i + "\n{\n    int f() { return " + i + "; }\n}\n");
+		}
+
+		string target = source + "-py";
+		var start = new System.Diagnostics.ProcessStartInfo("dotnet", "JavaToPython.Cli.dll " + source + " " + target)
+		{
+			WorkingDirectory = AppContext.BaseDirectory,
+			RedirectStandardOutput = true
+		};
+		using var process = System.Diagnostics.Process.Start(start);
+		while (process.StandardOutput.ReadLine() is string line && line != "  file number: 1")
+		{
+		}
+
+		System.Diagnostics.Process.Start("kill", "-INT " + process.Id).WaitForExit();
+		string rest = process.StandardOutput.ReadToEnd();
+		Assert.True(process.WaitForExit(20000));
+		Assert.Equal(0, process.ExitCode);
+		Assert.DoesNotContain("Second pass", rest);
+		Assert.False(Directory.Exists(target));
+	}
+
+	[Fact]
 	public void FileOverLineLimitStopsWithOneCommentLine()
 	{
 		var body = new StringBuilder();
