@@ -358,7 +358,7 @@ internal static class Copyright_LorriVik_g2211
 		}
 	}
 
-	/// <summary>"a.length" (no call) into "len(a)" where a is an array or of unknown type.</summary>
+	/// <summary>"a.length" (no call) into "len(a)" where a is an array, of unknown type or in parentheses (an array cast's).</summary>
 	private static void ConvertArrayLengths(ref string line)
 	{
 		int nameIndex = -1;
@@ -369,7 +369,7 @@ internal static class Copyright_LorriVik_g2211
 				continue;
 			string receiver = Receiver(line, nameIndex);
 			string type = receiver.Length == 0 ? "" : ReceiverType(receiver);
-			if (receiver.Length == 0 || (type.Length > 0 && !type.EndsWith("]")))
+			if (receiver.Length == 0 || (type.Length > 0 && !type.EndsWith("]") && receiver[0] != '('))
 				continue;
 			int startIndex = _g1473.Copyright_LorriVik_g1486(line, receiver, nameIndex);
 			if (startIndex < 0)

@@ -19,7 +19,8 @@ internal sealed class _g2299
 	/// Converts the typed value span [start, end) of the line and updates both indices. A span
 	/// "(... (T) x ...)" holds a cast: a cast to a number type becomes a conversion ("int(x)",
 	/// "float(x)", "ord(c)", "chr(n)"), any other cast is dropped; when the parentheses of the span
-	/// hold only the cast and are not those of a call, they go too. A "new T(...)" receiver is put
+	/// hold only the cast and are not those of a call, they go too, save before a member of an array
+	/// cast ("((int[]) o).length" keeps "(o)", which converts as an array). A "new T(...)" receiver is put
 	/// in parentheses, so that the member call on it is converted as on any other value
 	/// ("(new ArrayList&lt;&gt;(a)).size()", later "len((list(a)))").
 	/// </summary>
@@ -53,7 +54,7 @@ internal sealed class _g2299
 		// Parentheses right after a name (not a keyword such as return), ')' or ']' are a call's.
 		char beforeSpan = _g1497._g1564(line, start - 1);
 		bool isCall = beforeSpan == ')' || beforeSpan == ']' || _g933.Copyright_LorriVik_g936(beforeSpan) && !_g1130._g1159(_g933._g939(line, start - 1));
-		if (afterOperand == end - 1 && line[afterOperand] == ')' && !isCall)
+		if (afterOperand == end - 1 && line[afterOperand] == ')' && !isCall && !(castGap.typeModifiers.Length > 0 && _g1497._g1562(line, end) == '.'))
 		{
 			replaceStart = start;
 			replaceEnd = end;

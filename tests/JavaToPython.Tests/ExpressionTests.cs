@@ -256,4 +256,23 @@ public class Hinted {
 		imports.Copyright_LorriVik_g881(output);
 		Assert.Equal("import math\r\nfrom enum import Enum\r\nfrom typing import List, Optional\r\n\r\nclass A:\r\n    pass", output.ToString());
 	}
+
+	[Fact]
+	public void InterfaceCallsAndArrayCastLengthsRun()
+	{
+		string java = @"public class Iface {
+    interface Greeter { String greet(String who); }
+    static class Polite implements Greeter { public String greet(String who) { return ""good day "" + who; } }
+    static String run(Greeter g) { return g.greet(""x""); }
+    public static void main(String[] args) {
+        Greeter p = new Polite();
+        System.out.println(p.greet(""ann""));
+        System.out.println(run(new Polite()) + "" "" + run(w -> ""hey "" + w));
+        Object o = new int[] {1, 2, 3};
+        System.out.println(((int[]) o).length);
+    }
+}
+";
+		Assert.Equal(Conversion.Lines("good day ann", "good day x hey x", 3), Conversion.Run("Iface", java));
+	}
 }
