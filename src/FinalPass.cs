@@ -106,7 +106,8 @@ internal static class FinalPass
 
 						var arrowIndex = -1;
 						// Examples: "(a, b) -> a+b" becomes "lambda a, b : a+b", "(String s) ->"
-						// keeps only "s", and "x -> x*2" becomes "lambda x : x*2". Each rewrite
+						// or the type-hinted "(s: str) ->" keeps only "s" (a Python lambda takes
+						// no annotations), and "x -> x*2" becomes "lambda x : x*2". Each rewrite
 						// removes its "->", so the search moves on. An arrow at index 0, or one
 						// with neither ')' nor an identifier before it, is left as is.
 						while ((arrowIndex = _g1497.Copyright_LorriVik_g1546(line, "->", arrowIndex + 1, true)) > 0)
@@ -134,7 +135,7 @@ internal static class FinalPass
 												lambdaParameters += ", ";
 											}
 
-											var part = parts[partIndex].Trim();
+											var part = parts[partIndex].Split(':')[0].Trim();
 											string parameterName;
 											if (part.Contains(" "))
 											{

@@ -1619,6 +1619,7 @@ internal sealed class _g2244
                     {
                         string parameters = MethodHeaders.ConvertCommaSeparatedParameters(parameterPart, true, true, -1, this);
                         line = _g1473._g1475(line, (openParenthIndex + 1), (closeParenthIndex - openParenthIndex - 1), parameters);
+                        startIndex += parameters.Length - parameterPart.Length;
                     }
                 }
             }

@@ -256,4 +256,31 @@ public class Hinted {
 		imports.Copyright_LorriVik_g881(output);
 		Assert.Equal("import math\r\nfrom enum import Enum\r\nfrom typing import List, Optional\r\n\r\nclass A:\r\n    pass", output.ToString());
 	}
+
+	[Fact(Timeout = 60000)]
+	public async Task TypeHintedLambdaParametersKeepOnlyTheirNames()
+	{
+		const string java = @"public class HintedLambdas {
+    interface Op { int apply(int a); }
+    interface Combiner { int combine(int a, int b); }
+    static int apply(Combiner c, int x, int y) { return c.combine(x, y); }
+    public static void main(String[] args) {
+        Op twice = (a) -> a * 2;
+        Combiner add = (a, b) -> a + b;
+        System.out.println(twice.apply(4));
+        System.out.println(add.combine(2, 5));
+        System.out.println(apply((int a, int b) -> a * b, 2, 3));
+    }
+}
+";
+		Options._g899._g908 = true;
+		try
+		{
+			Assert.Equal(Conversion.Lines(8, 7, 6), await Task.Run(() => Conversion.Run("HintedLambdas", java)));
+		}
+		finally
+		{
+			Options._g899._g908 = false;
+		}
+	}
 }
