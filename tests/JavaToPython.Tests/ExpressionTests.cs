@@ -275,4 +275,31 @@ public class Hinted {
 ";
 		Assert.Equal(Conversion.Lines("good day ann", "good day x hey x", 3), Conversion.Run("Iface", java));
 	}
+
+	[Fact]
+	public void TypeHintedLambdaParametersKeepOnlyTheirNames()
+	{
+		const string java = @"public class HintedLambdas {
+    interface Op { int apply(int a); }
+    interface Combiner { int combine(int a, int b); }
+    static int apply(Combiner c, int x, int y) { return c.combine(x, y); }
+    public static void main(String[] args) {
+        Op twice = (a) -> a * 2;
+        Combiner add = (a, b) -> a + b;
+        System.out.println(twice.apply(4));
+        System.out.println(add.combine(2, 5));
+        System.out.println(apply((int a, int b) -> a * b, 2, 3));
+    }
+}
+";
+		Options._g899._g908 = true;
+		try
+		{
+			Assert.Equal(Conversion.Lines(8, 7, 6), Conversion.Run("HintedLambdas", java));
+		}
+		finally
+		{
+			Options._g899._g908 = false;
+		}
+	}
 }
