@@ -54,9 +54,17 @@ internal static class Copyright_LorriVik_g786
 		return true;
 	}
 
-	/// <summary>Inserts the pending generated class lines after index and advances index past them.</summary>
+	/// <summary>
+	/// Inserts the pending generated class lines after index and advances index past them. The
+	/// analysis passes, which skipped them inside the enclosing code, first read them as nested
+	/// classes, so that their fields and methods are known as a named nested class's are.
+	/// </summary>
 	public static void _g793(List<string> lines, ref int index)
 	{
+		for (_g994 pass = _g994.TypesAndStaticMembers; pass <= _g994.FieldInitializers; pass++)
+		{
+			_g997._g1002(string.Join("\n", pendingLines), pass, true, "", "");
+		}
 		lines.InsertRange(index + 1, pendingLines);
 		index += pendingLines.Count;
 		pendingLines.Clear();

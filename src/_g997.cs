@@ -39,12 +39,17 @@ internal static class _g997
 	/// <summary>
 	/// Runs one analysis pass over code, filling the symbol tables for that pass. The lines are
 	/// walked with their block structure: each type is entered in the context while its body is
-	/// read member by member; method bodies and other blocks are skipped. Returns code unchanged.
+	/// read member by member; method bodies and other blocks are skipped. With flag, code is a
+	/// fragment read in the current context, which is then not reset. Returns code unchanged.
 	/// </summary>
 	public static string _g1002(string code, _g994 pass, bool flag, string fileName, string extraText)
 	{
 		var lines = new List<string>(_g1497._g1522(code));
-		_g2347._g2348._g1428(false, fileName);
+		if (!flag)
+		{
+			_g2347._g2348._g1428(false, fileName);
+		}
+
 		// The open blocks; a type block stands for a type entered in the context.
 		var blocks = new Stack<_g2167>();
 		var pending = _g2167.UnknownBlock;

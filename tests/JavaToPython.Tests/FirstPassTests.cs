@@ -195,4 +195,13 @@ public class FirstPassTests
 			+ "        Runnable r = new Runnable() {\n            public void run() { System.out.println(\"run\"); }\n        };\n        r.run();\n    }\n}\n";
 		Assert.Equal("a{b;c//d}6\n5\n1\nsix\nrun\n", Conversion.Run("Styles", java));
 	}
+
+	[Fact]
+	public void AnonymousClassKeepsItsOwnField()
+	{
+		string java = "public class Anon {\n    interface Counter { int next(); String label(); }\n    public static void main(String[] args) {\n"
+			+ "        Counter c = new Counter() {\n            private int calls = 0;\n            public int next() { calls++; return calls; }\n"
+			+ "            public String label() { return \"c\" + calls; }\n        };\n        c.next();\n        System.out.println(c.next() + \" \" + c.label());\n    }\n}\n";
+		Assert.Equal("2 c2\n", Conversion.Run("Anon", java));
+	}
 }
