@@ -9,9 +9,9 @@ internal static class _g1074
 {
 	/// <summary>
 	/// An increment or decrement inside an expression: prefix "++x" / "--x" or postfix "x++" /
-	/// "x--" on a name, a member chain or an element.
+	/// "x--" on a name, a member chain or an element; a keyword is no operand ("if ++n").
 	/// </summary>
-	private static readonly Regex IncrementPattern = new Regex(@"(?<op1>\+\+|--)\s*(?<name1>[A-Za-z_$][\w$]*(?:\s*\.\s*[A-Za-z_$][\w$]*|\[[^\[\]]*\])*)|(?<name2>[A-Za-z_$][\w$]*(?:\s*\.\s*[A-Za-z_$][\w$]*|\[[^\[\]]*\])*)\s*(?<op2>\+\+|--)");
+	private static readonly Regex IncrementPattern = new Regex(@"(?<op1>\+\+|--)\s*(?<name1>[A-Za-z_$][\w$]*(?:\s*\.\s*[A-Za-z_$][\w$]*|\[[^\[\]]*\])*)|(?<![\w$])(?!(?:return|throw|assert|if|elif|while|case|yield|else)\b)(?<name2>[A-Za-z_$][\w$]*(?:\s*\.\s*[A-Za-z_$][\w$]*|\[[^\[\]]*\])*)\s*(?<op2>\+\+|--)");
 
 	/// <summary>
 	/// A parenthesised assignment to a simple name inside an expression: "(x = ".
@@ -427,8 +427,9 @@ internal static class _g1074
 	/// ("x = a[i++]" gives "x = a[i]" then "i += 1"; a prefix one, or any in a return or throw, is
 	/// written before), and a parenthesised assignment inside an expression is written before the
 	/// statement or if header. In a while or elif header such an assignment becomes ":="; in an
-	/// if, elif or while header, or a statement with a condition (?:, &amp;&amp;, ||), an increment
-	/// of a name does too. Extracted statements are converted and written to output.
+	/// if, elif or while header, a statement with a condition (?:, &amp;&amp;, ||) or one that
+	/// reads a postfix operand again, an increment of a local variable does too. Extracted
+	/// statements are converted and written to output.
 	/// followingStatement gets a statement that followed "} while (...);" on the same line.
 	/// </summary>
 	public static void _g1105(ref string line, List<string> lines, int lineIndex, StringBuilder output, bool isDoWhileEnd, out string followingStatement, _g2244 converter, string extraText)
@@ -476,20 +477,23 @@ internal static class _g1074
 			}
 		}
 
-		// A header has no place for a statement, and a statement may evaluate an increment only on
-		// a condition ("c ? i++ : j"): there an increment of a simple name becomes ":=" ("s++ < 3"
-		// gives "((s := s + 1) - 1) < 3"); any other is left with a note.
+		// A header has no place for a statement, a statement may evaluate an increment only on a
+		// condition ("c ? i++ : j"), and one that reads a postfix operand again ("j++ + j") must
+		// see it incremented: there an increment of a local variable becomes ":=" ("s++ < 3" gives
+		// "((s := s + 1) - 1) < 3"); any other, as a field, is left with a note.
 		bool isConditional = _g1497.Copyright_LorriVik_g1546(line, '?', 0) > -1 || _g1497.Copyright_LorriVik_g1546(line, "&&", 0, true) > -1 || _g1497.Copyright_LorriVik_g1546(line, "||", 0, true) > -1;
-		if (isHeader || isConditional)
+		string masked = MaskLiterals(line);
+		MatchCollection increments = IncrementPattern.Matches(masked);
+		bool readsAgain = increments.Cast<Match>().Any(increment => increment.Groups["op2"].Success && (_g1497._g1548(masked, increment.Groups["name2"].Value, 0, true) != increment.Index || _g1497._g1548(masked, increment.Groups["name2"].Value, increment.Index + 1, true) > -1));
+		if (isHeader || isConditional || readsAgain)
 		{
-			MatchCollection increments = IncrementPattern.Matches(MaskLiterals(line));
 			for (int i = increments.Count - 1; i >= 0; i--)
 			{
 				Match increment = increments[i];
 				bool isPrefix = increment.Groups["op1"].Success;
 				string operand = increment.Groups[isPrefix ? "name1" : "name2"].Value;
 				string op = increment.Groups[isPrefix ? "op1" : "op2"].Value;
-				if (!_g933._g938(operand))
+				if (!_g933._g938(operand) || DeclarationSymbolTable.Instance.FindVariable(operand) == null)
 				{
 					Copyright_LorriVik_g1206._g1229(_g600.AssignmentsWithinExpressionsNotConverted);
 					continue;
@@ -504,7 +508,6 @@ internal static class _g1074
 		else
 		{
 			bool endsFlow = _g1497._g1525(trimmed, 0, _g662._g703, false, true) || _g1497._g1525(trimmed, 0, _g662._g710, false, true);
-			MatchCollection increments = IncrementPattern.Matches(MaskLiterals(line));
 			for (int i = increments.Count - 1; i >= 0; i--)
 			{
 				Match increment = increments[i];

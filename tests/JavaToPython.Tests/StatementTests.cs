@@ -325,4 +325,28 @@ public class Tw {
 		_g1074._g1094(ref line);
 		Assert.Equal("if a and not b or c != d and \"x && !y\":", line);
 	}
+
+	[Fact]
+	public void PrefixIncrementsInConditionsAndRereadPostfixIncrementsRun()
+	{
+		string java = @"public class PrePost {
+    static int hits = 0;
+    static int hit() { return ++hits; }
+    public static void main(String[] args) {
+        int n = -1;
+        if (++n > 0) System.out.println(""pos""); else System.out.println(""zero "" + n);
+        int w = 0;
+        while (++w < 3) System.out.println(""w "" + w);
+        System.out.println(hit());
+        int j = 0;
+        System.out.println(j++ + "" "" + j);
+        int[] a = {1, 2, 3};
+        int p = 0;
+        int s = a[p++] + a[p++];
+        System.out.println(s + "" "" + p);
+    }
+}
+";
+		Assert.Equal(Conversion.Lines("zero 0", "w 1", "w 2", 1, "0 1", "3 2"), Conversion.Run("PrePost", java));
+	}
 }
