@@ -396,6 +396,10 @@ internal sealed class SwitchStatementInfo
                 lines.Insert(insertIndex, ignoreStatements[i]);
             }
 
+            // The last case ended the switch, so it must not fall into the default now after it.
+            if (_g608._g617(lines[insertIndex + 1], lines, insertIndex + 1))
+                lines.Insert(insertIndex + 1, _g1497._g1518(lines[insertIndex]) + "break;");
+
             return true;
         }
 

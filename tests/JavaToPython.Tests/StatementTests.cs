@@ -325,4 +325,32 @@ public class Tw {
 		_g1074._g1094(ref line);
 		Assert.Equal("if a and not b or c != d and \"x && !y\":", line);
 	}
+
+	[Fact]
+	public void LastCaseAfterDefaultDoesNotFallIntoDefault()
+	{
+		string java = @"public class Sw {
+    static String f(int d) {
+        String r = """";
+        switch (d) { case 1: r = ""one""; break; default: r = ""other""; break; case 6: r = ""six""; }
+        return r;
+    }
+    public static void main(String[] args) {
+        System.out.println(f(1) + "" "" + f(6) + "" "" + f(3));
+    }
+}
+";
+		try
+		{
+			foreach (bool useMatch in new[] { false, true })
+			{
+				Options._g899.Copyright_LorriVik_g906 = useMatch;
+				Assert.Equal(Conversion.Lines("one six other"), Conversion.Run("Sw", java));
+			}
+		}
+		finally
+		{
+			Options._g899.Copyright_LorriVik_g906 = false;
+		}
+	}
 }
