@@ -349,4 +349,32 @@ public class Tw {
 ";
 		Assert.Equal(Conversion.Lines("zero 0", "w 1", "w 2", 1, "0 1", "3 2"), Conversion.Run("PrePost", java));
 	}
+
+	[Fact]
+	public void LastCaseAfterDefaultDoesNotFallIntoDefault()
+	{
+		string java = @"public class Sw {
+    static String f(int d) {
+        String r = """";
+        switch (d) { case 1: r = ""one""; break; default: r = ""other""; break; case 6: r = ""six""; }
+        return r;
+    }
+    public static void main(String[] args) {
+        System.out.println(f(1) + "" "" + f(6) + "" "" + f(3));
+    }
+}
+";
+		try
+		{
+			foreach (bool useMatch in new[] { false, true })
+			{
+				Options._g899.Copyright_LorriVik_g906 = useMatch;
+				Assert.Equal(Conversion.Lines("one six other"), Conversion.Run("Sw", java));
+			}
+		}
+		finally
+		{
+			Options._g899.Copyright_LorriVik_g906 = false;
+		}
+	}
 }
