@@ -631,7 +631,6 @@ internal sealed class _g2244
                                                         this.ConvertTryWithResources(ref line, lines, ref lineIndex, out bool exitTry);
                                                         if (exitTry)
                                                             return;
-                                                        skipConversion = true;
                                                     }
                                                 }
 
@@ -2061,8 +2060,6 @@ internal sealed class _g2244
                 }
 
                 line = _g1497._g1518(line) + ("with " + pythonWithStatement + ":");
-
-                this.ConvertNewExpressions(ref line);
             }
         }
     }

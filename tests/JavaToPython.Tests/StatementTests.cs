@@ -325,4 +325,25 @@ public class Tw {
 		_g1074._g1094(ref line);
 		Assert.Equal("if a and not b or c != d and \"x && !y\":", line);
 	}
+
+	[Fact]
+	public void TryWithResourcesHeaderConvertsLikeAnyLine()
+	{
+		string java = @"public class Twr {
+    static class R implements AutoCloseable {
+        R(int n) { System.out.println(""open "" + n); }
+        public void close() { System.out.println(""close""); }
+    }
+    static void use(int id) {
+        try (R a = new R(id); R b = new R(id + 1)) {
+            System.out.println(""using "" + id);
+        }
+    }
+    public static void main(String[] args) {
+        use(7);
+    }
+}
+";
+		Assert.Equal(Conversion.Lines("open 7", "open 8", "using 7", "close", "close"), Conversion.Run("Twr", java));
+	}
 }
