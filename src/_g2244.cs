@@ -631,7 +631,6 @@ internal sealed class _g2244
                                                         this.ConvertTryWithResources(ref line, lines, ref lineIndex, out bool exitTry);
                                                         if (exitTry)
                                                             return;
-                                                        skipConversion = true;
                                                     }
                                                 }
 
@@ -2062,8 +2061,6 @@ internal sealed class _g2244
                 }
 
                 line = _g1497._g1518(line) + ("with " + pythonWithStatement + ":");
-
-                this.ConvertNewExpressions(ref line);
             }
         }
     }
