@@ -291,14 +291,8 @@ internal static class Copyright_LorriVik_g2211
 				ConvertCalls(ref line, prefix + method, (receiver, arguments, isStatement) => arguments.Length > 0 ? "print(" + FormatExpression(arguments) + ", end=\"\")" : null);
 			return;
 		}
-		ConvertCalls(ref line, prefix + "println", (receiver, arguments, isStatement) => arguments.Length <= 1 ? "print(" + (arguments.Length == 0 ? "" : PrintedText(arguments[0])) + ")" : null);
-		ConvertCalls(ref line, prefix + "print", (receiver, arguments, isStatement) => arguments.Length == 1 ? "print(" + PrintedText(arguments[0]) + ", end=\"\")" : null);
-	}
-
-	/// <summary>A printed value: a boolean as Java prints it, "true" / "false"; anything else as it is.</summary>
-	private static string PrintedText(string argument)
-	{
-		return _g1949.IsBoolean(argument) ? _g1074.JavaString(argument) : argument;
+		ConvertCalls(ref line, prefix + "println", (receiver, arguments, isStatement) => arguments.Length <= 1 ? "print(" + string.Join("", arguments) + ")" : null);
+		ConvertCalls(ref line, prefix + "print", (receiver, arguments, isStatement) => arguments.Length == 1 ? "print(" + arguments[0] + ", end=\"\")" : null);
 	}
 
 	/// <summary>

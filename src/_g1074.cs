@@ -911,12 +911,11 @@ internal static class _g1074
 	}
 
 	/// <summary>
-	/// The operand as Java appends it to a string: str(x), and str(x).lower() for a boolean, which
-	/// Java writes "true" / "false".
+	/// The operand as Java appends it to a string: str(x).
 	/// </summary>
 	public static string JavaString(string operand)
 	{
-		return "str(" + operand.Trim() + ")" + (_g1949.IsBoolean(operand) ? ".lower()" : "");
+		return "str(" + operand.Trim() + ")";
 	}
 
 	/// <summary>

@@ -76,26 +76,6 @@ internal static class _g1949
 	}
 
 	/// <summary>
-	/// True when the expression is known to be a boolean: a literal, a negation, a comparison or
-	/// logical expression (not a conditional), a boolean variable or program method, or a Java
-	/// library test such as isEmpty() or contains(x).
-	/// </summary>
-	public static bool IsBoolean(string expression)
-	{
-		string text = expression.Trim();
-		while (text.Length > 1 && text[0] == '(' && Copyright_LorriVik_g261._g269(text, 0) == text.Length - 1)
-			text = text.Substring(1, text.Length - 2).Trim();
-		string code = MaskBrackets(text);
-		if (code.IndexOf('?') > -1)
-			return false;
-		if (text == "true" || text == "false" || code.StartsWith("!") || System.Text.RegularExpressions.Regex.IsMatch(code, "[<]|(?<!-)>|==|!=|&&|\\|\\|| instanceof "))
-			return true;
-		if (Copyright_LorriVik_g1611(text, out string typeName, out string _, out string arraySuffix, false, false))
-			return arraySuffix.Length == 0 && (typeName == "boolean" || typeName == "Boolean");
-		return System.Text.RegularExpressions.Regex.IsMatch(text, @"\.\s*(isEmpty|hasNext|contains|containsKey|containsValue|equals|equalsIgnoreCase|startsWith|endsWith|matches|isDigit|isLetter|isLetterOrDigit|isUpperCase|isLowerCase|isWhitespace|isdigit|isalpha|isalnum|isupper|islower|isspace)\s*\([^()]*\)$");
-	}
-
-	/// <summary>
 	/// Returns true when the type is an integral numeric type, primitive or boxed (not char).
 	/// </summary>
 	public static bool _g2003(string typeName)
@@ -226,27 +206,6 @@ internal static class _g1949
 			}
 		}
 		return receiver.Length > 0 && DeclarationSymbolTable.Instance._g1594(receiver) == null && LibraryCallTypes.TryGetValue(name, out typeName);
-	}
-
-	/// <summary>The text with everything inside brackets and literals blanked out.</summary>
-	private static string MaskBrackets(string text)
-	{
-		bool[] inLiteral = _g1497.LiteralMask(text);
-		char[] masked = text.ToCharArray();
-		int depth = 0;
-		for (int i = 0; i < masked.Length; i++)
-		{
-			char character = masked[i];
-			if (inLiteral[i])
-				masked[i] = ' ';
-			else if (character == '(' || character == '[')
-				depth++;
-			else if (character == ')' || character == ']')
-				depth--;
-			if (depth > 0 || character == ')' || character == ']')
-				masked[i] = ' ';
-		}
-		return new string(masked);
 	}
 
 	/// <summary>

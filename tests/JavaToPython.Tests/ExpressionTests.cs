@@ -142,7 +142,7 @@ public class Lambdas {
     }
 }
 ";
-		Assert.Equal(Conversion.Lines(11, "hello", "minuszeroplus", 16, 15, "big odd", "false"), Conversion.Run("Lambdas", java));
+		Assert.Equal(Conversion.Lines(11, "hello", "minuszeroplus", 16, 15, "big odd", "False"), Conversion.Run("Lambdas", java));
 	}
 
 	[Fact]

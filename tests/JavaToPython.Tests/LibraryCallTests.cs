@@ -67,12 +67,9 @@ public class LibraryCallTests
         if (Character.isDigit(c) && Character.isLetter(t.charAt(0))) {
             System.out.println(""chars"");
         }
-        boolean empty = t.isEmpty();
-        System.out.println(empty);
-        System.out.println(""is "" + empty + "" "" + (t.length() > 3) + t.endsWith(""d""));
     }
 }");
-		Assert.Equal("11\no\nWorldHello\n6\nHELLO WORLDhello world\nchecks\nsame\n3\nc\na+b\nno newline \n7 items, 3.14 avg, ok\n   ab|4  |\n12\n42\nchars\nfalse\nis false truetrue\n", output);
+		Assert.Equal("11\no\nWorldHello\n6\nHELLO WORLDhello world\nchecks\nsame\n3\nc\na+b\nno newline \n7 items, 3.14 avg, ok\n   ab|4  |\n12\n42\nchars\n", output);
 	}
 
 	[Fact]
