@@ -119,7 +119,6 @@ internal static class _g945
 		{
 			EmitStatement(CurrentLevel());
 		}
-		OrderTopLevelTypes();
 		StringBuilder result = new StringBuilder();
 		for (int index = 0; index < output.Count; index++)
 		{
@@ -142,54 +141,6 @@ internal static class _g945
 			}
 		}
 		return result.ToString();
-	}
-
-	/// <summary>
-	/// Moves each top-level type of the file before the top-level types that extend or implement
-	/// it, since a Python class can only name a base that is already defined. The comment lines
-	/// just before a type move with it.
-	/// </summary>
-	private static void OrderTopLevelTypes()
-	{
-		for (int moves = 0; moves < 100; moves++)
-		{
-			var types = new List<(int start, int end, string name, string header)>();
-			for (int index = 0; index < output.Count; index++)
-			{
-				string text = output[index].text;
-				string keyword = System.Array.Find(new[] { _g662._g669, "interface", "enum" }, word => _g1497._g1548(text, word, 0, true) > -1);
-				if (output[index].level != 0 || keyword == null || _g1473._g1480(text, ';') || index + 1 == output.Count || output[index + 1].text != "{")
-				{
-					continue;
-				}
-				int start = index;
-				while (start > 0 && output[start - 1].level == 0 && _g1473._g1478(output[start - 1].text, _g322._g324))
-				{
-					start--;
-				}
-				int end = index + 2;
-				while (end < output.Count && !(output[end].level == 0 && _g1473._g1477(output[end].text, '}')))
-				{
-					end++;
-				}
-				types.Add((start, end, _g933._g942(text, _g1497._g1548(text, keyword, 0, true) + keyword.Length + 1), text));
-				index = end;
-			}
-			// The first type whose header names a type declared after it takes that type's lines
-			// before its own.
-			int user = -1, baseIndex = -1;
-			while (baseIndex == -1 && ++user < types.Count)
-			{
-				baseIndex = types.FindLastIndex(other => other.start > types[user].start && other.name.Length > 0 && _g1497._g1548(types[user].header, other.name, 0, true) > -1);
-			}
-			if (baseIndex == -1)
-			{
-				return;
-			}
-			var moved = output.GetRange(types[baseIndex].start, types[baseIndex].end + 1 - types[baseIndex].start);
-			output.RemoveRange(types[baseIndex].start, moved.Count);
-			output.InsertRange(types[user].start, moved);
-		}
 	}
 
 	/// <summary>Per-statement hook of the main pass, run on a line before _g980._g992. The line form of the first pass needs nothing more here.</summary>

@@ -27,13 +27,6 @@ public class FirstPassTests
 	}
 
 	[Fact]
-	public void TopLevelTypeMovesBeforeTheTypesThatExtendIt()
-	{
-		Check(new[] { "class Dog extends Animal { }", "// the base", "class Animal { }" },
-			"// the base", "class Animal", "{", "}", "class Dog extends Animal", "{", "}");
-	}
-
-	[Fact]
 	public void DoWhileEndStaysOnOneLine()
 	{
 		Check(new[] { "do {", "  x--;", "} while (x > 0);", "do x++; while (x < 5);" },
