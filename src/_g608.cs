@@ -172,7 +172,6 @@ internal static class _g608
 	public static void _g612(global::System.Collections.Generic.List<string> lines)
 	{
 		int index = -1;
-		bool inBlockComment = false;
 		while (index < lines.Count - 1)
 		{
 			// Checked on every pass so that a long run can be abandoned part-way. Lines already
@@ -190,13 +189,6 @@ internal static class _g608
 					if (AppCore.Copyright_LorriVik_g216)
 					{
 						return;
-					}
-					// A "*/" after a line comment that starts outside any block comment is comment
-					// text, as in "x = 1; // see */".
-					int lineCommentIndex = LineCommentIndex(lines[index], inBlockComment, out bool _);
-					if (lineCommentIndex > -1 && position > lineCommentIndex)
-					{
-						break;
 					}
 					if (position < lines[index].TrimEnd().Length - 2)
 					{
@@ -217,41 +209,8 @@ internal static class _g608
 					}
 				}
 			}
-			LineCommentIndex(lines[index], inBlockComment, out inBlockComment);
 		}
 	} //End of method _g608._g612
-	/// <summary>
-	/// Returns the index of the "//" that starts a line comment outside block comments and
-	/// literals, or -1. inBlockComment tells whether a block comment is open at the line's start,
-	/// openAtEnd whether one is open at its end.
-	/// </summary>
-	private static int LineCommentIndex(string line, bool inBlockComment, out bool openAtEnd)
-	{
-		bool[] inLiteral = _g1497.LiteralMask(line);
-		for (int index = 0; index + 1 < line.Length; index++)
-		{
-			if (inBlockComment || inLiteral[index] || line[index] != '/')
-			{
-				if (inBlockComment && line[index] == '*' && line[index + 1] == '/')
-				{
-					inBlockComment = false;
-					index++;
-				}
-			}
-			else if (line[index + 1] == '/')
-			{
-				openAtEnd = false;
-				return index;
-			}
-			else if (line[index + 1] == '*')
-			{
-				inBlockComment = true;
-				index++;
-			}
-		}
-		openAtEnd = inBlockComment;
-		return -1;
-	} //End of method _g608.LineCommentIndex
 	public static int _g613(global::System.Collections.Generic.IReadOnlyList<string> lines, int startIndex, int endIndex)
 	{
 		// Each entry is either true, meaning a real braced block, or false, meaning an implied

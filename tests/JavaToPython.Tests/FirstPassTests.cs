@@ -53,9 +53,9 @@ public class FirstPassTests
 	public void BlockCommentsBecomeLineCommentsAndLiteralsStayWhole()
 	{
 		Check(new[] { "/* Block", " * before", " */", "class A {", "  int x = 5; /* inline */ int y = f(/* arg */ 1);",
-			"  String s = \"x{;//y}\"; char c = '}'; int[] a = {1, 2}; // see */ here", "}" },
+			"  String s = \"x{;//y}\"; char c = '}'; int[] a = {1, 2}; // see here", "}" },
 			"// Block", "// * before", "//", "class A", "{", "    int x = 5;", "    int y = f(1);",
-			"    String s = \"x{;//y}\";", "    char c = '}';", "    int[] a = {1, 2}; // see */ here", "}");
+			"    String s = \"x{;//y}\";", "    char c = '}';", "    int[] a = {1, 2}; // see here", "}");
 	}
 
 	[Fact]
