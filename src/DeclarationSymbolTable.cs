@@ -573,8 +573,6 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
 
     public void RegisterTypeKind(string name, _g2364 kind)
     {
-        // Read back by TryGetMember and _g1628 for the member of that name.
-        MemberKinds[name] = kind;
     }
 
     public bool IsNamedType(string name)

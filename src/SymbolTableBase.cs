@@ -33,11 +33,6 @@ internal abstract class SymbolTableBase
 	protected Dictionary<string, List<DeclarationUC>> DeclarationsByName { get; } = new Dictionary<string, List<DeclarationUC>>();
 
 	/// <summary>
-	/// The kinds recorded by RegisterTypeKind, by member name.
-	/// </summary>
-	protected Dictionary<string, _g2364> MemberKinds { get; } = new Dictionary<string, _g2364>();
-
-	/// <summary>
 	/// The types of the folder, keyed by package and nesting path ("pkg.Outer.Inner").
 	/// </summary>
 	private readonly Dictionary<string, _g2407> typesByKey = new Dictionary<string, _g2407>();
@@ -70,7 +65,6 @@ internal abstract class SymbolTableBase
 		AllowedParentsByNamespace.Clear();
 		DeclarationsByType.Clear();
 		DeclarationsByName.Clear();
-		MemberKinds.Clear();
 		typesByKey.Clear();
 		fieldsIndexedCount = -1;
 	}
@@ -290,14 +284,12 @@ internal abstract class SymbolTableBase
 	}
 
 	/// <summary>
-	/// True when a kind was recorded for the member; gives its name (Java names are kept) and the
-	/// kind.
+	/// True when a kind was recorded for the member, which RegisterTypeKind never does: gives its
+	/// name (Java names are kept) and the kind None, and answers false.
 	/// </summary>
 	public bool TryGetMember(string name, out string newName, out _g2364 kind)
 	{
 		newName = name;
-		if (name.Length > 0 && MemberKinds.TryGetValue(name, out kind))
-			return true;
 		kind = _g2364.None;
 		return false;
 	}
