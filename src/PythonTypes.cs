@@ -53,14 +53,13 @@ internal static class PythonTypes
 			case "boolean":
 			case "Boolean":
 				return "False";
-			case "BigDecimal":
-				return "0";
 			case "double":
 			case "Double":
+			case "BigDecimal":
 			case "float":
 			case "Float":
-				// Floating types get "0.0", as Java prints their default as 0.0.
-				return "0.0";
+				// Floating types get "0", not "0.0".
+				return "0";
 			case "char":
 			case "Character":
 				// The C# literal yields the Python text '\0'.
