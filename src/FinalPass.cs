@@ -49,7 +49,7 @@ internal static class FinalPass
 					if (line.Trim().Length > 1 && _g1497._g1525(line, 0, _g322._g324, true, true))
 					{
 						isComment = true;
-						line = _g1497.Copyright_LorriVik_g1541(line, "//", "#", false, true);
+						line = _g1497._g1540(line, "//", "#", false, true);
 						line = Options._g899._g904(line);
 					}
 
