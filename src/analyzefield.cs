@@ -39,9 +39,8 @@ internal static class AnalyzeField
             {
                 string commonStuff = dataType2 + variableParams + arraySuffix;
                 string[] pieces = _g1497._g1543(word, ',', false);
-                // The loop runs over the raw comma split of the whole line, so it assumes the
+                // The loop runs over the comma split of the whole line, so it assumes the
                 // piece count matches declarationInitializerNames and variableInitialValues.
-                // Commas inside an initializer would break that and index past the lists.
                 for (int i = 1; i < pieces.Length; i++)
                 {
                     lineIndex = lineIndex + 1;
