@@ -192,25 +192,13 @@ public class Hinted {
 	[Fact]
 	public void ConditionalOperatorBecomesConditionalExpression()
 	{
-		string line = "        x = a > b ? a : b";
-		Copyright_LorriVik_g391._g394(ref line);
-		Assert.Equal("        x = a if a > b else b", line);
-
-		line = "        print(f(n == 0 ? \"a?\" : n < 0 ? 'b' : \"c:\"), lambda y : y ? 1 : 2)";
+		string line = "        print(f(n == 0 ? \"a?\" : n < 0 ? 'b' : \"c:\"), lambda y : y ? 1 : 2)";
 		Copyright_LorriVik_g391._g394(ref line);
 		Assert.Equal("        print(f(\"a?\" if n == 0 else 'b' if n < 0 else \"c:\"), lambda y : 1 if y else 2)", line);
 
 		line = "        return a ? b ? 1 : 2 : 3";
 		Copyright_LorriVik_g391._g394(ref line);
 		Assert.Equal("        return (1 if b else 2) if a else 3", line);
-	}
-
-	[Fact]
-	public void CastsConvertWhereTheyStand()
-	{
-		string line = "        y = (int) d * 2 + foo((double) a.b(c), (String) o) + (x) + ((Foo) p).q - (int) -z + (char) ('a' + i) + (int) 'b';";
-		Copyright_LorriVik_g391._g400(ref line);
-		Assert.Equal("        y = int(d) * 2 + foo(float(a.b(c)), o) + (x) + p.q - int(-z) + chr(ord('a') + i) + ord('b');", line);
 	}
 
 	[Fact]

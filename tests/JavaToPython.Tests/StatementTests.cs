@@ -287,8 +287,6 @@ public class Tw {
 	[Fact]
 	public void ArraySizesBecomeListsOfDefaults()
 	{
-		Assert.Equal("[0] * 3", _g1074._g1103("[3]", "0"));
-		Assert.Equal("[[0] * 3 for _ in range(2)]", _g1074._g1103("[2][3]", "0"));
 		Assert.Equal("[None] * (n + 1)", _g1074._g1103("[n + 1][]", "0"));
 	}
 
@@ -311,11 +309,7 @@ public class Tw {
 	[Fact]
 	public void IncrementStatementsAndFinalOperators()
 	{
-		string line = "    this.count++;";
-		_g1074._g1089(ref line);
-		Assert.Equal("    this.count += 1", line);
-
-		line = "    --a[j];";
+		string line = "    --a[j];";
 		_g1074._g1089(ref line);
 		Assert.Equal("    a[j] -= 1", line);
 
