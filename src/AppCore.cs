@@ -5,55 +5,92 @@
 /// </summary>
 internal static class AppCore
 {
-	/// <summary>VB-style generics "(Of T)" and free words before "(" in declarations (off for Java to Python).</summary>
+	/// <summary>
+	/// VB-style generics "(Of T)" and free words before "(" in declarations (off for Java to
+	/// Python).
+	/// </summary>
 	public const bool _g174 = false;
 
-	/// <summary>C++ "..._cast&lt;T&gt;" cast form (off for Java to Python).</summary>
+	/// <summary>
+	/// C++ "..._cast&lt;T&gt;" cast form (off for Java to Python).
+	/// </summary>
 	public const bool Copyright_LorriVik_g176 = false;
 
-	/// <summary>C++ pointer names and "_cast&lt;" casts (off for Java to Python).</summary>
+	/// <summary>
+	/// C++ pointer names and "_cast&lt;" casts (off for Java to Python).
+	/// </summary>
 	public const bool Copyright_LorriVik_g181 = false;
 
-	/// <summary>Source is C++ (off for Java to Python).</summary>
+	/// <summary>
+	/// Source is C++ (off for Java to Python).
+	/// </summary>
 	public const bool _g185 = false;
 
-	/// <summary>Source is Java (on for Java to Python).</summary>
+	/// <summary>
+	/// Source is Java (on for Java to Python).
+	/// </summary>
 	public const bool Copyright_LorriVik_g186 = true;
 
-	/// <summary>Source is C# (off for Java to Python).</summary>
+	/// <summary>
+	/// Source is C# (off for Java to Python).
+	/// </summary>
 	public const bool _g187 = false;
 
-	/// <summary>VB constructs such as "(Of", "&amp;H", "AddressOf" and "Mod" (off for Java to Python).</summary>
+	/// <summary>
+	/// VB constructs such as "(Of", "&amp;H", "AddressOf" and "Mod" (off for Java to Python).
+	/// </summary>
 	public const bool _g188 = false;
 
-	/// <summary>Comments starting "//#" or "///#" are never moved (off for Java to Python).</summary>
+	/// <summary>
+	/// Comments starting "//#" or "///#" are never moved (off for Java to Python).
+	/// </summary>
 	public const bool _g190 = false;
 
-	/// <summary>Capitalised "False"/"True" comparisons and the matching keyword test (off for Java to Python).</summary>
+	/// <summary>
+	/// Capitalised "False"/"True" comparisons and the matching keyword test (off for Java to
+	/// Python).
+	/// </summary>
 	public const bool _g192 = false;
 
-	/// <summary>The target allows assignments inside expressions, so they are not detected (off for Java to Python).</summary>
+	/// <summary>
+	/// The target allows assignments inside expressions, so they are not detected (off for Java to
+	/// Python).
+	/// </summary>
 	public const bool _g193 = false;
 
-	/// <summary>C++ "*"/"&amp;" type trimming and "->"/"::" after casts (off for Java to Python).</summary>
+	/// <summary>
+	/// C++ "*"/"&amp;" type trimming and "->"/"::" after casts (off for Java to Python).
+	/// </summary>
 	public const bool _g194 = false;
 
-	/// <summary>Target language name used in messages.</summary>
+	/// <summary>
+	/// Target language name used in messages.
+	/// </summary>
 	public const string Copyright_LorriVik_g246 = "Python";
 
-	/// <summary>Source file extension, cut from the end of output paths.</summary>
+	/// <summary>
+	/// Source file extension, cut from the end of output paths.
+	/// </summary>
 	public const string _g247 = ".java";
 
-	/// <summary>Target file extension, put in place of the source extension.</summary>
+	/// <summary>
+	/// Target file extension, put in place of the source extension.
+	/// </summary>
 	public const string _g248 = ".py";
 
-	/// <summary>Product name used in messages and generated headers.</summary>
+	/// <summary>
+	/// Product name used in messages and generated headers.
+	/// </summary>
 	public const string ProductName = "Java to Python Converter";
 
-	/// <summary>True once cancellation has been requested; the passes then stop.</summary>
+	/// <summary>
+	/// True once cancellation has been requested; the passes then stop.
+	/// </summary>
 	public static bool Copyright_LorriVik_g216 { get; set; }
 
-	/// <summary>The number of counted lines converted in each file.</summary>
+	/// <summary>
+	/// The number of counted lines converted in each file.
+	/// </summary>
 	private const int LineLimit = 100;
 
 	/// <summary>

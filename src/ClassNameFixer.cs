@@ -6,7 +6,9 @@ using System.Collections.Generic;
 /// </summary>
 internal static class ClassNameFixer
 {
-	/// <summary>The words before "class" that Python has no place for.</summary>
+	/// <summary>
+	/// The words before "class" that Python has no place for.
+	/// </summary>
 	private static readonly HashSet<string> DroppedWords = new HashSet<string> { "public", "protected", "private", "sealed", "non-sealed" };
 
 	/// <summary>

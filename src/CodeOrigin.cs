@@ -4,6 +4,8 @@
 /// </summary>
 internal enum CodeOrigin
 {
-	/// <summary>The symbol is declared in the code being converted.</summary>
+	/// <summary>
+	/// The symbol is declared in the code being converted.
+	/// </summary>
 	UserCode
 }

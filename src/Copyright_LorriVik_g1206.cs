@@ -8,19 +8,29 @@ using System.Text;
 /// </summary>
 internal static class Copyright_LorriVik_g1206
 {
-	/// <summary>The start of a task note after the comment characters.</summary>
+	/// <summary>
+	/// The start of a task note after the comment characters.
+	/// </summary>
 	private const string TaskPrefix = "TODO TASK: ";
 
-	/// <summary>The start of a warning note after the comment characters.</summary>
+	/// <summary>
+	/// The start of a warning note after the comment characters.
+	/// </summary>
 	private const string WarningPrefix = "WARNING: ";
 
-	/// <summary>The message table, filled on first use.</summary>
+	/// <summary>
+	/// The message table, filled on first use.
+	/// </summary>
 	private static Dictionary<_g600, Copyright_LorriVik_g601> messages;
 
-	/// <summary>The notes recorded for the current line, in the order they were recorded.</summary>
+	/// <summary>
+	/// The notes recorded for the current line, in the order they were recorded.
+	/// </summary>
 	private static readonly List<_g600> pendingNotes = new List<_g600>();
 
-	/// <summary>The message table, filled once from ConversionMessages.AddMessages.</summary>
+	/// <summary>
+	/// The message table, filled once from ConversionMessages.AddMessages.
+	/// </summary>
 	private static Dictionary<_g600, Copyright_LorriVik_g601> Messages
 	{
 		get
@@ -36,7 +46,9 @@ internal static class Copyright_LorriVik_g1206
 		}
 	}
 
-	/// <summary>Adds this group of note definitions to messages.</summary>
+	/// <summary>
+	/// Adds this group of note definitions to messages.
+	/// </summary>
 	public static void _g1214(Dictionary<_g600, Copyright_LorriVik_g601> messages)
 	{
 		// Every _g600 key is added by ConversionMessages, ExceptionHelper or
@@ -52,25 +64,33 @@ internal static class Copyright_LorriVik_g1206
 		return false;
 	}
 
-	/// <summary>Clears the notes pending for the current line.</summary>
+	/// <summary>
+	/// Clears the notes pending for the current line.
+	/// </summary>
 	public static void _g1220()
 	{
 		pendingNotes.Clear();
 	}
 
-	/// <summary>Writes the pending notes into output (main pass) as "//" comment lines.</summary>
+	/// <summary>
+	/// Writes the pending notes into output (main pass) as "//" comment lines.
+	/// </summary>
 	public static void Copyright_LorriVik_g1221(StringBuilder output)
 	{
 		WriteNotes(output, _g322._g324, _g160._g162);
 	}
 
-	/// <summary>Writes the pending notes into output (final pass) as "#" comment lines.</summary>
+	/// <summary>
+	/// Writes the pending notes into output (final pass) as "#" comment lines.
+	/// </summary>
 	public static void _g1222(StringBuilder output)
 	{
 		WriteNotes(output, "#", _g160.Copyright_LorriVik_g161);
 	}
 
-	/// <summary>Records the note with this key for the current line (once per line).</summary>
+	/// <summary>
+	/// Records the note with this key for the current line (once per line).
+	/// </summary>
 	public static void _g1229(_g600 key)
 	{
 		if (!pendingNotes.Contains(key))
@@ -96,7 +116,10 @@ internal static class Copyright_LorriVik_g1206
 			+ exception.Message + "): " + _g160._g162.Trim());
 	}
 
-	/// <summary>Reports a failure while converting the current line into output (final pass) as a task comment.</summary>
+	/// <summary>
+	/// Reports a failure while converting the current line into output (final pass) as a task
+	/// comment.
+	/// </summary>
 	public static void _g1239(StringBuilder output)
 	{
 		pendingNotes.Clear();

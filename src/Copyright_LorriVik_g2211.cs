@@ -22,24 +22,32 @@ internal static class Copyright_LorriVik_g2211
 	private static readonly HashSet<string> mapTypes = new HashSet<string> { "Map", "HashMap", "LinkedHashMap", "TreeMap", "SortedMap", "Hashtable", "ConcurrentHashMap" };
 	private static readonly HashSet<string> entryTypes = new HashSet<string> { "Map.Entry", "Entry" };
 
-	/// <summary>Math functions that Python's math module has under the same name.</summary>
+	/// <summary>
+	/// Math functions that Python's math module has under the same name.
+	/// </summary>
 	private static readonly string[] mathFunctions = { "sqrt", "pow", "exp", "log", "log10", "sin", "cos", "tan", "hypot" };
 
-	/// <summary>Character tests and conversions that become str methods (Java name, Python name).</summary>
+	/// <summary>
+	/// Character tests and conversions that become str methods (Java name, Python name).
+	/// </summary>
 	private static readonly Dictionary<string, string> characterMethods = new Dictionary<string, string>
 	{
 		{ "isDigit", "isdigit" }, { "isLetter", "isalpha" }, { "isLetterOrDigit", "isalnum" }, { "isUpperCase", "isupper" },
 		{ "isLowerCase", "islower" }, { "isWhitespace", "isspace" }, { "toUpperCase", "upper" }, { "toLowerCase", "lower" }
 	};
 
-	/// <summary>String methods that keep their arguments and only change name (Java name, Python name).</summary>
+	/// <summary>
+	/// String methods that keep their arguments and only change name (Java name, Python name).
+	/// </summary>
 	private static readonly Dictionary<string, string> renamedStringMethods = new Dictionary<string, string>
 	{
 		{ "trim", "strip" }, { "toUpperCase", "upper" }, { "toLowerCase", "lower" }, { "startsWith", "startswith" },
 		{ "endsWith", "endswith" }, { "indexOf", "find" }, { "lastIndexOf", "rfind" }
 	};
 
-	/// <summary>A Java format specifier: argument index, flags, width, precision, conversion.</summary>
+	/// <summary>
+	/// A Java format specifier: argument index, flags, width, precision, conversion.
+	/// </summary>
 	private static readonly Regex formatSpecifier = new Regex(@"%(\d+\$|<)?([-#+ 0,(]*)(\d+)?(\.\d+)?([a-zA-Z%])");
 
 	/// <summary>
@@ -352,7 +360,10 @@ internal static class Copyright_LorriVik_g2211
 		}
 	}
 
-	/// <summary>"a.length" (no call) into "len(a)" where a is an array, of unknown type or in parentheses (an array cast's).</summary>
+	/// <summary>
+	/// "a.length" (no call) into "len(a)" where a is an array, of unknown type or in parentheses
+	/// (an array cast's).
+	/// </summary>
 	private static void ConvertArrayLengths(ref string line)
 	{
 		int nameIndex = -1;
@@ -373,7 +384,10 @@ internal static class Copyright_LorriVik_g2211
 		}
 	}
 
-	/// <summary>The receiver before the '.' at dotIndex: a string literal, or the expression _g1173._g1184 finds.</summary>
+	/// <summary>
+	/// The receiver before the '.' at dotIndex: a string literal, or the expression _g1173._g1184
+	/// finds.
+	/// </summary>
 	private static string Receiver(string line, int dotIndex)
 	{
 		if (dotIndex < 2 || line[dotIndex - 1] != '"')
@@ -428,7 +442,9 @@ internal static class Copyright_LorriVik_g2211
 		return regex;
 	}
 
-	/// <summary>True when argument, a List.remove argument, is an int index rather than an element.</summary>
+	/// <summary>
+	/// True when argument, a List.remove argument, is an int index rather than an element.
+	/// </summary>
 	private static bool IsIndex(string argument)
 	{
 		if (argument.StartsWith("\"") || argument.StartsWith("'"))
@@ -438,7 +454,10 @@ internal static class Copyright_LorriVik_g2211
 		return true;
 	}
 
-	/// <summary>Simple name of the expression's type from the symbol table, with its array suffix; "" when unknown.</summary>
+	/// <summary>
+	/// Simple name of the expression's type from the symbol table, with its array suffix; "" when
+	/// unknown.
+	/// </summary>
 	private static string ReceiverType(string receiver)
 	{
 		if (!_g1949.Copyright_LorriVik_g1611(receiver, out string typeName, out string _, out string arraySuffix, false, false))
@@ -452,28 +471,38 @@ internal static class Copyright_LorriVik_g2211
 		return typeName.Length == 0 ? "" : typeName + arraySuffix;
 	}
 
-	/// <summary>True when the receiver's type is one of types, or unknown (the common case is assumed then).</summary>
+	/// <summary>
+	/// True when the receiver's type is one of types, or unknown (the common case is assumed
+	/// then).
+	/// </summary>
 	private static bool IsOfType(string receiver, HashSet<string> types)
 	{
 		string type = ReceiverType(receiver);
 		return type.Length == 0 || types.Contains(type);
 	}
 
-	/// <summary>True when the receiver's type is a type declared by the program, which keeps its own methods.</summary>
+	/// <summary>
+	/// True when the receiver's type is a type declared by the program, which keeps its own
+	/// methods.
+	/// </summary>
 	private static bool IsProgramType(string receiver)
 	{
 		string type = ReceiverType(receiver);
 		return type.Length > 0 && !type.EndsWith("]") && DeclarationSymbolTable.Instance._g1594(type) != null;
 	}
 
-	/// <summary>True when the receiver's type is an enum of the program.</summary>
+	/// <summary>
+	/// True when the receiver's type is an enum of the program.
+	/// </summary>
 	private static bool IsEnumType(string receiver)
 	{
 		string type = ReceiverType(receiver);
 		return type.Length > 0 && DeclarationSymbolTable.Instance._g1608(type);
 	}
 
-	/// <summary>True when the receiver's type is a program type that declares the method itself.</summary>
+	/// <summary>
+	/// True when the receiver's type is a program type that declares the method itself.
+	/// </summary>
 	private static bool DeclaresMethod(string receiver, string method)
 	{
 		string type = ReceiverType(receiver);
@@ -481,13 +510,17 @@ internal static class Copyright_LorriVik_g2211
 		return typeInfo != null && typeInfo.Declarations.Exists(declaration => declaration.Info.IsCallable && declaration.Info.Name == method);
 	}
 
-	/// <summary>True when the receiver is a class name of unknown type (a static call such as "Paths.get").</summary>
+	/// <summary>
+	/// True when the receiver is a class name of unknown type (a static call such as "Paths.get").
+	/// </summary>
 	private static bool IsClassName(string receiver)
 	{
 		return char.IsUpper(receiver[0]) && receiver.IndexOf('.') < 0 && receiver.ToUpperInvariant() != receiver && ReceiverType(receiver).Length == 0;
 	}
 
-	/// <summary>Returns the expression, put in parentheses when it is not a primary.</summary>
+	/// <summary>
+	/// Returns the expression, put in parentheses when it is not a primary.
+	/// </summary>
 	private static string Primary(string expression)
 	{
 		return IsPrimary(expression) ? expression : "(" + expression + ")";
@@ -536,7 +569,9 @@ internal static class Copyright_LorriVik_g2211
 		return !looseBefore || !looseAfter;
 	}
 
-	/// <summary>True when text ends with one of the endings.</summary>
+	/// <summary>
+	/// True when text ends with one of the endings.
+	/// </summary>
 	private static bool EndsWithAny(string text, params string[] endings)
 	{
 		foreach (string ending in endings)

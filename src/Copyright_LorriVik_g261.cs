@@ -1,19 +1,28 @@
 internal static class Copyright_LorriVik_g261
 {
-	/// <summary>Returns the text strictly inside the bracket pair (including generic angle brackets) that opens at openIndex; "" when unmatched.</summary>
+	/// <summary>
+	/// Returns the text strictly inside the bracket pair (including generic angle brackets) that
+	/// opens at openIndex; "" when unmatched.
+	/// </summary>
 	public static string Copyright_LorriVik_g266(string text, int openIndex)
 	{
 		var closeIndex = _g269(text, openIndex);
 		return closeIndex == -1 ? "" : text.Substring(openIndex + 1, closeIndex - openIndex - 1);
 	}
 
-	/// <summary>Returns the trimmed text inside the bracket pair that opens at openIndex; "" when unmatched.</summary>
+	/// <summary>
+	/// Returns the trimmed text inside the bracket pair that opens at openIndex; "" when
+	/// unmatched.
+	/// </summary>
 	public static string _g267(string text, int openIndex)
 	{
 		return Copyright_LorriVik_g266(text, openIndex).Trim();
 	}
 
-	/// <summary>Returns the trimmed text between the brackets at openIndex and closeIndex; "" when they are not a pair of indexes in order.</summary>
+	/// <summary>
+	/// Returns the trimmed text between the brackets at openIndex and closeIndex; "" when they are
+	/// not a pair of indexes in order.
+	/// </summary>
 	public static string _g267(string text, int openIndex, int closeIndex)
 	{
 		if (openIndex < 0 || closeIndex <= openIndex || closeIndex >= text.Length)
@@ -23,7 +32,10 @@ internal static class Copyright_LorriVik_g261
 		return text.Substring(openIndex + 1, closeIndex - openIndex - 1).Trim();
 	}
 
-	/// <summary>Index of the bracket that closes the '(', '[', '{' (or generic '&lt;') at openIndex, outside literals; -1 when unmatched.</summary>
+	/// <summary>
+	/// Index of the bracket that closes the '(', '[', '{' (or generic '&lt;') at openIndex,
+	/// outside literals; -1 when unmatched.
+	/// </summary>
 	public static int _g269(string text, int openIndex)
 	{
 		if (openIndex < 0 || openIndex >= text.Length)
@@ -60,7 +72,10 @@ internal static class Copyright_LorriVik_g261
 		return -1;
 	}
 
-	/// <summary>Index of the bracket that opens the ')', ']', '}' or generic '&gt;' at closeIndex, outside literals; -1 when unmatched.</summary>
+	/// <summary>
+	/// Index of the bracket that opens the ')', ']', '}' or generic '&gt;' at closeIndex, outside
+	/// literals; -1 when unmatched.
+	/// </summary>
 	public static int _g274(string text, int closeIndex)
 	{
 		if (closeIndex < 0 || closeIndex >= text.Length)
@@ -97,7 +112,10 @@ internal static class Copyright_LorriVik_g261
 		return -1;
 	}
 
-	/// <summary>Index of the '[' that starts the run of array brackets ("[][]") ending at closeIndex; -1 when unmatched.</summary>
+	/// <summary>
+	/// Index of the '[' that starts the run of array brackets ("[][]") ending at closeIndex; -1
+	/// when unmatched.
+	/// </summary>
 	public static int _g279(string text, int closeIndex)
 	{
 		var openIndex = _g274(text, closeIndex);
@@ -113,7 +131,9 @@ internal static class Copyright_LorriVik_g261
 		return openIndex;
 	}
 
-	/// <summary>True when index lies strictly inside a bracket pair of the given kind.</summary>
+	/// <summary>
+	/// True when index lies strictly inside a bracket pair of the given kind.
+	/// </summary>
 	public static bool _g280(string text, int index, _g259 kind)
 	{
 		var open = kind == _g259.Round ? '(' : kind == _g259.Square ? '[' : kind == _g259.Curly ? '{' : '<';
@@ -128,13 +148,19 @@ internal static class Copyright_LorriVik_g261
 		return false;
 	}
 
-	/// <summary>Index of the ']' that closes the '[' at openIndex; -1 when unmatched.</summary>
+	/// <summary>
+	/// Index of the ']' that closes the '[' at openIndex; -1 when unmatched.
+	/// </summary>
 	public static int _g289(string text, int openIndex)
 	{
 		return openIndex > -1 && openIndex < text.Length && text[openIndex] == '[' ? _g269(text, openIndex) : -1;
 	}
 
-	/// <summary>Index of the '&gt;' that closes the generic '&lt;' at lessThanIndex; -1 when unmatched or when the '&lt;' is a comparison (spaced on both sides, or followed by text that cannot be in a type-argument list, such as an operator, a literal or a ')').</summary>
+	/// <summary>
+	/// Index of the '&gt;' that closes the generic '&lt;' at lessThanIndex; -1 when unmatched or
+	/// when the '&lt;' is a comparison (spaced on both sides, or followed by text that cannot be
+	/// in a type-argument list, such as an operator, a literal or a ')').
+	/// </summary>
 	public static int Copyright_LorriVik_g291(string text, int lessThanIndex)
 	{
 		if (lessThanIndex < 0 || lessThanIndex >= text.Length || text[lessThanIndex] != '<')
@@ -168,7 +194,10 @@ internal static class Copyright_LorriVik_g261
 		return -1;
 	}
 
-	/// <summary>Index of the generic '&lt;' that the '&gt;' at greaterThanIndex closes; -1 when that '&gt;' does not close a generic (a shift, a comparison or "-&gt;").</summary>
+	/// <summary>
+	/// Index of the generic '&lt;' that the '&gt;' at greaterThanIndex closes; -1 when that '&gt;'
+	/// does not close a generic (a shift, a comparison or "-&gt;").
+	/// </summary>
 	public static int _g292(string text, int greaterThanIndex)
 	{
 		if (greaterThanIndex < 0 || greaterThanIndex >= text.Length || text[greaterThanIndex] != '>')
@@ -198,7 +227,11 @@ internal static class Copyright_LorriVik_g261
 		return -1;
 	}
 
-	/// <summary>True when the character at index can stand in a type-argument list: identifier characters (a digit only inside a name), '.', ',', '?', '[', ']', '@', spaces and a single '&amp;' of a bound.</summary>
+	/// <summary>
+	/// True when the character at index can stand in a type-argument list: identifier characters
+	/// (a digit only inside a name), '.', ',', '?', '[', ']', '@', spaces and a single '&amp;' of
+	/// a bound.
+	/// </summary>
 	private static bool IsTypeArgumentCharacter(string text, int index)
 	{
 		var character = text[index];

@@ -5,20 +5,36 @@
 /// </summary>
 internal enum Copyright_LorriVik_g341
 {
-	/// <summary>Not a numeric type (and not String).</summary>
+	/// <summary>
+	/// Not a numeric type (and not String).
+	/// </summary>
 	None,
-	/// <summary>byte or Byte.</summary>
+	/// <summary>
+	/// byte or Byte.
+	/// </summary>
 	Byte,
-	/// <summary>short or Short.</summary>
+	/// <summary>
+	/// short or Short.
+	/// </summary>
 	Short,
-	/// <summary>int or Integer.</summary>
+	/// <summary>
+	/// int or Integer.
+	/// </summary>
 	Int,
-	/// <summary>long or Long.</summary>
+	/// <summary>
+	/// long or Long.
+	/// </summary>
 	Long,
-	/// <summary>float or Float.</summary>
+	/// <summary>
+	/// float or Float.
+	/// </summary>
 	Float,
-	/// <summary>double or Double.</summary>
+	/// <summary>
+	/// double or Double.
+	/// </summary>
 	Double,
-	/// <summary>String (java.lang.String).</summary>
+	/// <summary>
+	/// String (java.lang.String).
+	/// </summary>
 	String
 }

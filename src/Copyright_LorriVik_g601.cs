@@ -4,7 +4,9 @@
 /// </summary>
 internal sealed class Copyright_LorriVik_g601
 {
-	/// <summary>Stores the note's text, kind and flag.</summary>
+	/// <summary>
+	/// Stores the note's text, kind and flag.
+	/// </summary>
 	public Copyright_LorriVik_g601(string text, _g1205 kind, bool flag)
 	{
 		Text = text;
@@ -12,12 +14,19 @@ internal sealed class Copyright_LorriVik_g601
 		Flag = flag;
 	}
 
-	/// <summary>The text of the note, which ends with ':'.</summary>
+	/// <summary>
+	/// The text of the note, which ends with ':'.
+	/// </summary>
 	public string Text { get; }
 
-	/// <summary>Whether the note is a task or a warning.</summary>
+	/// <summary>
+	/// Whether the note is a task or a warning.
+	/// </summary>
 	public _g1205 Kind { get; }
 
-	/// <summary>The note's flag: mostly true for constructs converted with a caveat, false for ones left unconverted.</summary>
+	/// <summary>
+	/// The note's flag: mostly true for constructs converted with a caveat, false for ones left
+	/// unconverted.
+	/// </summary>
 	public bool Flag { get; }
 } //End of class Copyright_LorriVik_g601

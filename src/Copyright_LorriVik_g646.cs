@@ -7,7 +7,10 @@ using System.Collections.Generic;
 /// </summary>
 internal static class Copyright_LorriVik_g646
 {
-	/// <summary>Comments out line and, unless it ends its statement with ';', the braced body that follows it.</summary>
+	/// <summary>
+	/// Comments out line and, unless it ends its statement with ';', the braced body that follows
+	/// it.
+	/// </summary>
 	public static void _g649(ref string line, List<string> lines, int lineIndex)
 	{
 		string code = line;
@@ -19,7 +22,10 @@ internal static class Copyright_LorriVik_g646
 		}
 	}
 
-	/// <summary>Comments out the block whose '{' is the next code line after the header at lineIndex, through its '}' line.</summary>
+	/// <summary>
+	/// Comments out the block whose '{' is the next code line after the header at lineIndex,
+	/// through its '}' line.
+	/// </summary>
 	public static void _g650(List<string> lines, int lineIndex)
 	{
 		int openIndex = NextCodeLine(lines, lineIndex + 1);
@@ -51,7 +57,10 @@ internal static class Copyright_LorriVik_g646
 		return Copyright_LorriVik_g651(line, lines, lineIndex, out int _);
 	}
 
-	/// <summary>Works like the overload above and gives the index of the statement's last line, which in the first pass's line form is lineIndex.</summary>
+	/// <summary>
+	/// Works like the overload above and gives the index of the statement's last line, which in
+	/// the first pass's line form is lineIndex.
+	/// </summary>
 	public static bool Copyright_LorriVik_g651(string line, IReadOnlyList<string> lines, int lineIndex, out int endIndex)
 	{
 		endIndex = lineIndex;
@@ -146,7 +155,10 @@ internal static class Copyright_LorriVik_g646
 		}
 	}
 
-	/// <summary>Returns the index of the '}' that closes the '{' on braceLineIndex, or -1 when there is none.</summary>
+	/// <summary>
+	/// Returns the index of the '}' that closes the '{' on braceLineIndex, or -1 when there is
+	/// none.
+	/// </summary>
 	public static int GetEndOfBlock(List<string> lines, int braceLineIndex)
 	{
 		if (braceLineIndex < 0)
@@ -170,7 +182,10 @@ internal static class Copyright_LorriVik_g646
 		return -1;
 	}
 
-	/// <summary>The index of the last line of the statement at startIndex: its block's '}' for a header followed by a block, of the whole chain for an if.</summary>
+	/// <summary>
+	/// The index of the last line of the statement at startIndex: its block's '}' for a header
+	/// followed by a block, of the whole chain for an if.
+	/// </summary>
 	private static int EndOfStatement(List<string> lines, int startIndex)
 	{
 		if (_g608._g623(lines[startIndex]))
@@ -185,7 +200,10 @@ internal static class Copyright_LorriVik_g646
 		return startIndex;
 	}
 
-	/// <summary>The index of the next line at or after startIndex that holds code (not blank, not a whole-line comment), or -1.</summary>
+	/// <summary>
+	/// The index of the next line at or after startIndex that holds code (not blank, not a
+	/// whole-line comment), or -1.
+	/// </summary>
 	internal static int NextCodeLine(IReadOnlyList<string> lines, int startIndex)
 	{
 		for (int index = System.Math.Max(startIndex, 0); index < lines.Count; index++)

@@ -7,19 +7,30 @@ using System.Collections.Generic;
 /// </summary>
 internal static class Copyright_LorriVik_g786
 {
-	/// <summary>Marker inside the names of the generated classes; a class name containing it is nested.</summary>
+	/// <summary>
+	/// Marker inside the names of the generated classes; a class name containing it is nested.
+	/// </summary>
 	public const string _g789 = "_Anonymous";
 
-	/// <summary>The keywords that name a type, after which a declared name follows.</summary>
+	/// <summary>
+	/// The keywords that name a type, after which a declared name follows.
+	/// </summary>
 	private static readonly HashSet<string> PrimitiveTypes = new HashSet<string> { "void", "boolean", "byte", "char", "short", "int", "long", "float", "double" };
 
-	/// <summary>The lines of the generated classes not yet inserted by _g793.</summary>
+	/// <summary>
+	/// The lines of the generated classes not yet inserted by _g793.
+	/// </summary>
 	private static readonly List<string> pendingLines = new List<string>();
 
-	/// <summary>How many classes have been generated for each base type name, for unique names.</summary>
+	/// <summary>
+	/// How many classes have been generated for each base type name, for unique names.
+	/// </summary>
 	private static readonly Dictionary<string, int> generatedCounts = new Dictionary<string, int>();
 
-	/// <summary>Resets the anonymous-class state on leaving a class whose name lacks the marker: generated lines not yet inserted are dropped.</summary>
+	/// <summary>
+	/// Resets the anonymous-class state on leaving a class whose name lacks the marker: generated
+	/// lines not yet inserted are dropped.
+	/// </summary>
 	public static void Copyright_LorriVik_g791()
 	{
 		pendingLines.Clear();
@@ -120,7 +131,10 @@ internal static class Copyright_LorriVik_g786
 		return true;
 	}
 
-	/// <summary>The index of "new" when code ends with "new X(...)" (X possibly qualified or generic), else -1.</summary>
+	/// <summary>
+	/// The index of "new" when code ends with "new X(...)" (X possibly qualified or generic), else
+	/// -1.
+	/// </summary>
 	public static int NewIndex(string code)
 	{
 		code = code.TrimEnd();

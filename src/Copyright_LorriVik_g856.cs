@@ -12,7 +12,9 @@ internal sealed class Copyright_LorriVik_g856
 	private bool mathNeeded;
 	private bool optionalNeeded;
 
-	/// <summary>The file's imports of types of the folder: "pkg.Type", or "pkg.*" for a package.</summary>
+	/// <summary>
+	/// The file's imports of types of the folder: "pkg.Type", or "pkg.*" for a package.
+	/// </summary>
 	private readonly System.Collections.Generic.List<string> typeImports = new System.Collections.Generic.List<string>();
 
 	/// <summary>

@@ -4,10 +4,16 @@
 /// </summary>
 internal enum HelperClassKind
 {
-	/// <summary>The array helper class (contoso_arrays).</summary>
+	/// <summary>
+	/// The array helper class (contoso_arrays).
+	/// </summary>
 	ArrayHelper,
-	/// <summary>The Closeable interface (contoso_closeable).</summary>
+	/// <summary>
+	/// The Closeable interface (contoso_closeable).
+	/// </summary>
 	CloseableInterface,
-	/// <summary>The generated main() entry point.</summary>
+	/// <summary>
+	/// The generated main() entry point.
+	/// </summary>
 	MainFunction
 }

@@ -72,7 +72,9 @@ internal static class Methods
 		return returnType;
 	}
 
-	/// <summary>Returns the leading "@@" annotations of line, or "" when there are none.</summary>
+	/// <summary>
+	/// Returns the leading "@@" annotations of line, or "" when there are none.
+	/// </summary>
 	public static string GetLeadingAnnotations(string line)
 	{
 		string text = line.TrimStart();
@@ -105,7 +107,9 @@ internal static class Methods
 		return text.Substring(0, end);
 	}
 
-	/// <summary>Returns true when the header carries a leading "@@" annotation.</summary>
+	/// <summary>
+	/// Returns true when the header carries a leading "@@" annotation.
+	/// </summary>
 	public static bool HasAccessorAnnotation(string line)
 	{
 		return GetLeadingAnnotations(line).Length > 0;

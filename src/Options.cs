@@ -12,10 +12,14 @@ internal static partial class Options
 	/// </summary>
 	internal static class _g469
 	{
-		/// <summary>Text put before every converted file that has a file name; "" adds nothing.</summary>
+		/// <summary>
+		/// Text put before every converted file that has a file name; "" adds nothing.
+		/// </summary>
 		public static string _g478 { get; set; } = "";
 
-		/// <summary>Last per-line rewrite of a non-comment line in FinalPass.</summary>
+		/// <summary>
+		/// Last per-line rewrite of a non-comment line in FinalPass.
+		/// </summary>
 		public static void _g565(ref string line, List<string> lines, int lineIndex)
 		{
 			// No user rewrite is defined: the line stays as it is.
@@ -27,23 +31,34 @@ internal static partial class Options
 	/// </summary>
 	internal static class _g899
 	{
-		/// <summary>Use a Python "match" statement for a switch when the switch allows it.</summary>
+		/// <summary>
+		/// Use a Python "match" statement for a switch when the switch allows it.
+		/// </summary>
 		public static bool Copyright_LorriVik_g906 { get; set; }
 
-		/// <summary>Emit type hints.</summary>
+		/// <summary>
+		/// Emit type hints.
+		/// </summary>
 		public static bool _g908 { get; set; }
 
-		/// <summary>When on, type arguments and arrays are not wrapped in Optional[...] and a type-argument array becomes List[x].</summary>
+		/// <summary>
+		/// When on, type arguments and arrays are not wrapped in Optional[...] and a type-argument
+		/// array becomes List[x].
+		/// </summary>
 		public static bool _g910 { get; set; }
 
-		/// <summary>Post-processes a comment that has already been turned from "//" into "#".</summary>
+		/// <summary>
+		/// Post-processes a comment that has already been turned from "//" into "#".
+		/// </summary>
 		public static string _g904(string comment)
 		{
 			// Comments are kept as they are written.
 			return comment;
 		}
 
-		/// <summary>Last per-line hook for a non-comment line in FinalPass.</summary>
+		/// <summary>
+		/// Last per-line hook for a non-comment line in FinalPass.
+		/// </summary>
 		public static void _g913(ref string line)
 		{
 			// No further rewrite: the line stays as it is.
@@ -79,7 +94,10 @@ internal static partial class Options
 			return moduleName.StartsWith("java.") || moduleName.StartsWith("javax.");
 		}
 
-		/// <summary>Handles a "#" comment line in FinalPass; may write to output itself and set skipLine to drop the line.</summary>
+		/// <summary>
+		/// Handles a "#" comment line in FinalPass; may write to output itself and set skipLine to
+		/// drop the line.
+		/// </summary>
 		public static void _g1072(string commentLine, StringBuilder output, List<string> lines, int lineIndex, out bool skipLine)
 		{
 			// Comment lines are written as they are.
@@ -92,7 +110,9 @@ internal static partial class Options
 	/// </summary>
 	internal static class _g2339
 	{
-		/// <summary>Add a main() entry point for a static main(String[]) method.</summary>
+		/// <summary>
+		/// Add a main() entry point for a static main(String[]) method.
+		/// </summary>
 		public static bool Copyright_LorriVik_g2341 { get; set; }
 	} //End of class Options._g2339
 
@@ -101,19 +121,25 @@ internal static partial class Options
 	/// </summary>
 	internal static class SymbolNames
 	{
-		/// <summary>Returns the symbol-table key for a referenced type name.</summary>
+		/// <summary>
+		/// Returns the symbol-table key for a referenced type name.
+		/// </summary>
 		public static string TypeNameForSymbolTable(string name, string caseAdjustedName, bool isPartName)
 		{
 			return caseAdjustedName;
 		}
 
-		/// <summary>Returns the symbol-table key for a declared type name.</summary>
+		/// <summary>
+		/// Returns the symbol-table key for a declared type name.
+		/// </summary>
 		public static string DeclaredTypeNameForSymbolTable(string name, string caseAdjustedName, bool isNested, bool isPartName)
 		{
 			return caseAdjustedName;
 		}
 
-		/// <summary>Returns the symbol-table key for a declared member name.</summary>
+		/// <summary>
+		/// Returns the symbol-table key for a declared member name.
+		/// </summary>
 		public static string MemberNameForSymbolTable(string name, string caseAdjustedName, bool isLocal, bool isPartName)
 		{
 			return caseAdjustedName;
@@ -125,13 +151,19 @@ internal static partial class Options
 	/// </summary>
 	internal static class DOC_COMMENT_OPTIONS
 	{
-		/// <summary>Name of the tag that wraps a documentation block; "" disables it.</summary>
+		/// <summary>
+		/// Name of the tag that wraps a documentation block; "" disables it.
+		/// </summary>
 		public static string DOC_COMMENT_TAG_START { get; set; } = "";
 
-		/// <summary>Name of the tag that wraps code inside a documentation comment; "" disables it.</summary>
+		/// <summary>
+		/// Name of the tag that wraps code inside a documentation comment; "" disables it.
+		/// </summary>
 		public static string CODE_TAG_START { get; set; } = "";
 
-		/// <summary>Converts a code tag in a documentation comment line.</summary>
+		/// <summary>
+		/// Converts a code tag in a documentation comment line.
+		/// </summary>
 		public static void ConvertDocCommentCodeTag(string line, List<string> lines, int lineIndex, ref int originalLineIndex, ref bool partOfMultiLineStatement)
 		{
 			// CODE_TAG_START is empty, so there is no code tag to convert.

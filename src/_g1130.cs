@@ -3,7 +3,9 @@ using System.Text;
 
 internal static class _g1130
 {
-	/// <summary>The Java keywords and literal words.</summary>
+	/// <summary>
+	/// The Java keywords and literal words.
+	/// </summary>
 	private static readonly HashSet<string> JavaKeywords = new HashSet<string>
 	{
 		"abstract", "assert", "boolean", "break", "byte", "case", "catch", "char", "class", "const", "continue",
@@ -13,38 +15,53 @@ internal static class _g1130
 		"throw", "throws", "transient", "try", "void", "volatile", "while", "true", "false", "null"
 	};
 
-	/// <summary>The Python reserved words that a Java name may be; lambda, None, True and False are left out, as the conversion writes them.</summary>
+	/// <summary>
+	/// The Python reserved words that a Java name may be; lambda, None, True and False are left
+	/// out, as the conversion writes them.
+	/// </summary>
 	private static readonly HashSet<string> PythonOnlyKeywords = new HashSet<string>
 	{
 		"and", "as", "async", "await", "def", "del", "elif", "except", "from", "global", "in", "is", "nonlocal",
 		"not", "or", "pass", "raise", "with", "yield"
 	};
 
-	/// <summary>Always false: the language selected by AppCore._g192 is not a source of this converter.</summary>
+	/// <summary>
+	/// Always false: the language selected by AppCore._g192 is not a source of this converter.
+	/// </summary>
 	public static bool _g1147(string word)
 	{
 		return false;
 	}
 
-	/// <summary>Always false: the language selected by AppCore._g188 is not a source of this converter.</summary>
+	/// <summary>
+	/// Always false: the language selected by AppCore._g188 is not a source of this converter.
+	/// </summary>
 	public static bool _g1149(string word)
 	{
 		return false;
 	}
 
-	/// <summary>Always false: the language selected by AppCore._g194 is not a source of this converter.</summary>
+	/// <summary>
+	/// Always false: the language selected by AppCore._g194 is not a source of this converter.
+	/// </summary>
 	public static bool _g1154(string word)
 	{
 		return false;
 	}
 
-	/// <summary>True when word is a keyword (or true, false, null) of the source language, Java.</summary>
+	/// <summary>
+	/// True when word is a keyword (or true, false, null) of the source language, Java.
+	/// </summary>
 	public static bool _g1159(string word)
 	{
 		return JavaKeywords.Contains(word);
 	}
 
-	/// <summary>Fixes up keywords in a finished output line: a Java name that is a Python reserved word gets a trailing '_' where it can only be a name (directly followed by '.' or '[', or followed by ',', ')' or an assignment '='); literals are left alone.</summary>
+	/// <summary>
+	/// Fixes up keywords in a finished output line: a Java name that is a Python reserved word
+	/// gets a trailing '_' where it can only be a name (directly followed by '.' or '[', or
+	/// followed by ',', ')' or an assignment '='); literals are left alone.
+	/// </summary>
 	public static void _g1164(ref string line)
 	{
 		var inLiteral = _g1497.LiteralMask(line);
@@ -69,7 +86,9 @@ internal static class _g1130
 		line = result.ToString();
 	}
 
-	/// <summary>True when the text from afterWord shows the word before it to be a name.</summary>
+	/// <summary>
+	/// True when the text from afterWord shows the word before it to be a name.
+	/// </summary>
 	private static bool IsNameUse(string line, int afterWord)
 	{
 		if (afterWord < line.Length && (line[afterWord] == '.' || line[afterWord] == '['))
@@ -85,18 +104,28 @@ internal static class _g1130
 		return next == '=' && (equalsIndex + 1 == line.Length || line[equalsIndex + 1] != '=');
 	}
 
-	/// <summary>The object-creation keyword.</summary>
+	/// <summary>
+	/// The object-creation keyword.
+	/// </summary>
 	public const string Copyright_LorriVik_g1166 = "new";
 
-	/// <summary>The return keyword.</summary>
+	/// <summary>
+	/// The return keyword.
+	/// </summary>
 	public const string _g1167 = "return";
 
-	/// <summary>A keyword allowed to start a cast operand: "super".</summary>
+	/// <summary>
+	/// A keyword allowed to start a cast operand: "super".
+	/// </summary>
 	public const string _g1168 = "super";
 
-	/// <summary>A keyword allowed to start a cast operand: "this".</summary>
+	/// <summary>
+	/// A keyword allowed to start a cast operand: "this".
+	/// </summary>
 	public const string _g1169 = "this";
 
-	/// <summary>A keyword allowed to start a cast operand: "true".</summary>
+	/// <summary>
+	/// A keyword allowed to start a cast operand: "true".
+	/// </summary>
 	public const string _g1172 = "true";
 } //End of class _g1130

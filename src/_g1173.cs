@@ -1,6 +1,10 @@
 internal static class _g1173
 {
-	/// <summary>Returns the receiver expression before the '.' that precedes memberIndex: a dotted name with its calls and indexes ("a.get(0)") or a parenthesised expression ("(a + b)"); "" when there is none or it is a number.</summary>
+	/// <summary>
+	/// Returns the receiver expression before the '.' that precedes memberIndex: a dotted name
+	/// with its calls and indexes ("a.get(0)") or a parenthesised expression ("(a + b)"); "" when
+	/// there is none or it is a number.
+	/// </summary>
 	public static string _g1184(string line, int memberIndex)
 	{
 		var dotIndex = memberIndex - 1;

@@ -4,8 +4,12 @@
 /// </summary>
 internal enum _g1205
 {
-	/// <summary>Something the user must still convert or check by hand.</summary>
+	/// <summary>
+	/// Something the user must still convert or check by hand.
+	/// </summary>
 	Task,
-	/// <summary>A difference in behaviour the user should know about.</summary>
+	/// <summary>
+	/// A difference in behaviour the user should know about.
+	/// </summary>
 	Warning
 }

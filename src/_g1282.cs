@@ -3,16 +3,25 @@ using System.Text.RegularExpressions;
 
 internal static class _g1282
 {
-	/// <summary>A Java numeric literal: decimal, hex, octal or binary, with underscores, a fraction, an exponent and a type suffix.</summary>
+	/// <summary>
+	/// A Java numeric literal: decimal, hex, octal or binary, with underscores, a fraction, an
+	/// exponent and a type suffix.
+	/// </summary>
 	private static readonly Regex NumericLiteral = new Regex(@"^(0[xX][0-9a-fA-F_]+[lL]?|0[bB][01_]+[lL]?|(\d[\d_]*\.?[\d_]*|\.\d[\d_]*)([eE][+-]?\d[\d_]*)?[fFdDlL]?)$");
 
-	/// <summary>True when text is a numeric literal.</summary>
+	/// <summary>
+	/// True when text is a numeric literal.
+	/// </summary>
 	public static bool _g1285(string text)
 	{
 		return NumericLiteral.IsMatch(text);
 	}
 
-	/// <summary>Rewrites the Java numeric literals on line (outside string and char literals) into Python syntax: underscores and the l/L suffix go, f/F/d/D suffixes go and leave a float ("2d" gives "2.0"), octal "017" becomes "0o17".</summary>
+	/// <summary>
+	/// Rewrites the Java numeric literals on line (outside string and char literals) into Python
+	/// syntax: underscores and the l/L suffix go, f/F/d/D suffixes go and leave a float ("2d"
+	/// gives "2.0"), octal "017" becomes "0o17".
+	/// </summary>
 	public static void _g1315(ref string line)
 	{
 		var inLiteral = _g1497.LiteralMask(line);
@@ -33,13 +42,19 @@ internal static class _g1282
 		line = result.ToString();
 	}
 
-	/// <summary>Returns the value that follows value for an implicit enum constant, e.g. "5" gives "6"; a value that is not an integer gives value + " + 1".</summary>
+	/// <summary>
+	/// Returns the value that follows value for an implicit enum constant, e.g. "5" gives "6"; a
+	/// value that is not an integer gives value + " + 1".
+	/// </summary>
 	public static string Copyright_LorriVik_g1321(string value)
 	{
 		return long.TryParse(value.Trim(), out var number) ? (number + 1).ToString() : value + " + 1";
 	}
 
-	/// <summary>True when a number starts at index: a digit, or a '.' before a digit, not inside a name or after a '.'.</summary>
+	/// <summary>
+	/// True when a number starts at index: a digit, or a '.' before a digit, not inside a name or
+	/// after a '.'.
+	/// </summary>
 	private static bool IsNumberStart(string line, int index)
 	{
 		var character = line[index];
@@ -50,7 +65,9 @@ internal static class _g1282
 		return index == 0 || !_g933.Copyright_LorriVik_g936(line[index - 1]) && line[index - 1] != '.';
 	}
 
-	/// <summary>Index just past the number that starts at startIndex, an exponent's sign included.</summary>
+	/// <summary>
+	/// Index just past the number that starts at startIndex, an exponent's sign included.
+	/// </summary>
 	private static int NumberEnd(string line, int startIndex)
 	{
 		var isHex = line.Length > startIndex + 1 && line[startIndex] == '0' && (line[startIndex + 1] == 'x' || line[startIndex + 1] == 'X');
@@ -67,7 +84,10 @@ internal static class _g1282
 		return index;
 	}
 
-	/// <summary>The Python form of one Java number; anything that is not a numeric literal is returned as it is.</summary>
+	/// <summary>
+	/// The Python form of one Java number; anything that is not a numeric literal is returned as
+	/// it is.
+	/// </summary>
 	private static string ToPython(string number)
 	{
 		if (!_g1285(number))

@@ -3,61 +3,82 @@ using System.Linq;
 
 internal static class _g1473
 {
-	/// <summary>Returns text with all whitespace removed.</summary>
+	/// <summary>
+	/// Returns text with all whitespace removed.
+	/// </summary>
 	public static string _g1474(string text)
 	{
 		return new string(text.Where(character => !char.IsWhiteSpace(character)).ToArray());
 	}
 
-	/// <summary>Replaces the length characters of text starting at startIndex with replacement.</summary>
+	/// <summary>
+	/// Replaces the length characters of text starting at startIndex with replacement.
+	/// </summary>
 	public static string _g1475(string text, int startIndex, int length, string replacement)
 	{
 		return text.Substring(0, startIndex) + replacement + text.Substring(startIndex + length);
 	}
 
-	/// <summary>True when text is not empty and its first character is value.</summary>
+	/// <summary>
+	/// True when text is not empty and its first character is value.
+	/// </summary>
 	public static bool _g1477(string text, char value)
 	{
 		return text.Length > 0 && text[0] == value;
 	}
 
-	/// <summary>Ordinal StartsWith.</summary>
+	/// <summary>
+	/// Ordinal StartsWith.
+	/// </summary>
 	public static bool _g1478(string text, string value)
 	{
 		return text.StartsWith(value, StringComparison.Ordinal);
 	}
 
-	/// <summary>True when text is not empty and its last character is value.</summary>
+	/// <summary>
+	/// True when text is not empty and its last character is value.
+	/// </summary>
 	public static bool _g1480(string text, char value)
 	{
 		return text.Length > 0 && text[text.Length - 1] == value;
 	}
 
-	/// <summary>Ordinal EndsWith.</summary>
+	/// <summary>
+	/// Ordinal EndsWith.
+	/// </summary>
 	public static bool Copyright_LorriVik_g1481(string text, string value)
 	{
 		return text.EndsWith(value, StringComparison.Ordinal);
 	}
 
-	/// <summary>Ordinal IndexOf; -1 when value is absent.</summary>
+	/// <summary>
+	/// Ordinal IndexOf; -1 when value is absent.
+	/// </summary>
 	public static int _g1483(string text, string value)
 	{
 		return text.IndexOf(value, StringComparison.Ordinal);
 	}
 
-	/// <summary>Ordinal IndexOf from startIndex; -1 when value is absent or startIndex lies past the end.</summary>
+	/// <summary>
+	/// Ordinal IndexOf from startIndex; -1 when value is absent or startIndex lies past the end.
+	/// </summary>
 	public static int _g1483(string text, string value, int startIndex)
 	{
 		return startIndex > text.Length ? -1 : text.IndexOf(value, Math.Max(startIndex, 0), StringComparison.Ordinal);
 	}
 
-	/// <summary>Ordinal LastIndexOf; -1 when value is absent.</summary>
+	/// <summary>
+	/// Ordinal LastIndexOf; -1 when value is absent.
+	/// </summary>
 	public static int Copyright_LorriVik_g1486(string text, string value)
 	{
 		return text.LastIndexOf(value, StringComparison.Ordinal);
 	}
 
-	/// <summary>Ordinal LastIndexOf of a value lying wholly at or before startIndex; -1 when value is absent or startIndex is negative.</summary>
+	/// <summary>
+	/// Ordinal LastIndexOf of a value lying wholly at or before startIndex; -1 when value is
+	/// absent or startIndex is negative.
+	/// </summary>
 	public static int Copyright_LorriVik_g1486(string text, string value, int startIndex)
 	{
 		if (startIndex < 0 || text.Length == 0)

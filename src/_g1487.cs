@@ -2,7 +2,10 @@ using System.Collections.Generic;
 
 internal static class _g1487
 {
-	/// <summary>Post-processes the whole converted output of a file: a run of more than two blank lines is cut to two.</summary>
+	/// <summary>
+	/// Post-processes the whole converted output of a file: a run of more than two blank lines is
+	/// cut to two.
+	/// </summary>
 	public static void _g1493(ref string output)
 	{
 		var kept = new List<string>();

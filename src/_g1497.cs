@@ -4,10 +4,15 @@ using System.Text;
 
 internal static class _g1497
 {
-	/// <summary>The leading whitespace of the line currently being converted, set for each line by the main pass.</summary>
+	/// <summary>
+	/// The leading whitespace of the line currently being converted, set for each line by the main
+	/// pass.
+	/// </summary>
 	public static string Copyright_LorriVik_g1521 { get; set; } = "";
 
-	/// <summary>Returns the leading whitespace (indent) of line.</summary>
+	/// <summary>
+	/// Returns the leading whitespace (indent) of line.
+	/// </summary>
 	public static string _g1518(string line)
 	{
 		var length = 0;
@@ -18,13 +23,18 @@ internal static class _g1497
 		return line.Substring(0, length);
 	}
 
-	/// <summary>Splits code into lines at '\n'; callers trim any trailing '\r'.</summary>
+	/// <summary>
+	/// Splits code into lines at '\n'; callers trim any trailing '\r'.
+	/// </summary>
 	public static string[] _g1522(string code)
 	{
 		return code.Split('\n');
 	}
 
-	/// <summary>True when text at index, after skipping whitespace when skipWhiteSpace is set, begins with the word or text value (a value ending in a letter must end a word there).</summary>
+	/// <summary>
+	/// True when text at index, after skipping whitespace when skipWhiteSpace is set, begins with
+	/// the word or text value (a value ending in a letter must end a word there).
+	/// </summary>
 	public static bool _g1525(string text, int index, string value, bool skipWhiteSpace, bool caseSensitive)
 	{
 		if (index < 0)
@@ -41,13 +51,20 @@ internal static class _g1497
 		return index + value.Length <= text.Length && string.Compare(text, index, value, 0, value.Length, Comparison(caseSensitive)) == 0 && IsWholeWordAt(text, index, value, false);
 	}
 
-	/// <summary>True when the character at index (after skipping whitespace when skipWhiteSpace is set) is value.</summary>
+	/// <summary>
+	/// True when the character at index (after skipping whitespace when skipWhiteSpace is set) is
+	/// value.
+	/// </summary>
 	public static bool _g1525(string text, int index, char value, bool skipWhiteSpace)
 	{
 		return _g1525(text, index, value.ToString(), skipWhiteSpace, true);
 	}
 
-	/// <summary>True when the text ending at endIndex (after skipping whitespace backwards when skipWhiteSpace is set) ends with value (a value starting with a letter must start a word there).</summary>
+	/// <summary>
+	/// True when the text ending at endIndex (after skipping whitespace backwards when
+	/// skipWhiteSpace is set) ends with value (a value starting with a letter must start a word
+	/// there).
+	/// </summary>
 	public static bool Copyright_LorriVik_g1526(string text, int endIndex, string value, bool skipWhiteSpace, bool caseSensitive)
 	{
 		if (endIndex >= text.Length)
@@ -65,13 +82,19 @@ internal static class _g1497
 		return start >= 0 && string.Compare(text, start, value, 0, value.Length, Comparison(caseSensitive)) == 0 && IsWholeWordAt(text, start, value, true);
 	}
 
-	/// <summary>True when the character at endIndex (after skipping whitespace backwards when skipWhiteSpace is set) is value.</summary>
+	/// <summary>
+	/// True when the character at endIndex (after skipping whitespace backwards when
+	/// skipWhiteSpace is set) is value.
+	/// </summary>
 	public static bool Copyright_LorriVik_g1526(string text, int endIndex, char value, bool skipWhiteSpace)
 	{
 		return Copyright_LorriVik_g1526(text, endIndex, value.ToString(), skipWhiteSpace, true);
 	}
 
-	/// <summary>Returns the trimmed text of the statement or header that starts at lineIndex, joined with the following lines while its parentheses are still open.</summary>
+	/// <summary>
+	/// Returns the trimmed text of the statement or header that starts at lineIndex, joined with
+	/// the following lines while its parentheses are still open.
+	/// </summary>
 	public static string Copyright_LorriVik_g1536(IReadOnlyList<string> lines, int lineIndex)
 	{
 		var text = WithoutComment(lines[lineIndex]);
@@ -82,25 +105,36 @@ internal static class _g1497
 		return text;
 	}
 
-	/// <summary>Replaces every occurrence of find with replacement, leaving string and char literals alone when skipLiterals is set.</summary>
+	/// <summary>
+	/// Replaces every occurrence of find with replacement, leaving string and char literals alone
+	/// when skipLiterals is set.
+	/// </summary>
 	public static string _g1540(string text, string find, string replacement, bool skipLiterals, bool caseSensitive)
 	{
 		return Replace(text, find, replacement, skipLiterals, caseSensitive, false, false);
 	}
 
-	/// <summary>Replaces the first occurrence of find with replacement, leaving string and char literals alone when skipLiterals is set.</summary>
+	/// <summary>
+	/// Replaces the first occurrence of find with replacement, leaving string and char literals
+	/// alone when skipLiterals is set.
+	/// </summary>
 	public static string Copyright_LorriVik_g1541(string text, string find, string replacement, bool skipLiterals, bool caseSensitive)
 	{
 		return Replace(text, find, replacement, skipLiterals, caseSensitive, false, true);
 	}
 
-	/// <summary>Replaces every whole-word occurrence of find with replacement, leaving string and char literals alone when skipLiterals is set.</summary>
+	/// <summary>
+	/// Replaces every whole-word occurrence of find with replacement, leaving string and char
+	/// literals alone when skipLiterals is set.
+	/// </summary>
 	public static string _g1542(string text, string find, string replacement, bool skipLiterals, bool caseSensitive)
 	{
 		return Replace(text, find, replacement, skipLiterals, caseSensitive, true, false);
 	}
 
-	/// <summary>Splits text at separator where it lies outside brackets, generics and literals.</summary>
+	/// <summary>
+	/// Splits text at separator where it lies outside brackets, generics and literals.
+	/// </summary>
 	public static string[] _g1543(string text, char separator, bool removeEmptyEntries)
 	{
 		var inLiteral = LiteralMask(text);
@@ -144,25 +178,35 @@ internal static class _g1497
 		return parts.ToArray();
 	}
 
-	/// <summary>Index of value at or after startIndex, skipping string and char literals; -1 when absent.</summary>
+	/// <summary>
+	/// Index of value at or after startIndex, skipping string and char literals; -1 when absent.
+	/// </summary>
 	public static int Copyright_LorriVik_g1546(string text, char value, int startIndex)
 	{
 		return IndexOf(text, value.ToString(), startIndex, true, false);
 	}
 
-	/// <summary>Index of value at or after startIndex, skipping string and char literals; -1 when absent.</summary>
+	/// <summary>
+	/// Index of value at or after startIndex, skipping string and char literals; -1 when absent.
+	/// </summary>
 	public static int Copyright_LorriVik_g1546(string text, string value, int startIndex, bool caseSensitive)
 	{
 		return IndexOf(text, value, startIndex, caseSensitive, false);
 	}
 
-	/// <summary>Index of the next whole-word occurrence of word at or after startIndex, outside literals; -1 when absent.</summary>
+	/// <summary>
+	/// Index of the next whole-word occurrence of word at or after startIndex, outside literals;
+	/// -1 when absent.
+	/// </summary>
 	public static int _g1548(string text, string word, int startIndex, bool caseSensitive)
 	{
 		return IndexOf(text, word, startIndex, caseSensitive, true);
 	}
 
-	/// <summary>Normalises the spacing of line after text has been cut out of it: runs of spaces after the indent and outside literals become one, trailing whitespace goes.</summary>
+	/// <summary>
+	/// Normalises the spacing of line after text has been cut out of it: runs of spaces after the
+	/// indent and outside literals become one, trailing whitespace goes.
+	/// </summary>
 	public static void _g1549(ref string line)
 	{
 		var indent = _g1518(line);
@@ -179,7 +223,10 @@ internal static class _g1497
 		line = result.ToString().TrimEnd();
 	}
 
-	/// <summary>Index of the last whole-word occurrence of word starting at or before startIndex, outside literals; -1 when absent.</summary>
+	/// <summary>
+	/// Index of the last whole-word occurrence of word starting at or before startIndex, outside
+	/// literals; -1 when absent.
+	/// </summary>
 	public static int _g1550(string text, string word, int startIndex, bool caseSensitive)
 	{
 		var inLiteral = LiteralMask(text);
@@ -193,7 +240,9 @@ internal static class _g1497
 		return -1;
 	}
 
-	/// <summary>Returns the first non-whitespace character at or after index, or '\0' when there is none.</summary>
+	/// <summary>
+	/// Returns the first non-whitespace character at or after index, or '\0' when there is none.
+	/// </summary>
 	public static char _g1562(string text, int index)
 	{
 		for (index = Math.Max(index, 0); index < text.Length; index++)
@@ -206,7 +255,9 @@ internal static class _g1497
 		return '\0';
 	}
 
-	/// <summary>Returns the last non-whitespace character at or before index, or '\0' when there is none.</summary>
+	/// <summary>
+	/// Returns the last non-whitespace character at or before index, or '\0' when there is none.
+	/// </summary>
 	public static char _g1564(string text, int index)
 	{
 		for (index = Math.Min(index, text.Length - 1); index >= 0; index--)
@@ -219,19 +270,28 @@ internal static class _g1497
 		return '\0';
 	}
 
-	/// <summary>Cleans up the whitespace of a finished output line: trailing whitespace is removed.</summary>
+	/// <summary>
+	/// Cleans up the whitespace of a finished output line: trailing whitespace is removed.
+	/// </summary>
 	public static string Copyright_LorriVik_g1571(string line)
 	{
 		return line.TrimEnd();
 	}
 
-	/// <summary>Returns text with its first count characters removed ("" when it is no longer), used to take one indent unit off an indent.</summary>
+	/// <summary>
+	/// Returns text with its first count characters removed ("" when it is no longer), used to
+	/// take one indent unit off an indent.
+	/// </summary>
 	public static string _g1574(string text, int count)
 	{
 		return count >= text.Length ? "" : text.Substring(count);
 	}
 
-	/// <summary>Marks each character of text that belongs to a string literal (also a text block) or a char literal, quotes included. An apostrophe that does not open a well-formed char literal (as in a comment's "don't") is plain text.</summary>
+	/// <summary>
+	/// Marks each character of text that belongs to a string literal (also a text block) or a char
+	/// literal, quotes included. An apostrophe that does not open a well-formed char literal (as
+	/// in a comment's "don't") is plain text.
+	/// </summary>
 	public static bool[] LiteralMask(string text)
 	{
 		var inLiteral = new bool[text.Length];
@@ -260,7 +320,10 @@ internal static class _g1497
 		return inLiteral;
 	}
 
-	/// <summary>Index of the quote that ends the string literal (or text block) opening at startIndex; the last index when it is not closed.</summary>
+	/// <summary>
+	/// Index of the quote that ends the string literal (or text block) opening at startIndex; the
+	/// last index when it is not closed.
+	/// </summary>
 	private static int StringLiteralEnd(string text, int startIndex)
 	{
 		if (string.CompareOrdinal(text, startIndex, "\"\"\"", 0, 3) == 0)
@@ -282,7 +345,10 @@ internal static class _g1497
 		return text.Length - 1;
 	}
 
-	/// <summary>Index of the apostrophe that ends the char literal opening at startIndex ('a', '\n', '\u0041'); -1 when none does.</summary>
+	/// <summary>
+	/// Index of the apostrophe that ends the char literal opening at startIndex ('a', '\n',
+	/// '\u0041'); -1 when none does.
+	/// </summary>
 	private static int CharLiteralEnd(string text, int startIndex)
 	{
 		if (startIndex + 2 < text.Length && text[startIndex + 1] != '\\' && text[startIndex + 1] != '\'' && text[startIndex + 2] == '\'')
@@ -302,13 +368,18 @@ internal static class _g1497
 		return -1;
 	}
 
-	/// <summary>The ordinal comparison, ignoring case unless caseSensitive is set.</summary>
+	/// <summary>
+	/// The ordinal comparison, ignoring case unless caseSensitive is set.
+	/// </summary>
 	private static StringComparison Comparison(bool caseSensitive)
 	{
 		return caseSensitive ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
 	}
 
-	/// <summary>False when value, found at index, is cut out of a longer word: at its end (and, when checkStart is set, at its start) where value has a word character there.</summary>
+	/// <summary>
+	/// False when value, found at index, is cut out of a longer word: at its end (and, when
+	/// checkStart is set, at its start) where value has a word character there.
+	/// </summary>
 	private static bool IsWholeWordAt(string text, int index, string value, bool checkStart)
 	{
 		if (value.Length == 0)
@@ -323,7 +394,10 @@ internal static class _g1497
 		return after >= text.Length || !_g933.Copyright_LorriVik_g936(value[value.Length - 1]) || !_g933.Copyright_LorriVik_g936(text[after]);
 	}
 
-	/// <summary>Index of value (a whole word when wholeWord is set) at or after startIndex, outside literals; -1 when absent.</summary>
+	/// <summary>
+	/// Index of value (a whole word when wholeWord is set) at or after startIndex, outside
+	/// literals; -1 when absent.
+	/// </summary>
 	private static int IndexOf(string text, string value, int startIndex, bool caseSensitive, bool wholeWord)
 	{
 		if (value.Length == 0)
@@ -341,7 +415,10 @@ internal static class _g1497
 		return -1;
 	}
 
-	/// <summary>Replaces the occurrences of find (whole words only when wholeWord is set; only the first when firstOnly is set), left to right, leaving literals alone when skipLiterals is set.</summary>
+	/// <summary>
+	/// Replaces the occurrences of find (whole words only when wholeWord is set; only the first
+	/// when firstOnly is set), left to right, leaving literals alone when skipLiterals is set.
+	/// </summary>
 	private static string Replace(string text, string find, string replacement, bool skipLiterals, bool caseSensitive, bool wholeWord, bool firstOnly)
 	{
 		if (find.Length == 0 || text.Length < find.Length)
@@ -372,14 +449,18 @@ internal static class _g1497
 		return result.Append(text, copiedUpTo, text.Length - copiedUpTo).ToString();
 	}
 
-	/// <summary>The trimmed line without its trailing "//" comment.</summary>
+	/// <summary>
+	/// The trimmed line without its trailing "//" comment.
+	/// </summary>
 	private static string WithoutComment(string line)
 	{
 		var commentIndex = _g322.IndexOfSingleLineComment(line);
 		return (commentIndex == -1 ? line : line.Substring(0, commentIndex)).Trim();
 	}
 
-	/// <summary>The number of '(' outside literals not closed by a ')'.</summary>
+	/// <summary>
+	/// The number of '(' outside literals not closed by a ')'.
+	/// </summary>
 	private static int OpenParentheses(string text)
 	{
 		var inLiteral = LiteralMask(text);

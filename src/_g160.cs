@@ -5,18 +5,28 @@
 /// </summary>
 internal static class _g160
 {
-	/// <summary>The current line after its trailing comment has been removed.</summary>
+	/// <summary>
+	/// The current line after its trailing comment has been removed.
+	/// </summary>
 	public static string Copyright_LorriVik_g161 { get; set; } = "";
 
-	/// <summary>The current line as it was when its conversion started.</summary>
+	/// <summary>
+	/// The current line as it was when its conversion started.
+	/// </summary>
 	public static string _g162 { get; set; } = "";
 
-	/// <summary>When true, FinalPass counts lines and checks the line limit.</summary>
+	/// <summary>
+	/// When true, FinalPass counts lines and checks the line limit.
+	/// </summary>
 	public static bool _g163 => true;
 
-	/// <summary>True when converting a snippet (loose code) rather than whole files.</summary>
+	/// <summary>
+	/// True when converting a snippet (loose code) rather than whole files.
+	/// </summary>
 	public static bool _g164 { get; set; }
 
-	/// <summary>When true, the per-file progress reports are skipped.</summary>
+	/// <summary>
+	/// When true, the per-file progress reports are skipped.
+	/// </summary>
 	public static bool Copyright_LorriVik_g166 { get; set; }
 } //End of class _g160

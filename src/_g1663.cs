@@ -3,8 +3,12 @@
 /// </summary>
 internal enum _g1663
 {
-	/// <summary>Plain scan.</summary>
+	/// <summary>
+	/// Plain scan.
+	/// </summary>
 	None,
-	/// <summary>The scan also takes in unary operators.</summary>
+	/// <summary>
+	/// The scan also takes in unary operators.
+	/// </summary>
 	UnaryOps
 }

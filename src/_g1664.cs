@@ -4,12 +4,20 @@
 /// </summary>
 internal enum _g1664
 {
-	/// <summary>A plain statement line.</summary>
+	/// <summary>
+	/// A plain statement line.
+	/// </summary>
 	None,
-	/// <summary>An "if" header.</summary>
+	/// <summary>
+	/// An "if" header.
+	/// </summary>
 	IfBlock,
-	/// <summary>An "else if" header.</summary>
+	/// <summary>
+	/// An "else if" header.
+	/// </summary>
 	ElseIfBlock,
-	/// <summary>A "while" header.</summary>
+	/// <summary>
+	/// A "while" header.
+	/// </summary>
 	WhileBlock
 }

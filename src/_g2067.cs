@@ -6,13 +6,20 @@ using System.Collections.Generic;
 /// </summary>
 internal static class _g2067
 {
-	/// <summary>The type-argument text recorded for each declared type and base-type hint.</summary>
+	/// <summary>
+	/// The type-argument text recorded for each declared type and base-type hint.
+	/// </summary>
 	private static readonly Dictionary<string, string> TypeArguments = new Dictionary<string, string>();
 
-	/// <summary>The combined base-type names of the current class.</summary>
+	/// <summary>
+	/// The combined base-type names of the current class.
+	/// </summary>
 	private static readonly List<string> BaseTypeNames = new List<string>();
 
-	/// <summary>Rewrites the type-related text of a statement line: explicit type arguments of a call, as in "Collections.&lt;String&gt;emptyList()", are dropped.</summary>
+	/// <summary>
+	/// Rewrites the type-related text of a statement line: explicit type arguments of a call, as
+	/// in "Collections.&lt;String&gt;emptyList()", are dropped.
+	/// </summary>
 	public static void _g2075(ref string line, bool flag)
 	{
 		var index = -1;
@@ -26,7 +33,9 @@ internal static class _g2067
 		}
 	}
 
-	/// <summary>Records a type name with its type-argument text.</summary>
+	/// <summary>
+	/// Records a type name with its type-argument text.
+	/// </summary>
 	public static void _g2079(string typeName, string typeArgumentsText)
 	{
 		if (typeName.Length > 0)
@@ -35,14 +44,19 @@ internal static class _g2067
 		}
 	}
 
-	/// <summary>Records the combined base-type names of the current class.</summary>
+	/// <summary>
+	/// Records the combined base-type names of the current class.
+	/// </summary>
 	public static void Copyright_LorriVik_g2081(List<string> typeNames)
 	{
 		BaseTypeNames.Clear();
 		BaseTypeNames.AddRange(typeNames);
 	}
 
-	/// <summary>Adjusts the header and name of a method that is not a constructor: type parameters written between the name and its parameter list ("f&lt;T&gt;(") are dropped.</summary>
+	/// <summary>
+	/// Adjusts the header and name of a method that is not a constructor: type parameters written
+	/// between the name and its parameter list ("f&lt;T&gt;(") are dropped.
+	/// </summary>
 	public static void _g2082(ref string line, ref string methodName, int nameStartIndex)
 	{
 		var parenthesisIndex = _g1497.Copyright_LorriVik_g1546(line, '(', 0);
@@ -67,7 +81,9 @@ internal static class _g2067
 		}
 	}
 
-	/// <summary>Forgets the base types of the previous class.</summary>
+	/// <summary>
+	/// Forgets the base types of the previous class.
+	/// </summary>
 	public static void ClearClass()
 	{
 		BaseTypeNames.Clear();

@@ -3,38 +3,72 @@
 /// </summary>
 internal enum _g2167
 {
-	/// <summary>An "if" block.</summary>
+	/// <summary>
+	/// An "if" block.
+	/// </summary>
 	IfBlock,
-	/// <summary>An "else if" block (converted to "elif").</summary>
+	/// <summary>
+	/// An "else if" block (converted to "elif").
+	/// </summary>
 	ElseIfBlock,
-	/// <summary>An "else" block.</summary>
+	/// <summary>
+	/// An "else" block.
+	/// </summary>
 	ElseBlock,
-	/// <summary>A "while" loop block.</summary>
+	/// <summary>
+	/// A "while" loop block.
+	/// </summary>
 	WhileBlock,
-	/// <summary>A "for" loop block.</summary>
+	/// <summary>
+	/// A "for" loop block.
+	/// </summary>
 	ForBlock,
-	/// <summary>A "do ... while" loop block.</summary>
+	/// <summary>
+	/// A "do ... while" loop block.
+	/// </summary>
 	DoWhileBlock,
-	/// <summary>A "switch" block.</summary>
+	/// <summary>
+	/// A "switch" block.
+	/// </summary>
 	SwitchBlock,
-	/// <summary>A "synchronized" block.</summary>
+	/// <summary>
+	/// A "synchronized" block.
+	/// </summary>
 	SynchronizedBlock,
-	/// <summary>A method body.</summary>
+	/// <summary>
+	/// A method body.
+	/// </summary>
 	MethodBlock,
-	/// <summary>A class body.</summary>
+	/// <summary>
+	/// A class body.
+	/// </summary>
 	ClassBlock,
-	/// <summary>An interface body.</summary>
+	/// <summary>
+	/// An interface body.
+	/// </summary>
 	InterfaceBlock,
-	/// <summary>An enum body.</summary>
+	/// <summary>
+	/// An enum body.
+	/// </summary>
 	EnumBlock,
-	/// <summary>A "try" block.</summary>
+	/// <summary>
+	/// A "try" block.
+	/// </summary>
 	TryBlock,
-	/// <summary>A "catch" block.</summary>
+	/// <summary>
+	/// A "catch" block.
+	/// </summary>
 	CatchBlock,
-	/// <summary>A "finally" block.</summary>
+	/// <summary>
+	/// A "finally" block.
+	/// </summary>
 	FinallyBlock,
-	/// <summary>A try-with-resources block.</summary>
+	/// <summary>
+	/// A try-with-resources block.
+	/// </summary>
 	TryWithResourceManagementBlock,
-	/// <summary>A free-standing or unrecognised block.</summary>
+	/// <summary>
+	/// A free-standing or unrecognised block.
+	/// </summary>
 	UnknownBlock
 }

@@ -5,6 +5,8 @@
 /// </summary>
 internal enum _g2364
 {
-	/// <summary>No kind: the name is left as it is.</summary>
+	/// <summary>
+	/// No kind: the name is left as it is.
+	/// </summary>
 	None
 }

@@ -1,11 +1,19 @@
 internal enum _g259
 {
-	/// <summary>Parentheses: ( ).</summary>
+	/// <summary>
+	/// Parentheses: ( ).
+	/// </summary>
 	Round,
-	/// <summary>Generic angle brackets: &lt; &gt;.</summary>
+	/// <summary>
+	/// Generic angle brackets: &lt; &gt;.
+	/// </summary>
 	Angle,
-	/// <summary>Square brackets: [ ].</summary>
+	/// <summary>
+	/// Square brackets: [ ].
+	/// </summary>
 	Square,
-	/// <summary>Curly braces: { }.</summary>
+	/// <summary>
+	/// Curly braces: { }.
+	/// </summary>
 	Curly
 }

@@ -6,13 +6,19 @@ using System.Collections.Generic;
 /// </summary>
 internal static class _g305
 {
-	/// <summary>The type names referenced by the snippet.</summary>
+	/// <summary>
+	/// The type names referenced by the snippet.
+	/// </summary>
 	private static readonly HashSet<string> ReferencedTypes = new HashSet<string>();
 
-	/// <summary>The names of the methods the snippet calls without a receiver.</summary>
+	/// <summary>
+	/// The names of the methods the snippet calls without a receiver.
+	/// </summary>
 	private static readonly HashSet<string> ReferencedMethods = new HashSet<string>();
 
-	/// <summary>Records a referenced type name that is not declared in the snippet.</summary>
+	/// <summary>
+	/// Records a referenced type name that is not declared in the snippet.
+	/// </summary>
 	public static void _g308(string typeName)
 	{
 		if (typeName.Length > 0)
@@ -21,7 +27,10 @@ internal static class _g305
 		}
 	}
 
-	/// <summary>Records the names referenced on a statement or field line: the capitalised names before a '.', which are types.</summary>
+	/// <summary>
+	/// Records the names referenced on a statement or field line: the capitalised names before a
+	/// '.', which are types.
+	/// </summary>
 	public static void Copyright_LorriVik_g311(string line)
 	{
 		var index = -1;
@@ -35,7 +44,10 @@ internal static class _g305
 		}
 	}
 
-	/// <summary>Records the names referenced on a plain statement line: the methods called without a receiver.</summary>
+	/// <summary>
+	/// Records the names referenced on a plain statement line: the methods called without a
+	/// receiver.
+	/// </summary>
 	public static void _g312(string line)
 	{
 		var index = -1;

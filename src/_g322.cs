@@ -1,18 +1,29 @@
 internal static class _g322
 {
-	/// <summary>The single-line comment delimiter put back before a moved trailing comment.</summary>
+	/// <summary>
+	/// The single-line comment delimiter put back before a moved trailing comment.
+	/// </summary>
 	public const string _g323 = "//";
 
-	/// <summary>The start of a single-line comment.</summary>
+	/// <summary>
+	/// The start of a single-line comment.
+	/// </summary>
 	public const string _g324 = "//";
 
-	/// <summary>The prefix of whole-line comments that the brace walkers skip.</summary>
+	/// <summary>
+	/// The prefix of whole-line comments that the brace walkers skip.
+	/// </summary>
 	public const string _g325 = "//";
 
-	/// <summary>The start of a documentation comment line.</summary>
+	/// <summary>
+	/// The start of a documentation comment line.
+	/// </summary>
 	public const string DOC_COMMENT_DELIMITER = "///";
 
-	/// <summary>Splits a trailing "//" comment outside literals off line (line keeps the code, trailing spaces trimmed); comment receives the text after the "//", "" when there is none.</summary>
+	/// <summary>
+	/// Splits a trailing "//" comment outside literals off line (line keeps the code, trailing
+	/// spaces trimmed); comment receives the text after the "//", "" when there is none.
+	/// </summary>
 	public static void Copyright_LorriVik_g331(ref string line, out string comment)
 	{
 		var commentIndex = IndexOfSingleLineComment(line);
@@ -25,13 +36,18 @@ internal static class _g322
 		line = line.Substring(0, commentIndex).TrimEnd();
 	}
 
-	/// <summary>Comments line out, keeping its indent: indent + "//" + the rest of the line.</summary>
+	/// <summary>
+	/// Comments line out, keeping its indent: indent + "//" + the rest of the line.
+	/// </summary>
 	public static string _g333(string line)
 	{
 		return _g1497._g1518(line) + _g324 + line.TrimStart();
 	}
 
-	/// <summary>Index of the "//" that starts a single-line comment outside literals; -1 when there is none.</summary>
+	/// <summary>
+	/// Index of the "//" that starts a single-line comment outside literals; -1 when there is
+	/// none.
+	/// </summary>
 	public static int IndexOfSingleLineComment(string line)
 	{
 		var inLiteral = _g1497.LiteralMask(line);

@@ -4,10 +4,16 @@
 /// </summary>
 internal enum _g342
 {
-	/// <summary>A class declaration.</summary>
+	/// <summary>
+	/// A class declaration.
+	/// </summary>
 	ClassType,
-	/// <summary>An interface declaration.</summary>
+	/// <summary>
+	/// An interface declaration.
+	/// </summary>
 	InterfaceType,
-	/// <summary>An enum declaration.</summary>
+	/// <summary>
+	/// An enum declaration.
+	/// </summary>
 	EnumType
 }

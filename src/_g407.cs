@@ -7,7 +7,9 @@ using System.Collections.Generic;
 /// </summary>
 internal static class _g407
 {
-	/// <summary>The Python keywords that Java allows as names.</summary>
+	/// <summary>
+	/// The Python keywords that Java allows as names.
+	/// </summary>
 	private static readonly HashSet<string> Keywords = new HashSet<string>
 	{
 		"and", "as", "async", "await", "def", "del", "elif", "except", "from", "global", "in", "is", "lambda",
@@ -31,7 +33,9 @@ internal static class _g407
 		"isinstance", "enumerate", "bytes", "pow", "divmod", "callable"
 	};
 
-	/// <summary>Gives the replacement name for a declared name; false when it keeps its name.</summary>
+	/// <summary>
+	/// Gives the replacement name for a declared name; false when it keeps its name.
+	/// </summary>
 	public static bool _g448(string name, out string replacement)
 	{
 		replacement = Keywords.Contains(name) ? name + "_" : name;
@@ -94,7 +98,9 @@ internal static class _g407
 		}
 	}
 
-	/// <summary>Index of the bracket left open before index, or -1.</summary>
+	/// <summary>
+	/// Index of the bracket left open before index, or -1.
+	/// </summary>
 	private static int OpenBracket(string line, int index)
 	{
 		var depth = 0;

@@ -4,8 +4,12 @@
 /// </summary>
 internal enum _g607
 {
-	/// <summary>The block has no pending state (BlockInfo starts every block here).</summary>
+	/// <summary>
+	/// The block has no pending state (BlockInfo starts every block here).
+	/// </summary>
 	None,
-	/// <summary>The block waits for its closing brace.</summary>
+	/// <summary>
+	/// The block waits for its closing brace.
+	/// </summary>
 	WaitingForClosingBrace
 }

@@ -6,7 +6,9 @@ using System.Text;
 /// </summary>
 internal sealed class _g742
 {
-	/// <summary>Stores the file's text, encoding and paths.</summary>
+	/// <summary>
+	/// Stores the file's text, encoding and paths.
+	/// </summary>
 	public _g742(string content, Encoding encoding, string inputPath, string outputPath)
 	{
 		_g748 = content;
@@ -17,25 +19,39 @@ internal sealed class _g742
 		_g747 = inputPath;
 	}
 
-	/// <summary>The encoding the file was read with; the output is written with it.</summary>
+	/// <summary>
+	/// The encoding the file was read with; the output is written with it.
+	/// </summary>
 	public Encoding _g743 { get; }
 
-	/// <summary>The file name (without its folder) shown in the progress reports.</summary>
+	/// <summary>
+	/// The file name (without its folder) shown in the progress reports.
+	/// </summary>
 	public string _g744 { get; }
 
-	/// <summary>The full input path, given to the first pass.</summary>
+	/// <summary>
+	/// The full input path, given to the first pass.
+	/// </summary>
 	public string _g745 { get; }
 
-	/// <summary>The path the converted file is written to.</summary>
+	/// <summary>
+	/// The path the converted file is written to.
+	/// </summary>
 	public string Copyright_LorriVik_g746 { get; }
 
-	/// <summary>The full input path, given to passes two to nine as their file name.</summary>
+	/// <summary>
+	/// The full input path, given to passes two to nine as their file name.
+	/// </summary>
 	public string _g747 { get; }
 
-	/// <summary>The current text of the file.</summary>
+	/// <summary>
+	/// The current text of the file.
+	/// </summary>
 	public string _g748 { get; private set; }
 
-	/// <summary>Replaces the current text of the file.</summary>
+	/// <summary>
+	/// Replaces the current text of the file.
+	/// </summary>
 	public void _g749(string text)
 	{
 		_g748 = text;

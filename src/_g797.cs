@@ -6,10 +6,14 @@ using System.Collections.Generic;
 /// </summary>
 internal static class _g797
 {
-	/// <summary>The packages registered by the imports of the current file.</summary>
+	/// <summary>
+	/// The packages registered by the imports of the current file.
+	/// </summary>
 	private static readonly HashSet<string> Packages = new HashSet<string>();
 
-	/// <summary>The Java library packages whose types are written without their package.</summary>
+	/// <summary>
+	/// The Java library packages whose types are written without their package.
+	/// </summary>
 	private static readonly string[] LibraryPackages = { "java.lang", "java.util", "java.io" };
 
 	/// <summary>
@@ -64,7 +68,9 @@ internal static class _g797
 		return false;
 	}
 
-	/// <summary>Registers an import: a package, or the package of a type.</summary>
+	/// <summary>
+	/// Registers an import: a package, or the package of a type.
+	/// </summary>
 	public static void _g807(string importName)
 	{
 		var packageName = importName;
@@ -87,25 +93,35 @@ internal static class _g797
 		}
 	}
 
-	/// <summary>Registers a wildcard import; it never overloads a function reference.</summary>
+	/// <summary>
+	/// Registers a wildcard import; it never overloads a function reference.
+	/// </summary>
 	public static void _g807(string importName, out bool overloadFunctionReference)
 	{
 		overloadFunctionReference = false;
 		_g807(importName);
 	}
 
-	/// <summary>Handles a package statement in snippet mode: a snippet's package needs no registration, the main pass records it in the context.</summary>
+	/// <summary>
+	/// Handles a package statement in snippet mode: a snippet's package needs no registration, the
+	/// main pass records it in the context.
+	/// </summary>
 	public static void _g808()
 	{
 	}
 
-	/// <summary>Returns true when the import name is already known or is from the Java library (which Python has no module for), so its import line is dropped.</summary>
+	/// <summary>
+	/// Returns true when the import name is already known or is from the Java library (which
+	/// Python has no module for), so its import line is dropped.
+	/// </summary>
 	public static bool Copyright_LorriVik_g811(string importName)
 	{
 		return Packages.Contains(importName) || _g1473._g1478(importName, "java.") || _g1473._g1478(importName, "javax.");
 	}
 
-	/// <summary>Forgets the imports of the previous file.</summary>
+	/// <summary>
+	/// Forgets the imports of the previous file.
+	/// </summary>
 	public static void Clear()
 	{
 		Packages.Clear();

@@ -6,10 +6,14 @@ using System.Collections.Generic;
 /// </summary>
 internal sealed class _g814
 {
-	/// <summary>The library types whose statically imported members the call conversions know.</summary>
+	/// <summary>
+	/// The library types whose statically imported members the call conversions know.
+	/// </summary>
 	private static readonly HashSet<string> KnownTypes = new HashSet<string> { "java.lang.Math", "java.lang.System" };
 
-	/// <summary>The imported member names ("*" for all) by the simple name of their type.</summary>
+	/// <summary>
+	/// The imported member names ("*" for all) by the simple name of their type.
+	/// </summary>
 	private readonly Dictionary<string, HashSet<string>> importedMembers = new Dictionary<string, HashSet<string>>();
 
 	/// <summary>
@@ -36,7 +40,10 @@ internal sealed class _g814
 		return true;
 	}
 
-	/// <summary>True when memberName of the type typeName ("Math", "System") was imported statically, by name or by "*".</summary>
+	/// <summary>
+	/// True when memberName of the type typeName ("Math", "System") was imported statically, by
+	/// name or by "*".
+	/// </summary>
 	public bool _g816(string typeName, string memberName)
 	{
 		return importedMembers.TryGetValue(typeName, out var members) && (members.Contains("*") || members.Contains(memberName));

@@ -8,7 +8,9 @@ using System.Text;
 /// </summary>
 internal static class _g824
 {
-	/// <summary>Whether generated helper files are written with a byte order mark.</summary>
+	/// <summary>
+	/// Whether generated helper files are written with a byte order mark.
+	/// </summary>
 	public static bool EncodingOutputBOM { get; set; }
 
 	/// <summary>
@@ -44,7 +46,10 @@ internal static class _g824
 		}
 	}
 
-	/// <summary>Writes text to path with the given encoding (and its byte order mark, if it has one), creating missing folders.</summary>
+	/// <summary>
+	/// Writes text to path with the given encoding (and its byte order mark, if it has one),
+	/// creating missing folders.
+	/// </summary>
 	public static void _g838(string path, string text, Encoding encoding)
 	{
 		string folder = Path.GetDirectoryName(path);

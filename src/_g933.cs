@@ -1,18 +1,24 @@
 internal static class _g933
 {
-	/// <summary>True when character can start an identifier (a letter, '_' or '$').</summary>
+	/// <summary>
+	/// True when character can start an identifier (a letter, '_' or '$').
+	/// </summary>
 	public static bool _g934(char character)
 	{
 		return char.IsLetter(character) || character == '_' || character == '$';
 	}
 
-	/// <summary>True when character can be part of an identifier (a letter, a digit, '_' or '$').</summary>
+	/// <summary>
+	/// True when character can be part of an identifier (a letter, a digit, '_' or '$').
+	/// </summary>
 	public static bool Copyright_LorriVik_g936(char character)
 	{
 		return char.IsLetterOrDigit(character) || character == '_' || character == '$';
 	}
 
-	/// <summary>True when text is a valid identifier (no dots).</summary>
+	/// <summary>
+	/// True when text is a valid identifier (no dots).
+	/// </summary>
 	public static bool _g938(string text)
 	{
 		if (text.Length == 0 || !_g934(text[0]))
@@ -29,31 +35,46 @@ internal static class _g933
 		return true;
 	}
 
-	/// <summary>Returns the simple identifier ending at endIndex (-1 for the end of text), skipping trailing spaces: "a.b.C" gives "C"; "" when there is none.</summary>
+	/// <summary>
+	/// Returns the simple identifier ending at endIndex (-1 for the end of text), skipping
+	/// trailing spaces: "a.b.C" gives "C"; "" when there is none.
+	/// </summary>
 	public static string _g939(string text, int endIndex)
 	{
 		return NameBefore(text, endIndex, false);
 	}
 
-	/// <summary>Returns the dotted (qualified) name ending at endIndex (-1 for the end of text), skipping trailing spaces; "" when there is none.</summary>
+	/// <summary>
+	/// Returns the dotted (qualified) name ending at endIndex (-1 for the end of text), skipping
+	/// trailing spaces; "" when there is none.
+	/// </summary>
 	public static string _g940(string text, int endIndex)
 	{
 		return NameBefore(text, endIndex, true);
 	}
 
-	/// <summary>Returns the simple identifier starting at startIndex, skipping leading spaces; "" when there is none.</summary>
+	/// <summary>
+	/// Returns the simple identifier starting at startIndex, skipping leading spaces; "" when
+	/// there is none.
+	/// </summary>
 	public static string _g942(string text, int startIndex)
 	{
 		return NameAfter(text, startIndex, false);
 	}
 
-	/// <summary>Returns the dotted (qualified) name starting at startIndex, skipping leading spaces, without any type arguments, brackets or trailing '.': "java.util.List&lt;T&gt;" gives "java.util.List"; "" when there is none.</summary>
+	/// <summary>
+	/// Returns the dotted (qualified) name starting at startIndex, skipping leading spaces,
+	/// without any type arguments, brackets or trailing '.': "java.util.List&lt;T&gt;" gives
+	/// "java.util.List"; "" when there is none.
+	/// </summary>
 	public static string _g943(string text, int startIndex)
 	{
 		return NameAfter(text, startIndex, true);
 	}
 
-	/// <summary>Reads the identifier (with dots when qualified is set) that ends at endIndex.</summary>
+	/// <summary>
+	/// Reads the identifier (with dots when qualified is set) that ends at endIndex.
+	/// </summary>
 	private static string NameBefore(string text, int endIndex, bool qualified)
 	{
 		var end = endIndex < 0 || endIndex >= text.Length ? text.Length - 1 : endIndex;
@@ -70,7 +91,9 @@ internal static class _g933
 		return name.Length > 0 && _g934(name[0]) ? name : "";
 	}
 
-	/// <summary>Reads the identifier (with dots when qualified is set) that starts at startIndex.</summary>
+	/// <summary>
+	/// Reads the identifier (with dots when qualified is set) that starts at startIndex.
+	/// </summary>
 	private static string NameAfter(string text, int startIndex, bool qualified)
 	{
 		var start = System.Math.Max(startIndex, 0);

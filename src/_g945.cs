@@ -143,12 +143,18 @@ internal static class _g945
 		return result.ToString();
 	}
 
-	/// <summary>Per-statement hook of the main pass, run on a line before _g980._g992. The line form of the first pass needs nothing more here.</summary>
+	/// <summary>
+	/// Per-statement hook of the main pass, run on a line before _g980._g992. The line form of the
+	/// first pass needs nothing more here.
+	/// </summary>
 	public static void _g952(string line, List<string> lines, int lineIndex)
 	{
 	}
 
-	/// <summary>Returns true when the final pass must not emit line: a blank line at the start of the output or after another blank line.</summary>
+	/// <summary>
+	/// Returns true when the final pass must not emit line: a blank line at the start of the
+	/// output or after another blank line.
+	/// </summary>
 	public static bool _g959(string line, StringBuilder output)
 	{
 		if (line.Trim().Length > 0)
@@ -163,7 +169,10 @@ internal static class _g945
 		return index == -1 || output[index] == '\n';
 	}
 
-	/// <summary>Reads the code of one source line into the statement being built, writing every statement, brace and label it completes.</summary>
+	/// <summary>
+	/// Reads the code of one source line into the statement being built, writing every statement,
+	/// brace and label it completes.
+	/// </summary>
 	private static void ScanLine(string code)
 	{
 		bool[] inLiteral = _g1497.LiteralMask(code);
@@ -266,7 +275,10 @@ internal static class _g945
 		}
 	}
 
-	/// <summary>Adds a word to the statement; the first word of a statement decides what kind of statement it is.</summary>
+	/// <summary>
+	/// Adds a word to the statement; the first word of a statement decides what kind of statement
+	/// it is.
+	/// </summary>
 	private static void ReadWord(string word, int nextIndex)
 	{
 		bool isFirst = statement.Length == 0;
@@ -312,7 +324,9 @@ internal static class _g945
 		}
 	}
 
-	/// <summary>Appends text to the statement, with one space for the whitespace or line break before it.</summary>
+	/// <summary>
+	/// Appends text to the statement, with one space for the whitespace or line break before it.
+	/// </summary>
 	private static void Append(string text)
 	{
 		if (statement.Length > 0 && (spacePending || lineBreakPending))
@@ -329,7 +343,9 @@ internal static class _g945
 		statement.Append(text);
 	}
 
-	/// <summary>The indentation level of the next statement.</summary>
+	/// <summary>
+	/// The indentation level of the next statement.
+	/// </summary>
 	private static int CurrentLevel()
 	{
 		if (blocks.Count == 0)
@@ -340,13 +356,18 @@ internal static class _g945
 		return top.level + (top.isSwitch && top.caseSeen ? 2 : 1);
 	}
 
-	/// <summary>Adds an output line.</summary>
+	/// <summary>
+	/// Adds an output line.
+	/// </summary>
 	private static void Emit(int level, string text, string comment)
 	{
 		output.Add((level, text, comment, sourceLine));
 	}
 
-	/// <summary>Writes the statement built so far at level, with the comments of its earlier lines, and starts a new one.</summary>
+	/// <summary>
+	/// Writes the statement built so far at level, with the comments of its earlier lines, and
+	/// starts a new one.
+	/// </summary>
 	private static void EmitStatement(int level)
 	{
 		string text = statement.ToString().Trim();
@@ -366,7 +387,9 @@ internal static class _g945
 		ClearStatement();
 	}
 
-	/// <summary>Starts a new, empty statement.</summary>
+	/// <summary>
+	/// Starts a new, empty statement.
+	/// </summary>
 	private static void ClearStatement()
 	{
 		statement.Clear();
@@ -380,7 +403,10 @@ internal static class _g945
 		lineBreakPending = false;
 	}
 
-	/// <summary>Writes a case label or statement label; the statements after a case label go one level deeper.</summary>
+	/// <summary>
+	/// Writes a case label or statement label; the statements after a case label go one level
+	/// deeper.
+	/// </summary>
 	private static void EmitLabel()
 	{
 		int level = CurrentLevel();
@@ -397,7 +423,9 @@ internal static class _g945
 		EmitStatement(level);
 	}
 
-	/// <summary>Ends the statement at its ';' and closes the brace-less bodies it completes.</summary>
+	/// <summary>
+	/// Ends the statement at its ';' and closes the brace-less bodies it completes.
+	/// </summary>
 	private static void EndStatement(int nextIndex)
 	{
 		string keyword = statementKeyword;
@@ -545,7 +573,10 @@ internal static class _g945
 		return nextIndex;
 	}
 
-	/// <summary>The next character of code at or after index on line lineIndex or a later line, skipping whitespace and comments; '\0' at the end.</summary>
+	/// <summary>
+	/// The next character of code at or after index on line lineIndex or a later line, skipping
+	/// whitespace and comments; '\0' at the end.
+	/// </summary>
 	private static char PeekCharacter(int lineIndex, int index, out int foundLine, out int foundIndex)
 	{
 		for (foundLine = lineIndex; foundLine < codeParts.Count; foundLine++)
@@ -563,7 +594,10 @@ internal static class _g945
 		return '\0';
 	}
 
-	/// <summary>The next word of code at or after index, on this or a later line; "" when no word comes next.</summary>
+	/// <summary>
+	/// The next word of code at or after index, on this or a later line; "" when no word comes
+	/// next.
+	/// </summary>
 	private static string PeekWord(int lineIndex, int index)
 	{
 		PeekCharacter(lineIndex, index, out int foundLine, out int foundIndex);

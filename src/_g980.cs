@@ -7,13 +7,20 @@ using System.Collections.Generic;
 /// </summary>
 internal static class _g980
 {
-	/// <summary>Name of the outer-instance parameter and field added to inner-class constructors.</summary>
+	/// <summary>
+	/// Name of the outer-instance parameter and field added to inner-class constructors.
+	/// </summary>
 	public const string _g984 = "outer_instance";
 
-	/// <summary>The name of the method a static initializer block becomes.</summary>
+	/// <summary>
+	/// The name of the method a static initializer block becomes.
+	/// </summary>
 	private const string StaticInitializerName = "_static_initializer";
 
-	/// <summary>Returns the argument text of the super call that passes the outer instance on to the base type: the outer instance itself.</summary>
+	/// <summary>
+	/// Returns the argument text of the super call that passes the outer instance on to the base
+	/// type: the outer instance itself.
+	/// </summary>
 	public static string _g985(string typeName, string hintText)
 	{
 		return _g984;
@@ -148,7 +155,10 @@ internal static class _g980
 		lines.RemoveRange(lineIndex, endIndex - lineIndex + 1);
 	}
 
-	/// <summary>Rewrites the static initializer block at lineIndex into a static method, whose end calls it.</summary>
+	/// <summary>
+	/// Rewrites the static initializer block at lineIndex into a static method, whose end calls
+	/// it.
+	/// </summary>
 	public static void _g990(List<string> lines, int lineIndex)
 	{
 		var indent = _g1497._g1518(lines[lineIndex]);

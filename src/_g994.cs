@@ -4,18 +4,32 @@
 /// </summary>
 internal enum _g994
 {
-	/// <summary>No analysis pass: the main conversion pass.</summary>
+	/// <summary>
+	/// No analysis pass: the main conversion pass.
+	/// </summary>
 	None,
-	/// <summary>Second pass: types and static members.</summary>
+	/// <summary>
+	/// Second pass: types and static members.
+	/// </summary>
 	TypesAndStaticMembers,
-	/// <summary>Third pass: base classes.</summary>
+	/// <summary>
+	/// Third pass: base classes.
+	/// </summary>
 	BaseClasses,
-	/// <summary>Fourth pass: members.</summary>
+	/// <summary>
+	/// Fourth pass: members.
+	/// </summary>
 	Members,
-	/// <summary>Fifth pass: members of base interfaces.</summary>
+	/// <summary>
+	/// Fifth pass: members of base interfaces.
+	/// </summary>
 	BaseInterfaceMembers,
-	/// <summary>Sixth pass: member renames are applied (the readable ConversionPass.Body).</summary>
+	/// <summary>
+	/// Sixth pass: member renames are applied (the readable ConversionPass.Body).
+	/// </summary>
 	_g769,
-	/// <summary>Seventh pass: field initializers.</summary>
+	/// <summary>
+	/// Seventh pass: field initializers.
+	/// </summary>
 	FieldInitializers
 }

@@ -4,26 +4,48 @@
 /// </summary>
 internal enum _g995
 {
-	/// <summary>Any other line: a plain statement.</summary>
+	/// <summary>
+	/// Any other line: a plain statement.
+	/// </summary>
 	Other,
-	/// <summary>Header of a method without a body.</summary>
+	/// <summary>
+	/// Header of a method without a body.
+	/// </summary>
 	AbstractMethodHeader,
-	/// <summary>Native method declaration.</summary>
+	/// <summary>
+	/// Native method declaration.
+	/// </summary>
 	APIDeclaration,
-	/// <summary>Method or constructor header.</summary>
+	/// <summary>
+	/// Method or constructor header.
+	/// </summary>
 	MethodHeader,
-	/// <summary>Class header.</summary>
+	/// <summary>
+	/// Class header.
+	/// </summary>
 	ClassHeader,
-	/// <summary>Interface header.</summary>
+	/// <summary>
+	/// Interface header.
+	/// </summary>
 	InterfaceHeader,
-	/// <summary>Record header.</summary>
+	/// <summary>
+	/// Record header.
+	/// </summary>
 	RecordHeader,
-	/// <summary>Enum header.</summary>
+	/// <summary>
+	/// Enum header.
+	/// </summary>
 	EnumHeader,
-	/// <summary>Field declaration.</summary>
+	/// <summary>
+	/// Field declaration.
+	/// </summary>
 	FieldDeclaration,
-	/// <summary>Import statement.</summary>
+	/// <summary>
+	/// Import statement.
+	/// </summary>
 	ImportStatement,
-	/// <summary>Package statement.</summary>
+	/// <summary>
+	/// Package statement.
+	/// </summary>
 	PackageStatement
 }

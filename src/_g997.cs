@@ -6,7 +6,9 @@ using System.Collections.Generic;
 /// </summary>
 internal static class _g997
 {
-	/// <summary>Unboxing calls, searched as "." + key, and the numeric kind each one gives.</summary>
+	/// <summary>
+	/// Unboxing calls, searched as "." + key, and the numeric kind each one gives.
+	/// </summary>
 	public static readonly Dictionary<string, Copyright_LorriVik_g341> _g998 = new Dictionary<string, Copyright_LorriVik_g341>
 	{
 		{ "intValue()", Copyright_LorriVik_g341.Int },
@@ -17,20 +19,26 @@ internal static class _g997
 		{ "byteValue()", Copyright_LorriVik_g341.Byte }
 	};
 
-	/// <summary>The words that may stand before a declaration.</summary>
+	/// <summary>
+	/// The words that may stand before a declaration.
+	/// </summary>
 	private static readonly HashSet<string> Modifiers = new HashSet<string>
 	{
 		"public", "protected", "private", "static", "final", "abstract", "native", "synchronized", "transient",
 		"volatile", "strictfp", "default", "sealed", "non-sealed"
 	};
 
-	/// <summary>The Java keywords that begin statements, which are never a type.</summary>
+	/// <summary>
+	/// The Java keywords that begin statements, which are never a type.
+	/// </summary>
 	private static readonly HashSet<string> StatementWords = new HashSet<string>
 	{
 		"return", "throw", "new", "else", "case", "assert", "yield", "goto", "break", "continue", "do", "this", "super"
 	};
 
-	/// <summary>The list-like collection types, which all become a Python list.</summary>
+	/// <summary>
+	/// The list-like collection types, which all become a Python list.
+	/// </summary>
 	private static readonly HashSet<string> ListTypes = new HashSet<string>
 	{
 		"List", "ArrayList", "LinkedList", "Vector", "Stack", "AbstractList", "CopyOnWriteArrayList", "Collection"
@@ -169,7 +177,10 @@ internal static class _g997
 		return code;
 	}
 
-	/// <summary>Classifies a line that only opens or closes a block ('{', '}', else, try, finally, do, break; isIfBlockEnd is a plain continue).</summary>
+	/// <summary>
+	/// Classifies a line that only opens or closes a block ('{', '}', else, try, finally, do,
+	/// break; isIfBlockEnd is a plain continue).
+	/// </summary>
 	public static void _g1005(string line, bool inEnumBody, out bool isBlockLine, out bool isTry, out bool isFinally, out bool isElse, out bool isDo, out bool isOpeningBrace, out bool isClosingBrace, out bool isBreak, out bool isIfBlockEnd)
 	{
 		var text = line.Trim();
@@ -186,7 +197,9 @@ internal static class _g997
 		isBlockLine = isOpeningBrace || isClosingBrace || isElse || isTry || isFinally || isDo || isBreak || isIfBlockEnd;
 	}
 
-	/// <summary>Returns true when the interface method header at lineIndex has a body (a default method).</summary>
+	/// <summary>
+	/// Returns true when the interface method header at lineIndex has a body (a default method).
+	/// </summary>
 	public static bool _g1009(string line, List<string> lines, int lineIndex)
 	{
 		var nextIndex = Copyright_LorriVik_g646.NextCodeLine(lines, lineIndex + 1);
@@ -290,7 +303,9 @@ internal static class _g997
 		return _g995.Other;
 	}
 
-	/// <summary>Returns true when line is a header whose single statement body follows without braces.</summary>
+	/// <summary>
+	/// Returns true when line is a header whose single statement body follows without braces.
+	/// </summary>
 	public static bool _g1020(string line)
 	{
 		var text = line;
@@ -312,7 +327,10 @@ internal static class _g997
 		return Copyright_LorriVik_g261._g269(text, openIndex) == text.Length - 1;
 	}
 
-	/// <summary>Returns true when the '{' at lineIndex begins an initializer block that _g980._g989 or _g980._g990 must rewrite.</summary>
+	/// <summary>
+	/// Returns true when the '{' at lineIndex begins an initializer block that _g980._g989 or
+	/// _g980._g990 must rewrite.
+	/// </summary>
 	public static bool Copyright_LorriVik_g1021(List<string> lines, int lineIndex, bool inMethodOrInterfaceOrEnum)
 	{
 		if (inMethodOrInterfaceOrEnum || lines[lineIndex].Trim() != "{")
@@ -326,25 +344,33 @@ internal static class _g997
 		return previousText.Length == 0 || previousText == _g662._g580 || _g1473._g1480(previousText, ';') || _g1473._g1480(previousText, '{') || _g1473._g1480(previousText, '}');
 	}
 
-	/// <summary>Returns the class name from a class header.</summary>
+	/// <summary>
+	/// Returns the class name from a class header.
+	/// </summary>
 	public static string _g1022(string line)
 	{
 		return NameAfterWord(line, _g662._g669);
 	}
 
-	/// <summary>Returns the enum name from an enum header.</summary>
+	/// <summary>
+	/// Returns the enum name from an enum header.
+	/// </summary>
 	public static string _g1023(string line)
 	{
 		return NameAfterWord(line, "enum");
 	}
 
-	/// <summary>Returns the interface name from an interface header.</summary>
+	/// <summary>
+	/// Returns the interface name from an interface header.
+	/// </summary>
 	public static string _g1024(string line)
 	{
 		return NameAfterWord(line, "interface");
 	}
 
-	/// <summary>Returns the method name from a method header: the name before its parameter list.</summary>
+	/// <summary>
+	/// Returns the method name from a method header: the name before its parameter list.
+	/// </summary>
 	public static string _g1025(string line)
 	{
 		var parenthesisIndex = _g1497.Copyright_LorriVik_g1546(line, '(', 0);
@@ -368,7 +394,9 @@ internal static class _g997
 		return endIndex < 0 ? "" : _g933._g939(line, endIndex);
 	}
 
-	/// <summary>Returns the access-modifier word of line, or "" when it has none.</summary>
+	/// <summary>
+	/// Returns the access-modifier word of line, or "" when it has none.
+	/// </summary>
 	public static string Copyright_LorriVik_g1026(string line)
 	{
 		foreach (var word in SkipAnnotations(line.Trim()).Split(' '))
@@ -387,14 +415,19 @@ internal static class _g997
 		return "";
 	}
 
-	/// <summary>Statement test used by _g608._g617 on the previous statement of a case: true for a jump out of the case (break, continue, return, throw).</summary>
+	/// <summary>
+	/// Statement test used by _g608._g617 on the previous statement of a case: true for a jump out
+	/// of the case (break, continue, return, throw).
+	/// </summary>
 	public static bool _g1030(string line)
 	{
 		var text = line.Trim();
 		return _g1497._g1525(text, 0, _g662.Copyright_LorriVik_g666, false, true) || _g1497._g1525(text, 0, _g662.Copyright_LorriVik_g671, false, true) || _g1497._g1525(text, 0, _g662._g703, false, true) || _g1497._g1525(text, 0, _g662._g710, false, true);
 	}
 
-	/// <summary>Returns the package name from a package statement.</summary>
+	/// <summary>
+	/// Returns the package name from a package statement.
+	/// </summary>
 	public static string _g1033(string line)
 	{
 		var text = line.Trim();
@@ -451,13 +484,18 @@ internal static class _g997
 		}
 	}
 
-	/// <summary>Returns true for the line kinds that the interface-member conversion leaves alone (all but methods, fields and plain lines).</summary>
+	/// <summary>
+	/// Returns true for the line kinds that the interface-member conversion leaves alone (all but
+	/// methods, fields and plain lines).
+	/// </summary>
 	public static bool _g1042(_g995 lineKind)
 	{
 		return lineKind != _g995.MethodHeader && lineKind != _g995.FieldDeclaration && lineKind != _g995.Other;
 	}
 
-	/// <summary>Returns true when typeName is a list-like collection type.</summary>
+	/// <summary>
+	/// Returns true when typeName is a list-like collection type.
+	/// </summary>
 	public static bool _g1045(string typeName)
 	{
 		var name = typeName.Trim();
@@ -474,7 +512,10 @@ internal static class _g997
 		return ListTypes.Contains(name);
 	}
 
-	/// <summary>Reads the generic type parameters of a class or interface header and their constraints (the bound after extends, "" for none); both are null when there are none.</summary>
+	/// <summary>
+	/// Reads the generic type parameters of a class or interface header and their constraints (the
+	/// bound after extends, "" for none); both are null when there are none.
+	/// </summary>
 	public static void Copyright_LorriVik_g1046(string headerLine, out List<string> typeParameters, out List<string> constraints)
 	{
 		typeParameters = null;
@@ -602,7 +643,10 @@ internal static class _g997
 		AnalyzeField.FieldAnalyze(ref field, typeName, pass, false, lines, ref fieldIndex, null, out _, out _, out _);
 	}
 
-	/// <summary>The base types of a class (extends, then implements) or of an interface (extends), with their type arguments; extendedClass is the class's base class.</summary>
+	/// <summary>
+	/// The base types of a class (extends, then implements) or of an interface (extends), with
+	/// their type arguments; extendedClass is the class's base class.
+	/// </summary>
 	private static List<string> BaseTypeNames(string header, _g2167 kind, out string extendedClass)
 	{
 		extendedClass = "";
@@ -641,20 +685,26 @@ internal static class _g997
 		return baseTypes;
 	}
 
-	/// <summary>True for the block of a class, interface or enum body.</summary>
+	/// <summary>
+	/// True for the block of a class, interface or enum body.
+	/// </summary>
 	private static bool IsTypeBlock(_g2167 kind)
 	{
 		return kind == _g2167.ClassBlock || kind == _g2167.InterfaceBlock || kind == _g2167.EnumBlock;
 	}
 
-	/// <summary>The name that follows word in a header, without its type parameters.</summary>
+	/// <summary>
+	/// The name that follows word in a header, without its type parameters.
+	/// </summary>
 	private static string NameAfterWord(string line, string word)
 	{
 		var wordIndex = _g1497._g1548(line, word, 0, true);
 		return wordIndex == -1 ? "" : _g933._g942(line, wordIndex + word.Length);
 	}
 
-	/// <summary>Skips the annotations ("@@Name" or "@@Name(...)") that begin text.</summary>
+	/// <summary>
+	/// Skips the annotations ("@@Name" or "@@Name(...)") that begin text.
+	/// </summary>
 	private static string SkipAnnotations(string text)
 	{
 		while (_g1473._g1478(text, "@") && !_g1497._g1525(text, 0, "@interface", false, true))
@@ -681,7 +731,10 @@ internal static class _g997
 		return text;
 	}
 
-	/// <summary>Splits a declaration head into its words, keeping "Map&lt;K, V&gt;" whole, and drops the leading modifiers and annotations.</summary>
+	/// <summary>
+	/// Splits a declaration head into its words, keeping "Map&lt;K, V&gt;" whole, and drops the
+	/// leading modifiers and annotations.
+	/// </summary>
 	private static List<string> Words(string head, out bool isAbstract, out bool isNative)
 	{
 		isAbstract = false;
@@ -704,7 +757,10 @@ internal static class _g997
 		return words;
 	}
 
-	/// <summary>True when text can be a type: a (qualified) name with optional type arguments and array brackets.</summary>
+	/// <summary>
+	/// True when text can be a type: a (qualified) name with optional type arguments and array
+	/// brackets.
+	/// </summary>
 	private static bool IsTypeName(string text)
 	{
 		if (StatementWords.Contains(text))
@@ -717,7 +773,9 @@ internal static class _g997
 		return name.Length > 0 && _g933._g934(name[0]) && name.Replace(".", "").Length > 0 && _g933._g938(name.Replace(".", "_")) && (angleIndex == -1 || _g1473._g1480(text.Replace("[]", "").Replace("...", ""), '>'));
 	}
 
-	/// <summary>Index of the first assignment '=' outside literals and brackets; -1 when there is none.</summary>
+	/// <summary>
+	/// Index of the first assignment '=' outside literals and brackets; -1 when there is none.
+	/// </summary>
 	private static int AssignmentIndex(string text)
 	{
 		var inLiteral = _g1497.LiteralMask(text);
@@ -748,7 +806,10 @@ internal static class _g997
 	}
 
 
-	/// <summary>The code of the last code line at or before start, without its trailing comment; "" when there is none.</summary>
+	/// <summary>
+	/// The code of the last code line at or before start, without its trailing comment; "" when
+	/// there is none.
+	/// </summary>
 	private static string PreviousCodeLineText(List<string> lines, int start)
 	{
 		for (var index = start; index >= 0; index--)
@@ -765,13 +826,19 @@ internal static class _g997
 		return "";
 	}
 
-	/// <summary>True for a line that closes a block: "}", "};", "}," (an enum constant's body) or the "} while (...);" of a do-while.</summary>
+	/// <summary>
+	/// True for a line that closes a block: "}", "};", "}," (an enum constant's body) or the "}
+	/// while (...);" of a do-while.
+	/// </summary>
 	private static bool IsClosingLine(string text)
 	{
 		return text == "}" || text == "};" || text == "}," || _g1473._g1478(text, "}") && _g608._g625(text, out _, out _);
 	}
 
-	/// <summary>Index of the line that closes the block opened by the '{' line at openIndex; -1 when it is not closed.</summary>
+	/// <summary>
+	/// Index of the line that closes the block opened by the '{' line at openIndex; -1 when it is
+	/// not closed.
+	/// </summary>
 	internal static int FindBlockEnd(List<string> lines, int openIndex)
 	{
 		var depth = 0;

@@ -8,13 +8,17 @@ using Xunit;
 /// </summary>
 internal static class Conversion
 {
-	/// <summary>Reports progress at once, on the converting thread.</summary>
+	/// <summary>
+	/// Reports progress at once, on the converting thread.
+	/// </summary>
 	private sealed class Callback<T>(Action<T> action) : IProgress<T>
 	{
 		public void Report(T value) => action(value);
 	}
 
-	/// <summary>UTF-8 without a byte order mark.</summary>
+	/// <summary>
+	/// UTF-8 without a byte order mark.
+	/// </summary>
 	internal static readonly Encoding Utf8 = new UTF8Encoding(false);
 
 	/// <summary>
@@ -41,19 +45,26 @@ internal static class Conversion
 		return targetFolder;
 	}
 
-	/// <summary>Converts UTF-8 sources (path under the source folder, text) and returns the target folder.</summary>
+	/// <summary>
+	/// Converts UTF-8 sources (path under the source folder, text) and returns the target folder.
+	/// </summary>
 	internal static string Convert(params (string Path, string Text)[] sources)
 	{
 		return Convert(null, sources.Select(source => (source.Path, source.Text, Utf8)).ToArray());
 	}
 
-	/// <summary>Converts one Java class (file name = class name), runs its main and returns what it printed.</summary>
+	/// <summary>
+	/// Converts one Java class (file name = class name), runs its main and returns what it
+	/// printed.
+	/// </summary>
 	internal static string Run(string className, string java)
 	{
 		return RunMain(Convert((className + ".java", java)), className);
 	}
 
-	/// <summary>Runs main of the class named like its module ("a.b.Main": Main) in folder under python3.</summary>
+	/// <summary>
+	/// Runs main of the class named like its module ("a.b.Main": Main) in folder under python3.
+	/// </summary>
 	internal static string RunMain(string folder, string module)
 	{
 		string className = module.Substring(module.LastIndexOf('.') + 1);
@@ -84,7 +95,9 @@ internal static class Conversion
 		return output.Result.Replace("\r\n", "\n");
 	}
 
-	/// <summary>The values as printed lines, each ended by "\n".</summary>
+	/// <summary>
+	/// The values as printed lines, each ended by "\n".
+	/// </summary>
 	internal static string Lines(params object[] values)
 	{
 		return string.Concat(values.Select(value => value + "\n"));

@@ -7,7 +7,9 @@ using Xunit;
 /// </summary>
 public class FirstPassTests
 {
-	/// <summary>Runs the first pass on the Java lines and returns its lines.</summary>
+	/// <summary>
+	/// Runs the first pass on the Java lines and returns its lines.
+	/// </summary>
 	private static string[] FirstPass(params string[] java)
 	{
 		return _g945.Copyright_LorriVik_g951(string.Join("\n", java), out int _, false, false, "A.java", false).Split("\r\n");

@@ -7,7 +7,9 @@ using Xunit;
 /// </summary>
 public class LibraryCallTests
 {
-	/// <summary>Runs a statement through the library-call steps in the main pass's order.</summary>
+	/// <summary>
+	/// Runs a statement through the library-call steps in the main pass's order.
+	/// </summary>
 	private static string Convert(string line, _g814 javaImports = null, Copyright_LorriVik_g856 pythonImports = null)
 	{
 		javaImports ??= new _g814();
@@ -26,7 +28,9 @@ public class LibraryCallTests
 		return line;
 	}
 
-	/// <summary>The notes a conversion of line leaves, as the main pass writes them.</summary>
+	/// <summary>
+	/// The notes a conversion of line leaves, as the main pass writes them.
+	/// </summary>
 	private static string Notes(string line)
 	{
 		Copyright_LorriVik_g1206._g1220();
