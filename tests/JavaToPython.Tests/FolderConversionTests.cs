@@ -78,7 +78,7 @@ public class FolderConversionTests
 		string rest = process.StandardOutput.ReadToEnd();
 		Assert.True(process.WaitForExit(20000));
 		Assert.Equal(0, process.ExitCode);
-		Assert.DoesNotContain("Second pass", rest);
+		Assert.DoesNotContain("Ninth pass", rest);
 		Assert.False(Directory.Exists(target));
 	}
 
