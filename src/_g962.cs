@@ -85,9 +85,18 @@ internal static class _g962
 			}
 
 			string receiver = _g1173._g1184(line, dotIndex + 1);
-			if (TypeOf(receiver, out string typeName, out string _, out string arraySuffix) && arraySuffix.Length == 0 && (FunctionalInterfaces.TryGetValue(SimpleName(typeName), out string functionMethod) && functionMethod == method || IsProgramFunctionalInterface(typeName, method)))
+			if (!TypeOf(receiver, out string typeName, out string _, out string arraySuffix) || arraySuffix.Length > 0)
 			{
-				line = IsProgramFunctionalInterface(typeName, method) ? line.Substring(0, dotIndex - receiver.Length) + "getattr(" + receiver + ", \"" + method + "\", " + receiver + ")" + line.Substring(dotIndex + 1 + method.Length) : line.Remove(dotIndex, 1 + method.Length);
+				continue;
+			}
+
+			if (IsProgramFunctionalInterface(typeName, method))
+			{
+				line = line.Substring(0, dotIndex - receiver.Length) + "getattr(" + receiver + ", \"" + method + "\", " + receiver + ")" + line.Substring(dotIndex + 1 + method.Length);
+			}
+			else if (FunctionalInterfaces.TryGetValue(SimpleName(typeName), out string functionMethod) && functionMethod == method)
+			{
+				line = line.Remove(dotIndex, 1 + method.Length);
 			}
 		}
 	}
