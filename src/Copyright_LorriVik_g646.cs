@@ -157,15 +157,15 @@ internal static class Copyright_LorriVik_g646
 
 	/// <summary>
 	/// Returns the index of the '}' that closes the '{' on braceLineIndex, or -1 when there is
-	/// none.
+	/// none; with depth blocks open before braceLineIndex, of the '}' that closes the outermost.
 	/// </summary>
-	public static int GetEndOfBlock(List<string> lines, int braceLineIndex)
+	public static int GetEndOfBlock(List<string> lines, int braceLineIndex, int depth = 0)
 	{
 		if (braceLineIndex < 0)
 		{
 			return -1;
 		}
-		_g253 braceCounter = new _g253();
+		_g253 braceCounter = new _g253(depth);
 		for (int index = braceLineIndex; index < lines.Count; index++)
 		{
 			string code = lines[index].Trim();

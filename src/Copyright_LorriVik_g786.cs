@@ -127,6 +127,18 @@ internal static class Copyright_LorriVik_g786
 		}
 		pendingLines.Add(classIndent + "}");
 		lines.RemoveRange(outerStartIndex, closeIndex - outerStartIndex + 1);
+		if (!inMethod && _g1497._g1548(beforeText, _g662._g580, 0, true) > -1)
+		{
+			// A static field is set in the class body, which names only the classes above it: the
+			// line is written again after the generated class, with the field's source text.
+			string field = lines[lineIndex];
+			_g322.Copyright_LorriVik_g331(ref field, out string _);
+			int index = lineIndex;
+			_g793(lines, ref index);
+			lines.Insert(index + 1, field.Substring(0, NewIndex(field)) + "new " + className + "()" + afterText);
+			line = "";
+			return true;
+		}
 		line = beforeText + "new " + _g2347._g2348._g1407() + "." + className + "()" + afterText;
 		return true;
 	}
@@ -229,6 +241,10 @@ internal static class Copyright_LorriVik_g786
 			_g322.Copyright_LorriVik_g331(ref code, out string _);
 			bool[] inLiteral = _g1497.LiteralMask(code);
 			char previous = ' ';
+			// A line that declares a name outside brackets declares each name after a ',' there
+			// too ("int n = 10, m").
+			int depth = 0;
+			bool declaresNames = false;
 			for (int index = 0; index < code.Length; index++)
 			{
 				if (inLiteral[index])
@@ -240,7 +256,8 @@ internal static class Copyright_LorriVik_g786
 					string word = _g933._g942(code, index);
 					string previousWord = previous == 'a' ? words[words.Count - 1].word : "";
 					bool afterType = previousWord.Length > 0 && (!_g1130._g1159(previousWord) || PrimitiveTypes.Contains(previousWord)) || previous == ']' || previous == 'g';
-					if (afterType || _g1497._g1525(code, index + word.Length, "->", true, true))
+					declaresNames |= afterType && depth == 0;
+					if (afterType || previous == ',' && depth == 0 && declaresNames || _g1497._g1525(code, index + word.Length, "->", true, true))
 					{
 						declared.Add(word);
 					}
@@ -254,6 +271,7 @@ internal static class Copyright_LorriVik_g786
 				}
 				else if (!char.IsWhiteSpace(code[index]))
 				{
+					depth += "([{".IndexOf(code[index]) > -1 ? 1 : ")]}".IndexOf(code[index]) > -1 ? -1 : 0;
 					previous = code[index];
 				}
 			}

@@ -62,6 +62,15 @@ internal static class ForceDeclarationListHelper
             ListInstanceFields[classContext].Add(declaration.Trim());
     }
 
+    /// <summary>
+    /// Queues the lines of a block that follows a queued statement, duplicates included.
+    /// </summary>
+    public static void AddBlockToInstanceFieldList(List<string> blockLines)
+    {
+        foreach (string blockLine in blockLines)
+            ListInstanceFields[ClassKey].Add(blockLine.Trim());
+    }
+
     public static bool ClassHasInstanceFields => _g2347._g2348._g1407().Length > 0 && ListInstanceFields.ContainsKey(ClassKey);
 
     /// <summary>

@@ -6,7 +6,8 @@ internal sealed class _g2244
     private bool inConstructor;
     private bool inEnumBody;
     private bool hasStaticInitializer;
-    private string staticInitializerTypeName = "";
+    // The nesting paths ("Outer.Inner") of the types whose static initializers are to be called.
+    private System.Collections.Generic.List<string> staticInitializerTypeNames = new System.Collections.Generic.List<string>();
 
     private System.Collections.Generic.Dictionary<string, string> importedTypes = new System.Collections.Generic.Dictionary<string, string>();
     private System.Collections.Generic.Dictionary<string, string> importedMembers = new System.Collections.Generic.Dictionary<string, string>();
@@ -373,6 +374,9 @@ internal sealed class _g2244
                                                             // __init__); its trailing comment stays where it stood.
                                                             if (commentStatement.Length > 0)
                                                                 output.Append("\r\n" + _g1497._g1518(line) + _g322._g324 + commentStatement);
+                                                            // An anonymous class that sets it is converted in __init__, so
+                                                            // the one made from this line is dropped.
+                                                            Copyright_LorriVik_g786.Copyright_LorriVik_g791();
                                                             return;
                                                         }
                                                         if (Options._g899._g908)
@@ -849,6 +853,9 @@ internal sealed class _g2244
     /// </summary>
     private void EndMethod(string line, System.Collections.Generic.List<string> lines, ref int originalIndex, System.Text.StringBuilder output)
     {
+        // The anonymous classes of the methods that set the instance fields, written ahead of the
+        // class body, go at the end of the class, where the types they extend stand above them.
+        bool setsInstanceFields = inConstructor || _g2347._g2348.MethodName == _g2083._g2099;
         _g2347._g2348._g1384();
 
         this._g2255 = false;
@@ -861,7 +868,13 @@ internal sealed class _g2244
 
         _g294.Copyright_LorriVik_g301();
 
-        Copyright_LorriVik_g786._g793(lines, ref originalIndex);
+        if (setsInstanceFields)
+        {
+            int index = Copyright_LorriVik_g646.GetEndOfBlock(lines, originalIndex + 1, 1) - 1;
+            Copyright_LorriVik_g786._g793(lines, ref index);
+        }
+        else
+            Copyright_LorriVik_g786._g793(lines, ref originalIndex);
     }
 
     private void ConvertMethodHeader(ref string line, System.Collections.Generic.List<string> lines, int lineIndex, System.Text.StringBuilder output)
@@ -893,7 +906,7 @@ internal sealed class _g2244
         if (methodName == "_static_initializer")
         {
             hasStaticInitializer = true;
-            staticInitializerTypeName = _g2347._g2348._g1407();
+            staticInitializerTypeNames.Add(_g2347._g2348._g1398);
         }
 
         if (wrappedNullableType != null)
@@ -1477,11 +1490,13 @@ internal sealed class _g2244
                 {
                     _g294.Copyright_LorriVik_g296();
 
-                    // The static initializer uses the class by name, so it is called once the
-                    // class body has ended, at the class header's indent.
-                    if (hasStaticInitializer && staticInitializerTypeName == _g2347._g2348._g1407())
+                    // A static initializer uses its class by name, so it is called once the
+                    // top-level class has ended, at that class header's indent.
+                    if (hasStaticInitializer && _g2347._g2348._g1399 == 1)
                     {
-                        output.Append("\r\n\r\n" + _g1497._g1574(_g1497._g1518(line), _g2083._g2094.Length) + staticInitializerTypeName + "._static_initializer()");
+                        foreach (string typeName in staticInitializerTypeNames)
+                            output.Append("\r\n\r\n" + _g1497._g1574(_g1497._g1518(line), _g2083._g2094.Length) + typeName + "._static_initializer()");
+                        staticInitializerTypeNames.Clear();
                         hasStaticInitializer = false;
                     }
 

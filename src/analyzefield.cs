@@ -110,16 +110,22 @@ internal static class AnalyzeField
             }
             else if (pass == _g994.FieldInitializers)
             {
+                // An anonymous class's body follows its initializer, which then has no ';', into
+                // __init__, where the class is converted.
+                bool isAnonymous = Copyright_LorriVik_g786._g792(lines[lineIndex], lines, lineIndex, out string _, out string _, out int bodyIndex, out int endIndex, out int _);
+                string end = isAnonymous ? "" : ";";
                 if (typeHint.Length > 0)
                 {
                     // The type hint travels in a trailing comment, so whatever emits constructor
                     // lines must take it apart again.
-                    ForceDeclarationListHelper.AddToInstanceFieldList("this." + declarationInitializerNames[0] + " = " + initValue + "; //Zentrix type hint: " + typeHint);
+                    ForceDeclarationListHelper.AddToInstanceFieldList("this." + declarationInitializerNames[0] + " = " + initValue + end + " //Zentrix type hint: " + typeHint);
                 }
                 else
                 {
-                    ForceDeclarationListHelper.AddToInstanceFieldList("this." + declarationInitializerNames[0] + " = " + initValue + ";");
+                    ForceDeclarationListHelper.AddToInstanceFieldList("this." + declarationInitializerNames[0] + " = " + initValue + end);
                 }
+                if (isAnonymous)
+                    ForceDeclarationListHelper.AddBlockToInstanceFieldList(lines.GetRange(bodyIndex, endIndex - bodyIndex + 1));
             }
 
             if (pass == _g994.Members)

@@ -195,8 +195,20 @@ public class FirstPassTests
 	public void AnonymousClassKeepsItsOwnField()
 	{
 		string java = "public class Anon {\n    interface Counter { int next(); String label(); }\n    public static void main(String[] args) {\n"
-			+ "        Counter c = new Counter() {\n            private int calls = 0;\n            public int next() { calls++; return calls; }\n"
+			+ "        Counter c = new Counter() {\n            private int calls = 0, step = 1;\n            public int next() { calls += step; return calls; }\n"
 			+ "            public String label() { return \"c\" + calls; }\n        };\n        c.next();\n        System.out.println(c.next() + \" \" + c.label());\n    }\n}\n";
 		Assert.Equal("2 c2\n", Conversion.Run("Anon", java));
+	}
+
+	[Fact]
+	public void ClassBodyCodeRunsOnceTheNamesItUsesExist()
+	{
+		string java = "import java.util.*;\npublic class Order {\n    interface Namer { String name(int n); }\n"
+			+ "    static Namer NAMER = new Namer() {\n        public String name(int n) { return \"n\" + n; }\n    };\n"
+			+ "    private Namer own = new Namer() {\n        public String name(int n) { return \"own\" + n; }\n    };\n"
+			+ "    static class Registry {\n        static List<String> names = new ArrayList<>();\n        static { names.add(\"first\"); }\n    }\n"
+			+ "    public static void main(String[] args) {\n"
+			+ "        System.out.println(NAMER.name(3) + \" \" + new Order().own.name(4) + \" \" + Registry.names.get(0));\n    }\n}\n";
+		Assert.Equal("n3 own4 first\n", Conversion.Run("Order", java));
 	}
 }
