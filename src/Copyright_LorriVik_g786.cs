@@ -3,7 +3,8 @@ using System.Collections.Generic;
 // ReSharper disable once CheckNamespace
 /// <summary>
 /// Converts anonymous inner classes ("new X() { ... }") into generated static nested classes of
-/// the class being converted, written after the field or method that uses them.
+/// the class being converted, written after the method that uses them, before a static field
+/// they set, at the end of the class for an instance field.
 /// </summary>
 internal static class Copyright_LorriVik_g786
 {
@@ -84,7 +85,8 @@ internal static class Copyright_LorriVik_g786
 	/// <summary>
 	/// Converts the anonymous inner class found by _g792: its body becomes a generated static
 	/// nested class (written later by _g793), the body lines leave lines, and line creates an
-	/// instance of the generated class. Returns false, changing nothing, when the class passes
+	/// instance of the generated class; for a static field line is emptied, and the class and then
+	/// the field are inserted after it. Returns false, changing nothing, when the class passes
 	/// constructor arguments or its body uses a name it does not declare (a local, field or method
 	/// of the enclosing code), which a nested class could not reach. The other parameters are not
 	/// needed for this.
