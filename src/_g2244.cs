@@ -856,6 +856,7 @@ internal sealed class _g2244
         // The anonymous classes of the methods that set the instance fields, written ahead of the
         // class body, go at the end of the class, where the types they extend stand above them.
         bool setsInstanceFields = inConstructor || _g2347._g2348.MethodName == _g2083._g2099;
+        int classEnd = setsInstanceFields ? Copyright_LorriVik_g646.GetEndOfBlock(lines, originalIndex + 1, 1) : -1;
         _g2347._g2348._g1384();
 
         this._g2255 = false;
@@ -868,9 +869,9 @@ internal sealed class _g2244
 
         _g294.Copyright_LorriVik_g301();
 
-        if (setsInstanceFields)
+        if (classEnd > -1)
         {
-            int index = Copyright_LorriVik_g646.GetEndOfBlock(lines, originalIndex + 1, 1) - 1;
+            int index = classEnd - 1;
             Copyright_LorriVik_g786._g793(lines, ref index);
         }
         else
