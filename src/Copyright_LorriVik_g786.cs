@@ -73,6 +73,10 @@ internal static class Copyright_LorriVik_g786
 	/// </summary>
 	public static void _g793(List<string> lines, ref int index)
 	{
+		if (pendingLines.Count == 0)
+		{
+			return;
+		}
 		for (_g994 pass = _g994.TypesAndStaticMembers; pass <= _g994.FieldInitializers; pass++)
 		{
 			_g997._g1002(string.Join("\n", pendingLines), pass, true, "", "");

@@ -5,7 +5,6 @@ internal sealed class _g2244
     private int doLoopDepth;
     private bool inConstructor;
     private bool inEnumBody;
-    private bool hasStaticInitializer;
     // The nesting paths ("Outer.Inner") of the types whose static initializers are to be called.
     private System.Collections.Generic.List<string> staticInitializerTypeNames = new System.Collections.Generic.List<string>();
 
@@ -906,7 +905,6 @@ internal sealed class _g2244
 
         if (methodName == "_static_initializer")
         {
-            hasStaticInitializer = true;
             staticInitializerTypeNames.Add(_g2347._g2348._g1398);
         }
 
@@ -1493,12 +1491,11 @@ internal sealed class _g2244
 
                     // A static initializer uses its class by name, so it is called once the
                     // top-level class has ended, at that class header's indent.
-                    if (hasStaticInitializer && _g2347._g2348._g1399 == 1)
+                    if (staticInitializerTypeNames.Count > 0 && _g2347._g2348._g1399 == 1)
                     {
                         foreach (string typeName in staticInitializerTypeNames)
                             output.Append("\r\n\r\n" + _g1497._g1574(_g1497._g1518(line), _g2083._g2094.Length) + typeName + "._static_initializer()");
                         staticInitializerTypeNames.Clear();
-                        hasStaticInitializer = false;
                     }
 
                     if (_g1473._g1483(_g2347._g2348._g1407(), Copyright_LorriVik_g786._g789) == -1)
