@@ -91,9 +91,9 @@ internal static class Copyright_LorriVik_g786
 	/// nested class (written later by _g793), the body lines leave lines, and line creates an
 	/// instance of the generated class; for a static field line is emptied, and the class and then
 	/// the field are inserted after it. Returns false, changing nothing, when the class passes
-	/// constructor arguments or its body uses a name it does not declare (a local, field or method
-	/// of the enclosing code), which a nested class could not reach. The other parameters are not
-	/// needed for this.
+	/// constructor arguments or its body uses a name it does not declare (a local, or an instance
+	/// field or method of the enclosing code), which a nested class could not reach. The other
+	/// parameters are not needed for this.
 	/// </summary>
 	public static bool _g794(ref string line, bool inMethod, bool isStaticMethod, Dictionary<string, string> importedTypes, Dictionary<string, string> importedMembers, string beforeText, string afterText, List<string> lines, int lineIndex, int outerStartIndex)
 	{
@@ -232,14 +232,16 @@ internal static class Copyright_LorriVik_g786
 	}
 
 	/// <summary>
-	/// True when every lower-case name the body uses, other than after '.', is a keyword or is
-	/// declared in the body (it follows a type, as in "int x", "List&lt;T&gt; x", "int[] x" or
-	/// "void run", or is a lambda parameter "x -&gt;"), and the body does not use "Outer.this".
+	/// True when every lower-case name the body uses, other than after '.', is a keyword, a static
+	/// field or method of the enclosing types that no local hides, or is declared in the body (it
+	/// follows a type, as in "int x", "List&lt;T&gt; x", "int[] x" or "void run", or is a lambda
+	/// parameter "x -&gt;"), and the body does not use "Outer.this".
 	/// </summary>
 	private static bool IsSelfContained(List<string> body)
 	{
-		// Each name with the character before it ('a' after a name, 'g' after a generic's '>').
-		List<(string word, char previous)> words = new List<(string, char)>();
+		// Each name with the character before it ('a' after a name, 'g' after a generic's '>') and
+		// whether it is called.
+		List<(string word, char previous, bool isCall)> words = new List<(string, char, bool)>();
 		HashSet<string> declared = new HashSet<string>();
 		foreach (string bodyLine in body)
 		{
@@ -267,7 +269,7 @@ internal static class Copyright_LorriVik_g786
 					{
 						declared.Add(word);
 					}
-					words.Add((word, previous));
+					words.Add((word, previous, _g1497._g1525(code, index + word.Length, '(', true)));
 					index += word.Length - 1;
 					previous = 'a';
 				}
@@ -282,17 +284,28 @@ internal static class Copyright_LorriVik_g786
 				}
 			}
 		}
-		foreach (var (word, previous) in words)
+		foreach (var (word, previous, isCall) in words)
 		{
 			if (word == "this" && previous == '.')
 			{
 				return false;
 			}
-			if (previous != '.' && char.IsLower(word[0]) && !_g1130._g1159(word) && !declared.Contains(word))
+			if (previous != '.' && char.IsLower(word[0]) && !_g1130._g1159(word) && !declared.Contains(word) && !IsStaticMember(word, isCall))
 			{
 				return false;
 			}
 		}
 		return true;
+	}
+
+	/// <summary>
+	/// True when name is a static field, or a static method when isCall, of the type being
+	/// converted or of a type around it, and no local or parameter of that name hides it.
+	/// </summary>
+	private static bool IsStaticMember(string name, bool isCall)
+	{
+		DeclarationSymbolTable symbols = DeclarationSymbolTable.Instance;
+		// A static member is qualified with the path of the type that declares it.
+		return (isCall || symbols.FindVariable(name) == null) && symbols.MemberQualifier(name, isCall, out _g2407 owner) is string qualifier && qualifier == owner.Path;
 	}
 } //End of class Copyright_LorriVik_g786

@@ -192,12 +192,13 @@ public class FirstPassTests
 	}
 
 	[Fact]
-	public void AnonymousClassKeepsItsOwnField()
+	public void AnonymousClassKeepsItsOwnFieldAndReachesStaticMembers()
 	{
-		string java = "public class Anon {\n    interface Counter { int next(); String label(); }\n    public static void main(String[] args) {\n"
-			+ "        Counter c = new Counter() {\n            private int calls = 0, step = 1;\n            public int next() { calls += step; return calls; }\n"
-			+ "            public String label() { return \"c\" + calls; }\n        };\n        c.next();\n        System.out.println(c.next() + \" \" + c.label());\n    }\n}\n";
-		Assert.Equal("2 c2\n", Conversion.Run("Anon", java));
+		string java = "public class Anon {\n    interface Counter { int next(); String label(); }\n    static int total = 0;\n    static int twice(int n) { return 2 * n; }\n"
+			+ "    public static void main(String[] args) {\n"
+			+ "        Counter c = new Counter() {\n            private int calls = 0, step = 1;\n            public int next() { calls += step; total++; return calls; }\n"
+			+ "            public String label() { return \"c\" + twice(calls); }\n        };\n        c.next();\n        System.out.println(c.next() + \" \" + c.label() + \" \" + total);\n    }\n}\n";
+		Assert.Equal("2 c4 2\n", Conversion.Run("Anon", java));
 	}
 
 	[Fact]
