@@ -170,9 +170,9 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
         if (line.Length > 0)
             ParseParameters(line, name, typeName, out minParams, out maxParams, out hasVariableParameters, out parameters);
 
-        // Members without the "public" word are treated as private unless local or interface
-        // members, whose access is implied. Protected is only checked when not already private.
-        bool privateAccessModifier = !isLocal && !isInterfaceMember && _g1497._g1548(line, _g662._g700, 0, true) == -1;
+        // Members without the "public" or "protected" word are treated as private unless local or
+        // interface members, whose access is implied. Protected is only checked when not private.
+        bool privateAccessModifier = !isLocal && !isInterfaceMember && _g1497._g1548(line, _g662._g700, 0, true) == -1 && _g1497._g1548(line, _g662.Protected, 0, true) == -1;
         bool protectedAccessModifier = !isLocal && !isInterfaceMember && !privateAccessModifier && _g1497._g1548(line, _g662.Protected, 0, true) > -1;
 
         _g2364 partNameKind = _g2364.None;

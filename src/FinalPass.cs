@@ -76,6 +76,8 @@ internal static class FinalPass
 						line = _g1497._g1542(line, "== None", " is None", true, true);
 						line = _g1497._g1542(line, " != None", " is not None", true, true);
 						line = _g1497._g1542(line, "!= None", " is not None", true, true);
+						line = _g1497._g1542(line, "==None", " is None", true, true);
+						line = _g1497._g1542(line, "!=None", " is not None", true, true);
 						line = _g1497._g1542(line, "super(", "super().__init__(", true, true);
 						var position = -1;
 						// When the match is followed by '.', a member followed by '(' gets "()"

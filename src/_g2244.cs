@@ -510,10 +510,11 @@ internal sealed class _g2244
                                                                 // With a "true" condition the flag assigned by the
                                                                 // loop header stays True, so the closing line can be
                                                                 // dropped; it is replaced by "ignore" so no text is
-                                                                // emitted for it.
+                                                                // emitted for it, or by its trailing comment alone.
                                                                 if (condition == "true")
                                                                 {
-                                                                    line = "ignore";
+                                                                    line = commentStatement.Length > 0 ? _g1497._g1518(line) + _g322._g324 + commentStatement : "ignore";
+                                                                    commentStatement = "";
                                                                     skipConversion = true;
                                                                 }
                                                                 else if (doLoopDepth > 1)

@@ -37,6 +37,12 @@ public class Flow {
             }
         } while (k < 7);
         System.out.println(k);
+        do {
+            k++;
+            if (k == 9)
+                break;
+        } while (true); // stops at 9
+        System.out.println(k);
         List<Integer> items = new ArrayList<>();
         items.add(4);
         items.add(5);
@@ -58,7 +64,7 @@ public class Flow {
     }
 }
 ";
-		Assert.Equal(Conversion.Lines(5, 0, 8, 0, 1, 4, 5, 10, 5, 0, 1, 9, 27, 81), Conversion.Run("Flow", java));
+		Assert.Equal(Conversion.Lines(5, 0, 8, 9, 0, 1, 4, 5, 10, 5, 0, 1, 9, 27, 81), Conversion.Run("Flow", java));
 	}
 
 	private const string SwitchProgram = @"public class Sw {
