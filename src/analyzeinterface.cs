@@ -65,6 +65,8 @@ internal static class AnalyzeInterface
             inherit = _g1497._g1542(inherit, "List", "list", false, true);
             inherit = _g1497._g1542(inherit, "java.util.Map", "dict", false, true);
             inherit = _g1497._g1542(inherit, "Map", "dict", false, true);
+            inherit = _g1497._g1542(inherit, "java.util.SortedMap", "dict", false, true);
+            inherit = _g1497._g1542(inherit, "SortedMap", "dict", false, true);
             total = "(" + inherit + ")";
         }
         else

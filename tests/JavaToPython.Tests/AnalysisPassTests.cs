@@ -149,6 +149,10 @@ public class AnalysisPassTests
 		AnalyzeInterface.AnalyzeInterfaceHeader(ref header, null, null, ref baseText);
 		Assert.Equal("class Store", header);
 		Assert.Equal("(dict, Base)", baseText);
+		header = "interface Sorted extends java.util.SortedMap<K, V>";
+		baseText = "";
+		AnalyzeInterface.AnalyzeInterfaceHeader(ref header, null, null, ref baseText);
+		Assert.Equal("(dict)", baseText);
 		header = "  @@Sealed public sealed class Shape permits A, B";
 		ClassNameFixer.FixupClass(ref header);
 		Assert.Equal("  class Shape", header);
