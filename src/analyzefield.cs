@@ -46,11 +46,11 @@ internal static class AnalyzeField
                     lineIndex = lineIndex + 1;
                     if (variableInitialValues[i].Length > 0)
                     {
-                        lines.Insert(lineIndex, _g1497._g1518(word) + variableModifierList + (variableModifierList.Length > 0 ? " " : "") + commonStuff + " " + declarationInitializerNames[i] + " = " + variableInitialValues[i] + ";");
+                        lines.Insert(lineIndex, _g1497._g1518(word) + variableModifierList + (variableModifierList.Length > 0 ? " " : "") + commonStuff + " " + declarationInitializerNames[i] + (declarationArray ? initValueClassTypes[i] : "") + " = " + variableInitialValues[i] + ";");
                     }
                     else
                     {
-                        lines.Insert(lineIndex, _g1497._g1518(word) + variableModifierList + (variableModifierList.Length > 0 ? " " : "") + commonStuff + " " + declarationInitializerNames[i] + ";");
+                        lines.Insert(lineIndex, _g1497._g1518(word) + variableModifierList + (variableModifierList.Length > 0 ? " " : "") + commonStuff + " " + declarationInitializerNames[i] + (declarationArray ? initValueClassTypes[i] : "") + ";");
                     }
                 }
             }
@@ -213,11 +213,11 @@ internal static class AnalyzeField
                     lineIndex = lineIndex + 1;
                     if (variableInitialValues[i].Length > 0)
                     {
-                        lines.Insert(lineIndex, _g1497._g1518(word) + variableModifierList + (variableModifierList.Length > 0 ? " " : "") + commonStuff + " " + variableNames[i] + " = " + variableInitialValues[i] + ";");
+                        lines.Insert(lineIndex, _g1497._g1518(word) + variableModifierList + (variableModifierList.Length > 0 ? " " : "") + commonStuff + " " + variableNames[i] + (declarationArray ? initValueClassTypes[i] : "") + " = " + variableInitialValues[i] + ";");
                     }
                     else
                     {
-                        lines.Insert(lineIndex, _g1497._g1518(word) + variableModifierList + (variableModifierList.Length > 0 ? " " : "") + commonStuff + " " + variableNames[i] + ";");
+                        lines.Insert(lineIndex, _g1497._g1518(word) + variableModifierList + (variableModifierList.Length > 0 ? " " : "") + commonStuff + " " + variableNames[i] + (declarationArray ? initValueClassTypes[i] : "") + ";");
                     }
                 }
             }
