@@ -411,6 +411,9 @@ internal static class AnalyzeField
                 {
                     tail = tail.TrimStart();
                     int closedBracket = Copyright_LorriVik_g261._g289(tail, 0);
+                    // Every bracket pair after the name counts, as in "c[][]".
+                    while (closedBracket > -1 && Copyright_LorriVik_g261._g289(tail, closedBracket + 1) > -1)
+                        closedBracket = Copyright_LorriVik_g261._g289(tail, closedBracket + 1);
                     if (closedBracket > -1)
                     {
                         classType2 = tail.Substring(0, closedBracket + 1);

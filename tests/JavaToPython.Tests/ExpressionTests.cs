@@ -86,7 +86,8 @@ public class Objects {
         int[] zeros = new int[3];
         int[] values = new int[] {4, 5, 6};
         int[] more = {7, 8};
-        System.out.println(zeros[2] + values[1] + more[0]);
+        int deep[][] = {{9}};
+        System.out.println(zeros[2] + values[1] + more[0] + deep[0][0]);
         List<String> names = new ArrayList<>();
         names.add(""x"");
         Map<String, Integer> ages = new HashMap<>();
@@ -105,7 +106,7 @@ public class Objects {
     }
 }
 ";
-		Assert.Equal(Conversion.Lines("int", "string 33", "point 9", "other", 12, 2, 4, 4, "4.0"), Conversion.Run("Objects", java));
+		Assert.Equal(Conversion.Lines("int", "string 33", "point 9", "other", 21, 2, 4, 4, "4.0"), Conversion.Run("Objects", java));
 	}
 
 	[Fact]
