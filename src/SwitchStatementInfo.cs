@@ -372,7 +372,7 @@ internal sealed class SwitchStatementInfo
             bool ignoreParens;
             if (stack._g257(line, out ignoreParens))
             {
-                // Parentheses the stack reports as to be ignored stop the scan.
+                // The switch's closing brace, bringing the depth back to zero, stops the scan.
                 if (ignoreParens)
                     break;
             }
