@@ -762,7 +762,7 @@ internal static class LineCleanup
 									Copyright_LorriVik_g1206._g1229(_g600.BlockLambda);
 									Copyright_LorriVik_g646._g649(ref line, lines, lineNum);
 
-									String codeAfterBlock = "";
+									String codeAfterBlock = lines[endingBlockLine].TrimStart();
 									for (int endingLineNum = endingBlockLine + 1; endingLineNum < lines.Count; endingLineNum++)
 									{
 										String currentLine = lines[endingLineNum].TrimStart();

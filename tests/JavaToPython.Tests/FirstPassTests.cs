@@ -82,6 +82,13 @@ public class FirstPassTests
 	}
 
 	[Fact]
+	public void BlockLambdaAfterAMultiLineBlockLambdaIsCommentedOutWithIt()
+	{
+		string code = LineCleanup.ConvertBlockLambdas(string.Join("\r\n", FirstPass("f(a -> {", "  g(a); g(a);", "}, b -> {", "  h(b); h(b);", "});")));
+		Assert.Equal(new[] { "//f(a ->", "//{", "    //g(a);", "    //g(a);", "//}, b ->", "//{", "    //h(b);", "    //h(b);", "//});" }, code.Split("\r\n").Skip(2));
+	}
+
+	[Fact]
 	public void LineCountIsTheNumberOfSourceLines()
 	{
 		_g945.Copyright_LorriVik_g951("class A {\r\n  int x; }\r\n", out int lineCount, false, false, "A.java", false);
