@@ -72,11 +72,11 @@ internal static class AnalyzeField
                 {
                     // Python class-level attributes are annotated with ClassVar so that static
                     // fields are not taken for instance attributes.
-                    typeHint = ": ClassVar[" + PythonTypes.TypeHint(dataType2, variableParams, arraySuffix, handler, false) + "]";
+                    typeHint = ": ClassVar[" + PythonTypes.TypeHint(dataType2, variableParams, className, handler, false) + "]";
                 }
                 else
                 {
-                    typeHint = ": " + PythonTypes.TypeHint(dataType2, variableParams, arraySuffix, handler, false);
+                    typeHint = ": " + PythonTypes.TypeHint(dataType2, variableParams, className, handler, false);
                 }
             }
             else
@@ -237,7 +237,7 @@ internal static class AnalyzeField
             word = _g1497._g1518(word) + variableNames[0];
             if (Options._g899._g908)
             {
-                typeHint = ": " + PythonTypes.TypeHint(variableType, variableParams, arraySuffix, handler, false);
+                typeHint = ": " + PythonTypes.TypeHint(variableType, variableParams, className, handler, false);
             }
             else
             {
