@@ -34,19 +34,19 @@ internal static class Program
 			switch (option)
 			{
 				case "--type-hints":
-					Options._g899._g908 = true;
+					Options.PythonOutput.IncludeTypeHints = true;
 					break;
 				case "--match":
-					Options._g899.Copyright_LorriVik_g906 = true;
+					Options.PythonOutput.UseMatchStatement = true;
 					break;
 				case "--main":
-					Options._g2339.Copyright_LorriVik_g2341 = true;
+					Options.EntryPoint.GenerateMainFunction = true;
 					break;
 				case "--plain-type-arguments":
-					Options._g899._g910 = true;
+					Options.PythonOutput.PlainTypeArgumentHints = true;
 					break;
 				case "--trace":
-					_g720.Copyright_LorriVik_g736 = true;
+					TraceLog.Enabled = true;
 					break;
 				default:
 					return Fail("unknown switch " + option);
@@ -61,15 +61,15 @@ internal static class Program
 
 		string sourceFolder = Path.GetFullPath(folders[0]);
 		string targetFolder = Path.GetFullPath(folders[1]);
-		string[] files = Directory.GetFiles(sourceFolder, "*" + AppCore._g247, SearchOption.AllDirectories);
+		string[] files = Directory.GetFiles(sourceFolder, "*" + AppCore.SourceFileExtension, SearchOption.AllDirectories);
 		if (files.Length == 0)
-			return Fail("no " + AppCore._g247 + " file under " + folders[0]);
+			return Fail("no " + AppCore.SourceFileExtension + " file under " + folders[0]);
 
 		// Ctrl+C sets the cancel flag: the conversion stops after the file it is on and the program ends.
 		Console.CancelKeyPress += (sender, e) =>
 		{
 			e.Cancel = true;
-			AppCore.Copyright_LorriVik_g216 = true;
+			AppCore.CancelRequested = true;
 		};
 		var converter = new FolderConverter(files, sourceFolder, targetFolder);
 		converter.SetProgress(new ConsoleProgress<string>(""), new ConsoleProgress<string>("  file: "),

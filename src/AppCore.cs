@@ -9,74 +9,74 @@ internal static class AppCore
 	/// VB-style generics "(Of T)" and free words before "(" in declarations (off for Java to
 	/// Python).
 	/// </summary>
-	public const bool _g174 = false;
+	public const bool AllowsOfGenericSyntax = false;
 
 	/// <summary>
 	/// C++ "..._cast&lt;T&gt;" cast form (off for Java to Python).
 	/// </summary>
-	public const bool Copyright_LorriVik_g176 = false;
+	public const bool AllowsTemplateCasts = false;
 
 	/// <summary>
 	/// C++ pointer names and "_cast&lt;" casts (off for Java to Python).
 	/// </summary>
-	public const bool Copyright_LorriVik_g181 = false;
+	public const bool AllowsPointerNamesAndTemplateCasts = false;
 
 	/// <summary>
 	/// Source is C++ (off for Java to Python).
 	/// </summary>
-	public const bool _g185 = false;
+	public const bool SourceIsCPlusPlus = false;
 
 	/// <summary>
 	/// Source is Java (on for Java to Python).
 	/// </summary>
-	public const bool Copyright_LorriVik_g186 = true;
+	public const bool SourceIsJava = true;
 
 	/// <summary>
 	/// Source is C# (off for Java to Python).
 	/// </summary>
-	public const bool _g187 = false;
+	public const bool SourceIsCSharp = false;
 
 	/// <summary>
 	/// VB constructs such as "(Of", "&amp;H", "AddressOf" and "Mod" (off for Java to Python).
 	/// </summary>
-	public const bool _g188 = false;
+	public const bool SourceIsVisualBasic = false;
 
 	/// <summary>
 	/// Comments starting "//#" or "///#" are never moved (off for Java to Python).
 	/// </summary>
-	public const bool _g190 = false;
+	public const bool KeepsHashCommentsInPlace = false;
 
 	/// <summary>
 	/// Capitalised "False"/"True" comparisons and the matching keyword test (off for Java to
 	/// Python).
 	/// </summary>
-	public const bool _g192 = false;
+	public const bool SourceHasCapitalisedBooleans = false;
 
 	/// <summary>
 	/// The target allows assignments inside expressions, so they are not detected (off for Java to
 	/// Python).
 	/// </summary>
-	public const bool _g193 = false;
+	public const bool TargetAllowsAssignmentsInExpressions = false;
 
 	/// <summary>
 	/// C++ "*"/"&amp;" type trimming and "->"/"::" after casts (off for Java to Python).
 	/// </summary>
-	public const bool _g194 = false;
+	public const bool SourceUsesPointerSyntax = false;
 
 	/// <summary>
 	/// Target language name used in messages.
 	/// </summary>
-	public const string Copyright_LorriVik_g246 = "Python";
+	public const string TargetLanguageName = "Python";
 
 	/// <summary>
 	/// Source file extension, cut from the end of output paths.
 	/// </summary>
-	public const string _g247 = ".java";
+	public const string SourceFileExtension = ".java";
 
 	/// <summary>
 	/// Target file extension, put in place of the source extension.
 	/// </summary>
-	public const string _g248 = ".py";
+	public const string TargetFileExtension = ".py";
 
 	/// <summary>
 	/// Product name used in messages and generated headers.
@@ -86,7 +86,7 @@ internal static class AppCore
 	/// <summary>
 	/// True once cancellation has been requested; the passes then stop.
 	/// </summary>
-	public static bool Copyright_LorriVik_g216 { get; set; }
+	public static bool CancelRequested { get; set; }
 
 	/// <summary>
 	/// The number of counted lines converted in each file.
@@ -97,7 +97,7 @@ internal static class AppCore
 	/// Returns true once lineCount passes the line limit, and then appends one comment line to
 	/// output saying that the rest of the file was not converted. The limit always applies.
 	/// </summary>
-	public static bool Copyright_LorriVik_g211(int lineCount, System.Text.StringBuilder output)
+	public static bool LineLimitReached(int lineCount, System.Text.StringBuilder output)
 	{
 		if (lineCount <= LineLimit)
 		{

@@ -3,17 +3,17 @@ using System.Text;
 // ReSharper disable once CheckNamespace
 internal sealed class BlockInfo
 {
-	public _g2167 BlockType { get; private set; }
+	public BlockKind BlockType { get; private set; }
 	public string Prefix { get; private set; } = "";
-	public _g607 State { get; private set; }
+	public BlockState State { get; private set; }
 
-	public BlockInfo(_g2167 blockType)
+	public BlockInfo(BlockKind blockType)
 	{
 		BlockType = blockType;
-		State = _g607.None;
+		State = BlockState.None;
 	}
 
-	public BlockInfo(_g2167 blockType, _g607 state)
+	public BlockInfo(BlockKind blockType, BlockState state)
 	{
 		BlockType = blockType;
 		State = state;
@@ -32,14 +32,14 @@ internal sealed class BlockInfo
 
 	public void WaitForClosingBrace()
 	{
-		State = _g607.WaitingForClosingBrace;
+		State = BlockState.WaitingForClosingBrace;
 	}
 
 	public void ConvertElseIfToElse()
 	{
-		if (BlockType == _g2167.ElseIfBlock)
+		if (BlockType == BlockKind.ElseIfBlock)
 		{
-			BlockType = _g2167.ElseBlock;
+			BlockType = BlockKind.ElseBlock;
 		}
 	}
 
@@ -65,7 +65,7 @@ internal sealed class BlockInfo
 
 		if (comment.Length > 0)
 		{
-			output.Append(" " + _g322._g324 + comment);
+			output.Append(" " + Comments.SingleLineCommentStart + comment);
 			// Cleared after writing, so a comment is emitted once only.
 			comment = "";
 		}

@@ -17,11 +17,11 @@ internal static class ClassNameFixer
 	/// </summary>
 	public static void FixupClass(ref string header)
 	{
-		var words = new List<string>(_g1497._g1543(header.Trim(), ' ', true));
-		var classIndex = words.FindIndex(word => word == _g662._g669 || word == "interface");
+		var words = new List<string>(CodeText.SplitOutsideBrackets(header.Trim(), ' ', true));
+		var classIndex = words.FindIndex(word => word == Keyword.Class || word == "interface");
 		for (var index = classIndex - 1; index >= 0; index--)
 		{
-			if (DroppedWords.Contains(words[index]) || _g1473._g1478(words[index], "@"))
+			if (DroppedWords.Contains(words[index]) || StringHelper.StartsWith(words[index], "@"))
 			{
 				words.RemoveAt(index);
 			}
@@ -33,6 +33,6 @@ internal static class ClassNameFixer
 			words.RemoveRange(permitsIndex, words.Count - permitsIndex);
 		}
 
-		header = _g1497._g1518(header) + string.Join(" ", words);
+		header = CodeText.LeadingWhiteSpace(header) + string.Join(" ", words);
 	}
 } //End of class ClassNameFixer

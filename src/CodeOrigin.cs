@@ -1,6 +1,6 @@
 // ReSharper disable once CheckNamespace
 /// <summary>
-/// Where a symbol added to a _g2407 comes from.
+/// Where a symbol added to a SymbolInfo comes from.
 /// </summary>
 internal enum CodeOrigin
 {

@@ -8,45 +8,45 @@ internal static class ConversionMessages
 	/// from the three helper calls above or from an earlier call of this method. A second call on
 	/// the same dictionary therefore throws.
 	/// </summary>
-	public static void AddMessages(Dictionary<_g600, Copyright_LorriVik_g601> messages)
+	public static void AddMessages(Dictionary<ConversionNote, NoteDefinition> messages)
 	{
-		Copyright_LorriVik_g1206._g1214(messages);
+		ConversionNotes.AddNoteDefinitions(messages);
 		ExceptionHelper.FillExceptionLookup(messages);
 		ApplyDiagnosticSeveritySettings.Apply(messages);
-		// Each entry pairs its text with a _g1205 kind, Task or Warning, and a flag.
-		messages.Add(_g600.CasePatternVariable, new Copyright_LorriVik_g601("The following 'case' pattern variable could not be converted:", _g1205.Task, true));
-		messages.Add(_g600.RecordsNotConverted,
-			new Copyright_LorriVik_g601("Java 'records' are not converted by " + AppCore.ProductName + ":", _g1205.Task, false));
-		messages.Add(_g600.JavaFormatSpecifierCannotBeConverted,
-			new Copyright_LorriVik_g601("The following line has a Java format specifier which cannot be directly translated to Python:", _g1205.Task, false));
-		messages.Add(_g600.SettingFormatSpecifierMaximumStringWidth,
-			new Copyright_LorriVik_g601("Python does not allow setting maximum string width in format specifiers:", _g1205.Task, true));
-		messages.Add(_g600.JavaIsLetterVsPythonIsAlpha,
-			new Copyright_LorriVik_g601("Java 'isLetter' is not identical to Python 'isalpha' (review Java and Python documentation):", _g1205.Warning, true));
-		messages.Add(_g600.JavaIsLetterOrDigitVsPythonIsAlnum,
-			new Copyright_LorriVik_g601("Java 'isLetterOrDigit' is not identical to Python 'isalnum' (review Java and Python documentation):", _g1205.Warning, true));
-		messages.Add(_g600.FinalParameter, new Copyright_LorriVik_g601("There is no Python equivalent to Java's 'final' parameters:", _g1205.Task, true));
-		messages.Add(_g600.UnsignedRightShift,
-			new Copyright_LorriVik_g601("There is no Python equivalent to Java's unsigned right shift operator:", _g1205.Task, false));
-		messages.Add(_g600.LabelsOrGotos, new Copyright_LorriVik_g601("There is no Python equivalent to Java labels and gotos:", _g1205.Task, false));
-		messages.Add(_g600.JavaImportStaticCouldNotBeConverted,
-			new Copyright_LorriVik_g601("Java 'import static' statements are not converted by " + AppCore.ProductName + ":", _g1205.Task, false));
-		messages.Add(_g600.SynchronizedMethod,
-			new Copyright_LorriVik_g601("Synchronized methods are not converted by " + AppCore.ProductName + ":", _g1205.Task, true));
-		messages.Add(_g600.SynchronizedBlock,
-			new Copyright_LorriVik_g601("Synchronized blocks are not converted by " + AppCore.ProductName + ":", _g1205.Task, false));
-		messages.Add(_g600.NativeInterface,
-			new Copyright_LorriVik_g601("Java Native Interface methods are not converted by " + AppCore.ProductName + ":", _g1205.Task, false));
-		messages.Add(_g600.ComplexEnum, new Copyright_LorriVik_g601("Complex Java enums are not converted by " + AppCore.ProductName + ":", _g1205.Task, false));
-		messages.Add(_g600.AnnotationInterface,
-			new Copyright_LorriVik_g601("There is no Python equivalent to Java annotation interfaces:", _g1205.Task, false));
-		messages.Add(_g600.Annotations,
-			new Copyright_LorriVik_g601("Java annotations have no direct Python equivalent:", _g1205.Task, true));
-		messages.Add(_g600.MethodThrowsClause,
-			new Copyright_LorriVik_g601("Method 'throws' clauses are not available in " + AppCore.Copyright_LorriVik_g246 + ":", _g1205.Warning, true));
-		messages.Add(_g600.LocalClass, new Copyright_LorriVik_g601("Local classes are not converted by " + AppCore.ProductName + ":", _g1205.Task, false));
-		messages.Add(_g600.SwitchExpressionNotConverted,
-			new Copyright_LorriVik_g601("The following 'switch expression' cannot be converted by " + AppCore.ProductName + ":", _g1205.Task, false));
-		messages.Add(_g600.ConstructorOutsideOfClass, new Copyright_LorriVik_g601("The following constructor is declared outside of its associated class:", _g1205.Warning, true));
+		// Each entry pairs its text with a NoteKind kind, Task or Warning, and a flag.
+		messages.Add(ConversionNote.CasePatternVariable, new NoteDefinition("The following 'case' pattern variable could not be converted:", NoteKind.Task, true));
+		messages.Add(ConversionNote.RecordsNotConverted,
+			new NoteDefinition("Java 'records' are not converted by " + AppCore.ProductName + ":", NoteKind.Task, false));
+		messages.Add(ConversionNote.JavaFormatSpecifierCannotBeConverted,
+			new NoteDefinition("The following line has a Java format specifier which cannot be directly translated to Python:", NoteKind.Task, false));
+		messages.Add(ConversionNote.SettingFormatSpecifierMaximumStringWidth,
+			new NoteDefinition("Python does not allow setting maximum string width in format specifiers:", NoteKind.Task, true));
+		messages.Add(ConversionNote.JavaIsLetterVsPythonIsAlpha,
+			new NoteDefinition("Java 'isLetter' is not identical to Python 'isalpha' (review Java and Python documentation):", NoteKind.Warning, true));
+		messages.Add(ConversionNote.JavaIsLetterOrDigitVsPythonIsAlnum,
+			new NoteDefinition("Java 'isLetterOrDigit' is not identical to Python 'isalnum' (review Java and Python documentation):", NoteKind.Warning, true));
+		messages.Add(ConversionNote.FinalParameter, new NoteDefinition("There is no Python equivalent to Java's 'final' parameters:", NoteKind.Task, true));
+		messages.Add(ConversionNote.UnsignedRightShift,
+			new NoteDefinition("There is no Python equivalent to Java's unsigned right shift operator:", NoteKind.Task, false));
+		messages.Add(ConversionNote.LabelsOrGotos, new NoteDefinition("There is no Python equivalent to Java labels and gotos:", NoteKind.Task, false));
+		messages.Add(ConversionNote.JavaImportStaticCouldNotBeConverted,
+			new NoteDefinition("Java 'import static' statements are not converted by " + AppCore.ProductName + ":", NoteKind.Task, false));
+		messages.Add(ConversionNote.SynchronizedMethod,
+			new NoteDefinition("Synchronized methods are not converted by " + AppCore.ProductName + ":", NoteKind.Task, true));
+		messages.Add(ConversionNote.SynchronizedBlock,
+			new NoteDefinition("Synchronized blocks are not converted by " + AppCore.ProductName + ":", NoteKind.Task, false));
+		messages.Add(ConversionNote.NativeInterface,
+			new NoteDefinition("Java Native Interface methods are not converted by " + AppCore.ProductName + ":", NoteKind.Task, false));
+		messages.Add(ConversionNote.ComplexEnum, new NoteDefinition("Complex Java enums are not converted by " + AppCore.ProductName + ":", NoteKind.Task, false));
+		messages.Add(ConversionNote.AnnotationInterface,
+			new NoteDefinition("There is no Python equivalent to Java annotation interfaces:", NoteKind.Task, false));
+		messages.Add(ConversionNote.Annotations,
+			new NoteDefinition("Java annotations have no direct Python equivalent:", NoteKind.Task, true));
+		messages.Add(ConversionNote.MethodThrowsClause,
+			new NoteDefinition("Method 'throws' clauses are not available in " + AppCore.TargetLanguageName + ":", NoteKind.Warning, true));
+		messages.Add(ConversionNote.LocalClass, new NoteDefinition("Local classes are not converted by " + AppCore.ProductName + ":", NoteKind.Task, false));
+		messages.Add(ConversionNote.SwitchExpressionNotConverted,
+			new NoteDefinition("The following 'switch expression' cannot be converted by " + AppCore.ProductName + ":", NoteKind.Task, false));
+		messages.Add(ConversionNote.ConstructorOutsideOfClass, new NoteDefinition("The following constructor is declared outside of its associated class:", NoteKind.Warning, true));
 	}
 }

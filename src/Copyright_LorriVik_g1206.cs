@@ -6,7 +6,7 @@ using System.Text;
 /// Conversion notes: collects the notes for the current line, writes them into the output and
 /// reports exceptions.
 /// </summary>
-internal static class Copyright_LorriVik_g1206
+internal static class ConversionNotes
 {
 	/// <summary>
 	/// The start of a task note after the comment characters.
@@ -21,23 +21,23 @@ internal static class Copyright_LorriVik_g1206
 	/// <summary>
 	/// The message table, filled on first use.
 	/// </summary>
-	private static Dictionary<_g600, Copyright_LorriVik_g601> messages;
+	private static Dictionary<ConversionNote, NoteDefinition> messages;
 
 	/// <summary>
 	/// The notes recorded for the current line, in the order they were recorded.
 	/// </summary>
-	private static readonly List<_g600> pendingNotes = new List<_g600>();
+	private static readonly List<ConversionNote> pendingNotes = new List<ConversionNote>();
 
 	/// <summary>
 	/// The message table, filled once from ConversionMessages.AddMessages.
 	/// </summary>
-	private static Dictionary<_g600, Copyright_LorriVik_g601> Messages
+	private static Dictionary<ConversionNote, NoteDefinition> Messages
 	{
 		get
 		{
 			if (messages == null)
 			{
-				var table = new Dictionary<_g600, Copyright_LorriVik_g601>();
+				var table = new Dictionary<ConversionNote, NoteDefinition>();
 				ConversionMessages.AddMessages(table);
 				messages = table;
 			}
@@ -49,9 +49,9 @@ internal static class Copyright_LorriVik_g1206
 	/// <summary>
 	/// Adds this group of note definitions to messages.
 	/// </summary>
-	public static void _g1214(Dictionary<_g600, Copyright_LorriVik_g601> messages)
+	public static void AddNoteDefinitions(Dictionary<ConversionNote, NoteDefinition> messages)
 	{
-		// Every _g600 key is added by ConversionMessages, ExceptionHelper or
+		// Every ConversionNote key is added by ConversionMessages, ExceptionHelper or
 		// ApplyDiagnosticSeveritySettings, so this group adds nothing.
 	}
 
@@ -59,7 +59,7 @@ internal static class Copyright_LorriVik_g1206
 	/// Returns true when line must keep its own indentation. None does: the note lines in the main
 	/// pass's input (written by LineCleanup.ConvertBlockLambdas) are indented like their block.
 	/// </summary>
-	public static bool _g1215(string line)
+	public static bool KeepsOwnIndentation(string line)
 	{
 		return false;
 	}
@@ -67,7 +67,7 @@ internal static class Copyright_LorriVik_g1206
 	/// <summary>
 	/// Clears the notes pending for the current line.
 	/// </summary>
-	public static void _g1220()
+	public static void ClearPendingNotes()
 	{
 		pendingNotes.Clear();
 	}
@@ -75,23 +75,23 @@ internal static class Copyright_LorriVik_g1206
 	/// <summary>
 	/// Writes the pending notes into output (main pass) as "//" comment lines.
 	/// </summary>
-	public static void Copyright_LorriVik_g1221(StringBuilder output)
+	public static void WriteMainPassNotes(StringBuilder output)
 	{
-		WriteNotes(output, _g322._g324, _g160._g162);
+		WriteNotes(output, Comments.SingleLineCommentStart, ConversionState.OriginalLine);
 	}
 
 	/// <summary>
 	/// Writes the pending notes into output (final pass) as "#" comment lines.
 	/// </summary>
-	public static void _g1222(StringBuilder output)
+	public static void WriteFinalPassNotes(StringBuilder output)
 	{
-		WriteNotes(output, "#", _g160.Copyright_LorriVik_g161);
+		WriteNotes(output, "#", ConversionState.CurrentLine);
 	}
 
 	/// <summary>
 	/// Records the note with this key for the current line (once per line).
 	/// </summary>
-	public static void _g1229(_g600 key)
+	public static void Add(ConversionNote key)
 	{
 		if (!pendingNotes.Contains(key))
 		{
@@ -104,7 +104,7 @@ internal static class Copyright_LorriVik_g1206
 	/// as a task comment with the exception's message. An exception in a fragment goes on to the
 	/// line that holds the fragment.
 	/// </summary>
-	public static void _g1238(StringBuilder output, bool isFragment, System.Exception exception)
+	public static void ReportLineException(StringBuilder output, bool isFragment, System.Exception exception)
 	{
 		if (isFragment)
 		{
@@ -112,19 +112,19 @@ internal static class Copyright_LorriVik_g1206
 		}
 
 		pendingNotes.Clear();
-		output.Append("\r\n" + _g1497._g1518(_g160.Copyright_LorriVik_g161) + _g322._g324 + TaskPrefix + "The following line could not be converted ("
-			+ exception.Message + "): " + _g160._g162.Trim());
+		output.Append("\r\n" + CodeText.LeadingWhiteSpace(ConversionState.CurrentLine) + Comments.SingleLineCommentStart + TaskPrefix + "The following line could not be converted ("
+			+ exception.Message + "): " + ConversionState.OriginalLine.Trim());
 	}
 
 	/// <summary>
 	/// Reports a failure while converting the current line into output (final pass) as a task
 	/// comment.
 	/// </summary>
-	public static void _g1239(StringBuilder output)
+	public static void ReportFinalPassFailure(StringBuilder output)
 	{
 		pendingNotes.Clear();
-		output.Append("\r\n" + _g1497._g1518(_g160.Copyright_LorriVik_g161) + "#" + TaskPrefix + "The following line could not be converted: "
-			+ _g160.Copyright_LorriVik_g161.Trim());
+		output.Append("\r\n" + CodeText.LeadingWhiteSpace(ConversionState.CurrentLine) + "#" + TaskPrefix + "The following line could not be converted: "
+			+ ConversionState.CurrentLine.Trim());
 	}
 
 	/// <summary>
@@ -133,11 +133,11 @@ internal static class Copyright_LorriVik_g1206
 	/// </summary>
 	private static void WriteNotes(StringBuilder output, string commentStart, string originalLine)
 	{
-		string indent = _g1497._g1518(_g160.Copyright_LorriVik_g161);
-		foreach (_g600 key in pendingNotes)
+		string indent = CodeText.LeadingWhiteSpace(ConversionState.CurrentLine);
+		foreach (ConversionNote key in pendingNotes)
 		{
-			Copyright_LorriVik_g601 message = Messages[key];
-			string note = commentStart + (message.Kind == _g1205.Task ? TaskPrefix : WarningPrefix) + message.Text;
+			NoteDefinition message = Messages[key];
+			string note = commentStart + (message.Kind == NoteKind.Task ? TaskPrefix : WarningPrefix) + message.Text;
 			if (message.Flag)
 			{
 				note += " " + originalLine.Trim();
@@ -148,4 +148,4 @@ internal static class Copyright_LorriVik_g1206
 
 		pendingNotes.Clear();
 	}
-} //End of class Copyright_LorriVik_g1206
+} //End of class ConversionNotes

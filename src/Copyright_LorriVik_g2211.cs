@@ -9,7 +9,7 @@ using System.Text.RegularExpressions;
 /// methods, equality and membership tests, the Arrays helper class, statically imported members,
 /// List and Set calls, Map calls, and last the imports still needed.
 /// </summary>
-internal static class Copyright_LorriVik_g2211
+internal static class LibraryCallConverter
 {
 	/// <summary>
 	/// Rewrites one call: gets the receiver ("" for a static call), the arguments and whether the
@@ -54,7 +54,7 @@ internal static class Copyright_LorriVik_g2211
 	/// Statements and field initialisers: Math, Integer, Double, String and Character static
 	/// members, "array.length", "s.length()" and "c.size()", the Java exceptions and getMessage.
 	/// </summary>
-	public static void _g2215(ref string line)
+	public static void ConvertStaticMembersAndLengths(ref string line)
 	{
 		ConvertMath(ref line, "Math.", null);
 		PythonTypes.ConvertExceptionNames(ref line);
@@ -62,9 +62,9 @@ internal static class Copyright_LorriVik_g2211
 
 		ConvertCalls(ref line, "Integer.parseInt", (receiver, arguments, isStatement) => arguments.Length == 1 ? "int(" + arguments[0] + ")" : null);
 		ConvertCalls(ref line, "Double.parseDouble", (receiver, arguments, isStatement) => arguments.Length == 1 ? "float(" + arguments[0] + ")" : null);
-		ConvertCalls(ref line, "String.valueOf", (receiver, arguments, isStatement) => arguments.Length == 1 ? _g1074.JavaString(arguments[0]) : null);
-		line = _g1497._g1542(line, "Integer.MAX_VALUE", "2147483647", true, true);
-		line = _g1497._g1542(line, "Integer.MIN_VALUE", "-2147483648", true, true);
+		ConvertCalls(ref line, "String.valueOf", (receiver, arguments, isStatement) => arguments.Length == 1 ? StatementConverter.JavaString(arguments[0]) : null);
+		line = CodeText.ReplaceWord(line, "Integer.MAX_VALUE", "2147483647", true, true);
+		line = CodeText.ReplaceWord(line, "Integer.MIN_VALUE", "-2147483648", true, true);
 
 		foreach (KeyValuePair<string, string> method in characterMethods)
 		{
@@ -73,9 +73,9 @@ internal static class Copyright_LorriVik_g2211
 				if (arguments.Length != 1)
 					return null;
 				if (method.Key == "isLetter")
-					Copyright_LorriVik_g1206._g1229(_g600.JavaIsLetterVsPythonIsAlpha);
+					ConversionNotes.Add(ConversionNote.JavaIsLetterVsPythonIsAlpha);
 				else if (method.Key == "isLetterOrDigit")
-					Copyright_LorriVik_g1206._g1229(_g600.JavaIsLetterOrDigitVsPythonIsAlnum);
+					ConversionNotes.Add(ConversionNote.JavaIsLetterOrDigitVsPythonIsAlnum);
 				return Primary(arguments[0]) + "." + method.Value + "()";
 			});
 		}
@@ -92,7 +92,7 @@ internal static class Copyright_LorriVik_g2211
 	/// First step of the statement chain: System.out.println/print/printf/format into print, and
 	/// String.format into a '%' expression.
 	/// </summary>
-	public static void _g2239(ref string line)
+	public static void ConvertPrintAndFormatCalls(ref string line)
 	{
 		ConvertPrinting(ref line, "System.out.", false);
 		ConvertPrinting(ref line, "System.out.", true);
@@ -103,7 +103,7 @@ internal static class Copyright_LorriVik_g2211
 	/// String methods: charAt and substring into indexing and slices, toCharArray into a list,
 	/// split, and the methods that only change name (trim, toUpperCase, startsWith, indexOf, ...).
 	/// </summary>
-	public static void Copyright_LorriVik_g2221(ref string line)
+	public static void ConvertStringMethods(ref string line)
 	{
 		ConvertCalls(ref line, ".charAt", (receiver, arguments, isStatement) => arguments.Length == 1 && !IsProgramType(receiver) ? receiver + "[" + arguments[0] + "]" : null);
 		ConvertCalls(ref line, ".substring", (receiver, arguments, isStatement) =>
@@ -131,7 +131,7 @@ internal static class Copyright_LorriVik_g2211
 	/// Tests shared by strings, collections and enums: equals and equalsIgnoreCase into '==', contains into
 	/// 'in', isEmpty into a length test.
 	/// </summary>
-	public static void _g2214(ref string line)
+	public static void ConvertEqualityAndMembershipTests(ref string line)
 	{
 		// A program type keeps its own equals, except an enum, whose equals is Java's '=='.
 		ConvertCalls(ref line, ".equals", (receiver, arguments, isStatement) => arguments.Length == 1 && (!IsProgramType(receiver) || IsEnumType(receiver)) ? receiver + " == " + Primary(arguments[0]) : null);
@@ -146,7 +146,7 @@ internal static class Copyright_LorriVik_g2211
 	/// Arrays calls: asList into a list display; fill and copyOf through the Arrays helper class,
 	/// which is then written beside the output.
 	/// </summary>
-	public static void _g2223(ref string line, Copyright_LorriVik_g856 pythonImports)
+	public static void ConvertArraysCalls(ref string line, PythonImports pythonImports)
 	{
 		ConvertCalls(ref line, "Arrays.asList", (receiver, arguments, isStatement) => "[" + string.Join(", ", arguments) + "]");
 		ConvertCalls(ref line, "Arrays.fill", (receiver, arguments, isStatement) =>
@@ -163,7 +163,7 @@ internal static class Copyright_LorriVik_g2211
 			HelperClassManager.ClassInUse(HelperClassKind.ArrayHelper);
 			// The new elements get the element type's default; an unknown type is taken as int.
 			string defaultValue = "0";
-			if (_g1949.Copyright_LorriVik_g1611(arguments[0], out string typeName, out string _, out string _, false, false) && typeName.Length > 0)
+			if (ExpressionTypes.TryGetExpressionType(arguments[0], out string typeName, out string _, out string _, false, false) && typeName.Length > 0)
 				defaultValue = PythonTypes.DefaultValue(typeName);
 			return HelperClasses.ArrayHelperClassName + "." + HelperClasses.ArrayHelperCopyOfMethodName + "(" + arguments[0] + ", " + arguments[1] + ", " + defaultValue + ")";
 		});
@@ -173,20 +173,20 @@ internal static class Copyright_LorriVik_g2211
 	/// Statically imported Math members used without their class: "sqrt(x)" into "math.sqrt(x)",
 	/// "PI" into "math.pi"; marks "import math" when it writes one.
 	/// </summary>
-	public static void _g2218(ref string line, _g814 javaImports, Copyright_LorriVik_g856 pythonImports)
+	public static void ConvertStaticallyImportedMath(ref string line, StaticImportTracker javaImports, PythonImports pythonImports)
 	{
 		string original = line;
 		ConvertMath(ref line, "", javaImports);
 		if (line != original)
-			pythonImports.Copyright_LorriVik_g876();
+			pythonImports.RequireMath();
 	}
 
 	/// <summary>
 	/// Statically imported System.out: "out.println(x)" and "out.print(x)" into print.
 	/// </summary>
-	public static void _g2219(ref string line, _g814 javaImports)
+	public static void ConvertStaticallyImportedPrint(ref string line, StaticImportTracker javaImports)
 	{
-		if (javaImports._g816("System", "out"))
+		if (javaImports.IsImported("System", "out"))
 			ConvertPrinting(ref line, "out.", false);
 	}
 
@@ -194,9 +194,9 @@ internal static class Copyright_LorriVik_g2211
 	/// Statically imported System.out: "out.printf(...)" and "out.format(...)" into print of a '%'
 	/// expression.
 	/// </summary>
-	public static void Copyright_LorriVik_g2216(ref string line, _g814 javaImports)
+	public static void ConvertStaticallyImportedPrintf(ref string line, StaticImportTracker javaImports)
 	{
-		if (javaImports._g816("System", "out"))
+		if (javaImports.IsImported("System", "out"))
 			ConvertPrinting(ref line, "out.", true);
 	}
 
@@ -204,7 +204,7 @@ internal static class Copyright_LorriVik_g2211
 	/// List and Set calls: add, get, set and remove (Map.remove too). A receiver of unknown type is
 	/// taken as a List; other known types keep their calls.
 	/// </summary>
-	public static void _g2243(ref string line)
+	public static void ConvertListAndSetCalls(ref string line)
 	{
 		ConvertCalls(ref line, ".add", (receiver, arguments, isStatement) =>
 		{
@@ -236,7 +236,7 @@ internal static class Copyright_LorriVik_g2211
 	/// Map and Map.Entry calls: put, getOrDefault, containsKey, keySet, entrySet,
 	/// getKey and getValue. A receiver of unknown type is taken as a Map (or an entry).
 	/// </summary>
-	public static void _g2220(ref string line)
+	public static void ConvertMapCalls(ref string line)
 	{
 		ConvertCalls(ref line, ".put", (receiver, arguments, isStatement) => arguments.Length == 2 && isStatement && IsOfType(receiver, mapTypes) ? receiver + "[" + arguments[0] + "] = " + arguments[1] : null);
 		ConvertCalls(ref line, ".getOrDefault", (receiver, arguments, isStatement) => arguments.Length == 2 && IsOfType(receiver, mapTypes) ? receiver + ".get(" + arguments[0] + ", " + arguments[1] + ")" : null);
@@ -252,21 +252,21 @@ internal static class Copyright_LorriVik_g2211
 	/// Last step: marks "import math" for math.pow, which the main pass's own check of the line
 	/// for "math." leaves out.
 	/// </summary>
-	public static void _g2224(ref string line, Copyright_LorriVik_g856 pythonImports)
+	public static void MarkMathImportForPow(ref string line, PythonImports pythonImports)
 	{
-		if (_g1497.Copyright_LorriVik_g1546(line, "math.pow(", 0, true) > -1)
-			pythonImports.Copyright_LorriVik_g876();
+		if (CodeText.IndexOfOutsideLiterals(line, "math.pow(", 0, true) > -1)
+			pythonImports.RequireMath();
 	}
 
 	/// <summary>
 	/// Math functions and constants: prefix "Math." for qualified uses, or "" for the members that
 	/// javaImports says were imported statically.
 	/// </summary>
-	private static void ConvertMath(ref string line, string prefix, _g814 javaImports)
+	private static void ConvertMath(ref string line, string prefix, StaticImportTracker javaImports)
 	{
 		foreach (string function in mathFunctions)
 		{
-			if (javaImports == null || javaImports._g816("Math", function))
+			if (javaImports == null || javaImports.IsImported("Math", function))
 				ConvertCalls(ref line, prefix + function, (receiver, arguments, isStatement) => "math." + function + "(" + string.Join(", ", arguments) + ")");
 		}
 		foreach (string function in new[] { "max", "min", "abs" })
@@ -275,16 +275,16 @@ internal static class Copyright_LorriVik_g2211
 				ConvertCalls(ref line, prefix + function, (receiver, arguments, isStatement) => function + "(" + string.Join(", ", arguments) + ")");
 		}
 		// Java's floor and ceil give a double, Python's an int; Math.round rounds halves up.
-		if (javaImports == null || javaImports._g816("Math", "floor"))
+		if (javaImports == null || javaImports.IsImported("Math", "floor"))
 			ConvertCalls(ref line, prefix + "floor", (receiver, arguments, isStatement) => arguments.Length == 1 ? "float(math.floor(" + arguments[0] + "))" : null);
-		if (javaImports == null || javaImports._g816("Math", "ceil"))
+		if (javaImports == null || javaImports.IsImported("Math", "ceil"))
 			ConvertCalls(ref line, prefix + "ceil", (receiver, arguments, isStatement) => arguments.Length == 1 ? "float(math.ceil(" + arguments[0] + "))" : null);
-		if (javaImports == null || javaImports._g816("Math", "round"))
+		if (javaImports == null || javaImports.IsImported("Math", "round"))
 			ConvertCalls(ref line, prefix + "round", (receiver, arguments, isStatement) => arguments.Length == 1 ? "int(math.floor(" + arguments[0] + " + 0.5))" : null);
-		if (javaImports == null || javaImports._g816("Math", "PI"))
-			line = _g1497._g1542(line, prefix + "PI", "math.pi", true, true);
+		if (javaImports == null || javaImports.IsImported("Math", "PI"))
+			line = CodeText.ReplaceWord(line, prefix + "PI", "math.pi", true, true);
 		if (javaImports == null)
-			line = _g1497._g1542(line, "Math.E", "math.e", true, true);
+			line = CodeText.ReplaceWord(line, "Math.E", "math.e", true, true);
 	}
 
 	/// <summary>
@@ -312,17 +312,17 @@ internal static class Copyright_LorriVik_g2211
 	{
 		bool isMember = name[0] == '.';
 		int nameIndex = -1;
-		while ((nameIndex = _g1497.Copyright_LorriVik_g1546(line, name, nameIndex + 1, true)) > -1)
+		while ((nameIndex = CodeText.IndexOfOutsideLiterals(line, name, nameIndex + 1, true)) > -1)
 		{
 			int afterName = nameIndex + name.Length;
-			if (afterName < line.Length && _g933.Copyright_LorriVik_g936(line[afterName]))
+			if (afterName < line.Length && Identifiers.IsIdentifierCharacter(line[afterName]))
 				continue;
 			int openIndex = afterName;
 			while (openIndex < line.Length && line[openIndex] == ' ')
 				openIndex++;
 			if (openIndex >= line.Length || line[openIndex] != '(')
 				continue;
-			int closeIndex = Copyright_LorriVik_g261._g269(line, openIndex);
+			int closeIndex = Brackets.IndexOfClosingBracket(line, openIndex);
 			if (closeIndex < 0)
 				continue;
 
@@ -333,15 +333,15 @@ internal static class Copyright_LorriVik_g2211
 				receiver = Receiver(line, nameIndex);
 				if (receiver.Length == 0 || IsClassName(receiver))
 					continue;
-				startIndex = _g1473.Copyright_LorriVik_g1486(line, receiver, nameIndex);
+				startIndex = StringHelper.LastIndexOfOrdinal(line, receiver, nameIndex);
 				if (startIndex < 0)
 					continue;
 			}
-			else if (nameIndex > 0 && (_g933.Copyright_LorriVik_g936(line[nameIndex - 1]) || line[nameIndex - 1] == '.'))
+			else if (nameIndex > 0 && (Identifiers.IsIdentifierCharacter(line[nameIndex - 1]) || line[nameIndex - 1] == '.'))
 				continue;
 
 			string argumentText = line.Substring(openIndex + 1, closeIndex - openIndex - 1).Trim();
-			string[] arguments = argumentText.Length == 0 ? new string[0] : _g1497._g1543(argumentText, ',', false);
+			string[] arguments = argumentText.Length == 0 ? new string[0] : CodeText.SplitOutsideBrackets(argumentText, ',', false);
 			// Calls inside the arguments are rewritten first; the search then goes on after the call.
 			for (int i = 0; i < arguments.Length; i++)
 			{
@@ -355,7 +355,7 @@ internal static class Copyright_LorriVik_g2211
 				continue;
 			if (!isStatement && !IsPrimary(replacement) && NeedsParentheses(line, startIndex, closeIndex + 1))
 				replacement = "(" + replacement + ")";
-			line = _g1473._g1475(line, startIndex, closeIndex + 1 - startIndex, replacement);
+			line = StringHelper.ReplaceAt(line, startIndex, closeIndex + 1 - startIndex, replacement);
 			nameIndex = startIndex + replacement.Length - 1;
 		}
 	}
@@ -367,31 +367,31 @@ internal static class Copyright_LorriVik_g2211
 	private static void ConvertArrayLengths(ref string line)
 	{
 		int nameIndex = -1;
-		while ((nameIndex = _g1497.Copyright_LorriVik_g1546(line, ".length", nameIndex + 1, true)) > -1)
+		while ((nameIndex = CodeText.IndexOfOutsideLiterals(line, ".length", nameIndex + 1, true)) > -1)
 		{
 			int afterName = nameIndex + ".length".Length;
-			if (afterName < line.Length && (_g933.Copyright_LorriVik_g936(line[afterName]) || line.Substring(afterName).TrimStart().StartsWith("(")))
+			if (afterName < line.Length && (Identifiers.IsIdentifierCharacter(line[afterName]) || line.Substring(afterName).TrimStart().StartsWith("(")))
 				continue;
 			string receiver = Receiver(line, nameIndex);
 			string type = receiver.Length == 0 ? "" : ReceiverType(receiver);
 			if (receiver.Length == 0 || (type.Length > 0 && !type.EndsWith("]") && receiver[0] != '('))
 				continue;
-			int startIndex = _g1473.Copyright_LorriVik_g1486(line, receiver, nameIndex);
+			int startIndex = StringHelper.LastIndexOfOrdinal(line, receiver, nameIndex);
 			if (startIndex < 0)
 				continue;
-			line = _g1473._g1475(line, startIndex, afterName - startIndex, "len(" + receiver + ")");
+			line = StringHelper.ReplaceAt(line, startIndex, afterName - startIndex, "len(" + receiver + ")");
 			nameIndex = startIndex - 1;
 		}
 	}
 
 	/// <summary>
-	/// The receiver before the '.' at dotIndex: a string literal, or the expression _g1173._g1184
+	/// The receiver before the '.' at dotIndex: a string literal, or the expression ReceiverReader.GetReceiver
 	/// finds.
 	/// </summary>
 	private static string Receiver(string line, int dotIndex)
 	{
 		if (dotIndex < 2 || line[dotIndex - 1] != '"')
-			return _g1173._g1184(line, dotIndex + 1);
+			return ReceiverReader.GetReceiver(line, dotIndex + 1);
 		int quoteIndex = line.LastIndexOf('"', dotIndex - 2);
 		while (quoteIndex > 0 && line[quoteIndex - 1] == '\\')
 			quoteIndex = quoteIndex > 1 ? line.LastIndexOf('"', quoteIndex - 2) : -1;
@@ -416,7 +416,7 @@ internal static class Copyright_LorriVik_g2211
 				if (conversion == "%")
 					return valueCount == 0 ? "%" : "%%";
 				if (specifier.Groups[1].Length > 0 || specifier.Groups[2].Value.IndexOfAny(new[] { ',', '(' }) > -1 || "dsfeEgGxXoc".IndexOf(conversion[0]) < 0)
-					Copyright_LorriVik_g1206._g1229(_g600.JavaFormatSpecifierCannotBeConverted);
+					ConversionNotes.Add(ConversionNote.JavaFormatSpecifierCannotBeConverted);
 				return specifier.Value;
 			});
 		}
@@ -449,7 +449,7 @@ internal static class Copyright_LorriVik_g2211
 	{
 		if (argument.StartsWith("\"") || argument.StartsWith("'"))
 			return false;
-		if (_g1949.Copyright_LorriVik_g1611(argument, out string typeName, out string _, out string arraySuffix, false, false) && typeName.Length > 0)
+		if (ExpressionTypes.TryGetExpressionType(argument, out string typeName, out string _, out string arraySuffix, false, false) && typeName.Length > 0)
 			return arraySuffix.Length == 0 && (typeName == "int" || typeName == "short" || typeName == "byte" || typeName == "char");
 		return true;
 	}
@@ -460,7 +460,7 @@ internal static class Copyright_LorriVik_g2211
 	/// </summary>
 	private static string ReceiverType(string receiver)
 	{
-		if (!_g1949.Copyright_LorriVik_g1611(receiver, out string typeName, out string _, out string arraySuffix, false, false))
+		if (!ExpressionTypes.TryGetExpressionType(receiver, out string typeName, out string _, out string arraySuffix, false, false))
 			return "";
 		typeName = typeName.Trim();
 		int genericIndex = typeName.IndexOf('<');
@@ -488,7 +488,7 @@ internal static class Copyright_LorriVik_g2211
 	private static bool IsProgramType(string receiver)
 	{
 		string type = ReceiverType(receiver);
-		return type.Length > 0 && !type.EndsWith("]") && DeclarationSymbolTable.Instance._g1594(type) != null;
+		return type.Length > 0 && !type.EndsWith("]") && DeclarationSymbolTable.Instance.FindSymbol(type) != null;
 	}
 
 	/// <summary>
@@ -497,7 +497,7 @@ internal static class Copyright_LorriVik_g2211
 	private static bool IsEnumType(string receiver)
 	{
 		string type = ReceiverType(receiver);
-		return type.Length > 0 && DeclarationSymbolTable.Instance._g1608(type);
+		return type.Length > 0 && DeclarationSymbolTable.Instance.IsEnumType(type);
 	}
 
 	/// <summary>
@@ -506,7 +506,7 @@ internal static class Copyright_LorriVik_g2211
 	private static bool DeclaresMethod(string receiver, string method)
 	{
 		string type = ReceiverType(receiver);
-		_g2407 typeInfo = type.Length == 0 ? null : DeclarationSymbolTable.Instance._g1594(type);
+		SymbolInfo typeInfo = type.Length == 0 ? null : DeclarationSymbolTable.Instance.FindSymbol(type);
 		return typeInfo != null && typeInfo.Declarations.Exists(declaration => declaration.Info.IsCallable && declaration.Info.Name == method);
 	}
 
@@ -548,7 +548,7 @@ internal static class Copyright_LorriVik_g2211
 				depth++;
 			else if (character == ')' || character == ']')
 				depth--;
-			else if (depth == 0 && !_g933.Copyright_LorriVik_g936(character) && character != '.')
+			else if (depth == 0 && !Identifiers.IsIdentifierCharacter(character) && character != '.')
 				return false;
 		}
 		return true;

@@ -1,12 +1,12 @@
-internal static class Copyright_LorriVik_g261
+internal static class Brackets
 {
 	/// <summary>
 	/// Returns the text strictly inside the bracket pair (including generic angle brackets) that
 	/// opens at openIndex; "" when unmatched.
 	/// </summary>
-	public static string Copyright_LorriVik_g266(string text, int openIndex)
+	public static string GetEnclosedTextUntrimmed(string text, int openIndex)
 	{
-		var closeIndex = _g269(text, openIndex);
+		var closeIndex = IndexOfClosingBracket(text, openIndex);
 		return closeIndex == -1 ? "" : text.Substring(openIndex + 1, closeIndex - openIndex - 1);
 	}
 
@@ -14,16 +14,16 @@ internal static class Copyright_LorriVik_g261
 	/// Returns the trimmed text inside the bracket pair that opens at openIndex; "" when
 	/// unmatched.
 	/// </summary>
-	public static string _g267(string text, int openIndex)
+	public static string GetEnclosedText(string text, int openIndex)
 	{
-		return Copyright_LorriVik_g266(text, openIndex).Trim();
+		return GetEnclosedTextUntrimmed(text, openIndex).Trim();
 	}
 
 	/// <summary>
 	/// Returns the trimmed text between the brackets at openIndex and closeIndex; "" when they are
 	/// not a pair of indexes in order.
 	/// </summary>
-	public static string _g267(string text, int openIndex, int closeIndex)
+	public static string GetEnclosedText(string text, int openIndex, int closeIndex)
 	{
 		if (openIndex < 0 || closeIndex <= openIndex || closeIndex >= text.Length)
 		{
@@ -36,7 +36,7 @@ internal static class Copyright_LorriVik_g261
 	/// Index of the bracket that closes the '(', '[', '{' (or generic '&lt;') at openIndex,
 	/// outside literals; -1 when unmatched.
 	/// </summary>
-	public static int _g269(string text, int openIndex)
+	public static int IndexOfClosingBracket(string text, int openIndex)
 	{
 		if (openIndex < 0 || openIndex >= text.Length)
 		{
@@ -45,14 +45,14 @@ internal static class Copyright_LorriVik_g261
 		var open = text[openIndex];
 		if (open == '<')
 		{
-			return Copyright_LorriVik_g291(text, openIndex);
+			return IndexOfClosingAngleBracket(text, openIndex);
 		}
 		var close = open == '(' ? ')' : open == '[' ? ']' : open == '{' ? '}' : '\0';
 		if (close == '\0')
 		{
 			return -1;
 		}
-		var inLiteral = _g1497.LiteralMask(text);
+		var inLiteral = CodeText.LiteralMask(text);
 		var depth = 0;
 		for (var index = openIndex; index < text.Length; index++)
 		{
@@ -76,7 +76,7 @@ internal static class Copyright_LorriVik_g261
 	/// Index of the bracket that opens the ')', ']', '}' or generic '&gt;' at closeIndex, outside
 	/// literals; -1 when unmatched.
 	/// </summary>
-	public static int _g274(string text, int closeIndex)
+	public static int IndexOfOpeningBracket(string text, int closeIndex)
 	{
 		if (closeIndex < 0 || closeIndex >= text.Length)
 		{
@@ -85,14 +85,14 @@ internal static class Copyright_LorriVik_g261
 		var close = text[closeIndex];
 		if (close == '>')
 		{
-			return _g292(text, closeIndex);
+			return IndexOfOpeningAngleBracket(text, closeIndex);
 		}
 		var open = close == ')' ? '(' : close == ']' ? '[' : close == '}' ? '{' : '\0';
 		if (open == '\0')
 		{
 			return -1;
 		}
-		var inLiteral = _g1497.LiteralMask(text);
+		var inLiteral = CodeText.LiteralMask(text);
 		var depth = 0;
 		for (var index = closeIndex; index >= 0; index--)
 		{
@@ -116,12 +116,12 @@ internal static class Copyright_LorriVik_g261
 	/// Index of the '[' that starts the run of array brackets ("[][]") ending at closeIndex; -1
 	/// when unmatched.
 	/// </summary>
-	public static int _g279(string text, int closeIndex)
+	public static int IndexOfArrayBracketsStart(string text, int closeIndex)
 	{
-		var openIndex = _g274(text, closeIndex);
+		var openIndex = IndexOfOpeningBracket(text, closeIndex);
 		while (openIndex > 0 && text[openIndex - 1] == ']')
 		{
-			var previousOpen = _g274(text, openIndex - 1);
+			var previousOpen = IndexOfOpeningBracket(text, openIndex - 1);
 			if (previousOpen == -1)
 			{
 				break;
@@ -134,13 +134,13 @@ internal static class Copyright_LorriVik_g261
 	/// <summary>
 	/// True when index lies strictly inside a bracket pair of the given kind.
 	/// </summary>
-	public static bool _g280(string text, int index, _g259 kind)
+	public static bool IsInsideBrackets(string text, int index, BracketKind kind)
 	{
-		var open = kind == _g259.Round ? '(' : kind == _g259.Square ? '[' : kind == _g259.Curly ? '{' : '<';
-		var inLiteral = _g1497.LiteralMask(text);
+		var open = kind == BracketKind.Round ? '(' : kind == BracketKind.Square ? '[' : kind == BracketKind.Curly ? '{' : '<';
+		var inLiteral = CodeText.LiteralMask(text);
 		for (var openIndex = 0; openIndex < index && openIndex < text.Length; openIndex++)
 		{
-			if (!inLiteral[openIndex] && text[openIndex] == open && _g269(text, openIndex) > index)
+			if (!inLiteral[openIndex] && text[openIndex] == open && IndexOfClosingBracket(text, openIndex) > index)
 			{
 				return true;
 			}
@@ -151,9 +151,9 @@ internal static class Copyright_LorriVik_g261
 	/// <summary>
 	/// Index of the ']' that closes the '[' at openIndex; -1 when unmatched.
 	/// </summary>
-	public static int _g289(string text, int openIndex)
+	public static int IndexOfClosingSquareBracket(string text, int openIndex)
 	{
-		return openIndex > -1 && openIndex < text.Length && text[openIndex] == '[' ? _g269(text, openIndex) : -1;
+		return openIndex > -1 && openIndex < text.Length && text[openIndex] == '[' ? IndexOfClosingBracket(text, openIndex) : -1;
 	}
 
 	/// <summary>
@@ -161,7 +161,7 @@ internal static class Copyright_LorriVik_g261
 	/// when the '&lt;' is a comparison (spaced on both sides, or followed by text that cannot be
 	/// in a type-argument list, such as an operator, a literal or a ')').
 	/// </summary>
-	public static int Copyright_LorriVik_g291(string text, int lessThanIndex)
+	public static int IndexOfClosingAngleBracket(string text, int lessThanIndex)
 	{
 		if (lessThanIndex < 0 || lessThanIndex >= text.Length || text[lessThanIndex] != '<')
 		{
@@ -198,7 +198,7 @@ internal static class Copyright_LorriVik_g261
 	/// Index of the generic '&lt;' that the '&gt;' at greaterThanIndex closes; -1 when that '&gt;'
 	/// does not close a generic (a shift, a comparison or "-&gt;").
 	/// </summary>
-	public static int _g292(string text, int greaterThanIndex)
+	public static int IndexOfOpeningAngleBracket(string text, int greaterThanIndex)
 	{
 		if (greaterThanIndex < 0 || greaterThanIndex >= text.Length || text[greaterThanIndex] != '>')
 		{
@@ -216,7 +216,7 @@ internal static class Copyright_LorriVik_g261
 			{
 				if (--depth == 0)
 				{
-					return Copyright_LorriVik_g291(text, index) == greaterThanIndex ? index : -1;
+					return IndexOfClosingAngleBracket(text, index) == greaterThanIndex ? index : -1;
 				}
 			}
 			else if (!IsTypeArgumentCharacter(text, index))
@@ -237,12 +237,12 @@ internal static class Copyright_LorriVik_g261
 		var character = text[index];
 		if (char.IsDigit(character))
 		{
-			return index > 0 && _g933.Copyright_LorriVik_g936(text[index - 1]);
+			return index > 0 && Identifiers.IsIdentifierCharacter(text[index - 1]);
 		}
 		if (character == '&')
 		{
 			return (index == 0 || text[index - 1] != '&') && (index + 1 == text.Length || text[index + 1] != '&');
 		}
-		return _g933.Copyright_LorriVik_g936(character) || character == '.' || character == ',' || character == '?' || character == '[' || character == ']' || character == '@' || character == ' ';
+		return Identifiers.IsIdentifierCharacter(character) || character == '.' || character == ',' || character == '?' || character == '[' || character == ']' || character == '@' || character == ' ';
 	}
-} //End of class Copyright_LorriVik_g261
+} //End of class Brackets

@@ -3,7 +3,7 @@
 /// The numeric kind of a type, used to match unboxing calls such as intValue() with the type of
 /// the expression they are called on.
 /// </summary>
-internal enum Copyright_LorriVik_g341
+internal enum NumericTypeKind
 {
 	/// <summary>
 	/// Not a numeric type (and not String).

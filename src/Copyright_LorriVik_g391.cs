@@ -1,4 +1,4 @@
-internal static class Copyright_LorriVik_g391
+internal static class ExpressionRewriter
 {
 	/// <summary>
 	/// The words after which a conditional expression starts ("return c ? a : b").
@@ -14,12 +14,12 @@ internal static class Copyright_LorriVik_g391
 	/// Late FinalPass rewrite of a converted line: the conditional operator "c ? a : b" becomes
 	/// "a if c else b" (a true branch that holds another one is parenthesised first).
 	/// </summary>
-	public static void _g394(ref string line)
+	public static void ConvertConditionalOperator(ref string line)
 	{
 		int questionIndex = -1;
-		while ((questionIndex = _g1497.Copyright_LorriVik_g1546(line, '?', questionIndex + 1)) > -1)
+		while ((questionIndex = CodeText.IndexOfOutsideLiterals(line, '?', questionIndex + 1)) > -1)
 		{
-			bool[] inLiteral = _g1497.LiteralMask(line);
+			bool[] inLiteral = CodeText.LiteralMask(line);
 			int colonIndex = FindTernaryColon(line, questionIndex, inLiteral);
 			if (colonIndex == -1)
 			{
@@ -31,28 +31,28 @@ internal static class Copyright_LorriVik_g391
 			string condition = line.Substring(conditionStart, questionIndex - conditionStart);
 			string whenTrue = line.Substring(questionIndex + 1, colonIndex - questionIndex - 1).Trim();
 			string whenFalse = line.Substring(colonIndex + 1, falseEnd - colonIndex - 1);
-			if (_g1497.Copyright_LorriVik_g1546(whenTrue, '?', 0) > -1)
+			if (CodeText.IndexOfOutsideLiterals(whenTrue, '?', 0) > -1)
 			{
 				whenTrue = "(" + whenTrue + ")";
 			}
 
-			string converted = _g1497._g1518(condition) + whenTrue + " if " + condition.Trim() + " else " + whenFalse.Trim();
+			string converted = CodeText.LeadingWhiteSpace(condition) + whenTrue + " if " + condition.Trim() + " else " + whenFalse.Trim();
 			line = line.Substring(0, conditionStart) + converted + whenFalse.Substring(whenFalse.TrimEnd().Length) + line.Substring(falseEnd);
 			questionIndex = conditionStart - 1;
 		}
 	}
 
 	/// <summary>
-	/// Early main-pass rewrite of a non-import statement line, run after Copyright_LorriVik_g401:
+	/// Early main-pass rewrite of a non-import statement line, run after CommentOutSwitchExpression:
 	/// each cast is converted where it stands (field initialisers included), "(int) x" giving
-	/// "int(x)" and "(String) o" giving "o" (_g2299._g2327 on the cast with parentheses of its own).
+	/// "int(x)" and "(String) o" giving "o" (CastConverter.ConvertCastSpan on the cast with parentheses of its own).
 	/// </summary>
-	public static void _g400(ref string line)
+	public static void ConvertCastsEarly(ref string line)
 	{
 		int openIndex = -1;
-		while ((openIndex = _g1497.Copyright_LorriVik_g1546(line, '(', openIndex + 1)) > -1)
+		while ((openIndex = CodeText.IndexOfOutsideLiterals(line, '(', openIndex + 1)) > -1)
 		{
-			int closeIndex = Copyright_LorriVik_g261._g269(line, openIndex);
+			int closeIndex = Brackets.IndexOfClosingBracket(line, openIndex);
 			if (closeIndex == -1)
 			{
 				continue;
@@ -60,12 +60,12 @@ internal static class Copyright_LorriVik_g391
 
 			string castType = line.Substring(openIndex + 1, closeIndex - openIndex - 1).Trim();
 			int typeIndex = line.IndexOf(castType, openIndex + 1, System.StringComparison.Ordinal);
-			bool isCast = IsTypeName(castType) && _g608._g622(line, castType, typeIndex);
+			bool isCast = IsTypeName(castType) && StatementHelper.IsCastAt(line, castType, typeIndex);
 			// A primitive type in parentheses before a sign or a char literal is a cast too:
 			// "(int) -d", "(int) 'a'".
-			char next = _g1497._g1562(line, closeIndex + 1);
+			char next = CodeText.NextNonWhiteSpaceChar(line, closeIndex + 1);
 			bool isPrimitiveCast = !isCast && System.Array.IndexOf(PrimitiveTypes, castType) > -1 && "-+!~'".IndexOf(next) > -1;
-			string operand = _g1665.Copyright_LorriVik_g1726(line, closeIndex, isPrimitiveCast ? _g1663.UnaryOps : _g1663.None);
+			string operand = ExpressionParser.ExpressionAfter(line, closeIndex, isPrimitiveCast ? ExpressionScanMode.UnaryOps : ExpressionScanMode.None);
 			if (!isCast && !isPrimitiveCast || operand.Length == 0)
 			{
 				continue;
@@ -85,15 +85,15 @@ internal static class Copyright_LorriVik_g391
 			}
 
 			int spanStart = line.LastIndexOf('(', System.Math.Max(openIndex - 1, 0));
-			if (_g1497._g1564(line, openIndex - 1) != '(' || Copyright_LorriVik_g261._g269(line, spanStart) != afterOperand)
+			if (CodeText.PreviousNonWhiteSpaceChar(line, openIndex - 1) != '(' || Brackets.IndexOfClosingBracket(line, spanStart) != afterOperand)
 			{
 				line = line.Insert(operandEnd, ")").Insert(openIndex, "(");
 				spanStart = openIndex;
 			}
 
-			int spanEnd = Copyright_LorriVik_g261._g269(line, spanStart) + 1;
-			_g1665._g1704(castType, out string typeName, out string typeArguments, out string arraySuffix);
-			_g2299._g2327(new _g2299(typeName, typeArguments, arraySuffix), ref line, ref spanStart, ref spanEnd);
+			int spanEnd = Brackets.IndexOfClosingBracket(line, spanStart) + 1;
+			ExpressionParser.SplitType(castType, out string typeName, out string typeArguments, out string arraySuffix);
+			CastConverter.ConvertCastSpan(new CastConverter(typeName, typeArguments, arraySuffix), ref line, ref spanStart, ref spanEnd);
 		}
 	}
 
@@ -102,13 +102,13 @@ internal static class Copyright_LorriVik_g391
 	/// switch expression ("x = switch (v)", "return switch (v)") cannot be converted, so it is
 	/// reported and commented out with its body.
 	/// </summary>
-	public static void Copyright_LorriVik_g401(ref string line, global::System.Collections.Generic.List<string> lines, int lineIndex)
+	public static void CommentOutSwitchExpression(ref string line, global::System.Collections.Generic.List<string> lines, int lineIndex)
 	{
-		int switchIndex = _g1497._g1548(line, _g662._g708, 0, true);
-		if (switchIndex > 0 && line.Substring(0, switchIndex).Trim().Length > 0 && _g1497._g1562(line, switchIndex + _g662._g708.Length) == '(')
+		int switchIndex = CodeText.IndexOfWord(line, Keyword.Switch, 0, true);
+		if (switchIndex > 0 && line.Substring(0, switchIndex).Trim().Length > 0 && CodeText.NextNonWhiteSpaceChar(line, switchIndex + Keyword.Switch.Length) == '(')
 		{
-			Copyright_LorriVik_g1206._g1229(_g600.SwitchExpressionNotConverted);
-			Copyright_LorriVik_g646._g649(ref line, lines, lineIndex);
+			ConversionNotes.Add(ConversionNote.SwitchExpressionNotConverted);
+			BlockHelper.CommentOutStatement(ref line, lines, lineIndex);
 		}
 	}
 
@@ -118,13 +118,13 @@ internal static class Copyright_LorriVik_g391
 	/// </summary>
 	private static bool IsTypeName(string text)
 	{
-		string name = _g933._g943(text, 0);
+		string name = Identifiers.QualifiedNameStartingAt(text, 0);
 		if (name.Length == 0 || name.Length != text.Length && text[name.Length] != '<' && text[name.Length] != '[')
 		{
 			return false;
 		}
 
-		_g1665._g1704(text, out string typeName, out string typeArguments, out string arraySuffix);
+		ExpressionParser.SplitType(text, out string typeName, out string typeArguments, out string arraySuffix);
 		return typeName == name && text.Length == name.Length + typeArguments.Length + arraySuffix.Length && arraySuffix.Replace("[]", "").Length == 0;
 	}
 
@@ -196,14 +196,14 @@ internal static class Copyright_LorriVik_g391
 			}
 			else if (depth == 0)
 			{
-				if (character == ',' || character == ';' || character == ':' || (character == '=' && _g1665.IsAssignmentAt(line, index)))
+				if (character == ',' || character == ';' || character == ':' || (character == '=' && ExpressionParser.IsAssignmentAt(line, index)))
 				{
 					return index + 1;
 				}
 
 				foreach (string word in StartWords)
 				{
-					if (_g1497.Copyright_LorriVik_g1526(line, index, word, false, true) && char.IsWhiteSpace(line[index + 1]))
+					if (CodeText.MatchesEndingAt(line, index, word, false, true) && char.IsWhiteSpace(line[index + 1]))
 					{
 						return index + 1;
 					}
@@ -211,7 +211,7 @@ internal static class Copyright_LorriVik_g391
 			}
 		}
 
-		return _g1497._g1518(line).Length;
+		return CodeText.LeadingWhiteSpace(line).Length;
 	}
 
 	/// <summary>
@@ -243,7 +243,7 @@ internal static class Copyright_LorriVik_g391
 			}
 			else if (depth == 0)
 			{
-				if (character == '?' || _g1497._g1525(line, index, "lambda", false, true))
+				if (character == '?' || CodeText.MatchesAt(line, index, "lambda", false, true))
 				{
 					nested++;
 				}

@@ -2,12 +2,12 @@
 /// <summary>
 /// The definition of one conversion note: its text, its kind and its flag.
 /// </summary>
-internal sealed class Copyright_LorriVik_g601
+internal sealed class NoteDefinition
 {
 	/// <summary>
 	/// Stores the note's text, kind and flag.
 	/// </summary>
-	public Copyright_LorriVik_g601(string text, _g1205 kind, bool flag)
+	public NoteDefinition(string text, NoteKind kind, bool flag)
 	{
 		Text = text;
 		Kind = kind;
@@ -22,11 +22,11 @@ internal sealed class Copyright_LorriVik_g601
 	/// <summary>
 	/// Whether the note is a task or a warning.
 	/// </summary>
-	public _g1205 Kind { get; }
+	public NoteKind Kind { get; }
 
 	/// <summary>
 	/// The note's flag: mostly true for constructs converted with a caveat, false for ones left
 	/// unconverted.
 	/// </summary>
 	public bool Flag { get; }
-} //End of class Copyright_LorriVik_g601
+} //End of class NoteDefinition

@@ -5,20 +5,20 @@ using System.Collections.Generic;
 /// Block and statement helpers: commenting out a construct, adding braces, statement ends and
 /// forward searches.
 /// </summary>
-internal static class Copyright_LorriVik_g646
+internal static class BlockHelper
 {
 	/// <summary>
 	/// Comments out line and, unless it ends its statement with ';', the braced body that follows
 	/// it.
 	/// </summary>
-	public static void _g649(ref string line, List<string> lines, int lineIndex)
+	public static void CommentOutStatement(ref string line, List<string> lines, int lineIndex)
 	{
 		string code = line;
-		_g322.Copyright_LorriVik_g331(ref code, out string _);
-		line = _g322._g333(line);
-		if (!_g1473._g1480(code.TrimEnd(), ';'))
+		Comments.SplitOffTrailingComment(ref code, out string _);
+		line = Comments.CommentOut(line);
+		if (!StringHelper.EndsWithChar(code.TrimEnd(), ';'))
 		{
-			_g650(lines, lineIndex);
+			CommentOutFollowingBlock(lines, lineIndex);
 		}
 	}
 
@@ -26,10 +26,10 @@ internal static class Copyright_LorriVik_g646
 	/// Comments out the block whose '{' is the next code line after the header at lineIndex,
 	/// through its '}' line.
 	/// </summary>
-	public static void _g650(List<string> lines, int lineIndex)
+	public static void CommentOutFollowingBlock(List<string> lines, int lineIndex)
 	{
 		int openIndex = NextCodeLine(lines, lineIndex + 1);
-		if (openIndex == -1 || !_g1473._g1477(lines[openIndex].Trim(), '{'))
+		if (openIndex == -1 || !StringHelper.StartsWithChar(lines[openIndex].Trim(), '{'))
 		{
 			return;
 		}
@@ -40,9 +40,9 @@ internal static class Copyright_LorriVik_g646
 		}
 		for (int index = openIndex; index <= closeIndex; index++)
 		{
-			if (lines[index].Trim().Length > 0 && !_g1473._g1478(lines[index].TrimStart(), _g322._g324))
+			if (lines[index].Trim().Length > 0 && !StringHelper.StartsWith(lines[index].TrimStart(), Comments.SingleLineCommentStart))
 			{
-				lines[index] = _g322._g333(lines[index]);
+				lines[index] = Comments.CommentOut(lines[index]);
 			}
 		}
 	}
@@ -52,31 +52,31 @@ internal static class Copyright_LorriVik_g646
 	/// or it is a header whose block starts on the next code line (as "switch (x)" or "try (...)"
 	/// before their "{").
 	/// </summary>
-	public static bool Copyright_LorriVik_g651(string line, IReadOnlyList<string> lines, int lineIndex)
+	public static bool StatementEndsOnLine(string line, IReadOnlyList<string> lines, int lineIndex)
 	{
-		return Copyright_LorriVik_g651(line, lines, lineIndex, out int _);
+		return StatementEndsOnLine(line, lines, lineIndex, out int _);
 	}
 
 	/// <summary>
 	/// Works like the overload above and gives the index of the statement's last line, which in
 	/// the first pass's line form is lineIndex.
 	/// </summary>
-	public static bool Copyright_LorriVik_g651(string line, IReadOnlyList<string> lines, int lineIndex, out int endIndex)
+	public static bool StatementEndsOnLine(string line, IReadOnlyList<string> lines, int lineIndex, out int endIndex)
 	{
 		endIndex = lineIndex;
 		string code = line;
-		_g322.Copyright_LorriVik_g331(ref code, out string _);
+		Comments.SplitOffTrailingComment(ref code, out string _);
 		code = code.Trim();
-		if (_g1473._g1480(code, ';'))
+		if (StringHelper.EndsWithChar(code, ';'))
 		{
 			return true;
 		}
-		if (code.Length == 0 || _g1473._g1480(code, '{') || _g1473._g1480(code, '}'))
+		if (code.Length == 0 || StringHelper.EndsWithChar(code, '{') || StringHelper.EndsWithChar(code, '}'))
 		{
 			return false;
 		}
 		int nextIndex = NextCodeLine(lines, lineIndex + 1);
-		return nextIndex > -1 && _g1473._g1477(lines[nextIndex].Trim(), '{');
+		return nextIndex > -1 && StringHelper.StartsWithChar(lines[nextIndex].Trim(), '{');
 	}
 
 	/// <summary>
@@ -85,9 +85,9 @@ internal static class Copyright_LorriVik_g646
 	/// the code (comments and literals skipped) and the search ends with the block that holds
 	/// startIndex. The other options are not used by the callers.
 	/// </summary>
-	public static bool _g653(IReadOnlyList<string> lines, string text, int startIndex, bool matchWholeLine, bool secondOption, out int foundIndex, string optionText, bool fourthOption)
+	public static bool TryFindLine(IReadOnlyList<string> lines, string text, int startIndex, bool matchWholeLine, bool secondOption, out int foundIndex, string optionText, bool fourthOption)
 	{
-		_g253 braceCounter = new _g253();
+		BraceCounter braceCounter = new BraceCounter();
 		for (foundIndex = startIndex; foundIndex < lines.Count; foundIndex++)
 		{
 			string code = lines[foundIndex].Trim();
@@ -99,16 +99,16 @@ internal static class Copyright_LorriVik_g646
 				}
 				continue;
 			}
-			if (_g1473._g1478(code, _g322._g324))
+			if (StringHelper.StartsWith(code, Comments.SingleLineCommentStart))
 			{
 				continue;
 			}
-			_g322.Copyright_LorriVik_g331(ref code, out string _);
-			if (_g1497._g1548(code, text, 0, true) > -1)
+			Comments.SplitOffTrailingComment(ref code, out string _);
+			if (CodeText.IndexOfWord(code, text, 0, true) > -1)
 			{
 				return true;
 			}
-			if (braceCounter._g257(code, out bool closed) && closed)
+			if (braceCounter.CountBraces(code, out bool closed) && closed)
 			{
 				break;
 			}
@@ -123,24 +123,24 @@ internal static class Copyright_LorriVik_g646
 	/// its else-if and else branches. A body that already has its braces (the first pass's line
 	/// form) is left as it is.
 	/// </summary>
-	public static void Copyright_LorriVik_g661(List<string> lines, int lineIndex)
+	public static void AddMissingBraces(List<string> lines, int lineIndex)
 	{
-		bool isIf = _g608._g623(lines[lineIndex]) || _g608._g624(lines[lineIndex]);
+		bool isIf = StatementHelper.IsIfHeader(lines[lineIndex]) || StatementHelper.IsElseIfHeader(lines[lineIndex]);
 		int bodyIndex = NextCodeLine(lines, lineIndex + 1);
 		if (bodyIndex == -1)
 		{
 			return;
 		}
-		if (!_g1473._g1477(lines[bodyIndex].Trim(), '{'))
+		if (!StringHelper.StartsWithChar(lines[bodyIndex].Trim(), '{'))
 		{
 			// The body's own header gets its braces first, so its whole statement can be found.
 			string body = lines[bodyIndex].Trim();
-			if (!_g1473._g1480(body, ';') && (_g608._g623(body) || _g608.Copyright_LorriVik_g626(body) || _g1497._g1525(body, 0, "while", false, true) || _g1497._g1525(body, 0, "do", false, true)))
+			if (!StringHelper.EndsWithChar(body, ';') && (StatementHelper.IsIfHeader(body) || StatementHelper.IsForHeader(body) || CodeText.MatchesAt(body, 0, "while", false, true) || CodeText.MatchesAt(body, 0, "do", false, true)))
 			{
-				Copyright_LorriVik_g661(lines, bodyIndex);
+				AddMissingBraces(lines, bodyIndex);
 			}
 			int endIndex = EndOfStatement(lines, bodyIndex);
-			string indent = _g1497._g1518(lines[lineIndex]);
+			string indent = CodeText.LeadingWhiteSpace(lines[lineIndex]);
 			lines.Insert(endIndex + 1, indent + "}");
 			lines.Insert(bodyIndex, indent + "{");
 		}
@@ -149,9 +149,9 @@ internal static class Copyright_LorriVik_g646
 			return;
 		}
 		int elseIndex = NextCodeLine(lines, GetEndOfBlock(lines, bodyIndex) + 1);
-		if (elseIndex > -1 && _g1497._g1525(lines[elseIndex], 0, "else", true, true))
+		if (elseIndex > -1 && CodeText.MatchesAt(lines[elseIndex], 0, "else", true, true))
 		{
-			Copyright_LorriVik_g661(lines, elseIndex);
+			AddMissingBraces(lines, elseIndex);
 		}
 	}
 
@@ -165,16 +165,16 @@ internal static class Copyright_LorriVik_g646
 		{
 			return -1;
 		}
-		_g253 braceCounter = new _g253(depth);
+		BraceCounter braceCounter = new BraceCounter(depth);
 		for (int index = braceLineIndex; index < lines.Count; index++)
 		{
 			string code = lines[index].Trim();
-			if (_g1473._g1478(code, _g322._g324))
+			if (StringHelper.StartsWith(code, Comments.SingleLineCommentStart))
 			{
 				continue;
 			}
-			_g322.Copyright_LorriVik_g331(ref code, out string _);
-			if (braceCounter._g257(code, out bool closed) && closed)
+			Comments.SplitOffTrailingComment(ref code, out string _);
+			if (braceCounter.CountBraces(code, out bool closed) && closed)
 			{
 				return index;
 			}
@@ -188,12 +188,12 @@ internal static class Copyright_LorriVik_g646
 	/// </summary>
 	private static int EndOfStatement(List<string> lines, int startIndex)
 	{
-		if (_g608._g623(lines[startIndex]))
+		if (StatementHelper.IsIfHeader(lines[startIndex]))
 		{
-			return _g608._g614(lines, startIndex);
+			return StatementHelper.GetEndOfIfChain(lines, startIndex);
 		}
 		int nextIndex = NextCodeLine(lines, startIndex + 1);
-		if (nextIndex > -1 && !_g1473._g1480(lines[startIndex].TrimEnd(), ';') && _g1473._g1477(lines[nextIndex].Trim(), '{'))
+		if (nextIndex > -1 && !StringHelper.EndsWithChar(lines[startIndex].TrimEnd(), ';') && StringHelper.StartsWithChar(lines[nextIndex].Trim(), '{'))
 		{
 			return GetEndOfBlock(lines, nextIndex);
 		}
@@ -209,11 +209,11 @@ internal static class Copyright_LorriVik_g646
 		for (int index = System.Math.Max(startIndex, 0); index < lines.Count; index++)
 		{
 			string trimmed = lines[index].Trim();
-			if (trimmed.Length > 0 && !_g1473._g1478(trimmed, _g322._g324))
+			if (trimmed.Length > 0 && !StringHelper.StartsWith(trimmed, Comments.SingleLineCommentStart))
 			{
 				return index;
 			}
 		}
 		return -1;
 	}
-} //End of class Copyright_LorriVik_g646
+} //End of class BlockHelper

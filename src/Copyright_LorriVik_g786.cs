@@ -6,12 +6,12 @@ using System.Collections.Generic;
 /// the class being converted, written after the method that uses them, before a static field
 /// they set, at the end of the class for an instance field.
 /// </summary>
-internal static class Copyright_LorriVik_g786
+internal static class AnonymousClassConverter
 {
 	/// <summary>
 	/// Marker inside the names of the generated classes; a class name containing it is nested.
 	/// </summary>
-	public const string _g789 = "_Anonymous";
+	public const string GeneratedNameMarker = "_Anonymous";
 
 	/// <summary>
 	/// The keywords that name a type, after which a declared name follows.
@@ -19,7 +19,7 @@ internal static class Copyright_LorriVik_g786
 	private static readonly HashSet<string> PrimitiveTypes = new HashSet<string> { "void", "boolean", "byte", "char", "short", "int", "long", "float", "double" };
 
 	/// <summary>
-	/// The lines of the generated classes not yet inserted by _g793.
+	/// The lines of the generated classes not yet inserted by InsertPendingClasses.
 	/// </summary>
 	private static readonly List<string> pendingLines = new List<string>();
 
@@ -32,7 +32,7 @@ internal static class Copyright_LorriVik_g786
 	/// Resets the anonymous-class state on leaving a class whose name lacks the marker: generated
 	/// lines not yet inserted are dropped.
 	/// </summary>
-	public static void Copyright_LorriVik_g791()
+	public static void Reset()
 	{
 		pendingLines.Clear();
 	}
@@ -43,20 +43,20 @@ internal static class Copyright_LorriVik_g786
 	/// before "new", the text after the body's closing '}', the index of the "{" line (outerStartIndex),
 	/// of the '}' line and the position of "new" in line.
 	/// </summary>
-	public static bool _g792(string line, List<string> lines, int lineIndex, out string beforeText, out string afterText, out int outerStartIndex, out int secondIndex, out int thirdIndex)
+	public static bool IsAnonymousClassHeader(string line, List<string> lines, int lineIndex, out string beforeText, out string afterText, out int outerStartIndex, out int secondIndex, out int thirdIndex)
 	{
 		beforeText = "";
 		afterText = "";
 		secondIndex = -1;
-		outerStartIndex = _g1665._g1715(lines, lineIndex + 1);
+		outerStartIndex = ExpressionParser.GetNextLineIndex(lines, lineIndex + 1);
 		string code = line;
-		_g322.Copyright_LorriVik_g331(ref code, out string _);
+		Comments.SplitOffTrailingComment(ref code, out string _);
 		thirdIndex = NewIndex(code);
 		if (thirdIndex == -1 || outerStartIndex == -1 || lines[outerStartIndex].Trim() != "{")
 		{
 			return false;
 		}
-		secondIndex = Copyright_LorriVik_g646.GetEndOfBlock(lines, outerStartIndex);
+		secondIndex = BlockHelper.GetEndOfBlock(lines, outerStartIndex);
 		if (secondIndex == -1)
 		{
 			return false;
@@ -71,15 +71,15 @@ internal static class Copyright_LorriVik_g786
 	/// analysis passes, which skipped them inside the enclosing code, first read them as nested
 	/// classes, so that their fields and methods are known as a named nested class's are.
 	/// </summary>
-	public static void _g793(List<string> lines, ref int index)
+	public static void InsertPendingClasses(List<string> lines, ref int index)
 	{
 		if (pendingLines.Count == 0)
 		{
 			return;
 		}
-		for (_g994 pass = _g994.TypesAndStaticMembers; pass <= _g994.FieldInitializers; pass++)
+		for (ConversionPass pass = ConversionPass.TypesAndStaticMembers; pass <= ConversionPass.FieldInitializers; pass++)
 		{
-			_g997._g1002(string.Join("\n", pendingLines), pass, true, "", "");
+			LineClassifier.RunAnalysisPass(string.Join("\n", pendingLines), pass, true, "", "");
 		}
 		lines.InsertRange(index + 1, pendingLines);
 		index += pendingLines.Count;
@@ -87,21 +87,21 @@ internal static class Copyright_LorriVik_g786
 	}
 
 	/// <summary>
-	/// Converts the anonymous inner class found by _g792: its body becomes a generated static
-	/// nested class (written later by _g793), the body lines leave lines, and line creates an
+	/// Converts the anonymous inner class found by IsAnonymousClassHeader: its body becomes a generated static
+	/// nested class (written later by InsertPendingClasses), the body lines leave lines, and line creates an
 	/// instance of the generated class; for a static field line is emptied, and the class and then
 	/// the field are inserted after it. Returns false, changing nothing, when the class passes
 	/// constructor arguments or its body uses a name it does not declare (a local, or an instance
 	/// field or method of the enclosing code), which a nested class could not reach. The other
 	/// parameters are not needed for this.
 	/// </summary>
-	public static bool _g794(ref string line, bool inMethod, bool isStaticMethod, Dictionary<string, string> importedTypes, Dictionary<string, string> importedMembers, string beforeText, string afterText, List<string> lines, int lineIndex, int outerStartIndex)
+	public static bool ConvertToNestedClass(ref string line, bool inMethod, bool isStaticMethod, Dictionary<string, string> importedTypes, Dictionary<string, string> importedMembers, string beforeText, string afterText, List<string> lines, int lineIndex, int outerStartIndex)
 	{
 		string code = line;
-		_g322.Copyright_LorriVik_g331(ref code, out string _);
-		int openIndex = Copyright_LorriVik_g261._g274(code, code.Length - 1);
-		int closeIndex = Copyright_LorriVik_g646.GetEndOfBlock(lines, outerStartIndex);
-		if (Copyright_LorriVik_g261._g267(code, openIndex).Length > 0 || closeIndex == -1)
+		Comments.SplitOffTrailingComment(ref code, out string _);
+		int openIndex = Brackets.IndexOfOpeningBracket(code, code.Length - 1);
+		int closeIndex = BlockHelper.GetEndOfBlock(lines, outerStartIndex);
+		if (Brackets.GetEnclosedText(code, openIndex).Length > 0 || closeIndex == -1)
 		{
 			return false;
 		}
@@ -115,11 +115,11 @@ internal static class Copyright_LorriVik_g786
 		typeName = typeName.Substring(typeName.LastIndexOf('.') + 1);
 		generatedCounts.TryGetValue(typeName, out int count);
 		generatedCounts[typeName] = ++count;
-		string className = typeName + _g789 + (count > 1 ? count.ToString() : "");
+		string className = typeName + GeneratedNameMarker + (count > 1 ? count.ToString() : "");
 		// Only a base type declared in the converted sources exists in the Python output.
-		string baseText = DeclarationSymbolTable.Instance._g1594(typeName) == null ? "" : " extends " + typeText.Replace("<>", "");
-		string indent = _g1497._g1518(lines[outerStartIndex]);
-		string classIndent = inMethod && indent.Length >= _g2083._g2094.Length ? indent.Substring(_g2083._g2094.Length) : indent;
+		string baseText = DeclarationSymbolTable.Instance.FindSymbol(typeName) == null ? "" : " extends " + typeText.Replace("<>", "");
+		string indent = CodeText.LeadingWhiteSpace(lines[outerStartIndex]);
+		string classIndent = inMethod && indent.Length >= OutputText.IndentUnit.Length ? indent.Substring(OutputText.IndentUnit.Length) : indent;
 		pendingLines.Add("");
 		if (baseText.Length == 0)
 		{
@@ -129,23 +129,23 @@ internal static class Copyright_LorriVik_g786
 		pendingLines.Add(classIndent + "{");
 		foreach (string bodyLine in body)
 		{
-			pendingLines.Add(bodyLine.Trim().Length == 0 ? "" : classIndent + _g2083._g2094 + _g1497._g1574(bodyLine, System.Math.Min(_g1497._g1518(bodyLine).Length, indent.Length + _g2083._g2094.Length)));
+			pendingLines.Add(bodyLine.Trim().Length == 0 ? "" : classIndent + OutputText.IndentUnit + CodeText.RemoveFirstCharacters(bodyLine, System.Math.Min(CodeText.LeadingWhiteSpace(bodyLine).Length, indent.Length + OutputText.IndentUnit.Length)));
 		}
 		pendingLines.Add(classIndent + "}");
 		lines.RemoveRange(outerStartIndex, closeIndex - outerStartIndex + 1);
-		if (!inMethod && _g1497._g1548(beforeText, _g662._g580, 0, true) > -1)
+		if (!inMethod && CodeText.IndexOfWord(beforeText, Keyword.Static, 0, true) > -1)
 		{
 			// A static field is set in the class body, which names only the classes above it: the
 			// line is written again after the generated class, with the field's source text.
 			string field = lines[lineIndex];
-			_g322.Copyright_LorriVik_g331(ref field, out string _);
+			Comments.SplitOffTrailingComment(ref field, out string _);
 			int index = lineIndex;
-			_g793(lines, ref index);
+			InsertPendingClasses(lines, ref index);
 			lines.Insert(index + 1, field.Substring(0, NewIndex(field)) + "new " + className + "()" + afterText);
 			line = "";
 			return true;
 		}
-		line = beforeText + "new " + _g2347._g2348._g1407() + "." + className + "()" + afterText;
+		line = beforeText + "new " + ConversionContext.Instance.CurrentTypeName() + "." + className + "()" + afterText;
 		return true;
 	}
 
@@ -156,33 +156,33 @@ internal static class Copyright_LorriVik_g786
 	public static int NewIndex(string code)
 	{
 		code = code.TrimEnd();
-		if (!_g1473._g1480(code, ')'))
+		if (!StringHelper.EndsWithChar(code, ')'))
 		{
 			return -1;
 		}
-		int openIndex = Copyright_LorriVik_g261._g274(code, code.Length - 1);
+		int openIndex = Brackets.IndexOfOpeningBracket(code, code.Length - 1);
 		if (openIndex < 1)
 		{
 			return -1;
 		}
 		string before = code.Substring(0, openIndex).TrimEnd();
-		if (_g1473._g1480(before, '>'))
+		if (StringHelper.EndsWithChar(before, '>'))
 		{
-			int angleIndex = Copyright_LorriVik_g261._g292(before, before.Length - 1);
+			int angleIndex = Brackets.IndexOfOpeningAngleBracket(before, before.Length - 1);
 			if (angleIndex < 1)
 			{
 				return -1;
 			}
 			before = before.Substring(0, angleIndex).TrimEnd();
 		}
-		string typeName = _g933._g940(before, -1);
+		string typeName = Identifiers.QualifiedNameEndingAt(before, -1);
 		if (typeName.Length == 0)
 		{
 			return -1;
 		}
 		before = before.Substring(0, before.Length - typeName.Length).TrimEnd();
 		int newIndex = before.Length - "new".Length;
-		return _g1497._g1550(before, "new", newIndex, true) == newIndex && newIndex > -1 ? newIndex : -1;
+		return CodeText.LastIndexOfWord(before, "new", newIndex, true) == newIndex && newIndex > -1 ? newIndex : -1;
 	}
 
 	/// <summary>
@@ -192,7 +192,7 @@ internal static class Copyright_LorriVik_g786
 	private static void AddCallMethod(List<string> body)
 	{
 		int headerIndex = -1;
-		_g253 braceCounter = new _g253();
+		BraceCounter braceCounter = new BraceCounter();
 		for (int index = 0; index + 1 < body.Count; index++)
 		{
 			if (braceCounter.UnendedBlocks == 0 && body[index + 1].Trim() == "{" && body[index].IndexOf('(') > -1)
@@ -203,7 +203,7 @@ internal static class Copyright_LorriVik_g786
 				}
 				headerIndex = index;
 			}
-			braceCounter._g257(body[index], out bool _);
+			braceCounter.CountBraces(body[index], out bool _);
 		}
 		if (headerIndex == -1)
 		{
@@ -211,24 +211,24 @@ internal static class Copyright_LorriVik_g786
 		}
 		string header = body[headerIndex].Trim();
 		// Annotations before the header are left out.
-		while (_g1473._g1478(header, "@@"))
+		while (StringHelper.StartsWith(header, "@@"))
 		{
-			int nameEnd = 2 + _g933._g943(header, 2).Length;
-			header = (_g1497._g1562(header, nameEnd) == '(' ? header.Substring(Copyright_LorriVik_g261._g269(header, header.IndexOf('(', nameEnd)) + 1) : header.Substring(nameEnd)).TrimStart();
+			int nameEnd = 2 + Identifiers.QualifiedNameStartingAt(header, 2).Length;
+			header = (CodeText.NextNonWhiteSpaceChar(header, nameEnd) == '(' ? header.Substring(Brackets.IndexOfClosingBracket(header, header.IndexOf('(', nameEnd)) + 1) : header.Substring(nameEnd)).TrimStart();
 		}
 		int openIndex = header.IndexOf('(');
-		int closeIndex = Copyright_LorriVik_g261._g269(header, openIndex);
-		string methodName = _g933._g939(header, openIndex - 1);
+		int closeIndex = Brackets.IndexOfClosingBracket(header, openIndex);
+		string methodName = Identifiers.IdentifierEndingAt(header, openIndex - 1);
 		string before = header.Substring(0, header.LastIndexOf(methodName, openIndex, System.StringComparison.Ordinal));
 		List<string> arguments = new List<string>();
-		foreach (string parameter in _g1497._g1543(Copyright_LorriVik_g261._g267(header, openIndex), ',', true))
+		foreach (string parameter in CodeText.SplitOutsideBrackets(Brackets.GetEnclosedText(header, openIndex), ',', true))
 		{
-			arguments.Add(_g933._g939(parameter, -1));
+			arguments.Add(Identifiers.IdentifierEndingAt(parameter, -1));
 		}
-		string indent = _g1497._g1518(body[headerIndex]);
-		int endIndex = Copyright_LorriVik_g646.GetEndOfBlock(body, headerIndex + 1);
+		string indent = CodeText.LeadingWhiteSpace(body[headerIndex]);
+		int endIndex = BlockHelper.GetEndOfBlock(body, headerIndex + 1);
 		body.InsertRange(endIndex + 1, new[] { indent + before + "__call__" + header.Substring(openIndex, closeIndex - openIndex + 1), indent + "{",
-			indent + _g2083._g2094 + (_g1497._g1550(before, "void", before.Length, true) > -1 ? "" : "return ") + "this." + methodName + "(" + string.Join(", ", arguments) + ");", indent + "}" });
+			indent + OutputText.IndentUnit + (CodeText.LastIndexOfWord(before, "void", before.Length, true) > -1 ? "" : "return ") + "this." + methodName + "(" + string.Join(", ", arguments) + ");", indent + "}" });
 	}
 
 	/// <summary>
@@ -246,8 +246,8 @@ internal static class Copyright_LorriVik_g786
 		foreach (string bodyLine in body)
 		{
 			string code = bodyLine.Trim();
-			_g322.Copyright_LorriVik_g331(ref code, out string _);
-			bool[] inLiteral = _g1497.LiteralMask(code);
+			Comments.SplitOffTrailingComment(ref code, out string _);
+			bool[] inLiteral = CodeText.LiteralMask(code);
 			char previous = ' ';
 			// A line that declares a name outside brackets declares each name after a ',' there
 			// too ("int n = 10, m").
@@ -259,21 +259,21 @@ internal static class Copyright_LorriVik_g786
 				{
 					previous = '"';
 				}
-				else if (_g933._g934(code[index]))
+				else if (Identifiers.IsIdentifierStart(code[index]))
 				{
-					string word = _g933._g942(code, index);
+					string word = Identifiers.IdentifierStartingAt(code, index);
 					string previousWord = previous == 'a' ? words[words.Count - 1].word : "";
-					bool afterType = previousWord.Length > 0 && (!_g1130._g1159(previousWord) || PrimitiveTypes.Contains(previousWord)) || previous == ']' || previous == 'g';
+					bool afterType = previousWord.Length > 0 && (!LanguageKeywords.IsJavaKeyword(previousWord) || PrimitiveTypes.Contains(previousWord)) || previous == ']' || previous == 'g';
 					declaresNames |= afterType && depth == 0;
-					if (afterType || previous == ',' && depth == 0 && declaresNames || _g1497._g1525(code, index + word.Length, "->", true, true))
+					if (afterType || previous == ',' && depth == 0 && declaresNames || CodeText.MatchesAt(code, index + word.Length, "->", true, true))
 					{
 						declared.Add(word);
 					}
-					words.Add((word, previous, _g1497._g1525(code, index + word.Length, '(', true)));
+					words.Add((word, previous, CodeText.MatchesAt(code, index + word.Length, '(', true)));
 					index += word.Length - 1;
 					previous = 'a';
 				}
-				else if (code[index] == '>' && Copyright_LorriVik_g261._g292(code, index) > -1)
+				else if (code[index] == '>' && Brackets.IndexOfOpeningAngleBracket(code, index) > -1)
 				{
 					previous = 'g';
 				}
@@ -290,7 +290,7 @@ internal static class Copyright_LorriVik_g786
 			{
 				return false;
 			}
-			if (previous != '.' && char.IsLower(word[0]) && !_g1130._g1159(word) && !declared.Contains(word) && !IsStaticMember(word, isCall))
+			if (previous != '.' && char.IsLower(word[0]) && !LanguageKeywords.IsJavaKeyword(word) && !declared.Contains(word) && !IsStaticMember(word, isCall))
 			{
 				return false;
 			}
@@ -306,6 +306,6 @@ internal static class Copyright_LorriVik_g786
 	{
 		DeclarationSymbolTable symbols = DeclarationSymbolTable.Instance;
 		// A static member is qualified with the path of the type that declares it.
-		return (isCall || symbols.FindVariable(name) == null) && symbols.MemberQualifier(name, isCall, out _g2407 owner) is string qualifier && qualifier == owner.Path;
+		return (isCall || symbols.FindVariable(name) == null) && symbols.MemberQualifier(name, isCall, out SymbolInfo owner) is string qualifier && qualifier == owner.Path;
 	}
-} //End of class Copyright_LorriVik_g786
+} //End of class AnonymousClassConverter

@@ -1,7 +1,7 @@
 using System.Text;
 
 // ReSharper disable once CheckNamespace
-internal sealed class Copyright_LorriVik_g856
+internal sealed class PythonImports
 {
 	private bool callableNeeded;
 	private bool classVarNeeded;
@@ -29,7 +29,7 @@ internal sealed class Copyright_LorriVik_g856
 	/// <summary>
 	/// Marks that the typing import of Callable is needed.
 	/// </summary>
-	public void _g868()
+	public void RequireCallable()
 	{
 		callableNeeded = true;
 	}
@@ -37,7 +37,7 @@ internal sealed class Copyright_LorriVik_g856
 	/// <summary>
 	/// Marks that the typing import for type-hinted fields (ClassVar) is needed.
 	/// </summary>
-	public void _g869()
+	public void RequireClassVar()
 	{
 		classVarNeeded = true;
 	}
@@ -45,7 +45,7 @@ internal sealed class Copyright_LorriVik_g856
 	/// <summary>
 	/// Marks that the typing import of Dict is needed.
 	/// </summary>
-	public void _g872()
+	public void RequireDict()
 	{
 		dictNeeded = true;
 	}
@@ -53,7 +53,7 @@ internal sealed class Copyright_LorriVik_g856
 	/// <summary>
 	/// Marks that "from enum import Enum" is needed.
 	/// </summary>
-	public void _g873()
+	public void RequireEnum()
 	{
 		enumNeeded = true;
 	}
@@ -61,7 +61,7 @@ internal sealed class Copyright_LorriVik_g856
 	/// <summary>
 	/// Marks that the typing import of Generic is needed.
 	/// </summary>
-	public void _g874()
+	public void RequireGeneric()
 	{
 		genericNeeded = true;
 	}
@@ -69,7 +69,7 @@ internal sealed class Copyright_LorriVik_g856
 	/// <summary>
 	/// Marks that the typing import of List is needed.
 	/// </summary>
-	public void _g875()
+	public void RequireList()
 	{
 		listNeeded = true;
 	}
@@ -77,7 +77,7 @@ internal sealed class Copyright_LorriVik_g856
 	/// <summary>
 	/// Marks that "import math" is needed.
 	/// </summary>
-	public void Copyright_LorriVik_g876()
+	public void RequireMath()
 	{
 		mathNeeded = true;
 	}
@@ -85,7 +85,7 @@ internal sealed class Copyright_LorriVik_g856
 	/// <summary>
 	/// Marks that the typing import of Optional is needed.
 	/// </summary>
-	public void _g877()
+	public void RequireOptional()
 	{
 		optionalNeeded = true;
 	}
@@ -97,7 +97,7 @@ internal sealed class Copyright_LorriVik_g856
 	/// is imported from its module: at the top when a line outside the methods needs it (a base
 	/// class), else at the end of output, so that two modules using each other both load.
 	/// </summary>
-	public void Copyright_LorriVik_g881(StringBuilder output)
+	public void AddImportLines(StringBuilder output)
 	{
 		var typeLines = new System.Collections.Generic.SortedSet<string>();
 		var lateTypeLines = new System.Collections.Generic.SortedSet<string>();
@@ -105,7 +105,7 @@ internal sealed class Copyright_LorriVik_g856
 		foreach (var textLine in output.ToString().Split('\n'))
 		{
 			var line = textLine.TrimEnd('\r');
-			_g322.Copyright_LorriVik_g331(ref line, out _);
+			Comments.SplitOffTrailingComment(ref line, out _);
 			var indent = line.Length - line.TrimStart().Length;
 			if (line.Trim().Length > 0 && (methodIndent == -1 || indent <= methodIndent))
 			{
@@ -161,7 +161,7 @@ internal sealed class Copyright_LorriVik_g856
 		}
 
 		var imports = new StringBuilder();
-		if (Options._g899._g908 && output.Length > 0)
+		if (Options.PythonOutput.IncludeTypeHints && output.Length > 0)
 		{
 			imports.Append("from __future__ import annotations\r\n");
 		}

@@ -9,7 +9,7 @@ internal static class DeclarationParser
 	{
 		string text = declaration.Trim().TrimEnd(';').TrimEnd();
 		initializer = "";
-		int equals = _g1497.Copyright_LorriVik_g1546(text, '=', 0);
+		int equals = CodeText.IndexOfOutsideLiterals(text, '=', 0);
 		if (equals > -1)
 		{
 			initializer = text.Substring(equals + 1).Trim();

@@ -17,52 +17,52 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
 
         // The new namespace is added as a child of its containing namespace only when that
         // namespace is already known.
-        _g2407? namespaceInfo = _g1595(containingNamespace, 0);
+        SymbolInfo? namespaceInfo = FindQualifiedSymbol(containingNamespace, 0);
         if (namespaceInfo != null)
             namespaceInfo.AddChild(name, false, CodeOrigin.UserCode, false);
 
-        _g2412 allowedParent = new _g2412(name, true, qualifiedName, containingNamespace, false, _g2364.None, caseAdjustedNamespace, 0, true, true, "", "", containingNamespace);
+        KnownVariable allowedParent = new KnownVariable(name, true, qualifiedName, containingNamespace, false, TypeKind.None, caseAdjustedNamespace, 0, true, true, "", "", containingNamespace);
 
-        if (AllowedParentsByNamespace.TryGetValue(containingNamespace, out List<_g2412>? allowedParentsForNamespace))
+        if (AllowedParentsByNamespace.TryGetValue(containingNamespace, out List<KnownVariable>? allowedParentsForNamespace))
             allowedParentsForNamespace.Add(allowedParent);
         else
             AllowedParentsByNamespace.Add(containingNamespace, new() { allowedParent });
 
-        if (AllowedParentsByName.TryGetValue(name, out List<_g2412>? matchingAllowedParents))
+        if (AllowedParentsByName.TryGetValue(name, out List<KnownVariable>? matchingAllowedParents))
             matchingAllowedParents.Add(allowedParent);
         else
             AllowedParentsByName.Add(name, new() { allowedParent });
     }
 
-    public _g2412 AddReferencedParent(string name, int position, bool preserveCase, string leadingText, string trailingText, string scopeName)
+    public KnownVariable AddReferencedParent(string name, int position, bool preserveCase, string leadingText, string trailingText, string scopeName)
     {
         string caseAdjustedParentName = NameCasing.AdjustTypeNameCase(name, preserveCase);
-        _g2364 partNameKind = _g2364.None;
-        string nameToPullFromSymTab = Options.SymbolNames.TypeNameForSymbolTable(name, caseAdjustedParentName, partNameKind != _g2364.None);
+        TypeKind partNameKind = TypeKind.None;
+        string nameToPullFromSymTab = Options.SymbolNames.TypeNameForSymbolTable(name, caseAdjustedParentName, partNameKind != TypeKind.None);
 
-        if (partNameKind != _g2364.None)
+        if (partNameKind != TypeKind.None)
             RegisterTypeKind(name, partNameKind);
 
-        _g2412 allowedParent = new _g2412(name, false, "", "", false, partNameKind, nameToPullFromSymTab, position, preserveCase, false, leadingText, trailingText, scopeName);
+        KnownVariable allowedParent = new KnownVariable(name, false, "", "", false, partNameKind, nameToPullFromSymTab, position, preserveCase, false, leadingText, trailingText, scopeName);
 
         // Drops any earlier entry with the same name before adding, so AllowedParents holds at
         // most one entry per name: the latest declaration, with its own type and block depth.
         if (IsKnownName(name))
-            _g608._g634(name, AllowedParents);
+            StatementHelper.RemoveMatching(name, AllowedParents);
         AllowedParents.Add(allowedParent);
 
         return allowedParent;
     }
 
-    public _g2412 AddDeclaredType(string name, bool isNested, string outerName, bool preserveCase, bool isSourceType, string leadingText, string trailingText, string scopeName, bool isMemberType)
+    public KnownVariable AddDeclaredType(string name, bool isNested, string outerName, bool preserveCase, bool isSourceType, string leadingText, string trailingText, string scopeName, bool isMemberType)
     {
-        _g2364 partNameKind = _g2364.None;
+        TypeKind partNameKind = TypeKind.None;
         string caseAdjustedParentName = NameCasing.AdjustDeclaredTypeNameCase(name, preserveCase, isNested);
-        string nameToPullFromSymTab = Options.SymbolNames.DeclaredTypeNameForSymbolTable(name, caseAdjustedParentName, isNested, partNameKind != _g2364.None);
+        string nameToPullFromSymTab = Options.SymbolNames.DeclaredTypeNameForSymbolTable(name, caseAdjustedParentName, isNested, partNameKind != TypeKind.None);
 
-        string containingNamespace = _g2347._g2348.Copyright_LorriVik_g1416;
+        string containingNamespace = ConversionContext.Instance.CurrentNamespace;
 
-        _g2412 allowedParent = new _g2412(name, true, outerName, containingNamespace, isNested, partNameKind, nameToPullFromSymTab, 0, preserveCase, isSourceType, leadingText, trailingText, scopeName);
+        KnownVariable allowedParent = new KnownVariable(name, true, outerName, containingNamespace, isNested, partNameKind, nameToPullFromSymTab, 0, preserveCase, isSourceType, leadingText, trailingText, scopeName);
 
         if (isMemberType)
         {
@@ -74,7 +74,7 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
                 containingNamespace = outerName;
         }
 
-        if (AllowedParentsByNamespace.TryGetValue(containingNamespace, out List<_g2412>? allowedParentsForNamespace))
+        if (AllowedParentsByNamespace.TryGetValue(containingNamespace, out List<KnownVariable>? allowedParentsForNamespace))
             allowedParentsForNamespace.Add(allowedParent);
         else
             AllowedParentsByNamespace.Add(containingNamespace, new() { allowedParent });
@@ -83,7 +83,7 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
         // a nested type.
         if (!isNested)
         {
-            if (AllowedParentsByName.TryGetValue(name, out List<_g2412>? matchingAllowedParents))
+            if (AllowedParentsByName.TryGetValue(name, out List<KnownVariable>? matchingAllowedParents))
                 matchingAllowedParents.Add(allowedParent);
             else
                 AllowedParentsByName.Add(name, new() { allowedParent });
@@ -95,12 +95,12 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
     public void AddMemberDeclaration(string line, string name, string typeName, bool isLocal, bool isImplicit, bool isMemberOfNestedType, bool isInterfaceMember, bool isStatic)
     {
         // Lines ending in ']' are skipped and never registered.
-        if (_g1473._g1480(line, ']'))
+        if (StringHelper.EndsWithChar(line, ']'))
             return;
 
         // A "void" word marks a method. In that case constructor detection is skipped and no field
         // declaration split is needed.
-        bool likelyMethodReturnType = _g1497._g1548(line, _g662.Void, 0, true) > -1;
+        bool likelyMethodReturnType = CodeText.IndexOfWord(line, Keyword.Void, 0, true) > -1;
 
         bool likelyConstructor = false;
         if (!likelyMethodReturnType)
@@ -116,8 +116,8 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
                 string accessModifierPattern = ModifierParser.GetAccessModifiers(line);
                 // Without a type name, a constructor is recognised by a line starting with the
                 // access modifiers (or the alternate modifier) followed by name and "(".
-                if (_g1497._g1525(line, 0, accessModifierPattern + " " + name + "(", true, true) ||
-                    _g1497._g1525(line, 0, _g662.AlternateModifier + " " + name + "(", true, true))
+                if (CodeText.MatchesAt(line, 0, accessModifierPattern + " " + name + "(", true, true) ||
+                    CodeText.MatchesAt(line, 0, Keyword.AlternateModifier + " " + name + "(", true, true))
                 {
                     likelyConstructor = true;
                 }
@@ -139,7 +139,7 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
             declarationParameters = "";
         }
 
-        string joinedTypeName = _g2347._g2348.Copyright_LorriVik_g1416;
+        string joinedTypeName = ConversionContext.Instance.CurrentNamespace;
         // Members of nested types are keyed by "namespace.Type", or just the type name at top
         // level, matching how AddDeclaredType keys member types.
         if (isMemberOfNestedType)
@@ -155,9 +155,9 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
         // joinedTypeName is only the namespace.
         if (likelyConstructor && !isImplicit)
         {
-            _g2407? joinedTypeNameInfo = _g1593;
+            SymbolInfo? joinedTypeNameInfo = CurrentTypeInfo;
             if (joinedTypeNameInfo != null)
-                joinedTypeNameInfo.Copyright_LorriVik_g2411();
+                joinedTypeNameInfo.MarkHasConstructor();
         }
 
         int minParams = 0;
@@ -172,17 +172,17 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
 
         // Members without the "public" or "protected" word are treated as private unless local or
         // interface members, whose access is implied. Protected is only checked when not private.
-        bool privateAccessModifier = !isLocal && !isInterfaceMember && _g1497._g1548(line, _g662._g700, 0, true) == -1 && _g1497._g1548(line, _g662.Protected, 0, true) == -1;
-        bool protectedAccessModifier = !isLocal && !isInterfaceMember && !privateAccessModifier && _g1497._g1548(line, _g662.Protected, 0, true) > -1;
+        bool privateAccessModifier = !isLocal && !isInterfaceMember && CodeText.IndexOfWord(line, Keyword.Public, 0, true) == -1 && CodeText.IndexOfWord(line, Keyword.Protected, 0, true) == -1;
+        bool protectedAccessModifier = !isLocal && !isInterfaceMember && !privateAccessModifier && CodeText.IndexOfWord(line, Keyword.Protected, 0, true) > -1;
 
-        _g2364 partNameKind = _g2364.None;
+        TypeKind partNameKind = TypeKind.None;
 
         string caseAdjustedDeclarationName = NameCasing.AdjustMemberNameCase(name, isLocal);
-        string nameToPullFromSymTab = Options.SymbolNames.MemberNameForSymbolTable(name, caseAdjustedDeclarationName, isLocal, partNameKind != _g2364.None);
+        string nameToPullFromSymTab = Options.SymbolNames.MemberNameForSymbolTable(name, caseAdjustedDeclarationName, isLocal, partNameKind != TypeKind.None);
 
-        DeclarationUC declarationUC = new(name, typeName, _g2347._g2348.Copyright_LorriVik_g1416, isLocal, variableNames, declarationParameters, parametersNeeded, likelyConstructor, isImplicit, minParams, maxParams, parameters, hasVariableParameters, simpleDeclarationType, partNameKind, nameToPullFromSymTab, privateAccessModifier, protectedAccessModifier, isStatic);
+        DeclarationUC declarationUC = new(name, typeName, ConversionContext.Instance.CurrentNamespace, isLocal, variableNames, declarationParameters, parametersNeeded, likelyConstructor, isImplicit, minParams, maxParams, parameters, hasVariableParameters, simpleDeclarationType, partNameKind, nameToPullFromSymTab, privateAccessModifier, protectedAccessModifier, isStatic);
 
-        _g2407? currentTypeInfo = _g1593;
+        SymbolInfo? currentTypeInfo = CurrentTypeInfo;
         if (currentTypeInfo != null)
             currentTypeInfo.AddDeclaration(declarationUC);
 
@@ -213,7 +213,7 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
         int leftParenthesisLocation = line.IndexOf('(');
         if (leftParenthesisLocation > -1)
         {
-            string text = Copyright_LorriVik_g261._g267(line, leftParenthesisLocation);
+            string text = Brackets.GetEnclosedText(line, leftParenthesisLocation);
 
             // A constructor of an inner (non-static nested) class gets an extra leading parameter
             // for the enclosing instance, so the parameter count and list match the converted
@@ -222,17 +222,17 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
             if (name == typeName)
             {
                 string outerName = TypeNameHelper.GetOuterTypeName(typeName, 0);
-                _g2407? outerNameInfo = _g1594(outerName);
-                if (outerNameInfo != null && outerNameInfo._g1452)
+                SymbolInfo? outerNameInfo = FindSymbol(outerName);
+                if (outerNameInfo != null && outerNameInfo.IsInnerClass)
                 {
-                    string ownerType = _g2347._g2348._g1410;
-                    text = _g2347._g2348.ParameterModifierPrefix + ownerType + " " + _g980._g984 + (text.Length > 0 ? ", " + text : "");
+                    string ownerType = ConversionContext.Instance.EnclosingTypeName;
+                    text = ConversionContext.Instance.ParameterModifierPrefix + ownerType + " " + JavaConstructs.OuterInstanceParameter + (text.Length > 0 ? ", " + text : "");
                 }
             }
 
             if (text.Length > 0)
             {
-                string[] parts = _g1497._g1543(text, ',', false);
+                string[] parts = CodeText.SplitOutsideBrackets(text, ',', false);
                 // Split only on commas outside brackets, so generic arguments such as Map<K, V>
                 // stay within a single parameter.
                 minParams = parts.Length;
@@ -286,7 +286,7 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
     public void Reset()
         => ResetTables();
 
-    public void ReplaceCurrentNamespaceParents(ref string text, string scopeName, bool ignoreCase, _g2244 context)
+    public void ReplaceCurrentNamespaceParents(ref string text, string scopeName, bool ignoreCase, MainPass context)
     {
         // An empty index returns early, avoiding the namespace lookup for every line.
         if (AllowedParentsByNamespace.Count == 0)
@@ -295,9 +295,9 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
         // The fields of base types in other packages are used unqualified too.
         foreach (string packageName in MemberPackages())
         {
-            if (AllowedParentsByNamespace.TryGetValue(packageName, out List<_g2412>? allowedParentsInCurrentNamespace))
+            if (AllowedParentsByNamespace.TryGetValue(packageName, out List<KnownVariable>? allowedParentsInCurrentNamespace))
             {
-                foreach (_g2412 allowedParent in allowedParentsInCurrentNamespace)
+                foreach (KnownVariable allowedParent in allowedParentsInCurrentNamespace)
                 {
                     allowedParent.ReplaceInCurrentNamespace(ref text, scopeName, ignoreCase, context);
                 }
@@ -305,26 +305,26 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
         }
     }
 
-    public void ReplaceThisQualifiedParents(ref string text, int index, string scopeName, bool ignoreCase, _g2244 context)
+    public void ReplaceThisQualifiedParents(ref string text, int index, string scopeName, bool ignoreCase, MainPass context)
     {
         if (AllowedParentsByNamespace.Count == 0)
             return;
 
-        if (AllowedParentsByNamespace.TryGetValue(_g2347._g2348.Copyright_LorriVik_g1416, out List<_g2412>? allowedParentsInCurrentNamespace))
+        if (AllowedParentsByNamespace.TryGetValue(ConversionContext.Instance.CurrentNamespace, out List<KnownVariable>? allowedParentsInCurrentNamespace))
         {
-            foreach (_g2412 allowedParent in allowedParentsInCurrentNamespace)
+            foreach (KnownVariable allowedParent in allowedParentsInCurrentNamespace)
             {
                 // Only a parent named "this" triggers the rewrite. A temporary "this." prefix is
                 // inserted at index so the parent's current-namespace replacement can match a
                 // qualified form, then the prefix is removed again if it is still there unchanged.
-                if (allowedParent.Copyright_LorriVik_g576 == "this")
+                if (allowedParent.Name == "this")
                 {
                     text = text.Insert(index, "this.");
                     allowedParent.ReplaceInCurrentNamespace(ref text, scopeName, ignoreCase, context);
                     // Ends the loop, not the method, when the replacement consumed or moved the
                     // temporary "this." prefix: removing it again would cut into rewritten text,
                     // so it is left in place.
-                    if (index >= text.Length || !_g1497._g1525(text, index, "this.", false, true))
+                    if (index >= text.Length || !CodeText.MatchesAt(text, index, "this.", false, true))
                         break;
                     text = text.Remove(index, "this.".Length);
                     return;
@@ -333,23 +333,23 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
         }
     }
 
-    public void ReplaceNamespaceParents(ref string text, string scopeName, bool ignoreCase, _g2244 context)
+    public void ReplaceNamespaceParents(ref string text, string scopeName, bool ignoreCase, MainPass context)
     {
         if (AllowedParentsByNamespace.Count == 0)
             return;
 
         // Outer namespace levels are only scanned when the qualified namespace has more than one
         // part. namespaceLevel is 1-based, in NamespaceLevels order.
-        if (_g2347._g2348.Copyright_LorriVik_g1416.IndexOf('.') > -1)
+        if (ConversionContext.Instance.CurrentNamespace.IndexOf('.') > -1)
         {
             int namespaceLevel = 0;
-            foreach (string namespaceUnit in _g2347._g2348.NamespaceLevels)
+            foreach (string namespaceUnit in ConversionContext.Instance.NamespaceLevels)
             {
                 namespaceLevel++;
 
-                if (AllowedParentsByNamespace.TryGetValue(namespaceUnit, out List<_g2412>? allowedParentsMatchingNamespace))
+                if (AllowedParentsByNamespace.TryGetValue(namespaceUnit, out List<KnownVariable>? allowedParentsMatchingNamespace))
                 {
-                    foreach (_g2412 allowedParent in allowedParentsMatchingNamespace)
+                    foreach (KnownVariable allowedParent in allowedParentsMatchingNamespace)
                     {
                         allowedParent.ReplaceInNamespace(ref text, scopeName, namespaceUnit, namespaceLevel, ignoreCase, context);
                     }
@@ -358,15 +358,15 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
         }
     }
 
-    public void ReplaceReferencedParents(ref string text, string scopeName, bool ignoreCase, _g2244 context)
+    public void ReplaceReferencedParents(ref string text, string scopeName, bool ignoreCase, MainPass context)
     {
-        foreach (_g2412 allowedParent in AllowedParents)
+        foreach (KnownVariable allowedParent in AllowedParents)
         {
             allowedParent.Replace(ref text, scopeName, ignoreCase, context);
         }
     }
 
-    public void ReplaceQualifiedParents(ref string text, string scopeName, bool ignoreCase, _g2244 context)
+    public void ReplaceQualifiedParents(ref string text, string scopeName, bool ignoreCase, MainPass context)
     {
         if (AllowedParentsByName.Count == 0)
             return;
@@ -375,24 +375,24 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
         // Walks every dot outside string literals and looks up the qualified name that ends just
         // before it. Returns early on cancellation because the loop runs once per dot on each
         // line.
-        while ((index = _g1497.Copyright_LorriVik_g1546(text, '.', index + 1)) > -1)
+        while ((index = CodeText.IndexOfOutsideLiterals(text, '.', index + 1)) > -1)
         {
-            if (AppCore.Copyright_LorriVik_g216)
+            if (AppCore.CancelRequested)
                 return;
 
             int maxLength = index + 1;
-            string nameInEntireContext = _g1173._g1184(text, maxLength);
+            string nameInEntireContext = ReceiverReader.GetReceiver(text, maxLength);
             if (nameInEntireContext.Length == 0)
                 continue;
 
-            if (AllowedParentsByName.TryGetValue(nameInEntireContext, out List<_g2412>? allowedParentsMatchingNameInEntireContext))
+            if (AllowedParentsByName.TryGetValue(nameInEntireContext, out List<KnownVariable>? allowedParentsMatchingNameInEntireContext))
             {
-                foreach (_g2412 allowedParent in allowedParentsMatchingNameInEntireContext)
+                foreach (KnownVariable allowedParent in allowedParentsMatchingNameInEntireContext)
                 {
                     // Parents declared in the current namespace are skipped here. They are handled
                     // by the unqualified current-namespace pass, so replacing them again would
                     // double-rewrite.
-                    if (allowedParent.ContainingNamespace != _g2347._g2348.Copyright_LorriVik_g1416 && allowedParent.ReplaceQualified(ref text, scopeName, ref maxLength, ignoreCase, context))
+                    if (allowedParent.ContainingNamespace != ConversionContext.Instance.CurrentNamespace && allowedParent.ReplaceQualified(ref text, scopeName, ref maxLength, ignoreCase, context))
                     {
                         // Resume scanning after the rewritten qualifier, because maxLength was
                         // updated by the replacement. This keeps dots inside the new text from
@@ -405,7 +405,7 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
         }
     }
 
-    public void ReplaceCurrentNamespaceDeclarations(ref string text, string scopeName, bool ignoreCase, _g2244 context)
+    public void ReplaceCurrentNamespaceDeclarations(ref string text, string scopeName, bool ignoreCase, MainPass context)
     {
         if (DeclarationsByType.Count == 0)
             return;
@@ -424,15 +424,15 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
         }
     }
 
-    public void ReplaceNamespaceDeclarations(ref string text, string scopeName, bool ignoreCase, _g2244 context)
+    public void ReplaceNamespaceDeclarations(ref string text, string scopeName, bool ignoreCase, MainPass context)
     {
         if (DeclarationsByType.Count == 0)
             return;
 
-        if (_g2347._g2348.Copyright_LorriVik_g1416.IndexOf('.') > -1)
+        if (ConversionContext.Instance.CurrentNamespace.IndexOf('.') > -1)
         {
             int namespaceLevel = 0;
-            foreach (string namespaceUnit in _g2347._g2348.NamespaceLevels)
+            foreach (string namespaceUnit in ConversionContext.Instance.NamespaceLevels)
             {
                 namespaceLevel++;
 
@@ -447,14 +447,14 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
         }
     }
 
-    public void ReplaceCalls(ref string text, string scopeName, bool ignoreCase, _g2244 context)
+    public void ReplaceCalls(ref string text, string scopeName, bool ignoreCase, MainPass context)
     {
         if (DeclarationsByType.Count > 0)
         {
             // Only the first "super(" call in the text is considered, and the first callable
             // declaration in the current namespace that rewrites it wins.
-            int indexOfTargetStart = _g1497._g1548(text, _g662._g707 + "(", 0, true);
-            if (indexOfTargetStart > -1 && DeclarationsByType.TryGetValue(_g2347._g2348.Copyright_LorriVik_g1416, out List<DeclarationUC>? constructorsInCurrentNamespace))
+            int indexOfTargetStart = CodeText.IndexOfWord(text, Keyword.Super + "(", 0, true);
+            if (indexOfTargetStart > -1 && DeclarationsByType.TryGetValue(ConversionContext.Instance.CurrentNamespace, out List<DeclarationUC>? constructorsInCurrentNamespace))
             {
                 foreach (DeclarationUC declaration in constructorsInCurrentNamespace)
                 {
@@ -466,17 +466,17 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
 
         if (DeclarationsByName.Count > 0)
         {
-            string nameOfClassContainingMethod = _g2347._g2348._g1407();
+            string nameOfClassContainingMethod = ConversionContext.Instance.CurrentTypeName();
             if (nameOfClassContainingMethod.Length > 0)
             {
                 // A "this(" call is resolved against declarations named after the current type,
                 // i.e. constructors of the containing class.
-                int indexOfTargetStart = _g1497._g1548(text, _g662._g709 + "(", 0, true);
+                int indexOfTargetStart = CodeText.IndexOfWord(text, Keyword.This + "(", 0, true);
                 if (indexOfTargetStart > -1 && DeclarationsByName.TryGetValue(nameOfClassContainingMethod, out List<DeclarationUC>? methodsMatchingName))
                 {
                     foreach (DeclarationUC declaration in methodsMatchingName)
                     {
-                        if (declaration.Info.IsCallable && declaration.ReplaceMethodCall(ref text, scopeName, _g2347._g2348._g1398, ignoreCase, indexOfTargetStart, context))
+                        if (declaration.Info.IsCallable && declaration.ReplaceMethodCall(ref text, scopeName, ConversionContext.Instance.CurrentTypePath, ignoreCase, indexOfTargetStart, context))
                             break;
                     }
                 }
@@ -484,13 +484,13 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
         }
 
         int minIndex = -1;
-        while ((minIndex = _g1497._g1548(text, _g662.MemberAccess, minIndex + 1, true)) > -1)
+        while ((minIndex = CodeText.IndexOfWord(text, Keyword.MemberAccess, minIndex + 1, true)) > -1)
         {
-            if (AppCore.Copyright_LorriVik_g216)
+            if (AppCore.CancelRequested)
                 return;
 
-            int indexAfterFieldAccessDot = minIndex + _g662.MemberAccess.Length;
-            string accessedFieldName = _g933._g943(text, indexAfterFieldAccessDot);
+            int indexAfterFieldAccessDot = minIndex + Keyword.MemberAccess.Length;
+            string accessedFieldName = Identifiers.QualifiedNameStartingAt(text, indexAfterFieldAccessDot);
             if (accessedFieldName.Length == 0)
                 continue;
 
@@ -507,7 +507,7 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
 
                     // Local-only declarations apply only when their type key is the current
                     // namespace, so a local in another file cannot rewrite this one.
-                    if (declaration.IsLocalOnly && nameOfClassContainingMethod != _g2347._g2348.Copyright_LorriVik_g1416)
+                    if (declaration.IsLocalOnly && nameOfClassContainingMethod != ConversionContext.Instance.CurrentNamespace)
                         continue;
 
                     // Generic arguments are stripped once per access and reused across all types,
@@ -538,19 +538,19 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
         }
     }
 
-    public void ReplaceQualifiedDeclarations(ref string text, string scopeName, bool ignoreCase, _g2244 context)
+    public void ReplaceQualifiedDeclarations(ref string text, string scopeName, bool ignoreCase, MainPass context)
     {
         if (DeclarationsByName.Count == 0)
             return;
 
         int index = -1;
-        while ((index = _g1497.Copyright_LorriVik_g1546(text, '.', index + 1)) > -1)
+        while ((index = CodeText.IndexOfOutsideLiterals(text, '.', index + 1)) > -1)
         {
-            if (AppCore.Copyright_LorriVik_g216)
+            if (AppCore.CancelRequested)
                 return;
 
             int maxLength = index + 1;
-            string nameInEntireContext = _g1173._g1184(text, maxLength);
+            string nameInEntireContext = ReceiverReader.GetReceiver(text, maxLength);
             if (nameInEntireContext.Length == 0)
                 continue;
 
@@ -561,7 +561,7 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
                     // Same rule as for qualified parents: declarations from the current namespace
                     // are left to the current-namespace pass, and index jumps past the rewritten
                     // text.
-                    if (declaration.ContainingNamespace != _g2347._g2348.Copyright_LorriVik_g1416 && declaration.ReplaceQualified(ref text, scopeName, ref maxLength, ignoreCase, context))
+                    if (declaration.ContainingNamespace != ConversionContext.Instance.CurrentNamespace && declaration.ReplaceQualified(ref text, scopeName, ref maxLength, ignoreCase, context))
                     {
                         index = maxLength;
                         break;
@@ -571,13 +571,13 @@ internal sealed class DeclarationSymbolTable : SymbolTableBase
         }
     }
 
-    public void RegisterTypeKind(string name, _g2364 kind)
+    public void RegisterTypeKind(string name, TypeKind kind)
     {
     }
 
     public bool IsNamedType(string name)
     {
-        _g2407? info = _g1594(name, 0);
+        SymbolInfo? info = FindSymbol(name, 0);
         // Returns true only for a known symbol flagged as a named type; an unknown name gives
         // false.
         if (info != null && info.IsNamedType)

@@ -10,7 +10,7 @@ internal sealed class DeclarationUC
 	/// Stores the declaration. Only the arguments mapped to the members below are kept; a member
 	/// declared while a nested type is being entered is marked as such.
 	/// </summary>
-	public DeclarationUC(string name, string typeName, string containingNamespace, bool isLocal, string variableNames, string declarationParameters, bool parametersNeeded, bool likelyConstructor, bool isImplicit, int minParams, int maxParams, List<MethodParameter> parameters, bool hasVariableParameters, string simpleDeclarationType, _g2364 kind, string convertedName, bool isPrivate, bool isProtected, bool isStatic)
+	public DeclarationUC(string name, string typeName, string containingNamespace, bool isLocal, string variableNames, string declarationParameters, bool parametersNeeded, bool likelyConstructor, bool isImplicit, int minParams, int maxParams, List<MethodParameter> parameters, bool hasVariableParameters, string simpleDeclarationType, TypeKind kind, string convertedName, bool isPrivate, bool isProtected, bool isStatic)
 	{
 		// Field-like declarations are the ones split into type, names and initializer; the others
 		// are methods and constructors, as is a split one whose names hold a parameter list (a
@@ -23,7 +23,7 @@ internal sealed class DeclarationUC
 		IsStatic = isStatic;
 		DeclarationType = simpleDeclarationType;
 		Parameters = parameters;
-		IsNestedTypeMember = _g2347._g2348._g1399 > 1;
+		IsNestedTypeMember = ConversionContext.Instance.TypeDepth > 1;
 	}
 
 	/// <summary>
@@ -73,10 +73,10 @@ internal sealed class DeclarationUC
 
 	/// <summary>
 	/// Rewrites the uses of the member in a method line of the current namespace: "m(...)" becomes
-	/// "self.m(...)" or "ClassName.m(...)", a field as for _g2412 (see
+	/// "self.m(...)" or "ClassName.m(...)", a field as for KnownVariable (see
 	/// SymbolTableBase.ReplaceMemberUses).
 	/// </summary>
-	public void ReplaceInCurrentNamespace(ref string text, string scopeName, bool isDeclaration, _g2244 context)
+	public void ReplaceInCurrentNamespace(ref string text, string scopeName, bool isDeclaration, MainPass context)
 	{
 		if (!IsLocalOnly && !IsConstructor)
 			DeclarationSymbolTable.Instance.ReplaceMemberUses(ref text, Info.Name, Info.IsCallable, context);
@@ -86,7 +86,7 @@ internal sealed class DeclarationUC
 	/// Rewrites uses of the declaration seen from an outer namespace: Java makes nothing of an
 	/// enclosing package visible, so the text is left as it is.
 	/// </summary>
-	public void ReplaceInNamespace(ref string text, string scopeName, string namespaceUnit, int namespaceLevel, bool isDeclaration, _g2244 context)
+	public void ReplaceInNamespace(ref string text, string scopeName, string namespaceUnit, int namespaceLevel, bool isDeclaration, MainPass context)
 	{
 	}
 
@@ -94,7 +94,7 @@ internal sealed class DeclarationUC
 	/// Rewrites the "super(" call that starts at targetIndex: FinalPass turns it into
 	/// "super().__init__(", so the text is left as it is and false is returned.
 	/// </summary>
-	public bool ReplaceConstructorCall(ref string text, int targetIndex, string scopeName, bool isDeclaration, _g2244 context)
+	public bool ReplaceConstructorCall(ref string text, int targetIndex, string scopeName, bool isDeclaration, MainPass context)
 	{
 		return false;
 	}
@@ -103,9 +103,9 @@ internal sealed class DeclarationUC
 	/// Rewrites the "this(" call that starts at targetIndex into "this.__init__(" when this is a
 	/// constructor of the current type; returns true when the text was changed.
 	/// </summary>
-	public bool ReplaceMethodCall(ref string text, string scopeName, string typeKey, bool isDeclaration, int targetIndex, _g2244 context)
+	public bool ReplaceMethodCall(ref string text, string scopeName, string typeKey, bool isDeclaration, int targetIndex, MainPass context)
 	{
-		if (!IsConstructor || Info.Name != _g2347._g2348._g1407() || string.CompareOrdinal(text, targetIndex, "this(", 0, 5) != 0)
+		if (!IsConstructor || Info.Name != ConversionContext.Instance.CurrentTypeName() || string.CompareOrdinal(text, targetIndex, "this(", 0, 5) != 0)
 			return false;
 		text = text.Insert(targetIndex + 4, ".__init__");
 		return true;
@@ -116,7 +116,7 @@ internal sealed class DeclarationUC
 	/// receiver's type renames gets the new name (see SymbolTableBase.MethodRename); returns true
 	/// when the text was changed.
 	/// </summary>
-	public bool ReplaceFieldAccess(ref string text, string scopeName, string fieldName, int fieldIndex, bool isDeclaration, _g2244 context)
+	public bool ReplaceFieldAccess(ref string text, string scopeName, string fieldName, int fieldIndex, bool isDeclaration, MainPass context)
 	{
 		return DeclarationSymbolTable.Instance.RenameMethodAccess(ref text, fieldName, fieldIndex);
 	}
@@ -125,7 +125,7 @@ internal sealed class DeclarationUC
 	/// Rewrites a qualified use of the declaration that ends at maxLength: Java names are kept, so
 	/// the text is left as it is and false is returned.
 	/// </summary>
-	public bool ReplaceQualified(ref string text, string scopeName, ref int maxLength, bool isDeclaration, _g2244 context)
+	public bool ReplaceQualified(ref string text, string scopeName, ref int maxLength, bool isDeclaration, MainPass context)
 	{
 		return false;
 	}

@@ -22,10 +22,10 @@ internal sealed class EnumConverter
 		lastValue = "-1";
 	}
 
-	public void ConvertHeader(ref string line, _g2244 converter, ref _g995 lineType, List<string> lines, int lineIndex, out bool commentedOut)
+	public void ConvertHeader(ref string line, MainPass converter, ref LineKind lineType, List<string> lines, int lineIndex, out bool commentedOut)
 	{
-		var enumName = _g997._g1023(line);
-		var outerName = _g2347._g2348.Copyright_LorriVik_g1416;
+		var enumName = LineClassifier.GetEnumName(line);
+		var outerName = ConversionContext.Instance.CurrentNamespace;
 		string qualifiedName;
 		qualifiedName = outerName.Length > 0 ? outerName + "." + enumName : enumName;
 
@@ -34,30 +34,30 @@ internal sealed class EnumConverter
 		isComplexEnum = DeclarationSymbolTable.Instance.IsNamedType(qualifiedName);
 		if (isComplexEnum)
 		{
-			Copyright_LorriVik_g1206._g1229(_g600.ComplexEnum);
-			Copyright_LorriVik_g646._g649(ref line, lines, lineIndex);
+			ConversionNotes.Add(ConversionNote.ComplexEnum);
+			BlockHelper.CommentOutStatement(ref line, lines, lineIndex);
 			commentedOut = true;
 			return;
 		}
 
 		commentedOut = false;
-		line = _g1497._g1542(line, _g662._g580 + " ", "", false, true);
+		line = CodeText.ReplaceWord(line, Keyword.Static + " ", "", false, true);
 		LineCleanup.RemoveOutOfBlockAnnotations(ref line);
-		line = _g1497._g1518(line) + "class " + enumName + "(Enum):";
-		converter.Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.EnumBlock));
-		lineType = _g995.ClassHeader;
-		if (_g407._g448(enumName, out var replacement))
+		line = CodeText.LeadingWhiteSpace(line) + "class " + enumName + "(Enum):";
+		converter.BlockStack.Push(new BlockInfo(BlockKind.EnumBlock));
+		lineType = LineKind.ClassHeader;
+		if (KeywordRenamer.TryGetReplacement(enumName, out var replacement))
 		{
-			line = _g1497._g1542(line, enumName, replacement, false, true);
+			line = CodeText.ReplaceWord(line, enumName, replacement, false, true);
 		}
 	}
 
-	public void ConvertConstants(ref string line, _g2244 converter, List<string> lines, int lineIndex, StringBuilder output, ref string comment, out bool handled,
+	public void ConvertConstants(ref string line, MainPass converter, List<string> lines, int lineIndex, StringBuilder output, ref string comment, out bool handled,
 		out bool commentedOut)
 	{
 		handled = false;
 		commentedOut = false;
-		if (converter._g2255)
+		if (converter.InMethod)
 		{
 			return;
 		}
@@ -68,9 +68,9 @@ internal sealed class EnumConverter
 			{
 				// Before the constants end, lines containing '{' or "->" are left unhandled. One
 				// that ends in ';' marks the end of the constants.
-				if (_g1497.Copyright_LorriVik_g1546(line, '{', 0) > -1 || _g1497.Copyright_LorriVik_g1546(line, "->", 0, true) > -1)
+				if (CodeText.IndexOfOutsideLiterals(line, '{', 0) > -1 || CodeText.IndexOfOutsideLiterals(line, "->", 0, true) > -1)
 				{
-					if (_g1473._g1480(line, ';'))
+					if (StringHelper.EndsWithChar(line, ';'))
 					{
 						constantsEnded = true;
 					}
@@ -79,27 +79,27 @@ internal sealed class EnumConverter
 				}
 			}
 
-			_g980.Copyright_LorriVik_g986(ref line, lines, lineIndex, out var constants, out var skip, out var constantLineType, constantsEnded);
+			JavaConstructs.SplitEnumConstants(ref line, lines, lineIndex, out var constants, out var skip, out var constantLineType, constantsEnded);
 			if (skip)
 			{
 				commentedOut = true;
 				return;
 			}
 
-			if (constantLineType == _g995.Other && constantsEnded)
+			if (constantLineType == LineKind.Other && constantsEnded)
 			{
 				return;
 			}
 
-			if (constantLineType == _g995.RecordHeader)
+			if (constantLineType == LineKind.RecordHeader)
 			{
-				Copyright_LorriVik_g1206._g1229(_g600.RecordsNotConverted);
-				Copyright_LorriVik_g646._g649(ref line, lines, lineIndex);
+				ConversionNotes.Add(ConversionNote.RecordsNotConverted);
+				BlockHelper.CommentOutStatement(ref line, lines, lineIndex);
 				commentedOut = true;
 				return;
 			}
 
-			var indent = _g1497._g1518(line);
+			var indent = CodeText.LeadingWhiteSpace(line);
 			// Before the first constant: str() gives the constant's name, as Java prints it.
 			if (!strWritten)
 			{
@@ -111,7 +111,7 @@ internal sealed class EnumConverter
 			{
 				// The flag is set before this constant is emitted, so the constant carrying the
 				// ';' is still written.
-				if (_g1473._g1480(constants[constantIndex], ';'))
+				if (StringHelper.EndsWithChar(constants[constantIndex], ';'))
 				{
 					constantsEnded = true;
 				}
@@ -123,18 +123,18 @@ internal sealed class EnumConverter
 					continue;
 				}
 
-				if (_g1473._g1478(constant, "@@"))
+				if (StringHelper.StartsWith(constant, "@@"))
 				{
 					LineCleanup.CleanUpAndExtractAnnotations(ref constant, out _, out _, out _);
 				}
 
-				var constantName = _g933._g942(constant, 0);
-				if (_g1473._g1480(constant, ')'))
+				var constantName = Identifiers.IdentifierStartingAt(constant, 0);
+				if (StringHelper.EndsWithChar(constant, ')'))
 				{
-					var openParen = Copyright_LorriVik_g261._g274(constant, constant.Length - 1);
+					var openParen = Brackets.IndexOfOpeningBracket(constant, constant.Length - 1);
 					if (openParen > -1)
 					{
-						var argument = Copyright_LorriVik_g261._g267(constant, openParen, constant.Length - 1);
+						var argument = Brackets.GetEnclosedText(constant, openParen, constant.Length - 1);
 						// Only an integer argument updates lastValue. With A(5), B(x), C, C
 						// continues from 5.
 						if (int.TryParse(argument, out var number))
@@ -150,7 +150,7 @@ internal sealed class EnumConverter
 					var equalsIndex = constant.IndexOf("=");
 					if (equalsIndex == -1)
 					{
-						var nextValue = _g1282.Copyright_LorriVik_g1321(lastValue);
+						var nextValue = NumericLiterals.NextEnumValue(lastValue);
 						constant = constantName + " = " + nextValue;
 						lastValue = nextValue;
 					}
@@ -167,7 +167,7 @@ internal sealed class EnumConverter
 
 			if (comment.Length > 0)
 			{
-				output.Append(" " + _g322._g324 + comment);
+				output.Append(" " + Comments.SingleLineCommentStart + comment);
 				comment = "";
 			}
 

@@ -14,13 +14,13 @@ internal static class FinalPass
 	{
 		var startTicks = Environment.TickCount;
 		var output = new StringBuilder();
-		var lines = new List<string>(_g1497._g1522(code));
+		var lines = new List<string>(CodeText.SplitLines(code));
 		var lineCount = 0;
-		var logEnabled = _g720.Copyright_LorriVik_g736;
+		var logEnabled = TraceLog.Enabled;
 		var lineIndex = -1;
 		while (lineIndex < lines.Count - 1)
 		{
-			if (AppCore.Copyright_LorriVik_g216)
+			if (AppCore.CancelRequested)
 			{
 				return "";
 			}
@@ -36,72 +36,72 @@ internal static class FinalPass
 
 			if (logEnabled)
 			{
-				_g720._g738(line, "FinalPass.Execute", fileName, false);
+				TraceLog.LogLine(line, "FinalPass.Execute", fileName, false);
 			}
 
-			Copyright_LorriVik_g1206._g1220();
+			ConversionNotes.ClearPendingNotes();
 			var trailingComment = "";
 			try
 			{
 				var isComment = false;
 				if (line.Trim().Length != 0)
 				{
-					if (line.Trim().Length > 1 && _g1497._g1525(line, 0, _g322._g324, true, true))
+					if (line.Trim().Length > 1 && CodeText.MatchesAt(line, 0, Comments.SingleLineCommentStart, true, true))
 					{
 						isComment = true;
-						line = _g1497._g1540(line, "//", "#", false, true);
-						line = Options._g899._g904(line);
+						line = CodeText.ReplaceAll(line, "//", "#", false, true);
+						line = Options.PythonOutput.AdjustComment(line);
 					}
 
 					if (line.Trim().Length > 1 && !isComment)
 					{
 						// Only non-comment lines longer than one character count toward the limit,
 						// and only when ignoreLineLimit is false.
-						if (!ignoreLineLimit && _g160._g163 && AppCore.Copyright_LorriVik_g211(++lineCount, output))
+						if (!ignoreLineLimit && ConversionState.LineLimitApplies && AppCore.LineLimitReached(++lineCount, output))
 						{
 							break;
 						}
 
-						_g322.Copyright_LorriVik_g331(ref line, out trailingComment);
-						_g160.Copyright_LorriVik_g161 = line;
-						line = _g1497._g1542(line, "throw", "raise", true, true);
-						line = _g1497._g1542(line, "true", "True", true, true);
-						line = _g1497._g1542(line, "false", "False", true, true);
-						line = _g1497._g1542(line, "this", "self", true, true);
-						line = _g1497._g1542(line, "null", "None", true, true);
+						Comments.SplitOffTrailingComment(ref line, out trailingComment);
+						ConversionState.CurrentLine = line;
+						line = CodeText.ReplaceWord(line, "throw", "raise", true, true);
+						line = CodeText.ReplaceWord(line, "true", "True", true, true);
+						line = CodeText.ReplaceWord(line, "false", "False", true, true);
+						line = CodeText.ReplaceWord(line, "this", "self", true, true);
+						line = CodeText.ReplaceWord(line, "null", "None", true, true);
 						// These steps must run after "null" becomes "None". The spaced forms go
 						// first so that " == None" is not turned into a doubled space. Example:
 						// "x==null" becomes "x==None", then "x is None".
-						line = _g1497._g1542(line, " == None", " is None", true, true);
-						line = _g1497._g1542(line, "== None", " is None", true, true);
-						line = _g1497._g1542(line, " != None", " is not None", true, true);
-						line = _g1497._g1542(line, "!= None", " is not None", true, true);
-						line = _g1497._g1542(line, "==None", " is None", true, true);
-						line = _g1497._g1542(line, "!=None", " is not None", true, true);
-						line = _g1497._g1542(line, "super(", "super().__init__(", true, true);
+						line = CodeText.ReplaceWord(line, " == None", " is None", true, true);
+						line = CodeText.ReplaceWord(line, "== None", " is None", true, true);
+						line = CodeText.ReplaceWord(line, " != None", " is not None", true, true);
+						line = CodeText.ReplaceWord(line, "!= None", " is not None", true, true);
+						line = CodeText.ReplaceWord(line, "==None", " is None", true, true);
+						line = CodeText.ReplaceWord(line, "!=None", " is not None", true, true);
+						line = CodeText.ReplaceWord(line, "super(", "super().__init__(", true, true);
 						var position = -1;
 						// When the match is followed by '.', a member followed by '(' gets "()"
 						// appended to the match. Otherwise the match becomes "self".
-						while ((position = _g1497._g1548(line, _g662._g707, position + 1, true)) > -1)
+						while ((position = CodeText.IndexOfWord(line, Keyword.Super, position + 1, true)) > -1)
 						{
-							if (position + _g662._g707.Length < line.Length && line[position + _g662._g707.Length] == '.')
+							if (position + Keyword.Super.Length < line.Length && line[position + Keyword.Super.Length] == '.')
 							{
-								var memberStart = position + _g662._g707.Length + 1;
-								var memberName = _g933._g943(line.Substring(memberStart), 0);
-								if (_g1497._g1562(line, memberStart + memberName.Length) == '(')
+								var memberStart = position + Keyword.Super.Length + 1;
+								var memberName = Identifiers.QualifiedNameStartingAt(line.Substring(memberStart), 0);
+								if (CodeText.NextNonWhiteSpaceChar(line, memberStart + memberName.Length) == '(')
 								{
-									line = _g1473._g1475(line, position, _g662._g707.Length, _g662._g707 + "()");
+									line = StringHelper.ReplaceAt(line, position, Keyword.Super.Length, Keyword.Super + "()");
 								}
 								else
 								{
-									line = _g1473._g1475(line, position, _g662._g707.Length, "self");
+									line = StringHelper.ReplaceAt(line, position, Keyword.Super.Length, "self");
 								}
 							}
 						}
 
-						_g1282._g1315(ref line);
-						_g1074._g1097(ref line);
-						if (_g1665._g1708(line, lines, ref currentIndex, trailingComment))
+						NumericLiterals.ConvertNumericLiterals(ref line);
+						StatementConverter.ConvertAndOperator(ref line);
+						if (ExpressionParser.JoinArrowLineToNext(line, lines, ref currentIndex, trailingComment))
 						{
 							continue;
 						}
@@ -112,24 +112,24 @@ internal static class FinalPass
 						// no annotations), and "x -> x*2" becomes "lambda x : x*2". Each rewrite
 						// removes its "->", so the search moves on. An arrow at index 0, or one
 						// with neither ')' nor an identifier before it, is left as is.
-						while ((arrowIndex = _g1497.Copyright_LorriVik_g1546(line, "->", arrowIndex + 1, true)) > 0)
+						while ((arrowIndex = CodeText.IndexOfOutsideLiterals(line, "->", arrowIndex + 1, true)) > 0)
 						{
-							if (AppCore.Copyright_LorriVik_g216)
+							if (AppCore.CancelRequested)
 							{
 								break;
 							}
 
-							if (_g1497._g1564(line, arrowIndex - 1) == ')')
+							if (CodeText.PreviousNonWhiteSpaceChar(line, arrowIndex - 1) == ')')
 							{
 								var closeParen = line.LastIndexOf(')', arrowIndex - 1);
-								var openParen = Copyright_LorriVik_g261._g274(line, closeParen);
+								var openParen = Brackets.IndexOfOpeningBracket(line, closeParen);
 								if (openParen > -1)
 								{
-									var parameters = Copyright_LorriVik_g261._g267(line, openParen, closeParen);
+									var parameters = Brackets.GetEnclosedText(line, openParen, closeParen);
 									if (parameters.Length > 0)
 									{
 										var lambdaParameters = "";
-										var parts = _g1497._g1543(parameters, ',', false);
+										var parts = CodeText.SplitOutsideBrackets(parameters, ',', false);
 										for (var partIndex = 0; partIndex < parts.Length; partIndex++)
 										{
 											if (partIndex > 0)
@@ -141,7 +141,7 @@ internal static class FinalPass
 											string parameterName;
 											if (part.Contains(" "))
 											{
-												parameterName = _g933._g939(part, -1);
+												parameterName = Identifiers.IdentifierEndingAt(part, -1);
 											}
 											else
 											{
@@ -151,53 +151,53 @@ internal static class FinalPass
 											lambdaParameters += parameterName;
 										}
 
-										line = _g1473._g1475(line, openParen, arrowIndex + "->".Length - openParen, "lambda " + lambdaParameters + " :");
+										line = StringHelper.ReplaceAt(line, openParen, arrowIndex + "->".Length - openParen, "lambda " + lambdaParameters + " :");
 									}
 									else
 									{
-										line = _g1473._g1475(line, openParen, arrowIndex + "->".Length - openParen, "lambda :");
+										line = StringHelper.ReplaceAt(line, openParen, arrowIndex + "->".Length - openParen, "lambda :");
 									}
 								}
 							}
 							else
 							{
-								var identifier = _g933._g940(line, arrowIndex - 1);
+								var identifier = Identifiers.QualifiedNameEndingAt(line, arrowIndex - 1);
 								if (identifier.Length > 0)
 								{
-									var identifierStart = _g1473.Copyright_LorriVik_g1486(line, identifier, arrowIndex - 1);
-									line = _g1473._g1475(line, identifierStart, arrowIndex + "->".Length - identifierStart, "lambda " + identifier + " :");
+									var identifierStart = StringHelper.LastIndexOfOrdinal(line, identifier, arrowIndex - 1);
+									line = StringHelper.ReplaceAt(line, identifierStart, arrowIndex + "->".Length - identifierStart, "lambda " + identifier + " :");
 								}
 							}
 						}
 
-						if (Options._g899._g908)
+						if (Options.PythonOutput.IncludeTypeHints)
 						{
 							// Runs after the lambda loop, so the restored "->" is never turned
 							// into a lambda. Only the first "-:>" is restored.
-							var marker = _g1473.Copyright_LorriVik_g1486(line, "-:>");
+							var marker = StringHelper.LastIndexOfOrdinal(line, "-:>");
 							if (marker > -1)
 							{
-								line = _g1473._g1475(line, marker, "-:>".Length, "->");
+								line = StringHelper.ReplaceAt(line, marker, "-:>".Length, "->");
 							}
 						}
 
-						_g1074._g1099(ref line);
-						_g1130._g1164(ref line);
-						_g1665.Copyright_LorriVik_g1696(ref line);
-						Copyright_LorriVik_g391._g394(ref line);
-						_g1074._g1094(ref line);
-						Copyright_LorriVik_g1206._g1222(output);
+						StatementConverter.ConvertOrOperator(ref line);
+						LanguageKeywords.EscapePythonReservedNames(ref line);
+						ExpressionParser.ConvertMethodReferences(ref line);
+						ExpressionRewriter.ConvertConditionalOperator(ref line);
+						StatementConverter.ConvertNotOperator(ref line);
+						ConversionNotes.WriteFinalPassNotes(output);
 					}
 
-					line = _g1497.Copyright_LorriVik_g1571(line);
+					line = CodeText.TrimTrailingWhiteSpace(line);
 					if (!isComment)
 					{
-						Options._g899._g913(ref line);
+						Options.PythonOutput.AdjustLine(ref line);
 					}
 
 					if (isComment)
 					{
-						Options._g1048._g1072(line, output, lines, lineIndex, out var skipLine);
+						Options.LineFilters.HandleCommentLine(line, output, lines, lineIndex, out var skipLine);
 						if (skipLine)
 						{
 							continue;
@@ -207,15 +207,15 @@ internal static class FinalPass
 
 				if (line.IndexOf('.') > -1 && line.Length > "TangibleGlobalScope".Length)
 				{
-					line = _g1497._g1542(line, "TangibleGlobalScope.", "global::", true, true);
+					line = CodeText.ReplaceWord(line, "TangibleGlobalScope.", "global::", true, true);
 				}
 
 				if (!isComment)
 				{
-					Options._g469._g565(ref line, lines, lineIndex);
+					Options.General.RewriteLine(ref line, lines, lineIndex);
 				}
 
-				if (_g945._g959(line, output))
+				if (FirstPassFormatter.IsExtraBlankLine(line, output))
 				{
 					continue;
 				}
@@ -232,26 +232,26 @@ internal static class FinalPass
 
 				if (trailingComment.Length > 0)
 				{
-					output.Append(" " + Options._g899._g904("#" + trailingComment));
+					output.Append(" " + Options.PythonOutput.AdjustComment("#" + trailingComment));
 				}
 			}
 			catch
 			{
-				Copyright_LorriVik_g1206._g1239(output);
+				ConversionNotes.ReportFinalPassFailure(output);
 			}
 		}
 
 		var result = output.ToString();
-		_g1487._g1493(ref result);
+		OutputCleanup.CollapseBlankLines(ref result);
 		if (logEnabled)
 		{
-			_g720._g737(fileName, Environment.TickCount - startTicks, "FP");
+			TraceLog.LogPassTime(fileName, Environment.TickCount - startTicks, "FP");
 		}
 
-		// The Options._g469._g478 prefix is added only when a file name is given.
-		if (fileName.Length > 0 && Options._g469._g478.Length > 0)
+		// The Options.General.FileHeader prefix is added only when a file name is given.
+		if (fileName.Length > 0 && Options.General.FileHeader.Length > 0)
 		{
-			return Options._g469._g478 + result;
+			return Options.General.FileHeader + result;
 		}
 
 		return result;

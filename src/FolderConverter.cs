@@ -40,22 +40,22 @@ public sealed class FolderConverter
 	/// Entries are keyed by output path. Two inputs that map to the same output path leave only the
 	/// later one in the dictionary.
 	/// </summary>
-	private void LoadFiles(Dictionary<string, _g742> files)
+	private void LoadFiles(Dictionary<string, SourceFile> files)
 	{
 		for (var index = 0; index < inputFiles.Count; index++)
 		{
-			_g824._g837(inputFiles[index], out var content, out var encoding);
+			FileHelper.ReadFileText(inputFiles[index], out var content, out var encoding);
 			string outputPath =
-				_g1497.Copyright_LorriVik_g1541(inputFiles[index], inputFolder, outputFolder, false, true);
-			if (_g1497.Copyright_LorriVik_g1526(outputPath, outputPath.Length - 1, AppCore._g247, false,
+				CodeText.ReplaceFirst(inputFiles[index], inputFolder, outputFolder, false, true);
+			if (CodeText.MatchesEndingAt(outputPath, outputPath.Length - 1, AppCore.SourceFileExtension, false,
 				    false))
 			{
-				// Only the trailing AppCore._g247 is cut off, by its length, and AppCore._g248
+				// Only the trailing AppCore.SourceFileExtension is cut off, by its length, and AppCore.TargetFileExtension
 				// goes in its place.
-				outputPath = outputPath.Substring(0, outputPath.Length - AppCore._g247.Length) + AppCore._g248;
+				outputPath = outputPath.Substring(0, outputPath.Length - AppCore.SourceFileExtension.Length) + AppCore.TargetFileExtension;
 			}
 
-			files[outputPath] = new _g742(content, encoding, inputFiles[index], outputPath);
+			files[outputPath] = new SourceFile(content, encoding, inputFiles[index], outputPath);
 		}
 	}
 
@@ -75,7 +75,7 @@ public sealed class FolderConverter
 		DeclarationSymbolTable.Instance.Reset();
 		ForceDeclarationListHelper.ResetList();
 		HelperClassManager.ResetHelperClasses();
-		Dictionary<string, _g742> files = new Dictionary<string, _g742>();
+		Dictionary<string, SourceFile> files = new Dictionary<string, SourceFile>();
 		LoadFiles(files);
 		statusProgress.Report("First pass");
 		// Starts at -1 and is incremented before use, so the first file reports index 1.
@@ -83,20 +83,20 @@ public sealed class FolderConverter
 		foreach (string path in files.Keys)
 		{
 			index++;
-			if (!_g160.Copyright_LorriVik_g166)
+			if (!ConversionState.SuppressProgressReports)
 			{
-				fileNameProgress.Report(files[path]._g744);
+				fileNameProgress.Report(files[path].FileName);
 				fileIndexProgress.Report(index + 1);
 			}
 
 			// Changes the stored value object, not the dictionary, so enumerating Keys stays
 			// valid.
-			files[path]._g749(_g945.Copyright_LorriVik_g951(
-				files[path]._g748, out var lineCount, false, false, files[path]._g745, false));
+			files[path].SetText(FirstPassFormatter.SplitIntoStatementLines(
+				files[path].Text, out var lineCount, false, false, files[path].InputPath, false));
 			LineCount += lineCount;
 			// Works on the text the call above has just stored.
-			files[path]._g749(LineCleanup.ConvertBlockLambdas(files[path]._g748));
-			if (AppCore.Copyright_LorriVik_g216)
+			files[path].SetText(LineCleanup.ConvertBlockLambdas(files[path].Text));
+			if (AppCore.CancelRequested)
 			{
 				return;
 			}
@@ -107,19 +107,19 @@ public sealed class FolderConverter
 		foreach (string path in files.Keys)
 		{
 			index++;
-			if (!_g160.Copyright_LorriVik_g166)
+			if (!ConversionState.SuppressProgressReports)
 			{
-				fileNameProgress.Report(files[path]._g744);
+				fileNameProgress.Report(files[path].FileName);
 				fileIndexProgress.Report(index + 1);
 			}
 
-			// Passes two to seven make the same call and differ only in the _g994 kind. Their
+			// Passes two to seven make the same call and differ only in the ConversionPass kind. Their
 			// return value is not stored.
 			// The types this pass registers are recorded with their module, for the imports.
 			HelperClassManager.CurrentModuleName = ModuleName(path);
-			_g997._g1002(files[path]._g748, _g994.TypesAndStaticMembers, false,
-				files[path]._g747, "");
-			if (AppCore.Copyright_LorriVik_g216)
+			LineClassifier.RunAnalysisPass(files[path].Text, ConversionPass.TypesAndStaticMembers, false,
+				files[path].FileNameForPasses, "");
+			if (AppCore.CancelRequested)
 			{
 				return;
 			}
@@ -130,15 +130,15 @@ public sealed class FolderConverter
 		foreach (string path in files.Keys)
 		{
 			index++;
-			if (!_g160.Copyright_LorriVik_g166)
+			if (!ConversionState.SuppressProgressReports)
 			{
-				fileNameProgress.Report(files[path]._g744);
+				fileNameProgress.Report(files[path].FileName);
 				fileIndexProgress.Report(index + 1);
 			}
 
-			_g997._g1002(files[path]._g748, _g994.BaseClasses, false,
-				files[path]._g747, "");
-			if (AppCore.Copyright_LorriVik_g216)
+			LineClassifier.RunAnalysisPass(files[path].Text, ConversionPass.BaseClasses, false,
+				files[path].FileNameForPasses, "");
+			if (AppCore.CancelRequested)
 			{
 				return;
 			}
@@ -149,14 +149,14 @@ public sealed class FolderConverter
 		foreach (string path in files.Keys)
 		{
 			index++;
-			if (!_g160.Copyright_LorriVik_g166)
+			if (!ConversionState.SuppressProgressReports)
 			{
-				fileNameProgress.Report(files[path]._g744);
+				fileNameProgress.Report(files[path].FileName);
 				fileIndexProgress.Report(index + 1);
 			}
 
-			_g997._g1002(files[path]._g748, _g994.Members, false, files[path]._g747, "");
-			if (AppCore.Copyright_LorriVik_g216)
+			LineClassifier.RunAnalysisPass(files[path].Text, ConversionPass.Members, false, files[path].FileNameForPasses, "");
+			if (AppCore.CancelRequested)
 			{
 				return;
 			}
@@ -167,15 +167,15 @@ public sealed class FolderConverter
 		foreach (string path in files.Keys)
 		{
 			index++;
-			if (!_g160.Copyright_LorriVik_g166)
+			if (!ConversionState.SuppressProgressReports)
 			{
-				fileNameProgress.Report(files[path]._g744);
+				fileNameProgress.Report(files[path].FileName);
 				fileIndexProgress.Report(index + 1);
 			}
 
-			_g997._g1002(files[path]._g748, _g994.BaseInterfaceMembers, false,
-				files[path]._g747, "");
-			if (AppCore.Copyright_LorriVik_g216)
+			LineClassifier.RunAnalysisPass(files[path].Text, ConversionPass.BaseInterfaceMembers, false,
+				files[path].FileNameForPasses, "");
+			if (AppCore.CancelRequested)
 			{
 				return;
 			}
@@ -186,15 +186,15 @@ public sealed class FolderConverter
 		foreach (string path in files.Keys)
 		{
 			index++;
-			if (!_g160.Copyright_LorriVik_g166)
+			if (!ConversionState.SuppressProgressReports)
 			{
-				fileNameProgress.Report(files[path]._g744);
+				fileNameProgress.Report(files[path].FileName);
 				fileIndexProgress.Report(index + 1);
 			}
 
-			_g997._g1002(files[path]._g748, _g994._g769, false,
-				files[path]._g747, "");
-			if (AppCore.Copyright_LorriVik_g216)
+			LineClassifier.RunAnalysisPass(files[path].Text, ConversionPass.Body, false,
+				files[path].FileNameForPasses, "");
+			if (AppCore.CancelRequested)
 			{
 				return;
 			}
@@ -205,15 +205,15 @@ public sealed class FolderConverter
 		foreach (string path in files.Keys)
 		{
 			index++;
-			if (!_g160.Copyright_LorriVik_g166)
+			if (!ConversionState.SuppressProgressReports)
 			{
-				fileNameProgress.Report(files[path]._g744);
+				fileNameProgress.Report(files[path].FileName);
 				fileIndexProgress.Report(index + 1);
 			}
 
-			_g997._g1002(files[path]._g748, _g994.FieldInitializers, false,
-				files[path]._g747, "");
-			if (AppCore.Copyright_LorriVik_g216)
+			LineClassifier.RunAnalysisPass(files[path].Text, ConversionPass.FieldInitializers, false,
+				files[path].FileNameForPasses, "");
+			if (AppCore.CancelRequested)
 			{
 				return;
 			}
@@ -224,17 +224,17 @@ public sealed class FolderConverter
 		foreach (string path in files.Keys)
 		{
 			index++;
-			if (!_g160.Copyright_LorriVik_g166)
+			if (!ConversionState.SuppressProgressReports)
 			{
-				fileNameProgress.Report(files[path]._g744);
+				fileNameProgress.Report(files[path].FileName);
 				fileIndexProgress.Report(index + 1);
 			}
 
 			HelperClassManager.CurrentModuleName = ModuleName(path);
-			files[path]._g749(_g2244._g2184(
-				files[path]._g748, false, false, false,
-				files[path]._g747));
-			if (AppCore.Copyright_LorriVik_g216)
+			files[path].SetText(MainPass.Execute(
+				files[path].Text, false, false, false,
+				files[path].FileNameForPasses));
+			if (AppCore.CancelRequested)
 			{
 				return;
 			}
@@ -245,15 +245,15 @@ public sealed class FolderConverter
 		foreach (string path in files.Keys)
 		{
 			index++;
-			if (!_g160.Copyright_LorriVik_g166)
+			if (!ConversionState.SuppressProgressReports)
 			{
-				fileNameProgress.Report(files[path]._g744);
+				fileNameProgress.Report(files[path].FileName);
 				fileIndexProgress.Report(index + 1);
 			}
 
 			// Leading CR and LF are trimmed here and again when the file is written.
-			files[path]._g749(FinalPass.Execute(files[path]._g748, files[path]._g747, false).TrimStart(new char[] { '\n', '\r' }));
-			if (AppCore.Copyright_LorriVik_g216)
+			files[path].SetText(FinalPass.Execute(files[path].Text, files[path].FileNameForPasses, false).TrimStart(new char[] { '\n', '\r' }));
+			if (AppCore.CancelRequested)
 			{
 				return;
 			}
@@ -261,7 +261,7 @@ public sealed class FolderConverter
 
 		foreach (string path in files.Keys)
 		{
-			_g824._g838(files[path].Copyright_LorriVik_g746, files[path]._g748.TrimStart(new char[] { '\n', '\r' }), files[path]._g743);
+			FileHelper.WriteFileText(files[path].OutputPath, files[path].Text.TrimStart(new char[] { '\n', '\r' }), files[path].FileEncoding);
 		}
 
 		// Runs once, after every file has been written.

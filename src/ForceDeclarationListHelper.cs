@@ -14,11 +14,11 @@ internal static class ForceDeclarationListHelper
     /// </summary>
     public static void GetDeclarationsForClassDeclaration(List<string> lines, int i, bool isDeclaration, bool isInitialization, out bool declarationsFound)
     {
-        if (_g997.Copyright_LorriVik_g1021(lines, i, isDeclaration | isInitialization))
+        if (LineClassifier.IsInitializerBlockStart(lines, i, isDeclaration | isInitialization))
         {
             declarationsFound = true;
             List<string> declarationStatements = new();
-            _g980._g989(lines, i, declarationStatements);
+            JavaConstructs.ExtractInstanceInitializer(lines, i, declarationStatements);
             string classContext = ClassKey;
             foreach (string arg in declarationStatements)
             {
@@ -71,7 +71,7 @@ internal static class ForceDeclarationListHelper
             ListInstanceFields[ClassKey].Add(blockLine.Trim());
     }
 
-    public static bool ClassHasInstanceFields => _g2347._g2348._g1407().Length > 0 && ListInstanceFields.ContainsKey(ClassKey);
+    public static bool ClassHasInstanceFields => ConversionContext.Instance.CurrentTypeName().Length > 0 && ListInstanceFields.ContainsKey(ClassKey);
 
     /// <summary>
     /// Fields collected outside any class are stored under the empty class name.
@@ -84,5 +84,5 @@ internal static class ForceDeclarationListHelper
     /// The list key of the current class: its package and nesting path, so that same-named
     /// classes of other files or other outer classes keep their own fields; "" outside a class.
     /// </summary>
-    private static string ClassKey => _g2347._g2348._g1398.Length == 0 ? "" : SymbolTableBase.CurrentTypeKey;
+    private static string ClassKey => ConversionContext.Instance.CurrentTypePath.Length == 0 ? "" : SymbolTableBase.CurrentTypeKey;
 }

@@ -30,8 +30,8 @@ internal static class HelperClassManager
         public void ClassInUse()
         {
             InUse = true;
-            if (_g160._g164 && helperClassName.Length > 0)
-                _g305._g308(helperClassName);
+            if (ConversionState.ConvertingSnippetText && helperClassName.Length > 0)
+                SnippetReferences.RecordType(helperClassName);
         }
     }
 
@@ -56,8 +56,8 @@ internal static class HelperClassManager
     private static void BuildHelperClassesObject()
     {
         helperClasses.Clear();
-        helperClasses.Add(HelperClassKind.ArrayHelper, new HelperClass(HelperClasses.ArrayHelperClassName, "contoso_arrays" + AppCore._g248, HelperClasses.ArrayHelperClassText));
-        helperClasses.Add(HelperClassKind.CloseableInterface, new HelperClass(HelperClasses.ClosesableInterfaceClassName, "contoso_closeable" + AppCore._g248, HelperClasses.CloseableInterfaceClassText));
+        helperClasses.Add(HelperClassKind.ArrayHelper, new HelperClass(HelperClasses.ArrayHelperClassName, "contoso_arrays" + AppCore.TargetFileExtension, HelperClasses.ArrayHelperClassText));
+        helperClasses.Add(HelperClassKind.CloseableInterface, new HelperClass(HelperClasses.ClosesableInterfaceClassName, "contoso_closeable" + AppCore.TargetFileExtension, HelperClasses.CloseableInterfaceClassText));
         // Main function has no stored text; its text lives in mainFunctionText, built by
         // BuildMainFunctionText.
         helperClasses.Add(HelperClassKind.MainFunction, new HelperClass("", "", ""));
@@ -122,9 +122,9 @@ internal static class HelperClassManager
     {
         // Only one kind of trailing separator is trimmed, all repeats of that character, e.g.
         // "out//" becomes "out".
-        if (_g1473._g1480(outputDirectoryPath, '\\'))
+        if (StringHelper.EndsWithChar(outputDirectoryPath, '\\'))
             outputDirectoryPath = outputDirectoryPath.TrimEnd('\\');
-        else if (_g1473._g1480(outputDirectoryPath, '/'))
+        else if (StringHelper.EndsWithChar(outputDirectoryPath, '/'))
             outputDirectoryPath = outputDirectoryPath.TrimEnd('/');
 
         foreach (HelperClassKind enumKey in helperClasses.Keys)
@@ -135,7 +135,7 @@ internal static class HelperClassManager
                 string fileText = (enumKey == HelperClassKind.MainFunction)
                     ? mainFunctionText + "\r\n"
                     : helperClasses[enumKey]._text + "\r\n";
-                _g824._g838(outputFilePath, fileText, new UTF8Encoding(_g824.EncodingOutputBOM));
+                FileHelper.WriteFileText(outputFilePath, fileText, new UTF8Encoding(FileHelper.EncodingOutputBOM));
             }
         }
     }
@@ -176,15 +176,15 @@ internal static class HelperClassManager
     {
         mainFunctionText = "";
 
-        mainFunctionName = _g2347._g2348.GetMainClassName();
+        mainFunctionName = ConversionContext.Instance.GetMainClassName();
         // An empty main class name outside snippets yields a file name of "contoso__main" plus the
         // extension.
-        if (_g160._g164 && mainFunctionName.Length == 0)
+        if (ConversionState.ConvertingSnippetText && mainFunctionName.Length == 0)
             mainFunctionName = "snippet";
         ClassInUse(HelperClassKind.MainFunction);
-        ChangeHelperClassFileName(HelperClassKind.MainFunction, "contoso_" + mainFunctionName.ToLower() + "_main" + AppCore._g248);
+        ChangeHelperClassFileName(HelperClassKind.MainFunction, "contoso_" + mainFunctionName.ToLower() + "_main" + AppCore.TargetFileExtension);
 
-        string className = _g2347._g2348._g1407();
+        string className = ConversionContext.Instance.CurrentTypeName();
         // The main-function file is a module of its own, so it imports the class (its outermost
         // class when nested) from the converted module.
         if (className.Length > 0 && CurrentModuleName.Length > 0)
@@ -195,12 +195,12 @@ internal static class HelperClassManager
             className += ".";
 
         mainFunctionText += "def main():";
-        mainFunctionText += "\r\n" + _g2083._g2094 + className + "main([])";
+        mainFunctionText += "\r\n" + OutputText.IndentUnit + className + "main([])";
         mainFunctionText += "\r\n";
         mainFunctionText += "\r\nif __name__ == \"__main__\":";
-        mainFunctionText += "\r\n" + _g2083._g2094 + "main()";
+        mainFunctionText += "\r\n" + OutputText.IndentUnit + "main()";
 
-        if (!_g160._g164)
+        if (!ConversionState.ConvertingSnippetText)
             mainFunctionText += "\r\n";
     }
 }

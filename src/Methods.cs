@@ -24,10 +24,10 @@ internal static class Methods
 		header = header.Substring(GetLeadingAnnotations(header).Length);
 		int parenIndex = header.IndexOf('(');
 		string beforeName = (parenIndex == -1 ? header : header.Substring(0, parenIndex)).Trim();
-		beforeName = beforeName.Substring(0, beforeName.Length - _g933._g939(beforeName, -1).Length).TrimEnd();
+		beforeName = beforeName.Substring(0, beforeName.Length - Identifiers.IdentifierEndingAt(beforeName, -1).Length).TrimEnd();
 		foreach (string word in beforeName.Split(' '))
 		{
-			if (word == _g662._g700 || word == _g662.Private || word == _g662.Protected)
+			if (word == Keyword.Public || word == Keyword.Private || word == Keyword.Protected)
 			{
 				modifierText = word;
 				break;
@@ -40,7 +40,7 @@ internal static class Methods
 			char character = beforeName[typeStart - 1];
 			if (character == ']' || character == '>')
 			{
-				int openIndex = Copyright_LorriVik_g261._g274(beforeName, typeStart - 1);
+				int openIndex = Brackets.IndexOfOpeningBracket(beforeName, typeStart - 1);
 				if (openIndex == -1)
 				{
 					break;
@@ -52,7 +52,7 @@ internal static class Methods
 			{
 				typeStart--;
 			}
-			else if (_g933.Copyright_LorriVik_g936(character) || character == '.')
+			else if (Identifiers.IsIdentifierCharacter(character) || character == '.')
 			{
 				typeStart--;
 			}
@@ -63,7 +63,7 @@ internal static class Methods
 		}
 
 		string returnType = beforeName.Substring(typeStart);
-		string typeName = _g933._g943(returnType, 0);
+		string typeName = Identifiers.QualifiedNameStartingAt(returnType, 0);
 		if (typeName.Length == 0 || Modifiers.Contains(typeName))
 		{
 			return "";
@@ -80,19 +80,19 @@ internal static class Methods
 		string text = line.TrimStart();
 		int end = 0;
 		int position = 0;
-		while (_g1497._g1525(text, position, "@@", true, true))
+		while (CodeText.MatchesAt(text, position, "@@", true, true))
 		{
 			position = text.IndexOf("@@", position, System.StringComparison.Ordinal) + 2;
-			string name = _g933._g943(text, position);
+			string name = Identifiers.QualifiedNameStartingAt(text, position);
 			if (name.Length == 0)
 			{
 				break;
 			}
 
 			position += name.Length;
-			if (_g1497._g1562(text, position) == '(')
+			if (CodeText.NextNonWhiteSpaceChar(text, position) == '(')
 			{
-				int closeIndex = Copyright_LorriVik_g261._g269(text, text.IndexOf('(', position));
+				int closeIndex = Brackets.IndexOfClosingBracket(text, text.IndexOf('(', position));
 				if (closeIndex == -1)
 				{
 					break;

@@ -10,47 +10,47 @@ internal static partial class Options
 	/// <summary>
 	/// General options: the per-file header text and the last per-line rewrite.
 	/// </summary>
-	internal static class _g469
+	internal static class General
 	{
 		/// <summary>
 		/// Text put before every converted file that has a file name; "" adds nothing.
 		/// </summary>
-		public static string _g478 { get; set; } = "";
+		public static string FileHeader { get; set; } = "";
 
 		/// <summary>
 		/// Last per-line rewrite of a non-comment line in FinalPass.
 		/// </summary>
-		public static void _g565(ref string line, List<string> lines, int lineIndex)
+		public static void RewriteLine(ref string line, List<string> lines, int lineIndex)
 		{
 			// No user rewrite is defined: the line stays as it is.
 		}
-	} //End of class Options._g469
+	} //End of class Options.General
 
 	/// <summary>
 	/// Python output options.
 	/// </summary>
-	internal static class _g899
+	internal static class PythonOutput
 	{
 		/// <summary>
 		/// Use a Python "match" statement for a switch when the switch allows it.
 		/// </summary>
-		public static bool Copyright_LorriVik_g906 { get; set; }
+		public static bool UseMatchStatement { get; set; }
 
 		/// <summary>
 		/// Emit type hints.
 		/// </summary>
-		public static bool _g908 { get; set; }
+		public static bool IncludeTypeHints { get; set; }
 
 		/// <summary>
 		/// When on, type arguments and arrays are not wrapped in Optional[...] and a type-argument
 		/// array becomes List[x].
 		/// </summary>
-		public static bool _g910 { get; set; }
+		public static bool PlainTypeArgumentHints { get; set; }
 
 		/// <summary>
 		/// Post-processes a comment that has already been turned from "//" into "#".
 		/// </summary>
-		public static string _g904(string comment)
+		public static string AdjustComment(string comment)
 		{
 			// Comments are kept as they are written.
 			return comment;
@@ -59,22 +59,22 @@ internal static partial class Options
 		/// <summary>
 		/// Last per-line hook for a non-comment line in FinalPass.
 		/// </summary>
-		public static void _g913(ref string line)
+		public static void AdjustLine(ref string line)
 		{
 			// No further rewrite: the line stays as it is.
 		}
-	} //End of class Options._g899
+	} //End of class Options.PythonOutput
 
 	/// <summary>
 	/// Import-line filter and comment-line handling.
 	/// </summary>
-	internal static class _g1048
+	internal static class LineFilters
 	{
 		/// <summary>
 		/// Returns true when this import line must be dropped: an import from the Java library
 		/// (java., javax.), which has no Python module. A static import is kept for its note.
 		/// </summary>
-		public static bool _g1070(string importLine)
+		public static bool ShouldDropImport(string importLine)
 		{
 			string moduleName = importLine.Trim();
 			foreach (string keyword in new[] { "from ", "import " })
@@ -98,23 +98,23 @@ internal static partial class Options
 		/// Handles a "#" comment line in FinalPass; may write to output itself and set skipLine to
 		/// drop the line.
 		/// </summary>
-		public static void _g1072(string commentLine, StringBuilder output, List<string> lines, int lineIndex, out bool skipLine)
+		public static void HandleCommentLine(string commentLine, StringBuilder output, List<string> lines, int lineIndex, out bool skipLine)
 		{
 			// Comment lines are written as they are.
 			skipLine = false;
 		}
-	} //End of class Options._g1048
+	} //End of class Options.LineFilters
 
 	/// <summary>
 	/// Entry-point options.
 	/// </summary>
-	internal static class _g2339
+	internal static class EntryPoint
 	{
 		/// <summary>
 		/// Add a main() entry point for a static main(String[]) method.
 		/// </summary>
-		public static bool Copyright_LorriVik_g2341 { get; set; }
-	} //End of class Options._g2339
+		public static bool GenerateMainFunction { get; set; }
+	} //End of class Options.EntryPoint
 
 	/// <summary>
 	/// The keys under which declared and referenced names are stored in the symbol table.

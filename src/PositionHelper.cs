@@ -10,9 +10,9 @@ internal static class PositionHelper
 	/// Updates the entries for a scope change at the given block depth: the entries registered in
 	/// the scope just left (at depth or deeper) get the position -1 and no longer apply.
 	/// </summary>
-	public static void Shift(int depth, List<_g2412> allowedParents)
+	public static void Shift(int depth, List<KnownVariable> allowedParents)
 	{
-		foreach (_g2412 allowedParent in allowedParents)
+		foreach (KnownVariable allowedParent in allowedParents)
 		{
 			if (allowedParent.Position >= depth)
 				allowedParent.Position = -1;
@@ -29,7 +29,7 @@ internal static class PositionHelper
 		List<int> uses = new List<int>();
 		HashSet<string> lambdaParameters = isCall == false ? LambdaParameters(text) : null;
 		string previousWord = "";
-		bool[] inLiteral = _g1497.LiteralMask(text);
+		bool[] inLiteral = CodeText.LiteralMask(text);
 		for (int index = 0; index < text.Length; index++)
 		{
 			char character = text[index];
@@ -41,7 +41,7 @@ internal static class PositionHelper
 					index++;
 				continue;
 			}
-			if (!_g933._g934(character))
+			if (!Identifiers.IsIdentifierStart(character))
 				continue;
 			string word = IdentifierAt(text, index);
 			int before = index - 1;
@@ -96,7 +96,7 @@ internal static class PositionHelper
 	/// </summary>
 	public static bool IsIdentifierPart(string text, int index)
 	{
-		return index < text.Length && _g933.Copyright_LorriVik_g936(text[index]);
+		return index < text.Length && Identifiers.IsIdentifierCharacter(text[index]);
 	}
 
 	/// <summary>
@@ -106,14 +106,14 @@ internal static class PositionHelper
 	{
 		HashSet<string> parameters = new HashSet<string>();
 		int arrow = -1;
-		while ((arrow = _g1497.Copyright_LorriVik_g1546(text, "->", arrow + 1, true)) > 0)
+		while ((arrow = CodeText.IndexOfOutsideLiterals(text, "->", arrow + 1, true)) > 0)
 		{
 			int end = arrow - 1;
 			while (end >= 0 && text[end] == ' ')
 				end--;
 			int start = end;
 			if (end >= 0 && text[end] == ')')
-				start = Copyright_LorriVik_g261._g274(text, end);
+				start = Brackets.IndexOfOpeningBracket(text, end);
 			else
 			{
 				while (start >= 0 && IsIdentifierPart(text, start))

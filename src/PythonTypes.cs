@@ -26,9 +26,9 @@ internal static class PythonTypes
 		foreach (KeyValuePair<string, string> exception in Exceptions)
 		{
 			int index = -1;
-			while ((index = _g1497._g1548(line, exception.Key, index + 1, true)) > -1)
+			while ((index = CodeText.IndexOfWord(line, exception.Key, index + 1, true)) > -1)
 			{
-				if (_g1497._g1564(line, index - 1) == '.' || DeclarationSymbolTable.Instance._g1594(exception.Key) != null)
+				if (CodeText.PreviousNonWhiteSpaceChar(line, index - 1) == '.' || DeclarationSymbolTable.Instance.FindSymbol(exception.Key) != null)
 					continue;
 				line = line.Remove(index, exception.Key.Length).Insert(index, exception.Value);
 			}
@@ -36,12 +36,12 @@ internal static class PythonTypes
 	}
 
 	/// <summary>
-	/// The _g1949._g2003 test runs before the switch, so a type that passes it gets "0" even if it
+	/// The ExpressionTypes.IsIntegralType test runs before the switch, so a type that passes it gets "0" even if it
 	/// is listed below.
 	/// </summary>
 	public static string DefaultValue(string javaType)
 	{
-		if (_g1949._g2003(javaType))
+		if (ExpressionTypes.IsIntegralType(javaType))
 		{
 			return "0";
 		}
@@ -67,9 +67,9 @@ internal static class PythonTypes
 			case "Object":
 				return "None";
 			default:
-				// For an unlisted type, the result is "0" only when DeclarationSymbolTable.Instance._g1608 accepts
+				// For an unlisted type, the result is "0" only when DeclarationSymbolTable.Instance.IsEnumType accepts
 				// it. Otherwise it is "None".
-				return DeclarationSymbolTable.Instance._g1608(javaType) ? "0" : "None";
+				return DeclarationSymbolTable.Instance.IsEnumType(javaType) ? "0" : "None";
 		}
 	}
 
@@ -79,7 +79,7 @@ internal static class PythonTypes
 	/// "Optional[List[int]]". A null converter is allowed because every converter call is
 	/// null-conditional.
 	/// </summary>
-	public static string TypeHint(string javaType, string genericArguments, string arraySuffix, _g2244 converter, bool isTypeArgument = false)
+	public static string TypeHint(string javaType, string genericArguments, string arraySuffix, MainPass converter, bool isTypeArgument = false)
 	{
 		var isOptional = true;
 		string hint;
@@ -131,7 +131,7 @@ internal static class PythonTypes
 				{
 					// Each generic argument is hinted recursively with isTypeArgument set, so the
 					// wrapping rules below see it as a type argument.
-					var arguments = _g915._g923(genericArguments);
+					var arguments = TypeArgumentText.SplitTypeArguments(genericArguments);
 					for (var argumentIndex = 0; argumentIndex < arguments.Count; argumentIndex++)
 					{
 						if (argumentIndex > 0)
@@ -139,20 +139,20 @@ internal static class PythonTypes
 							argumentHints += ", ";
 						}
 
-						_g1665._g1704(arguments[argumentIndex], out var argumentType, out var argumentGenerics, out var argumentArray);
+						ExpressionParser.SplitType(arguments[argumentIndex], out var argumentType, out var argumentGenerics, out var argumentArray);
 						argumentHints += TypeHint(argumentType, argumentGenerics, argumentArray, converter, true);
 					}
 				}
 
-				if (_g997._g1045(javaType))
+				if (LineClassifier.IsListType(javaType))
 				{
 					hint = "List";
-					converter?._g2258._g875();
+					converter?.PythonImports.RequireList();
 				}
 				else if (IsMapType(javaType))
 				{
 					hint = "Dict";
-					converter?._g2258._g872();
+					converter?.PythonImports.RequireDict();
 				}
 				else if (javaType == "Optional" || javaType == "java.util.Optional")
 				{
@@ -161,10 +161,10 @@ internal static class PythonTypes
 					hint = argumentHints;
 					argumentHints = "";
 				}
-				else if (_g962._g973(javaType))
+				else if (TypedExpressionConversion.IsFunctionalInterface(javaType))
 				{
 					hint = "Callable";
-					converter?._g2258._g868();
+					converter?.PythonImports.RequireCallable();
 				}
 				else
 				{
@@ -182,16 +182,16 @@ internal static class PythonTypes
 
 		if (isOptional)
 		{
-			// When Options._g899._g910 is off, every optional hint is wrapped. When it is on, type
+			// When Options.PythonOutput.PlainTypeArgumentHints is off, every optional hint is wrapped. When it is on, type
 			// arguments and arrays skip this wrapping.
-			if (!isTypeArgument || !Options._g899._g910)
+			if (!isTypeArgument || !Options.PythonOutput.PlainTypeArgumentHints)
 			{
-				if (arraySuffix.Length == 0 || !Options._g899._g910)
+				if (arraySuffix.Length == 0 || !Options.PythonOutput.PlainTypeArgumentHints)
 				{
-					if (!_g1473._g1478(hint, "Optional["))
+					if (!StringHelper.StartsWith(hint, "Optional["))
 					{
 						hint = "Optional[" + hint + "]";
-						converter?._g2258._g877();
+						converter?.PythonImports.RequireOptional();
 					}
 				}
 			}
@@ -201,17 +201,17 @@ internal static class PythonTypes
 		// dimensions.
 		if (arraySuffix.Length > 0)
 		{
-			if (isTypeArgument && Options._g899._g910)
+			if (isTypeArgument && Options.PythonOutput.PlainTypeArgumentHints)
 			{
 				hint = "List[" + hint + "]";
 			}
 			else
 			{
 				hint = "Optional[List[" + hint + "]]";
-				converter?._g2258._g877();
+				converter?.PythonImports.RequireOptional();
 			}
 
-			converter?._g2258._g875();
+			converter?.PythonImports.RequireList();
 		}
 
 		return hint;
@@ -246,33 +246,33 @@ internal static class PythonTypes
 	/// <summary>
 	/// The out strings are set to "" before any return, so a caller gets empty parts on false. The
 	/// result is false when there is no leading type name. It is also false when the remainder
-	/// neither starts with '[' nor passes the _g1477 check on ' '.
+	/// neither starts with '[' nor passes the StartsWithChar check on ' '.
 	/// </summary>
 	public static bool TrySplitDeclaration(string declaration, out string typeName, out string genericPart, out string arrayPart, out string remainder)
 	{
 		genericPart = "";
 		arrayPart = "";
 		remainder = "";
-		typeName = _g933._g943(declaration, 0);
+		typeName = Identifiers.QualifiedNameStartingAt(declaration, 0);
 		if (typeName.Length == 0)
 		{
 			return false;
 		}
 
 		remainder = declaration.Substring(typeName.Length);
-		if (_g1497._g1525(remainder, 0, '<', true))
+		if (CodeText.MatchesAt(remainder, 0, '<', true))
 		{
-			var lessThan = _g1497.Copyright_LorriVik_g1546(remainder, '<', 0);
+			var lessThan = CodeText.IndexOfOutsideLiterals(remainder, '<', 0);
 			if (lessThan > -1)
 			{
-				var greaterThan = Copyright_LorriVik_g261.Copyright_LorriVik_g291(remainder, lessThan);
-				genericPart = "<" + Copyright_LorriVik_g261.Copyright_LorriVik_g266(remainder, lessThan) + ">";
+				var greaterThan = Brackets.IndexOfClosingAngleBracket(remainder, lessThan);
+				genericPart = "<" + Brackets.GetEnclosedTextUntrimmed(remainder, lessThan) + ">";
 				// A ".member" right after the closing '>' is moved into genericPart and removed
 				// from remainder before the generic span is cut.
 				if (remainder.Length > greaterThan + 1 && remainder[greaterThan + 1] == '.')
 				{
 					var memberName =
-						_g1665.Copyright_LorriVik_g1726(remainder, greaterThan + 1, _g1663.UnaryOps);
+						ExpressionParser.ExpressionAfter(remainder, greaterThan + 1, ExpressionScanMode.UnaryOps);
 					genericPart = genericPart + "." + memberName;
 					remainder = remainder.Remove(greaterThan + 1, memberName.Length + 1);
 				}
@@ -281,14 +281,14 @@ internal static class PythonTypes
 			}
 		}
 
-		if (_g1497._g1525(remainder, 0, '[', true))
+		if (CodeText.MatchesAt(remainder, 0, '[', true))
 		{
 			// Every bracket group of the run ("[][]") is taken into arrayPart.
 			var bracketStart = remainder.IndexOf('[');
-			var bracketEnd = Copyright_LorriVik_g261._g289(remainder, bracketStart);
-			while (bracketEnd > -1 && _g1497._g1562(remainder, bracketEnd + 1) == '[')
+			var bracketEnd = Brackets.IndexOfClosingSquareBracket(remainder, bracketStart);
+			while (bracketEnd > -1 && CodeText.NextNonWhiteSpaceChar(remainder, bracketEnd + 1) == '[')
 			{
-				bracketEnd = Copyright_LorriVik_g261._g289(remainder, remainder.IndexOf('[', bracketEnd + 1));
+				bracketEnd = Brackets.IndexOfClosingSquareBracket(remainder, remainder.IndexOf('[', bracketEnd + 1));
 			}
 			if (bracketEnd > -1)
 			{
@@ -296,7 +296,7 @@ internal static class PythonTypes
 				remainder = remainder.Substring(bracketEnd + 1);
 			}
 		}
-		else if (!_g1473._g1477(remainder, ' '))
+		else if (!StringHelper.StartsWithChar(remainder, ' '))
 		{
 			return false;
 		}

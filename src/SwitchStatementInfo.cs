@@ -30,8 +30,8 @@ internal sealed class SwitchStatementInfo
     {
         int parenStart = statement.IndexOf('(');
         // The control variable is the text inside the switch's parentheses.
-        _controlVariable = Copyright_LorriVik_g261._g267(statement, parenStart);
-        _ts = _g1497._g1518(statement);
+        _controlVariable = Brackets.GetEnclosedText(statement, parenStart);
+        _ts = CodeText.LeadingWhiteSpace(statement);
         _firstCaseStatement = false;
 
         // Decided once for the whole block, so every case and the default use the same output
@@ -41,13 +41,13 @@ internal sealed class SwitchStatementInfo
         string s1, s2, s4;
         // Only a plain identifier, with no member access portions, is typed; String selects
         // equals() comparisons for Java, and an enum type is kept for qualifying bare constants.
-        if (_g1949.Copyright_LorriVik_g1611(_controlVariable, out s1, out s2, out s4, false, false) && s4.Length == 0 && s2.Length == 0)
+        if (ExpressionTypes.TryGetExpressionType(_controlVariable, out s1, out s2, out s4, false, false) && s4.Length == 0 && s2.Length == 0)
         {
-            var ifs = _g1949._g2012(s1);
+            var ifs = ExpressionTypes.GetNumericKind(s1);
 
-            if (ifs == Copyright_LorriVik_g341.String)
+            if (ifs == NumericTypeKind.String)
                 _boolControlVariable = true;
-            else if (DeclarationSymbolTable.Instance._g1608(s1))
+            else if (DeclarationSymbolTable.Instance.IsEnumType(s1))
                 _enumControlVariable = s1;
         }
     }
@@ -61,8 +61,8 @@ internal sealed class SwitchStatementInfo
         {
             SwitchStatementInfo clone = (SwitchStatementInfo)this.MemberwiseClone();
 
-            clone._conditions = _g303._g304(_conditions);
-            clone._previousUnendedConditions = _g303._g304(_previousUnendedConditions);
+            clone._conditions = CollectionCopier.Copy(_conditions);
+            clone._previousUnendedConditions = CollectionCopier.Copy(_previousUnendedConditions);
 
             return clone;
         }
@@ -87,13 +87,13 @@ internal sealed class SwitchStatementInfo
 
         // add control variable prefix to constant if constant was declared as an enum member
 
-        if (AppCore.Copyright_LorriVik_g186 && _enumControlVariable.Length > 0 && condition.Length > 0 && condition.IndexOf('.') == -1)
+        if (AppCore.SourceIsJava && _enumControlVariable.Length > 0 && condition.Length > 0 && condition.IndexOf('.') == -1)
             condition = _enumControlVariable + "." + condition;
 
         // get the case condition comparison (or function call)
 
         string caseConditionComparison;
-        if (AppCore.Copyright_LorriVik_g186 && (_boolControlVariable || TypeResolver.IsEnum(condition)))
+        if (AppCore.SourceIsJava && (_boolControlVariable || TypeResolver.IsEnum(condition)))
             caseConditionComparison = _controlVariable + ".equals(" + condition + ")";
         else if (condition.Contains('<') || condition.Contains('>'))
             caseConditionComparison = _controlVariable + " " + condition;
@@ -102,9 +102,9 @@ internal sealed class SwitchStatementInfo
 
         // start the new case condition
 
-        if (Options._g899.Copyright_LorriVik_g906 && this.CanUseMatchStatement)
+        if (Options.PythonOutput.UseMatchStatement && this.CanUseMatchStatement)
         {
-            line = _g1497._g1518(line) + "case ";
+            line = CodeText.LeadingWhiteSpace(line) + "case ";
 
             // Match form joins fallen-through values as alternatives, "case a | b"; the value is
             // what a stored comparison holds after the control variable ("x == v", "x.equals(v)").
@@ -113,12 +113,12 @@ internal sealed class SwitchStatementInfo
                 foreach (string str in _previousUnendedConditions)
                 {
                     string str2 = str.Substring(_controlVariable.Length).Trim();
-                    if (_g1473._g1478(str2, ".equals(") && _g1473._g1480(str2, ')'))
+                    if (StringHelper.StartsWith(str2, ".equals(") && StringHelper.EndsWithChar(str2, ')'))
                         str2 = str2.Substring(".equals(".Length, str2.Length - ".equals(".Length - 1);
-                    else if (_g1473._g1478(str2, "=="))
+                    else if (StringHelper.StartsWith(str2, "=="))
                         str2 = str2.Substring("==".Length).TrimStart();
 
-                    if (_g1665.RequiresParentheses(str2))
+                    if (ExpressionParser.RequiresParentheses(str2))
                         line += "(" + str2 + ") | ";
                     else
                         line += str2 + " | ";
@@ -140,13 +140,13 @@ internal sealed class SwitchStatementInfo
             {
                 foreach (string prevCondition in _previousUnendedConditions)
                 {
-                    if (_g1665.RequiresParentheses(prevCondition))
+                    if (ExpressionParser.RequiresParentheses(prevCondition))
                         line += "(" + prevCondition + ") or ";
                     else
                         line += prevCondition + " or ";
                 }
 
-                if (_g1665.RequiresParentheses(caseConditionComparison))
+                if (ExpressionParser.RequiresParentheses(caseConditionComparison))
                     line += "(" + caseConditionComparison + ")";
                 else
                     line += caseConditionComparison;
@@ -171,30 +171,30 @@ internal sealed class SwitchStatementInfo
 
             // skip blank lines, commented lines and conditional statements
 
-            if (line2.Length == 0 || line2.StartsWith(_g322._g324))
+            if (line2.Length == 0 || line2.StartsWith(Comments.SingleLineCommentStart))
                 continue;
 
             // Outside Java, lines with '#' are taken as preprocessor directives and skipped.
-            if (!AppCore.Copyright_LorriVik_g186 && line2.Contains('#'))
+            if (!AppCore.SourceIsJava && line2.Contains('#'))
                 continue;
 
             string comment;
-            _g322.Copyright_LorriVik_g331(ref line2, out comment);
+            Comments.SplitOffTrailingComment(ref line2, out comment);
 
-            if (_g1497._g1525(line2, 0, _g662._g708, false, true))
+            if (CodeText.MatchesAt(line2, 0, Keyword.Switch, false, true))
             {
                 statementInCurrentCase = true;
 
-                int end = Copyright_LorriVik_g646.GetEndOfBlock(lines, i + 1);
+                int end = BlockHelper.GetEndOfBlock(lines, i + 1);
                 if (end > -1)
                     i = end;
             }
-            else if (_g1497._g1525(line2, 0, _g662._g667, false, true))
+            else if (CodeText.MatchesAt(line2, 0, Keyword.Case, false, true))
             {
                 lastCaseNotEnded = true;
                 break;
             }
-            else if (_g1473._g1474(line2) == _g662._g672 + ":")
+            else if (StringHelper.RemoveWhiteSpace(line2) == Keyword.Default + ":")
             {
                 nextDefaultCaseStarted = true;
                 break;
@@ -208,11 +208,11 @@ internal sealed class SwitchStatementInfo
             {
                 statementInCurrentCase = true;
 
-                if (_g1497._g1525(line2, 0, "return", false, true))
+                if (CodeText.MatchesAt(line2, 0, "return", false, true))
                     endingReturnStatement = true;
-                else if (_g1497._g1525(line2, 0, "throw", false, true))
+                else if (CodeText.MatchesAt(line2, 0, "throw", false, true))
                     endingThrowStatement = true;
-                else if (!AppCore.Copyright_LorriVik_g186 && _g1497._g1525(line2, 0, "goto", false, true))
+                else if (!AppCore.SourceIsJava && CodeText.MatchesAt(line2, 0, "goto", false, true))
                     endingGotoStatement = true;
             }
         }
@@ -230,7 +230,7 @@ internal sealed class SwitchStatementInfo
         {
             _previousUnendedConditions.Clear();
 
-            int next = _g1665._g1715(lines, index + 1);
+            int next = ExpressionParser.GetNextLineIndex(lines, index + 1);
             // A case holding only break still needs a body, so its next line becomes "pass".
             if (next > -1 && !statementInCurrentCase)
                 lines[next] = "pass";
@@ -262,14 +262,14 @@ internal sealed class SwitchStatementInfo
     {
         ignoreStatement = false;
 
-        int next = _g1665._g1715(lines, index + 1);
+        int next = ExpressionParser.GetNextLineIndex(lines, index + 1);
 
         if (next > -1)
         {
             bool ignoreStatementFound = false;
             // Case labels directly after default are marked "ignore" since default already covers
             // them.
-            for (int i = next; _g1497._g1525(lines[i], 0, _g662._g667, true, true); i++)
+            for (int i = next; CodeText.MatchesAt(lines[i], 0, Keyword.Case, true, true); i++)
             {
                 ignoreStatementFound = true;
                 lines[i] = "ignore";
@@ -311,7 +311,7 @@ internal sealed class SwitchStatementInfo
                         // The default line is not converted further, so a String or enum
                         // comparison "s.equals(v)" is written as the Python "s != v".
                         string equalsCall = _controlVariable + ".equals(";
-                        if (_g1473._g1478(condition, equalsCall))
+                        if (StringHelper.StartsWith(condition, equalsCall))
                             conditions += _controlVariable + " != " + condition.Substring(equalsCall.Length, condition.Length - equalsCall.Length - 1);
                         else
                             conditions += condition.Replace("==", "!=");
@@ -332,15 +332,15 @@ internal sealed class SwitchStatementInfo
                 line = _ts + "if " + conditions + ":";
                 this.HasNextCaseThatMustBeIf = true;
             }
-            else if (Options._g899.Copyright_LorriVik_g906 && this.CanUseMatchStatement)
-                line = _g1497._g1518(line) + "case other:";
+            else if (Options.PythonOutput.UseMatchStatement && this.CanUseMatchStatement)
+                line = CodeText.LeadingWhiteSpace(line) + "case other:";
             else
                 line = _ts + "else:";
         }
         else
         {
-            if (Options._g899.Copyright_LorriVik_g906 && this.CanUseMatchStatement)
-                line = _g1497._g1542(line, "default", "case other", false, true);
+            if (Options.PythonOutput.UseMatchStatement && this.CanUseMatchStatement)
+                line = CodeText.ReplaceWord(line, "default", "case other", false, true);
             else
             {
                 ignoreStatement = true;
@@ -355,7 +355,7 @@ internal sealed class SwitchStatementInfo
     /// </summary>
     private static bool EverythingAbovePreviousCaseIsAnIgnoreStatement(List<string> lines, int index)
     {
-        var stack = new _g253(1);
+        var stack = new BraceCounter(1);
         List<string> ignoreStatements = new List<string>();
         bool nextCaseFound = false;
 
@@ -363,21 +363,21 @@ internal sealed class SwitchStatementInfo
         {
             string line = lines[i].Trim();
 
-            if (line.Length == 0 || _g1473._g1478(line, _g322._g325))
+            if (line.Length == 0 || StringHelper.StartsWith(line, Comments.CommentLinePrefix))
                 continue;
 
             string comment;
-            _g322.Copyright_LorriVik_g331(ref line, out comment);
+            Comments.SplitOffTrailingComment(ref line, out comment);
 
             bool ignoreParens;
-            if (stack._g257(line, out ignoreParens))
+            if (stack.CountBraces(line, out ignoreParens))
             {
                 // The switch's closing brace, bringing the depth back to zero, stops the scan.
                 if (ignoreParens)
                     break;
             }
 
-            if (stack.UnendedBlocks == 1 && _g1497._g1525(line, 0, _g662._g667, false, true))
+            if (stack.UnendedBlocks == 1 && CodeText.MatchesAt(line, 0, Keyword.Case, false, true))
                 nextCaseFound = true;
 
             if (nextCaseFound)
@@ -397,8 +397,8 @@ internal sealed class SwitchStatementInfo
             }
 
             // The last case ended the switch, so it must not fall into the default now after it.
-            if (_g608._g617(lines[insertIndex + 1], lines, insertIndex + 1))
-                lines.Insert(insertIndex + 1, _g1497._g1518(lines[insertIndex]) + "break;");
+            if (StatementHelper.FallsThrough(lines[insertIndex + 1], lines, insertIndex + 1))
+                lines.Insert(insertIndex + 1, CodeText.LeadingWhiteSpace(lines[insertIndex]) + "break;");
 
             return true;
         }
@@ -412,49 +412,49 @@ internal sealed class SwitchStatementInfo
     /// </summary>
     private static bool IsMatchStatementCompatible(List<string> lines, int index)
     {
-        int end = Copyright_LorriVik_g646.GetEndOfBlock(lines, index + 1);
+        int end = BlockHelper.GetEndOfBlock(lines, index + 1);
         if (end > 0)
         {
             for (int i = index + 1; i < end; i++)
             {
                 string line = lines[i].Trim();
 
-                if (line.Length == 0 || _g1473._g1478(line, _g322._g324))
+                if (line.Length == 0 || StringHelper.StartsWith(line, Comments.SingleLineCommentStart))
                     continue;
 
-                if (!AppCore.Copyright_LorriVik_g186 && _g1473._g1478(line, "#"))
+                if (!AppCore.SourceIsJava && StringHelper.StartsWith(line, "#"))
                     continue;
 
-                if (_g1497._g1525(line, 0, _g662._g708, false, true))
+                if (CodeText.MatchesAt(line, 0, Keyword.Switch, false, true))
                 {
-                    int nestedEnd = Copyright_LorriVik_g646.GetEndOfBlock(lines, i + 1);
+                    int nestedEnd = BlockHelper.GetEndOfBlock(lines, i + 1);
                     if (nestedEnd > -1)
                         i = nestedEnd;
                 }
-                else if (_g1497._g1525(line, 0, _g662._g667, false, true) || _g1473._g1474(line) == _g662._g672 + ":")
+                else if (CodeText.MatchesAt(line, 0, Keyword.Case, false, true) || StringHelper.RemoveWhiteSpace(line) == Keyword.Default + ":")
                 {
-                    if (AppCore._g187)
+                    if (AppCore.SourceIsCSharp)
                     {
-                        int previous = _g1665._g1718(lines, i - 1);
-                        if (previous > -1 && !_g1497._g1525(lines[previous], 0, '{', true))
+                        int previous = ExpressionParser.GetPreviousLineIndex(lines, i - 1);
+                        if (previous > -1 && !CodeText.MatchesAt(lines[previous], 0, '{', true))
                         {
                             // A closing brace of the previous case's block is stepped over to
                             // reach its last statement.
-                            if (_g1497._g1525(lines[previous], 0, '}', true))
-                                previous = _g1665._g1718(lines, previous - 1);
+                            if (CodeText.MatchesAt(lines[previous], 0, '}', true))
+                                previous = ExpressionParser.GetPreviousLineIndex(lines, previous - 1);
 
-                            if (!_g1497._g1525(lines[previous], 0, _g662._g667, true, true) && !_g1497._g1525(lines[previous], 0, _g662._g672, true, true))
+                            if (!CodeText.MatchesAt(lines[previous], 0, Keyword.Case, true, true) && !CodeText.MatchesAt(lines[previous], 0, Keyword.Default, true, true))
                             {
                                 string previousLine = lines[previous];
                                 string comment;
-                                _g322.Copyright_LorriVik_g331(ref previousLine, out comment);
+                                Comments.SplitOffTrailingComment(ref previousLine, out comment);
 
-                                if (_g1497._g1525(previousLine, 0, "goto ", true, true))
+                                if (CodeText.MatchesAt(previousLine, 0, "goto ", true, true))
                                     return false;
                             }
                         }
                     }
-                    else if (_g608._g617(line, lines, i))
+                    else if (StatementHelper.FallsThrough(line, lines, i))
                         return false;
                 }
             }

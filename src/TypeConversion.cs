@@ -7,7 +7,7 @@ internal static class TypeConversion
 	public static bool IsConstantExpression(string expression)
 	{
 		string text = expression.Trim();
-		bool[] inLiteral = _g1497.LiteralMask(text);
+		bool[] inLiteral = CodeText.LiteralMask(text);
 		int index = 0;
 		while (index < text.Length)
 		{
@@ -17,7 +17,7 @@ internal static class TypeConversion
 				continue;
 			}
 
-			string word = _g933._g942(text, index);
+			string word = Identifiers.IdentifierStartingAt(text, index);
 			if (word.Length == 0 && char.IsDigit(text[index]))
 			{
 				while (index < text.Length && (char.IsLetterOrDigit(text[index]) || text[index] == '.' || text[index] == '_'))
@@ -51,10 +51,10 @@ internal static class TypeConversion
 			return true;
 		}
 
-		if (_g1473._g1480(text, ')'))
+		if (StringHelper.EndsWithChar(text, ')'))
 		{
-			int openIndex = Copyright_LorriVik_g261._g274(text, text.Length - 1);
-			return openIndex > -1 && _g1473.Copyright_LorriVik_g1481(text.Substring(0, openIndex).TrimEnd(), ".charAt");
+			int openIndex = Brackets.IndexOfOpeningBracket(text, text.Length - 1);
+			return openIndex > -1 && StringHelper.EndsWith(text.Substring(0, openIndex).TrimEnd(), ".charAt");
 		}
 
 		return HasType(text, out string typeName) && (typeName == "char" || typeName == "Character");
@@ -92,7 +92,7 @@ internal static class TypeConversion
 			return IsIntegralValue(text.Substring(1));
 		}
 
-		if (_g1473._g1477(text, '(') && Copyright_LorriVik_g261._g269(text, 0) == text.Length - 1)
+		if (StringHelper.StartsWithChar(text, '(') && Brackets.IndexOfClosingBracket(text, 0) == text.Length - 1)
 		{
 			return IsIntegralValue(text.Substring(1, text.Length - 2));
 		}
@@ -100,7 +100,7 @@ internal static class TypeConversion
 		// The integral results of converted calls: int(...), len(...), ord(...), math.trunc(...).
 		foreach (string call in new[] { "int(", "len(", "ord(", "math.trunc(" })
 		{
-			if (_g1473._g1478(text, call) && Copyright_LorriVik_g261._g269(text, call.Length - 1) == text.Length - 1)
+			if (StringHelper.StartsWith(text, call) && Brackets.IndexOfClosingBracket(text, call.Length - 1) == text.Length - 1)
 			{
 				return true;
 			}
@@ -108,10 +108,10 @@ internal static class TypeConversion
 
 		if (char.IsDigit(text[0]))
 		{
-			return text.IndexOfAny(".eEfFdD".ToCharArray()) == -1 || _g1473._g1478(text, "0x") || _g1473._g1478(text, "0X");
+			return text.IndexOfAny(".eEfFdD".ToCharArray()) == -1 || StringHelper.StartsWith(text, "0x") || StringHelper.StartsWith(text, "0X");
 		}
 
-		return HasType(text, out string typeName) && _g1949._g2003(typeName);
+		return HasType(text, out string typeName) && ExpressionTypes.IsIntegralType(typeName);
 	}
 
 	/// <summary>
@@ -120,12 +120,12 @@ internal static class TypeConversion
 	private static bool HasType(string expression, out string typeName)
 	{
 		typeName = "";
-		if (expression.Length == 0 || !_g933._g934(expression[0]))
+		if (expression.Length == 0 || !Identifiers.IsIdentifierStart(expression[0]))
 		{
 			return false;
 		}
 
-		return _g1949.Copyright_LorriVik_g1611(expression, out typeName, out string _, out string arraySuffix, false, false) && arraySuffix.Length == 0;
+		return ExpressionTypes.TryGetExpressionType(expression, out typeName, out string _, out string arraySuffix, false, false) && arraySuffix.Length == 0;
 	}
 
 	/// <summary>
@@ -134,7 +134,7 @@ internal static class TypeConversion
 	/// </summary>
 	private static string[] SplitArithmetic(string text)
 	{
-		bool[] inLiteral = _g1497.LiteralMask(text);
+		bool[] inLiteral = CodeText.LiteralMask(text);
 		var operands = new System.Collections.Generic.List<string>();
 		int depth = 0;
 		int start = 0;
@@ -154,7 +154,7 @@ internal static class TypeConversion
 			{
 				depth--;
 			}
-			else if (depth == 0 && "+-*/%".IndexOf(character) > -1 && text.Substring(start, index - start).Trim().Length > 0 && "+-*/%=".IndexOf(_g1497._g1564(text, index - 1)) == -1)
+			else if (depth == 0 && "+-*/%".IndexOf(character) > -1 && text.Substring(start, index - start).Trim().Length > 0 && "+-*/%=".IndexOf(CodeText.PreviousNonWhiteSpaceChar(text, index - 1)) == -1)
 			{
 				operands.Add(text.Substring(start, index - start));
 				start = index + 1;

@@ -8,6 +8,6 @@ internal static class TypeResolver
 	public static bool IsEnum(string caseLabel)
 	{
 		int lastDot = caseLabel.LastIndexOf('.');
-		return lastDot > 0 && DeclarationSymbolTable.Instance._g1608(caseLabel.Substring(0, lastDot).Trim());
+		return lastDot > 0 && DeclarationSymbolTable.Instance.IsEnumType(caseLabel.Substring(0, lastDot).Trim());
 	}
 } //End of class TypeResolver

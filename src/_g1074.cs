@@ -5,7 +5,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 
 // ReSharper disable once CheckNamespace
-internal static class _g1074
+internal static class StatementConverter
 {
 	/// <summary>
 	/// An increment or decrement inside an expression: prefix "++x" / "--x" or postfix "x++" /
@@ -32,9 +32,9 @@ internal static class _g1074
 	/// Adds the generic type parameters of the method being entered (the current line, e.g.
 	/// "public static &lt;T&gt; T f()") to the type-parameter set.
 	/// </summary>
-	public static void _g1079(HashSet<string> typeParameters)
+	public static void AddMethodTypeParameters(HashSet<string> typeParameters)
 	{
-		string header = _g160.Copyright_LorriVik_g161;
+		string header = ConversionState.CurrentLine;
 		int lessThanIndex = header.IndexOf('<');
 		int parenIndex = header.IndexOf('(');
 		if (lessThanIndex == -1 || (parenIndex > -1 && parenIndex < lessThanIndex))
@@ -43,17 +43,17 @@ internal static class _g1074
 		// Only a list that follows the modifiers (or annotations) is the method's own.
 		foreach (string word in header.Substring(0, lessThanIndex).Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries))
 		{
-			if (!MethodModifiers.Contains(word) && !_g1473._g1478(word, "@@"))
+			if (!MethodModifiers.Contains(word) && !StringHelper.StartsWith(word, "@@"))
 				return;
 		}
 
-		int greaterThanIndex = Copyright_LorriVik_g261.Copyright_LorriVik_g291(header, lessThanIndex);
+		int greaterThanIndex = Brackets.IndexOfClosingAngleBracket(header, lessThanIndex);
 		if (greaterThanIndex == -1)
 			return;
 
-		foreach (string parameter in _g1497._g1543(header.Substring(lessThanIndex + 1, greaterThanIndex - lessThanIndex - 1), ',', true))
+		foreach (string parameter in CodeText.SplitOutsideBrackets(header.Substring(lessThanIndex + 1, greaterThanIndex - lessThanIndex - 1), ',', true))
 		{
-			string name = _g933._g942(parameter, 0);
+			string name = Identifiers.IdentifierStartingAt(parameter, 0);
 			if (name.Length > 0)
 				typeParameters.Add(name);
 		}
@@ -62,14 +62,14 @@ internal static class _g1074
 	/// <summary>
 	/// Adds the class or interface type parameters (the list may be null) to the type-parameter set.
 	/// </summary>
-	public static void _g1080(HashSet<string> typeParameters, List<string> classTypeParameters)
+	public static void AddClassTypeParameters(HashSet<string> typeParameters, List<string> classTypeParameters)
 	{
 		if (classTypeParameters == null)
 			return;
 
 		foreach (string parameter in classTypeParameters)
 		{
-			string name = _g933._g942(parameter, 0);
+			string name = Identifiers.IdentifierStartingAt(parameter, 0);
 			if (name.Length > 0)
 				typeParameters.Add(name);
 		}
@@ -80,13 +80,13 @@ internal static class _g1074
 	/// on, the type parameters met in the file are declared as TypeVars at the top, since the hints
 	/// name them when the definitions are run.
 	/// </summary>
-	public static void Copyright_LorriVik_g1081(_g2244 converter, StringBuilder output)
+	public static void InsertTypeVarDeclarations(MainPass converter, StringBuilder output)
 	{
-		if (!Options._g899._g908 || converter._g2259.Count == 0)
+		if (!Options.PythonOutput.IncludeTypeHints || converter.TypeParameterNames.Count == 0)
 			return;
 
 		var declarations = new StringBuilder("from typing import TypeVar");
-		foreach (string name in converter._g2259.OrderBy(name => name, StringComparer.Ordinal))
+		foreach (string name in converter.TypeParameterNames.OrderBy(name => name, StringComparer.Ordinal))
 			declarations.Append("\r\n" + name + " = TypeVar('" + name + "')");
 
 		output.Insert(0, declarations + "\r\n\r\n");
@@ -95,13 +95,13 @@ internal static class _g1074
 	/// <summary>
 	/// Turns a "switch (x)" header into "match x:".
 	/// </summary>
-	public static void _g1082(ref string line)
+	public static void ConvertSwitchToMatch(ref string line)
 	{
 		int openIndex = line.IndexOf('(');
 		if (openIndex == -1)
 			return;
 
-		line = _g1497._g1518(line) + "match " + Copyright_LorriVik_g261._g267(line, openIndex) + ":";
+		line = CodeText.LeadingWhiteSpace(line) + "match " + Brackets.GetEnclosedText(line, openIndex) + ":";
 	}
 
 	/// <summary>
@@ -110,22 +110,22 @@ internal static class _g1074
 	/// and one in match form for its case labels; the statements of a case are one level deeper
 	/// than its label.
 	/// </summary>
-	public static string _g1083(string line, _g2244 converter)
+	public static string GetIndentation(string line, MainPass converter)
 	{
-		BlockInfo[] blocks = converter.Copyright_LorriVik_g2256.ToArray();
-		SwitchStatementInfo[] switches = converter._g2257.ToArray();
+		BlockInfo[] blocks = converter.BlockStack.ToArray();
+		SwitchStatementInfo[] switches = converter.SwitchStack.ToArray();
 		string trimmed = line.Trim();
-		bool isCaseLabel = _g1497._g1525(trimmed, 0, _g662._g667, false, true) || _g1473._g1474(trimmed) == _g662._g672 + ":";
+		bool isCaseLabel = CodeText.MatchesAt(trimmed, 0, Keyword.Case, false, true) || StringHelper.RemoveWhiteSpace(trimmed) == Keyword.Default + ":";
 
 		int levels = 0;
 		int switchCount = 0;
 		// Both stacks list the innermost first, so they are walked from the outermost block.
 		for (int i = blocks.Length - 1; i >= 0; i--)
 		{
-			if (blocks[i].BlockType == _g2167.UnknownBlock)
+			if (blocks[i].BlockType == BlockKind.UnknownBlock)
 				continue;
 
-			if (blocks[i].BlockType != _g2167.SwitchBlock)
+			if (blocks[i].BlockType != BlockKind.SwitchBlock)
 			{
 				levels++;
 				continue;
@@ -133,21 +133,21 @@ internal static class _g1074
 
 			int switchIndex = switches.Length - 1 - switchCount;
 			switchCount++;
-			if (Options._g899.Copyright_LorriVik_g906 && switchIndex >= 0 && switches[switchIndex].CanUseMatchStatement)
+			if (Options.PythonOutput.UseMatchStatement && switchIndex >= 0 && switches[switchIndex].CanUseMatchStatement)
 				levels++;
 
 			if (i > 0 || !isCaseLabel)
 				levels++;
 		}
 
-		return string.Concat(Enumerable.Repeat(_g2083._g2094, levels));
+		return string.Concat(Enumerable.Repeat(OutputText.IndentUnit, levels));
 	}
 
 	/// <summary>
 	/// Rewrites a statement or field line after its "new" expressions are converted; the
 	/// statements the converter handles need no rewrite at this step.
 	/// </summary>
-	public static void _g1084(ref string line)
+	public static void RewriteAfterNewExpressions(ref string line)
 	{
 	}
 
@@ -155,7 +155,7 @@ internal static class _g1074
 	/// Last rewrite of a statement or field line in the type-aware step; the statements the
 	/// converter handles need no rewrite at this step.
 	/// </summary>
-	public static void _g1085(ref string line)
+	public static void RewriteLastInTypeAwareStep(ref string line)
 	{
 	}
 
@@ -166,7 +166,7 @@ internal static class _g1074
 	/// integral operands becomes math.trunc(a / float(b)), as does "q /= b" with an integral q; a
 	/// division whose operand types are unknown gets a note.
 	/// </summary>
-	public static void Copyright_LorriVik_g1086(ref string line, bool isDeclaration)
+	public static void ConvertConcatenationsAndDivisions(ref string line, bool isDeclaration)
 	{
 		if (line.IndexOf('+') == -1 && line.IndexOf('/') == -1)
 			return;
@@ -179,16 +179,16 @@ internal static class _g1074
 	/// initialiser "{1, 2}" becomes the list "[1, 2]"; "new T[] {...}" is left to the new-expression
 	/// conversion.
 	/// </summary>
-	public static void _g1088(ref string line)
+	public static void ConvertArrayInitializers(ref string line)
 	{
 		int openIndex = -1;
-		while ((openIndex = _g1497.Copyright_LorriVik_g1546(line, '{', openIndex + 1)) > -1)
+		while ((openIndex = CodeText.IndexOfOutsideLiterals(line, '{', openIndex + 1)) > -1)
 		{
-			int closeIndex = Copyright_LorriVik_g261._g269(line, openIndex);
+			int closeIndex = Brackets.IndexOfClosingBracket(line, openIndex);
 			if (closeIndex == -1)
 				return;
 
-			if (openIndex > 0 && _g1497._g1564(line, openIndex - 1) == ']')
+			if (openIndex > 0 && CodeText.PreviousNonWhiteSpaceChar(line, openIndex - 1) == ']')
 			{
 				openIndex = closeIndex;
 				continue;
@@ -202,7 +202,7 @@ internal static class _g1074
 	/// First rewrite of a plain statement line: a statement that is only an increment or decrement
 	/// ("i++;", "--a[j];") becomes "i += 1" / "a[j] -= 1".
 	/// </summary>
-	public static void _g1089(ref string line)
+	public static void ConvertIncrementStatement(ref string line)
 	{
 		string statement = line.Trim().TrimEnd(';').TrimEnd();
 		Match match = IncrementPattern.Match(statement);
@@ -212,24 +212,24 @@ internal static class _g1074
 		bool isPrefix = match.Groups["op1"].Success;
 		string operand = isPrefix ? match.Groups["name1"].Value : match.Groups["name2"].Value;
 		string op = isPrefix ? match.Groups["op1"].Value : match.Groups["op2"].Value;
-		line = _g1497._g1518(line) + operand + (op == "++" ? " += 1" : " -= 1");
+		line = CodeText.LeadingWhiteSpace(line) + operand + (op == "++" ? " += 1" : " -= 1");
 	}
 
 	/// <summary>
 	/// Rewrites a plain statement line; the statements the converter handles need no rewrite at
 	/// this step.
 	/// </summary>
-	public static void _g1093(ref string line)
+	public static void RewriteBeforeCallConversion(ref string line)
 	{
 	}
 
 	/// <summary>
 	/// FinalPass: last rewrite of a non-comment line: the Java "!" becomes "not " ("!=" stays).
 	/// </summary>
-	public static void _g1094(ref string line)
+	public static void ConvertNotOperator(ref string line)
 	{
 		int index = -1;
-		while ((index = _g1497.Copyright_LorriVik_g1546(line, '!', index + 1)) > -1)
+		while ((index = CodeText.IndexOfOutsideLiterals(line, '!', index + 1)) > -1)
 		{
 			if (index + 1 < line.Length && line[index + 1] == '=')
 				continue;
@@ -244,10 +244,10 @@ internal static class _g1074
 	}
 
 	/// <summary>
-	/// Rewrites a plain statement line, after _g1093; the statements the converter handles need no
+	/// Rewrites a plain statement line, after RewriteBeforeCallConversion; the statements the converter handles need no
 	/// rewrite at this step.
 	/// </summary>
-	public static void _g1095(ref string line)
+	public static void RewriteJustBeforeCallConversion(ref string line)
 	{
 	}
 
@@ -256,10 +256,10 @@ internal static class _g1074
 	/// value, a condition comparing it with &lt;, &lt;=, &gt; or &gt;= against an end value, a step
 	/// of a constant or a name in the direction of the comparison, and neither the variable nor
 	/// the names of the end value assigned in the body. Otherwise isWhileLoop is set and the loop
-	/// is prepared in lines for _g1108: the increment is inserted at the end of the body and before
+	/// is prepared in lines for ConvertForToWhile: the increment is inserted at the end of the body and before
 	/// each "continue;" of this loop.
 	/// </summary>
-	public static void Copyright_LorriVik_g1096(string initializer, string condition, string increment, List<string> lines, int lineIndex, out bool isWhileLoop, out string endValue, out string step, out string loopVariableName, out string startValue, out string loopVariableType, out string collectionName)
+	public static void AnalyzeForLoop(string initializer, string condition, string increment, List<string> lines, int lineIndex, out bool isWhileLoop, out string endValue, out string step, out string loopVariableName, out string startValue, out string loopVariableType, out string collectionName)
 	{
 		endValue = "";
 		step = "";
@@ -268,14 +268,14 @@ internal static class _g1074
 		loopVariableType = "";
 		collectionName = "";
 
-		int braceIndex = _g1665._g1715(lines, lineIndex + 1);
-		int endIndex = braceIndex > -1 && lines[braceIndex].Trim() == "{" ? Copyright_LorriVik_g646.GetEndOfBlock(lines, braceIndex) : -1;
+		int braceIndex = ExpressionParser.GetNextLineIndex(lines, lineIndex + 1);
+		int endIndex = braceIndex > -1 && lines[braceIndex].Trim() == "{" ? BlockHelper.GetEndOfBlock(lines, braceIndex) : -1;
 		List<string> body = endIndex > braceIndex ? lines.GetRange(braceIndex + 1, endIndex - braceIndex - 1) : new List<string>();
 
 		isWhileLoop = !TryGetRange(initializer, condition, increment, body, ref endValue, ref step, ref loopVariableName, ref startValue, ref loopVariableType);
 		if (!isWhileLoop)
 		{
-			if (_g1473.Copyright_LorriVik_g1481(endValue, ".size()"))
+			if (StringHelper.EndsWith(endValue, ".size()"))
 				collectionName = endValue.Substring(0, endValue.Length - ".size()".Length);
 			return;
 		}
@@ -287,11 +287,11 @@ internal static class _g1074
 		List<int> insertIndexes = FindLoopContinues(lines, braceIndex + 1, endIndex);
 		insertIndexes.Add(endIndex);
 		insertIndexes.Sort();
-		string[] incrementParts = _g1497._g1543(increment, ',', true);
+		string[] incrementParts = CodeText.SplitOutsideBrackets(increment, ',', true);
 		for (int i = insertIndexes.Count - 1; i >= 0; i--)
 		{
 			int index = insertIndexes[i];
-			string indent = index == endIndex ? _g1497._g1518(lines[endIndex]) + _g2083._g2094 : _g1497._g1518(lines[index]);
+			string indent = index == endIndex ? CodeText.LeadingWhiteSpace(lines[endIndex]) + OutputText.IndentUnit : CodeText.LeadingWhiteSpace(lines[index]);
 			for (int j = incrementParts.Length - 1; j >= 0; j--)
 				lines.Insert(index, indent + incrementParts[j].Trim() + ";");
 		}
@@ -300,7 +300,7 @@ internal static class _g1074
 	/// <summary>
 	/// FinalPass: rewrites the line after its numeric literals are converted: "&amp;&amp;" becomes "and".
 	/// </summary>
-	public static void _g1097(ref string line)
+	public static void ConvertAndOperator(ref string line)
 	{
 		ReplaceOperator(ref line, "&&", "and");
 	}
@@ -308,7 +308,7 @@ internal static class _g1074
 	/// <summary>
 	/// FinalPass: rewrites the line after its lambdas are converted: "||" becomes "or".
 	/// </summary>
-	public static void _g1099(ref string line)
+	public static void ConvertOrOperator(ref string line)
 	{
 		ReplaceOperator(ref line, "||", "or");
 	}
@@ -317,25 +317,25 @@ internal static class _g1074
 	/// Turns an if, elif or while header into Python form before ":" is appended: the parentheses
 	/// around the condition are dropped ("if (a &gt; b)" gives "if a &gt; b").
 	/// </summary>
-	public static void _g1100(ref string line)
+	public static void RemoveConditionParentheses(ref string line)
 	{
 		string text = line.Trim();
 		int openIndex = text.IndexOf('(');
 		if (openIndex == -1)
 			return;
 
-		int closeIndex = Copyright_LorriVik_g261._g269(text, openIndex);
+		int closeIndex = Brackets.IndexOfClosingBracket(text, openIndex);
 		if (closeIndex != text.Length - 1)
 			return;
 
-		line = _g1497._g1518(line) + text.Substring(0, openIndex).Trim() + " " + text.Substring(openIndex + 1, closeIndex - openIndex - 1).Trim();
+		line = CodeText.LeadingWhiteSpace(line) + text.Substring(0, openIndex).Trim() + " " + text.Substring(openIndex + 1, closeIndex - openIndex - 1).Trim();
 	}
 
 	/// <summary>
-	/// Rewrites a statement or field line at the end of the type-aware step, before _g1085; the
+	/// Rewrites a statement or field line at the end of the type-aware step, before RewriteLastInTypeAwareStep; the
 	/// statements the converter handles need no rewrite at this step.
 	/// </summary>
-	public static void Copyright_LorriVik_g1101(ref string line)
+	public static void RewriteLateInTypeAwareStep(ref string line)
 	{
 	}
 
@@ -346,35 +346,35 @@ internal static class _g1074
 	/// "} while (true);" is dropped later, so it does not count as a statement, and each continue
 	/// of the loop gets the loop's condition test before it.
 	/// </summary>
-	public static void _g1102(List<string> lines, int headerIndex, bool isDoBlock)
+	public static void PrepareBlockBody(List<string> lines, int headerIndex, bool isDoBlock)
 	{
-		int braceIndex = _g1665._g1715(lines, headerIndex + 1);
+		int braceIndex = ExpressionParser.GetNextLineIndex(lines, headerIndex + 1);
 		if (braceIndex == -1 || lines[braceIndex].Trim() != "{")
 			return;
 
 		int next = braceIndex + 1;
-		while (next < lines.Count && (lines[next].Trim().Length == 0 || _g1473._g1478(lines[next].TrimStart(), _g322._g324) || IsLabelledJump(lines[next].Trim())))
+		while (next < lines.Count && (lines[next].Trim().Length == 0 || StringHelper.StartsWith(lines[next].TrimStart(), Comments.SingleLineCommentStart) || IsLabelledJump(lines[next].Trim())))
 			next++;
 		if (next == lines.Count)
 			return;
 
-		string first = _g1473._g1474(lines[next]);
+		string first = StringHelper.RemoveWhiteSpace(lines[next]);
 		if (first == "}" || first == "};" || (isDoBlock && first == "}while(true);"))
-			lines.Insert(braceIndex + 1, _g1497._g1518(lines[braceIndex]) + _g2083._g2094 + "pass");
+			lines.Insert(braceIndex + 1, CodeText.LeadingWhiteSpace(lines[braceIndex]) + OutputText.IndentUnit + "pass");
 
 		// In Java a continue of a do loop tests the condition, which the while form only sets at
 		// the end of the body: each continue is preceded by "if (!(condition)) break;".
-		int endIndex = isDoBlock ? Copyright_LorriVik_g646.GetEndOfBlock(lines, braceIndex) : -1;
+		int endIndex = isDoBlock ? BlockHelper.GetEndOfBlock(lines, braceIndex) : -1;
 		int conditionIndex = endIndex > -1 ? lines[endIndex].IndexOf('(') : -1;
-		string condition = conditionIndex > -1 ? Copyright_LorriVik_g261._g267(lines[endIndex], conditionIndex) : "";
+		string condition = conditionIndex > -1 ? Brackets.GetEnclosedText(lines[endIndex], conditionIndex) : "";
 		if (condition.Length == 0 || condition == "true")
 			return;
 
 		List<int> continues = FindLoopContinues(lines, braceIndex + 1, endIndex);
 		for (int i = continues.Count - 1; i >= 0; i--)
 		{
-			string indent = _g1497._g1518(lines[continues[i]]);
-			lines.InsertRange(continues[i], new[] { indent + "if (!(" + condition + "))", indent + "{", indent + _g2083._g2094 + "break;", indent + "}" });
+			string indent = CodeText.LeadingWhiteSpace(lines[continues[i]]);
+			lines.InsertRange(continues[i], new[] { indent + "if (!(" + condition + "))", indent + "{", indent + OutputText.IndentUnit + "break;", indent + "}" });
 		}
 	}
 
@@ -383,7 +383,7 @@ internal static class _g1074
 	/// </summary>
 	private static bool IsLabelledJump(string line)
 	{
-		return (_g1497._g1525(line, 0, _g662.Copyright_LorriVik_g666 + " ", false, true) || _g1497._g1525(line, 0, _g662.Copyright_LorriVik_g671 + " ", false, true)) && _g1473._g1480(line, ';');
+		return (CodeText.MatchesAt(line, 0, Keyword.Break + " ", false, true) || CodeText.MatchesAt(line, 0, Keyword.Continue + " ", false, true)) && StringHelper.EndsWithChar(line, ';');
 	}
 
 	/// <summary>
@@ -391,14 +391,14 @@ internal static class _g1074
 	/// value: "[3]" gives "[0] * 3", "[2][3]" gives "[[0] * 3 for _ in range(2)]"; trailing empty
 	/// brackets leave the inner arrays None.
 	/// </summary>
-	public static string _g1103(string dimensions, string defaultValue)
+	public static string BuildArrayValue(string dimensions, string defaultValue)
 	{
 		var sizes = new List<string>();
 		int openIndex;
 		int searchIndex = 0;
 		while ((openIndex = dimensions.IndexOf('[', searchIndex)) > -1)
 		{
-			int closeIndex = Copyright_LorriVik_g261._g289(dimensions, openIndex);
+			int closeIndex = Brackets.IndexOfClosingSquareBracket(dimensions, openIndex);
 			if (closeIndex == -1)
 				break;
 			sizes.Add(dimensions.Substring(openIndex + 1, closeIndex - openIndex - 1).Trim());
@@ -432,24 +432,24 @@ internal static class _g1074
 	/// statements are converted and written to output.
 	/// followingStatement gets a statement that followed "} while (...);" on the same line.
 	/// </summary>
-	public static void _g1105(ref string line, List<string> lines, int lineIndex, StringBuilder output, bool isDoWhileEnd, out string followingStatement, _g2244 converter, string extraText)
+	public static void ExtractSideEffects(ref string line, List<string> lines, int lineIndex, StringBuilder output, bool isDoWhileEnd, out string followingStatement, MainPass converter, string extraText)
 	{
 		followingStatement = "";
 		if (isDoWhileEnd)
 		{
 			string original = lines[lineIndex];
-			_g322.Copyright_LorriVik_g331(ref original, out string _);
-			int openIndex = original.IndexOf('(', Math.Max(0, _g1497._g1548(original, _g662._g719, 0, true)));
-			int closeIndex = openIndex > -1 ? Copyright_LorriVik_g261._g269(original, openIndex) : -1;
+			Comments.SplitOffTrailingComment(ref original, out string _);
+			int openIndex = original.IndexOf('(', Math.Max(0, CodeText.IndexOfWord(original, Keyword.While, 0, true)));
+			int closeIndex = openIndex > -1 ? Brackets.IndexOfClosingBracket(original, openIndex) : -1;
 			if (closeIndex > -1)
 				followingStatement = original.Substring(closeIndex + 1).Trim().TrimStart(';').Trim();
 			return;
 		}
 
 		string trimmed = line.Trim();
-		bool isHeader = _g1473._g1480(trimmed, ':');
-		bool isIf = isHeader && _g1473._g1478(trimmed, "if ");
-		bool isLoopOrElif = isHeader && (_g1473._g1478(trimmed, "while ") || _g1473._g1478(trimmed, "elif "));
+		bool isHeader = StringHelper.EndsWithChar(trimmed, ':');
+		bool isIf = isHeader && StringHelper.StartsWith(trimmed, "if ");
+		bool isLoopOrElif = isHeader && (StringHelper.StartsWith(trimmed, "while ") || StringHelper.StartsWith(trimmed, "elif "));
 		if (isHeader && !isIf && !isLoopOrElif)
 			return;
 
@@ -459,7 +459,7 @@ internal static class _g1074
 		Match assignment;
 		while ((assignment = InnerAssignmentPattern.Match(MaskLiterals(line))).Success)
 		{
-			int closeIndex = Copyright_LorriVik_g261._g269(line, assignment.Index);
+			int closeIndex = Brackets.IndexOfClosingBracket(line, assignment.Index);
 			if (closeIndex == -1)
 				break;
 
@@ -473,7 +473,7 @@ internal static class _g1074
 			{
 				statementsBefore.Add(name + " = " + value + ";");
 				line = line.Substring(0, assignment.Index) + name + line.Substring(closeIndex + 1);
-				Copyright_LorriVik_g1206._g1229(_g600.ExtractedAssignmentWithinExpression);
+				ConversionNotes.Add(ConversionNote.ExtractedAssignmentWithinExpression);
 			}
 		}
 
@@ -481,10 +481,10 @@ internal static class _g1074
 		// condition ("c ? i++ : j"), and one that reads a postfix operand again ("j++ + j") must
 		// see it incremented: there an increment of a local variable becomes ":=" ("s++ < 3" gives
 		// "((s := s + 1) - 1) < 3"); any other, as a field, is left with a note.
-		bool isConditional = _g1497.Copyright_LorriVik_g1546(line, '?', 0) > -1 || _g1497.Copyright_LorriVik_g1546(line, "&&", 0, true) > -1 || _g1497.Copyright_LorriVik_g1546(line, "||", 0, true) > -1;
+		bool isConditional = CodeText.IndexOfOutsideLiterals(line, '?', 0) > -1 || CodeText.IndexOfOutsideLiterals(line, "&&", 0, true) > -1 || CodeText.IndexOfOutsideLiterals(line, "||", 0, true) > -1;
 		string masked = MaskLiterals(line);
 		MatchCollection increments = IncrementPattern.Matches(masked);
-		bool readsAgain = increments.Cast<Match>().Any(increment => increment.Groups["op2"].Success && (_g1497._g1548(masked, increment.Groups["name2"].Value, 0, true) != increment.Index || _g1497._g1548(masked, increment.Groups["name2"].Value, increment.Index + 1, true) > -1));
+		bool readsAgain = increments.Cast<Match>().Any(increment => increment.Groups["op2"].Success && (CodeText.IndexOfWord(masked, increment.Groups["name2"].Value, 0, true) != increment.Index || CodeText.IndexOfWord(masked, increment.Groups["name2"].Value, increment.Index + 1, true) > -1));
 		if (isHeader || isConditional || readsAgain)
 		{
 			for (int i = increments.Count - 1; i >= 0; i--)
@@ -493,9 +493,9 @@ internal static class _g1074
 				bool isPrefix = increment.Groups["op1"].Success;
 				string operand = increment.Groups[isPrefix ? "name1" : "name2"].Value;
 				string op = increment.Groups[isPrefix ? "op1" : "op2"].Value;
-				if (!_g933._g938(operand) || DeclarationSymbolTable.Instance.FindVariable(operand) == null)
+				if (!Identifiers.IsIdentifier(operand) || DeclarationSymbolTable.Instance.FindVariable(operand) == null)
 				{
-					Copyright_LorriVik_g1206._g1229(_g600.AssignmentsWithinExpressionsNotConverted);
+					ConversionNotes.Add(ConversionNote.AssignmentsWithinExpressionsNotConverted);
 					continue;
 				}
 
@@ -507,7 +507,7 @@ internal static class _g1074
 		}
 		else
 		{
-			bool endsFlow = _g1497._g1525(trimmed, 0, _g662._g703, false, true) || _g1497._g1525(trimmed, 0, _g662._g710, false, true);
+			bool endsFlow = CodeText.MatchesAt(trimmed, 0, Keyword.Return, false, true) || CodeText.MatchesAt(trimmed, 0, Keyword.Throw, false, true);
 			for (int i = increments.Count - 1; i >= 0; i--)
 			{
 				Match increment = increments[i];
@@ -535,27 +535,27 @@ internal static class _g1074
 			}
 		}
 
-		string indent = _g1497._g1518(line);
+		string indent = CodeText.LeadingWhiteSpace(line);
 		foreach (string statement in statementsBefore)
-			output.Append("\r\n" + indent + _g2244.Copyright_LorriVik_g2261(statement, true, converter, false).Trim());
+			output.Append("\r\n" + indent + MainPass.ConvertFragment(statement, true, converter, false).Trim());
 
 		foreach (string increment in incrementsAfter)
-			_g769._g770(ref line, increment);
+			IncrementHelper.AppendIncrement(ref line, increment);
 	}
 
 	/// <summary>
-	/// Converts the header of a classic for loop that _g1096 found cannot be a range into a while
+	/// Converts the header of a classic for loop that AnalyzeForLoop found cannot be a range into a while
 	/// header: the initialiser statements are converted and written to output before it, and the
 	/// condition (True when empty) is kept. loopTail is the text to emit at the end of the loop
-	/// body: none, since _g1096 has put the increment into the body.
+	/// body: none, since AnalyzeForLoop has put the increment into the body.
 	/// </summary>
-	public static void _g1108(ref string line, StringBuilder output, int blockDepth, out string loopTail)
+	public static void ConvertForToWhile(ref string line, StringBuilder output, int blockDepth, out string loopTail)
 	{
 		loopTail = "";
-		string indent = _g1497._g1518(line);
-		_g608._g618(line, out string initializer, out string condition, out string _);
+		string indent = CodeText.LeadingWhiteSpace(line);
+		StatementHelper.SplitForHeader(line, out string initializer, out string condition, out string _);
 
-		string[] declarators = _g1497._g1543(initializer, ',', true);
+		string[] declarators = CodeText.SplitOutsideBrackets(initializer, ',', true);
 		string typePrefix = "";
 		for (int i = 0; i < declarators.Length; i++)
 		{
@@ -574,7 +574,7 @@ internal static class _g1074
 			else
 				declarator = typePrefix + declarator;
 
-			output.Append("\r\n" + indent + _g2244.Copyright_LorriVik_g2261(declarator + ";", true, null, false).Trim());
+			output.Append("\r\n" + indent + MainPass.ConvertFragment(declarator + ";", true, null, false).Trim());
 		}
 
 		line = indent + "while " + (condition.Length > 0 ? condition : "True") + ":";
@@ -586,7 +586,7 @@ internal static class _g1074
 	private static bool TryGetRange(string initializer, string condition, string increment, List<string> body, ref string endValue, ref string step, ref string loopVariableName, ref string startValue, ref string loopVariableType)
 	{
 		int equalsIndex = initializer.IndexOf('=');
-		if (equalsIndex == -1 || _g1497._g1543(initializer, ',', true).Length != 1)
+		if (equalsIndex == -1 || CodeText.SplitOutsideBrackets(initializer, ',', true).Length != 1)
 			return false;
 
 		string target = initializer.Substring(0, equalsIndex).Trim();
@@ -595,10 +595,10 @@ internal static class _g1074
 			return false;
 
 		string type = target.Substring(0, spaceIndex).Trim();
-		if (_g1473._g1478(type, _g662._g680 + " "))
-			type = type.Substring(_g662._g680.Length + 1).Trim();
+		if (StringHelper.StartsWith(type, Keyword.Final + " "))
+			type = type.Substring(Keyword.Final.Length + 1).Trim();
 		string name = target.Substring(spaceIndex + 1);
-		if (!RangeTypes.Contains(type) || !_g933._g938(name))
+		if (!RangeTypes.Contains(type) || !Identifiers.IsIdentifier(name))
 			return false;
 
 		// The step: "i++", "++i", "i += k", "i = i + k" and the decrements.
@@ -630,7 +630,7 @@ internal static class _g1074
 			return false;
 		string end = match.Groups["end"].Value.Trim();
 		string comparison = match.Groups["op"].Value;
-		if (_g1497.Copyright_LorriVik_g1546(end, "&&", 0, true) > -1 || _g1497.Copyright_LorriVik_g1546(end, "||", 0, true) > -1 || _g1497.Copyright_LorriVik_g1546(end, '?', 0) > -1)
+		if (CodeText.IndexOfOutsideLiterals(end, "&&", 0, true) > -1 || CodeText.IndexOfOutsideLiterals(end, "||", 0, true) > -1 || CodeText.IndexOfOutsideLiterals(end, '?', 0) > -1)
 			return false;
 		if (isIncrement != (comparison[0] == '<'))
 			return false;
@@ -676,20 +676,20 @@ internal static class _g1074
 		for (int i = start; i < end; i++)
 		{
 			string trimmed = lines[i].Trim();
-			if (_g1473._g1474(trimmed) == _g662.Copyright_LorriVik_g671 + ";")
+			if (StringHelper.RemoveWhiteSpace(trimmed) == Keyword.Continue + ";")
 			{
 				indexes.Add(i);
 				continue;
 			}
 
-			bool isLoopHeader = _g608.Copyright_LorriVik_g626(trimmed) || trimmed == "do" || (_g608._g625(trimmed, out bool isWhile, out bool _) && isWhile);
+			bool isLoopHeader = StatementHelper.IsForHeader(trimmed) || trimmed == "do" || (StatementHelper.IsWhileLine(trimmed, out bool isWhile, out bool _) && isWhile);
 			if (!isLoopHeader)
 				continue;
 
-			int braceIndex = _g1665._g1715(lines, i + 1);
+			int braceIndex = ExpressionParser.GetNextLineIndex(lines, i + 1);
 			if (braceIndex > -1 && braceIndex < end && lines[braceIndex].Trim() == "{")
 			{
-				int nestedEnd = Copyright_LorriVik_g646.GetEndOfBlock(lines, braceIndex);
+				int nestedEnd = BlockHelper.GetEndOfBlock(lines, braceIndex);
 				if (nestedEnd > -1)
 					i = nestedEnd;
 			}
@@ -703,7 +703,7 @@ internal static class _g1074
 	private static void ReplaceOperator(ref string line, string op, string word)
 	{
 		int index = -1;
-		while ((index = _g1497.Copyright_LorriVik_g1546(line, op, index + 1, true)) > -1)
+		while ((index = CodeText.IndexOfOutsideLiterals(line, op, index + 1, true)) > -1)
 		{
 			string before = line.Substring(0, index).TrimEnd();
 			line = before + " " + word + " " + line.Substring(index + op.Length).TrimStart();
@@ -717,7 +717,7 @@ internal static class _g1074
 	/// </summary>
 	private static string MaskLiterals(string text)
 	{
-		bool[] inLiteral = _g1497.LiteralMask(text);
+		bool[] inLiteral = CodeText.LiteralMask(text);
 		char[] masked = text.ToCharArray();
 		for (int i = 0; i < masked.Length; i++)
 		{
@@ -737,7 +737,7 @@ internal static class _g1074
 		separators = new List<string>();
 		int depth = 0;
 		int start = 0;
-		bool[] inLiteral = _g1497.LiteralMask(text);
+		bool[] inLiteral = CodeText.LiteralMask(text);
 		for (int i = 0; i < text.Length; i++)
 		{
 			char c = text[i];
@@ -792,12 +792,12 @@ internal static class _g1074
 				return op.Length;
 		}
 
-		if (index == 0 || !_g933.Copyright_LorriVik_g936(text[index - 1]))
+		if (index == 0 || !Identifiers.IsIdentifierCharacter(text[index - 1]))
 		{
 			foreach (string keyword in StatementKeywords)
 			{
 				int end = index + keyword.Length;
-				if (end < text.Length && string.CompareOrdinal(text, index, keyword, 0, keyword.Length) == 0 && !_g933.Copyright_LorriVik_g936(text[end]))
+				if (end < text.Length && string.CompareOrdinal(text, index, keyword, 0, keyword.Length) == 0 && !Identifiers.IsIdentifierCharacter(text[end]))
 					return keyword.Length;
 			}
 		}
@@ -819,7 +819,7 @@ internal static class _g1074
 		if (before.Length == 0)
 			return 0;
 		char previous = before[before.Length - 1];
-		if (!_g933.Copyright_LorriVik_g936(previous) && previous != ')' && previous != ']' && previous != '"' && previous != '\'')
+		if (!Identifiers.IsIdentifierCharacter(previous) && previous != ')' && previous != ']' && previous != '"' && previous != '\'')
 			return 0;
 		// The sign of an exponent: "1e+5".
 		if (Regex.IsMatch(before, @"(?<![\w$.])\d[\d.]*[eE]$"))
@@ -842,14 +842,14 @@ internal static class _g1074
 	private static string ConvertExpression(string text)
 	{
 		var converted = new StringBuilder();
-		bool[] inLiteral = _g1497.LiteralMask(text);
+		bool[] inLiteral = CodeText.LiteralMask(text);
 		for (int i = 0; i < text.Length; i++)
 		{
 			char c = text[i];
 			int closeIndex;
 			if (inLiteral[i])
 				converted.Append(c);
-			else if ((c == '(' || c == '[' || c == '{') && (closeIndex = Copyright_LorriVik_g261._g269(text, i)) > -1)
+			else if ((c == '(' || c == '[' || c == '{') && (closeIndex = Brackets.IndexOfClosingBracket(text, i)) > -1)
 			{
 				converted.Append(c + ConvertExpression(text.Substring(i + 1, closeIndex - i - 1)) + text[closeIndex]);
 				i = closeIndex;
@@ -929,11 +929,11 @@ internal static class _g1074
 			return text;
 
 		string result = factors[0].Trim();
-		Copyright_LorriVik_g341 kind = NumericKind(factors[0]);
+		NumericTypeKind kind = NumericKind(factors[0]);
 		bool changed = false;
 		for (int i = 1; i < factors.Count; i++)
 		{
-			Copyright_LorriVik_g341 factorKind = NumericKind(factors[i]);
+			NumericTypeKind factorKind = NumericKind(factors[i]);
 			if (operators[i - 1] == "/" && IsIntegral(kind) && IsIntegral(factorKind))
 			{
 				result = "math.trunc(" + result + " / float(" + factors[i].Trim() + "))";
@@ -941,11 +941,11 @@ internal static class _g1074
 				continue;
 			}
 
-			if (operators[i - 1] == "/" && (kind == Copyright_LorriVik_g341.None || factorKind == Copyright_LorriVik_g341.None) && !IsFloating(kind) && !IsFloating(factorKind))
-				Copyright_LorriVik_g1206._g1229(_g600.PossibleIntegerDivision);
+			if (operators[i - 1] == "/" && (kind == NumericTypeKind.None || factorKind == NumericTypeKind.None) && !IsFloating(kind) && !IsFloating(factorKind))
+				ConversionNotes.Add(ConversionNote.PossibleIntegerDivision);
 
 			result += " " + operators[i - 1] + " " + factors[i].Trim();
-			kind = IsIntegral(kind) && IsIntegral(factorKind) ? Copyright_LorriVik_g341.Int : (kind == Copyright_LorriVik_g341.None || factorKind == Copyright_LorriVik_g341.None ? Copyright_LorriVik_g341.None : Copyright_LorriVik_g341.Double);
+			kind = IsIntegral(kind) && IsIntegral(factorKind) ? NumericTypeKind.Int : (kind == NumericTypeKind.None || factorKind == NumericTypeKind.None ? NumericTypeKind.None : NumericTypeKind.Double);
 		}
 
 		if (!changed)
@@ -953,57 +953,57 @@ internal static class _g1074
 		return text.Substring(0, text.Length - text.TrimStart().Length) + result + text.Substring(text.TrimEnd().Length);
 	}
 
-	private static bool IsFloating(Copyright_LorriVik_g341 kind)
+	private static bool IsFloating(NumericTypeKind kind)
 	{
-		return kind == Copyright_LorriVik_g341.Float || kind == Copyright_LorriVik_g341.Double;
+		return kind == NumericTypeKind.Float || kind == NumericTypeKind.Double;
 	}
 
-	private static bool IsIntegral(Copyright_LorriVik_g341 kind)
+	private static bool IsIntegral(NumericTypeKind kind)
 	{
-		return kind == Copyright_LorriVik_g341.Int || kind == Copyright_LorriVik_g341.Long || kind == Copyright_LorriVik_g341.Short || kind == Copyright_LorriVik_g341.Byte;
+		return kind == NumericTypeKind.Int || kind == NumericTypeKind.Long || kind == NumericTypeKind.Short || kind == NumericTypeKind.Byte;
 	}
 
 	/// <summary>
 	/// The numeric kind of an operand: Int or Double for literals and converted casts, Int for a
 	/// Java size (length, length(), size()), the declared type's kind for a name, None when unknown.
 	/// </summary>
-	private static Copyright_LorriVik_g341 NumericKind(string operand)
+	private static NumericTypeKind NumericKind(string operand)
 	{
 		string text = operand.Trim().TrimStart('-', '+', '~').Trim();
 		if (Regex.IsMatch(text, @"^(0[xX][0-9a-fA-F_]+|\d[\d_]*)[lL]?$"))
-			return Copyright_LorriVik_g341.Int;
+			return NumericTypeKind.Int;
 		if (Regex.IsMatch(text, @"^(\d[\d_]*\.?[\d_]*|\.\d[\d_]*)([eE][-+]?\d+)?[fFdD]?$"))
-			return Copyright_LorriVik_g341.Double;
+			return NumericTypeKind.Double;
 		// The Java sizes: an array's length, a string's length(), a collection's size().
 		if (Regex.IsMatch(text, @"\.\s*(length|length\s*\(\s*\)|size\s*\(\s*\))$"))
-			return Copyright_LorriVik_g341.Int;
+			return NumericTypeKind.Int;
 		if (text.Length == 0)
-			return Copyright_LorriVik_g341.None;
+			return NumericTypeKind.None;
 		char last = text[text.Length - 1];
-		if (last != ')' && last != ']' && !_g933.Copyright_LorriVik_g936(last))
-			return Copyright_LorriVik_g341.None;
+		if (last != ')' && last != ']' && !Identifiers.IsIdentifierCharacter(last))
+			return NumericTypeKind.None;
 
-		int openIndex = last == ')' ? Copyright_LorriVik_g261._g274(text, text.Length - 1) : -1;
+		int openIndex = last == ')' ? Brackets.IndexOfOpeningBracket(text, text.Length - 1) : -1;
 		if (openIndex == 0)
 		{
 			// A parenthesised expression is integral when all its operands are.
 			List<string> operands = SplitTopLevel(text.Substring(1, text.Length - 2), (value, index) => AdditiveOperatorLength(value, index) + MultiplicativeOperatorLength(value, index), out List<string> operators);
 			if (operators.Contains("/"))
-				return Copyright_LorriVik_g341.None;
-			return operands.All(value => IsIntegral(NumericKind(value))) ? Copyright_LorriVik_g341.Int : Copyright_LorriVik_g341.None;
+				return NumericTypeKind.None;
+			return operands.All(value => IsIntegral(NumericKind(value))) ? NumericTypeKind.Int : NumericTypeKind.None;
 		}
 		if (openIndex > 0)
 		{
 			string function = text.Substring(0, openIndex).Trim();
 			if (function == "int" || function == "len" || function == "math.trunc")
-				return Copyright_LorriVik_g341.Int;
+				return NumericTypeKind.Int;
 			if (function == "float")
-				return Copyright_LorriVik_g341.Double;
+				return NumericTypeKind.Double;
 		}
 
-		if (_g1949.Copyright_LorriVik_g1611(text, out string typeName, out string _, out string arraySuffix, false, false) && arraySuffix.Length == 0)
-			return _g1949._g2012(typeName);
-		return Copyright_LorriVik_g341.None;
+		if (ExpressionTypes.TryGetExpressionType(text, out string typeName, out string _, out string arraySuffix, false, false) && arraySuffix.Length == 0)
+			return ExpressionTypes.GetNumericKind(typeName);
+		return NumericTypeKind.None;
 	}
 
 	/// <summary>
@@ -1015,13 +1015,13 @@ internal static class _g1074
 		if (text.Length == 0)
 			return false;
 		if (text[0] == '"')
-			return Array.IndexOf(_g1497.LiteralMask(text), false) == -1;
+			return Array.IndexOf(CodeText.LiteralMask(text), false) == -1;
 		if (text[0] == '\'' || char.IsDigit(text[0]))
 			return false;
 		// An exception's message (it becomes str(e)).
 		if (Regex.IsMatch(text, @"\.\s*getMessage\s*\(\s*\)$"))
 			return true;
 
-		return _g1949.Copyright_LorriVik_g1611(text, out string typeName, out string _, out string arraySuffix, false, false) && arraySuffix.Length == 0 && _g1949._g2012(typeName) == Copyright_LorriVik_g341.String;
+		return ExpressionTypes.TryGetExpressionType(text, out string typeName, out string _, out string arraySuffix, false, false) && arraySuffix.Length == 0 && ExpressionTypes.GetNumericKind(typeName) == NumericTypeKind.String;
 	}
 }

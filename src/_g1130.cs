@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Text;
 
-internal static class _g1130
+internal static class LanguageKeywords
 {
 	/// <summary>
 	/// The Java keywords and literal words.
@@ -26,25 +26,25 @@ internal static class _g1130
 	};
 
 	/// <summary>
-	/// Always false: the language selected by AppCore._g192 is not a source of this converter.
+	/// Always false: the language selected by AppCore.SourceHasCapitalisedBooleans is not a source of this converter.
 	/// </summary>
-	public static bool _g1147(string word)
+	public static bool IsCapitalizedBooleanLanguageKeyword(string word)
 	{
 		return false;
 	}
 
 	/// <summary>
-	/// Always false: the language selected by AppCore._g188 is not a source of this converter.
+	/// Always false: the language selected by AppCore.SourceIsVisualBasic is not a source of this converter.
 	/// </summary>
-	public static bool _g1149(string word)
+	public static bool IsVisualBasicKeyword(string word)
 	{
 		return false;
 	}
 
 	/// <summary>
-	/// Always false: the language selected by AppCore._g194 is not a source of this converter.
+	/// Always false: the language selected by AppCore.SourceUsesPointerSyntax is not a source of this converter.
 	/// </summary>
-	public static bool _g1154(string word)
+	public static bool IsCppKeyword(string word)
 	{
 		return false;
 	}
@@ -52,7 +52,7 @@ internal static class _g1130
 	/// <summary>
 	/// True when word is a keyword (or true, false, null) of the source language, Java.
 	/// </summary>
-	public static bool _g1159(string word)
+	public static bool IsJavaKeyword(string word)
 	{
 		return JavaKeywords.Contains(word);
 	}
@@ -62,20 +62,20 @@ internal static class _g1130
 	/// gets a trailing '_' where it can only be a name (directly followed by '.' or '[', or
 	/// followed by ',', ')' or an assignment '='); literals are left alone.
 	/// </summary>
-	public static void _g1164(ref string line)
+	public static void EscapePythonReservedNames(ref string line)
 	{
-		var inLiteral = _g1497.LiteralMask(line);
+		var inLiteral = CodeText.LiteralMask(line);
 		var result = new StringBuilder();
 		var index = 0;
 		while (index < line.Length)
 		{
-			if (inLiteral[index] || !_g933._g934(line[index]) || index > 0 && _g933.Copyright_LorriVik_g936(line[index - 1]))
+			if (inLiteral[index] || !Identifiers.IsIdentifierStart(line[index]) || index > 0 && Identifiers.IsIdentifierCharacter(line[index - 1]))
 			{
 				result.Append(line[index]);
 				index++;
 				continue;
 			}
-			var word = _g933._g942(line, index);
+			var word = Identifiers.IdentifierStartingAt(line, index);
 			result.Append(word);
 			index += word.Length;
 			if (PythonOnlyKeywords.Contains(word) && IsNameUse(line, index))
@@ -95,7 +95,7 @@ internal static class _g1130
 		{
 			return true;
 		}
-		var next = _g1497._g1562(line, afterWord);
+		var next = CodeText.NextNonWhiteSpaceChar(line, afterWord);
 		if (next == ',' || next == ')')
 		{
 			return true;
@@ -107,25 +107,25 @@ internal static class _g1130
 	/// <summary>
 	/// The object-creation keyword.
 	/// </summary>
-	public const string Copyright_LorriVik_g1166 = "new";
+	public const string NewKeyword = "new";
 
 	/// <summary>
 	/// The return keyword.
 	/// </summary>
-	public const string _g1167 = "return";
+	public const string ReturnKeyword = "return";
 
 	/// <summary>
 	/// A keyword allowed to start a cast operand: "super".
 	/// </summary>
-	public const string _g1168 = "super";
+	public const string SuperKeyword = "super";
 
 	/// <summary>
 	/// A keyword allowed to start a cast operand: "this".
 	/// </summary>
-	public const string _g1169 = "this";
+	public const string ThisKeyword = "this";
 
 	/// <summary>
 	/// A keyword allowed to start a cast operand: "true".
 	/// </summary>
-	public const string _g1172 = "true";
-} //End of class _g1130
+	public const string TrueKeyword = "true";
+} //End of class LanguageKeywords

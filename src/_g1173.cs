@@ -1,11 +1,11 @@
-internal static class _g1173
+internal static class ReceiverReader
 {
 	/// <summary>
 	/// Returns the receiver expression before the '.' that precedes memberIndex: a dotted name
 	/// with its calls and indexes ("a.get(0)") or a parenthesised expression ("(a + b)"); "" when
 	/// there is none or it is a number.
 	/// </summary>
-	public static string _g1184(string line, int memberIndex)
+	public static string GetReceiver(string line, int memberIndex)
 	{
 		var dotIndex = memberIndex - 1;
 		if (dotIndex < 1 || dotIndex >= line.Length || line[dotIndex] != '.')
@@ -18,14 +18,14 @@ internal static class _g1173
 			var character = line[start - 1];
 			if (character == ')' || character == ']')
 			{
-				var openIndex = Copyright_LorriVik_g261._g274(line, start - 1);
+				var openIndex = Brackets.IndexOfOpeningBracket(line, start - 1);
 				if (openIndex == -1)
 				{
 					return "";
 				}
 				start = openIndex;
 			}
-			else if (_g933.Copyright_LorriVik_g936(character) || character == '.')
+			else if (Identifiers.IsIdentifierCharacter(character) || character == '.')
 			{
 				start--;
 			}
@@ -37,4 +37,4 @@ internal static class _g1173
 		var receiver = line.Substring(start, dotIndex - start);
 		return receiver.Length == 0 || char.IsDigit(receiver[0]) || receiver[0] == '.' ? "" : receiver;
 	}
-} //End of class _g1173
+} //End of class ReceiverReader

@@ -2,7 +2,7 @@
 /// <summary>
 /// The kind of a conversion note.
 /// </summary>
-internal enum _g1205
+internal enum NoteKind
 {
 	/// <summary>
 	/// Something the user must still convert or check by hand.

@@ -1,7 +1,7 @@
 using System.Text;
 using System.Text.RegularExpressions;
 
-internal static class _g1282
+internal static class NumericLiterals
 {
 	/// <summary>
 	/// A Java numeric literal: decimal, hex, octal or binary, with underscores, a fraction, an
@@ -12,7 +12,7 @@ internal static class _g1282
 	/// <summary>
 	/// True when text is a numeric literal.
 	/// </summary>
-	public static bool _g1285(string text)
+	public static bool IsNumericLiteral(string text)
 	{
 		return NumericLiteral.IsMatch(text);
 	}
@@ -22,9 +22,9 @@ internal static class _g1282
 	/// syntax: underscores and the l/L suffix go, f/F/d/D suffixes go and leave a float ("2d"
 	/// gives "2.0"), octal "017" becomes "0o17".
 	/// </summary>
-	public static void _g1315(ref string line)
+	public static void ConvertNumericLiterals(ref string line)
 	{
-		var inLiteral = _g1497.LiteralMask(line);
+		var inLiteral = CodeText.LiteralMask(line);
 		var result = new StringBuilder();
 		var index = 0;
 		while (index < line.Length)
@@ -46,7 +46,7 @@ internal static class _g1282
 	/// Returns the value that follows value for an implicit enum constant, e.g. "5" gives "6"; a
 	/// value that is not an integer gives value + " + 1".
 	/// </summary>
-	public static string Copyright_LorriVik_g1321(string value)
+	public static string NextEnumValue(string value)
 	{
 		return long.TryParse(value.Trim(), out var number) ? (number + 1).ToString() : value + " + 1";
 	}
@@ -62,7 +62,7 @@ internal static class _g1282
 		{
 			return false;
 		}
-		return index == 0 || !_g933.Copyright_LorriVik_g936(line[index - 1]) && line[index - 1] != '.';
+		return index == 0 || !Identifiers.IsIdentifierCharacter(line[index - 1]) && line[index - 1] != '.';
 	}
 
 	/// <summary>
@@ -72,7 +72,7 @@ internal static class _g1282
 	{
 		var isHex = line.Length > startIndex + 1 && line[startIndex] == '0' && (line[startIndex + 1] == 'x' || line[startIndex + 1] == 'X');
 		var index = startIndex;
-		while (index < line.Length && (_g933.Copyright_LorriVik_g936(line[index]) || line[index] == '.'))
+		while (index < line.Length && (Identifiers.IsIdentifierCharacter(line[index]) || line[index] == '.'))
 		{
 			var character = char.ToLowerInvariant(line[index]);
 			index++;
@@ -90,7 +90,7 @@ internal static class _g1282
 	/// </summary>
 	private static string ToPython(string number)
 	{
-		if (!_g1285(number))
+		if (!IsNumericLiteral(number))
 		{
 			return number;
 		}
@@ -117,4 +117,4 @@ internal static class _g1282
 		}
 		return text;
 	}
-} //End of class _g1282
+} //End of class NumericLiterals

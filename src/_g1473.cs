@@ -1,12 +1,12 @@
 using System;
 using System.Linq;
 
-internal static class _g1473
+internal static class StringHelper
 {
 	/// <summary>
 	/// Returns text with all whitespace removed.
 	/// </summary>
-	public static string _g1474(string text)
+	public static string RemoveWhiteSpace(string text)
 	{
 		return new string(text.Where(character => !char.IsWhiteSpace(character)).ToArray());
 	}
@@ -14,7 +14,7 @@ internal static class _g1473
 	/// <summary>
 	/// Replaces the length characters of text starting at startIndex with replacement.
 	/// </summary>
-	public static string _g1475(string text, int startIndex, int length, string replacement)
+	public static string ReplaceAt(string text, int startIndex, int length, string replacement)
 	{
 		return text.Substring(0, startIndex) + replacement + text.Substring(startIndex + length);
 	}
@@ -22,7 +22,7 @@ internal static class _g1473
 	/// <summary>
 	/// True when text is not empty and its first character is value.
 	/// </summary>
-	public static bool _g1477(string text, char value)
+	public static bool StartsWithChar(string text, char value)
 	{
 		return text.Length > 0 && text[0] == value;
 	}
@@ -30,7 +30,7 @@ internal static class _g1473
 	/// <summary>
 	/// Ordinal StartsWith.
 	/// </summary>
-	public static bool _g1478(string text, string value)
+	public static bool StartsWith(string text, string value)
 	{
 		return text.StartsWith(value, StringComparison.Ordinal);
 	}
@@ -38,7 +38,7 @@ internal static class _g1473
 	/// <summary>
 	/// True when text is not empty and its last character is value.
 	/// </summary>
-	public static bool _g1480(string text, char value)
+	public static bool EndsWithChar(string text, char value)
 	{
 		return text.Length > 0 && text[text.Length - 1] == value;
 	}
@@ -46,7 +46,7 @@ internal static class _g1473
 	/// <summary>
 	/// Ordinal EndsWith.
 	/// </summary>
-	public static bool Copyright_LorriVik_g1481(string text, string value)
+	public static bool EndsWith(string text, string value)
 	{
 		return text.EndsWith(value, StringComparison.Ordinal);
 	}
@@ -54,7 +54,7 @@ internal static class _g1473
 	/// <summary>
 	/// Ordinal IndexOf; -1 when value is absent.
 	/// </summary>
-	public static int _g1483(string text, string value)
+	public static int IndexOfOrdinal(string text, string value)
 	{
 		return text.IndexOf(value, StringComparison.Ordinal);
 	}
@@ -62,7 +62,7 @@ internal static class _g1473
 	/// <summary>
 	/// Ordinal IndexOf from startIndex; -1 when value is absent or startIndex lies past the end.
 	/// </summary>
-	public static int _g1483(string text, string value, int startIndex)
+	public static int IndexOfOrdinal(string text, string value, int startIndex)
 	{
 		return startIndex > text.Length ? -1 : text.IndexOf(value, Math.Max(startIndex, 0), StringComparison.Ordinal);
 	}
@@ -70,7 +70,7 @@ internal static class _g1473
 	/// <summary>
 	/// Ordinal LastIndexOf; -1 when value is absent.
 	/// </summary>
-	public static int Copyright_LorriVik_g1486(string text, string value)
+	public static int LastIndexOfOrdinal(string text, string value)
 	{
 		return text.LastIndexOf(value, StringComparison.Ordinal);
 	}
@@ -79,7 +79,7 @@ internal static class _g1473
 	/// Ordinal LastIndexOf of a value lying wholly at or before startIndex; -1 when value is
 	/// absent or startIndex is negative.
 	/// </summary>
-	public static int Copyright_LorriVik_g1486(string text, string value, int startIndex)
+	public static int LastIndexOfOrdinal(string text, string value, int startIndex)
 	{
 		if (startIndex < 0 || text.Length == 0)
 		{
@@ -87,4 +87,4 @@ internal static class _g1473
 		}
 		return text.LastIndexOf(value, Math.Min(startIndex, text.Length - 1), StringComparison.Ordinal);
 	}
-} //End of class _g1473
+} //End of class StringHelper

@@ -1,12 +1,12 @@
 using System.Collections.Generic;
 
-internal static class _g1487
+internal static class OutputCleanup
 {
 	/// <summary>
 	/// Post-processes the whole converted output of a file: a run of more than two blank lines is
 	/// cut to two.
 	/// </summary>
-	public static void _g1493(ref string output)
+	public static void CollapseBlankLines(ref string output)
 	{
 		var kept = new List<string>();
 		var blankLines = 0;
@@ -20,4 +20,4 @@ internal static class _g1487
 		}
 		output = string.Join("\n", kept);
 	}
-} //End of class _g1487
+} //End of class OutputCleanup

@@ -2,18 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
-internal static class _g1497
+internal static class CodeText
 {
 	/// <summary>
 	/// The leading whitespace of the line currently being converted, set for each line by the main
 	/// pass.
 	/// </summary>
-	public static string Copyright_LorriVik_g1521 { get; set; } = "";
+	public static string CurrentLineIndent { get; set; } = "";
 
 	/// <summary>
 	/// Returns the leading whitespace (indent) of line.
 	/// </summary>
-	public static string _g1518(string line)
+	public static string LeadingWhiteSpace(string line)
 	{
 		var length = 0;
 		while (length < line.Length && char.IsWhiteSpace(line[length]))
@@ -26,7 +26,7 @@ internal static class _g1497
 	/// <summary>
 	/// Splits code into lines at '\n'; callers trim any trailing '\r'.
 	/// </summary>
-	public static string[] _g1522(string code)
+	public static string[] SplitLines(string code)
 	{
 		return code.Split('\n');
 	}
@@ -35,7 +35,7 @@ internal static class _g1497
 	/// True when text at index, after skipping whitespace when skipWhiteSpace is set, begins with
 	/// the word or text value (a value ending in a letter must end a word there).
 	/// </summary>
-	public static bool _g1525(string text, int index, string value, bool skipWhiteSpace, bool caseSensitive)
+	public static bool MatchesAt(string text, int index, string value, bool skipWhiteSpace, bool caseSensitive)
 	{
 		if (index < 0)
 		{
@@ -55,9 +55,9 @@ internal static class _g1497
 	/// True when the character at index (after skipping whitespace when skipWhiteSpace is set) is
 	/// value.
 	/// </summary>
-	public static bool _g1525(string text, int index, char value, bool skipWhiteSpace)
+	public static bool MatchesAt(string text, int index, char value, bool skipWhiteSpace)
 	{
-		return _g1525(text, index, value.ToString(), skipWhiteSpace, true);
+		return MatchesAt(text, index, value.ToString(), skipWhiteSpace, true);
 	}
 
 	/// <summary>
@@ -65,7 +65,7 @@ internal static class _g1497
 	/// skipWhiteSpace is set) ends with value (a value starting with a letter must start a word
 	/// there).
 	/// </summary>
-	public static bool Copyright_LorriVik_g1526(string text, int endIndex, string value, bool skipWhiteSpace, bool caseSensitive)
+	public static bool MatchesEndingAt(string text, int endIndex, string value, bool skipWhiteSpace, bool caseSensitive)
 	{
 		if (endIndex >= text.Length)
 		{
@@ -86,16 +86,16 @@ internal static class _g1497
 	/// True when the character at endIndex (after skipping whitespace backwards when
 	/// skipWhiteSpace is set) is value.
 	/// </summary>
-	public static bool Copyright_LorriVik_g1526(string text, int endIndex, char value, bool skipWhiteSpace)
+	public static bool MatchesEndingAt(string text, int endIndex, char value, bool skipWhiteSpace)
 	{
-		return Copyright_LorriVik_g1526(text, endIndex, value.ToString(), skipWhiteSpace, true);
+		return MatchesEndingAt(text, endIndex, value.ToString(), skipWhiteSpace, true);
 	}
 
 	/// <summary>
 	/// Returns the trimmed text of the statement or header that starts at lineIndex, joined with
 	/// the following lines while its parentheses are still open.
 	/// </summary>
-	public static string Copyright_LorriVik_g1536(IReadOnlyList<string> lines, int lineIndex)
+	public static string GetStatementText(IReadOnlyList<string> lines, int lineIndex)
 	{
 		var text = WithoutComment(lines[lineIndex]);
 		for (var next = lineIndex + 1; next < lines.Count && OpenParentheses(text) > 0; next++)
@@ -109,7 +109,7 @@ internal static class _g1497
 	/// Replaces every occurrence of find with replacement, leaving string and char literals alone
 	/// when skipLiterals is set.
 	/// </summary>
-	public static string _g1540(string text, string find, string replacement, bool skipLiterals, bool caseSensitive)
+	public static string ReplaceAll(string text, string find, string replacement, bool skipLiterals, bool caseSensitive)
 	{
 		return Replace(text, find, replacement, skipLiterals, caseSensitive, false, false);
 	}
@@ -118,7 +118,7 @@ internal static class _g1497
 	/// Replaces the first occurrence of find with replacement, leaving string and char literals
 	/// alone when skipLiterals is set.
 	/// </summary>
-	public static string Copyright_LorriVik_g1541(string text, string find, string replacement, bool skipLiterals, bool caseSensitive)
+	public static string ReplaceFirst(string text, string find, string replacement, bool skipLiterals, bool caseSensitive)
 	{
 		return Replace(text, find, replacement, skipLiterals, caseSensitive, false, true);
 	}
@@ -127,7 +127,7 @@ internal static class _g1497
 	/// Replaces every whole-word occurrence of find with replacement, leaving string and char
 	/// literals alone when skipLiterals is set.
 	/// </summary>
-	public static string _g1542(string text, string find, string replacement, bool skipLiterals, bool caseSensitive)
+	public static string ReplaceWord(string text, string find, string replacement, bool skipLiterals, bool caseSensitive)
 	{
 		return Replace(text, find, replacement, skipLiterals, caseSensitive, true, false);
 	}
@@ -135,7 +135,7 @@ internal static class _g1497
 	/// <summary>
 	/// Splits text at separator where it lies outside brackets, generics and literals.
 	/// </summary>
-	public static string[] _g1543(string text, char separator, bool removeEmptyEntries)
+	public static string[] SplitOutsideBrackets(string text, char separator, bool removeEmptyEntries)
 	{
 		var inLiteral = LiteralMask(text);
 		var parts = new List<string>();
@@ -163,7 +163,7 @@ internal static class _g1497
 			}
 			else if (character == '<' && depth == 0)
 			{
-				var closeIndex = Copyright_LorriVik_g261.Copyright_LorriVik_g291(text, index);
+				var closeIndex = Brackets.IndexOfClosingAngleBracket(text, index);
 				if (closeIndex > -1)
 				{
 					index = closeIndex;
@@ -181,7 +181,7 @@ internal static class _g1497
 	/// <summary>
 	/// Index of value at or after startIndex, skipping string and char literals; -1 when absent.
 	/// </summary>
-	public static int Copyright_LorriVik_g1546(string text, char value, int startIndex)
+	public static int IndexOfOutsideLiterals(string text, char value, int startIndex)
 	{
 		return IndexOf(text, value.ToString(), startIndex, true, false);
 	}
@@ -189,7 +189,7 @@ internal static class _g1497
 	/// <summary>
 	/// Index of value at or after startIndex, skipping string and char literals; -1 when absent.
 	/// </summary>
-	public static int Copyright_LorriVik_g1546(string text, string value, int startIndex, bool caseSensitive)
+	public static int IndexOfOutsideLiterals(string text, string value, int startIndex, bool caseSensitive)
 	{
 		return IndexOf(text, value, startIndex, caseSensitive, false);
 	}
@@ -198,7 +198,7 @@ internal static class _g1497
 	/// Index of the next whole-word occurrence of word at or after startIndex, outside literals;
 	/// -1 when absent.
 	/// </summary>
-	public static int _g1548(string text, string word, int startIndex, bool caseSensitive)
+	public static int IndexOfWord(string text, string word, int startIndex, bool caseSensitive)
 	{
 		return IndexOf(text, word, startIndex, caseSensitive, true);
 	}
@@ -207,9 +207,9 @@ internal static class _g1497
 	/// Normalises the spacing of line after text has been cut out of it: runs of spaces after the
 	/// indent and outside literals become one, trailing whitespace goes.
 	/// </summary>
-	public static void _g1549(ref string line)
+	public static void NormalizeSpacing(ref string line)
 	{
-		var indent = _g1518(line);
+		var indent = LeadingWhiteSpace(line);
 		var inLiteral = LiteralMask(line);
 		var result = new StringBuilder(indent);
 		for (var index = indent.Length; index < line.Length; index++)
@@ -227,7 +227,7 @@ internal static class _g1497
 	/// Index of the last whole-word occurrence of word starting at or before startIndex, outside
 	/// literals; -1 when absent.
 	/// </summary>
-	public static int _g1550(string text, string word, int startIndex, bool caseSensitive)
+	public static int LastIndexOfWord(string text, string word, int startIndex, bool caseSensitive)
 	{
 		var inLiteral = LiteralMask(text);
 		for (var index = Math.Min(startIndex, text.Length - word.Length); index >= 0; index--)
@@ -243,7 +243,7 @@ internal static class _g1497
 	/// <summary>
 	/// Returns the first non-whitespace character at or after index, or '\0' when there is none.
 	/// </summary>
-	public static char _g1562(string text, int index)
+	public static char NextNonWhiteSpaceChar(string text, int index)
 	{
 		for (index = Math.Max(index, 0); index < text.Length; index++)
 		{
@@ -258,7 +258,7 @@ internal static class _g1497
 	/// <summary>
 	/// Returns the last non-whitespace character at or before index, or '\0' when there is none.
 	/// </summary>
-	public static char _g1564(string text, int index)
+	public static char PreviousNonWhiteSpaceChar(string text, int index)
 	{
 		for (index = Math.Min(index, text.Length - 1); index >= 0; index--)
 		{
@@ -273,7 +273,7 @@ internal static class _g1497
 	/// <summary>
 	/// Cleans up the whitespace of a finished output line: trailing whitespace is removed.
 	/// </summary>
-	public static string Copyright_LorriVik_g1571(string line)
+	public static string TrimTrailingWhiteSpace(string line)
 	{
 		return line.TrimEnd();
 	}
@@ -282,7 +282,7 @@ internal static class _g1497
 	/// Returns text with its first count characters removed ("" when it is no longer), used to
 	/// take one indent unit off an indent.
 	/// </summary>
-	public static string _g1574(string text, int count)
+	public static string RemoveFirstCharacters(string text, int count)
 	{
 		return count >= text.Length ? "" : text.Substring(count);
 	}
@@ -386,12 +386,12 @@ internal static class _g1497
 		{
 			return true;
 		}
-		if (checkStart && index > 0 && _g933.Copyright_LorriVik_g936(value[0]) && _g933.Copyright_LorriVik_g936(text[index - 1]))
+		if (checkStart && index > 0 && Identifiers.IsIdentifierCharacter(value[0]) && Identifiers.IsIdentifierCharacter(text[index - 1]))
 		{
 			return false;
 		}
 		var after = index + value.Length;
-		return after >= text.Length || !_g933.Copyright_LorriVik_g936(value[value.Length - 1]) || !_g933.Copyright_LorriVik_g936(text[after]);
+		return after >= text.Length || !Identifiers.IsIdentifierCharacter(value[value.Length - 1]) || !Identifiers.IsIdentifierCharacter(text[after]);
 	}
 
 	/// <summary>
@@ -454,7 +454,7 @@ internal static class _g1497
 	/// </summary>
 	private static string WithoutComment(string line)
 	{
-		var commentIndex = _g322.IndexOfSingleLineComment(line);
+		var commentIndex = Comments.IndexOfSingleLineComment(line);
 		return (commentIndex == -1 ? line : line.Substring(0, commentIndex)).Trim();
 	}
 
@@ -478,4 +478,4 @@ internal static class _g1497
 		}
 		return depth;
 	}
-} //End of class _g1497
+} //End of class CodeText

@@ -3,30 +3,30 @@
 /// Per-run conversion state: the line being converted, the line-limit gate and the snippet and
 /// quiet flags.
 /// </summary>
-internal static class _g160
+internal static class ConversionState
 {
 	/// <summary>
 	/// The current line after its trailing comment has been removed.
 	/// </summary>
-	public static string Copyright_LorriVik_g161 { get; set; } = "";
+	public static string CurrentLine { get; set; } = "";
 
 	/// <summary>
 	/// The current line as it was when its conversion started.
 	/// </summary>
-	public static string _g162 { get; set; } = "";
+	public static string OriginalLine { get; set; } = "";
 
 	/// <summary>
 	/// When true, FinalPass counts lines and checks the line limit.
 	/// </summary>
-	public static bool _g163 => true;
+	public static bool LineLimitApplies => true;
 
 	/// <summary>
 	/// True when converting a snippet (loose code) rather than whole files.
 	/// </summary>
-	public static bool _g164 { get; set; }
+	public static bool ConvertingSnippetText { get; set; }
 
 	/// <summary>
 	/// When true, the per-file progress reports are skipped.
 	/// </summary>
-	public static bool Copyright_LorriVik_g166 { get; set; }
-} //End of class _g160
+	public static bool SuppressProgressReports { get; set; }
+} //End of class ConversionState

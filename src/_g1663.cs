@@ -1,7 +1,7 @@
 /// <summary>
-/// Scan mode for the expression readers _g1665._g1725 and _g1665.Copyright_LorriVik_g1726.
+/// Scan mode for the expression readers ExpressionParser.ExpressionBefore and ExpressionParser.ExpressionAfter.
 /// </summary>
-internal enum _g1663
+internal enum ExpressionScanMode
 {
 	/// <summary>
 	/// Plain scan.

@@ -1,8 +1,8 @@
 /// <summary>
-/// Kind of line before which _g1665._g1745 inserts extracted statements (the result of
-/// _g1665._g1744).
+/// Kind of line before which ExpressionParser.InsertStatementBefore inserts extracted statements (the result of
+/// ExpressionParser.GetInsertionBlock).
 /// </summary>
-internal enum _g1664
+internal enum InsertionLineKind
 {
 	/// <summary>
 	/// A plain statement line.

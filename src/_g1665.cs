@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Text;
 
 // ReSharper disable once CheckNamespace
-internal static class _g1665
+internal static class ExpressionParser
 {
 	/// <summary>
 	/// The words that can stand where a local declaration has its type or its name but never start
@@ -38,20 +38,20 @@ internal static class _g1665
 	/// FinalPass, after the lambdas: turns method references into Python callables:
 	/// "Foo::bar" gives "Foo.bar", "Foo::new" gives "Foo", "System.out::println" gives "print".
 	/// </summary>
-	public static void Copyright_LorriVik_g1696(ref string line)
+	public static void ConvertMethodReferences(ref string line)
 	{
 		int index = -1;
-		while ((index = _g1497.Copyright_LorriVik_g1546(line, "::", index + 1, true)) > 0)
+		while ((index = CodeText.IndexOfOutsideLiterals(line, "::", index + 1, true)) > 0)
 		{
-			string receiver = _g933._g940(line, index - 1);
-			string member = _g933._g942(line, index + 2);
+			string receiver = Identifiers.QualifiedNameEndingAt(line, index - 1);
+			string member = Identifiers.IdentifierStartingAt(line, index + 2);
 			if (receiver.Length == 0 || member.Length == 0)
 			{
 				continue;
 			}
 
-			int receiverStart = _g1473.Copyright_LorriVik_g1486(line, receiver, index - 1);
-			int memberEnd = _g1473._g1483(line, member, index) + member.Length;
+			int receiverStart = StringHelper.LastIndexOfOrdinal(line, receiver, index - 1);
+			int memberEnd = StringHelper.IndexOfOrdinal(line, member, index) + member.Length;
 			string reference = receiver + "::" + member;
 			string callable;
 			if (!MethodReferences.TryGetValue(reference, out callable))
@@ -59,7 +59,7 @@ internal static class _g1665
 				callable = member == "new" ? receiver : receiver + "." + member;
 			}
 
-			line = _g1473._g1475(line, receiverStart, memberEnd - receiverStart, callable);
+			line = StringHelper.ReplaceAt(line, receiverStart, memberEnd - receiverStart, callable);
 			index = receiverStart;
 		}
 	}
@@ -68,15 +68,15 @@ internal static class _g1665
 	/// Splits a (generic) type or hint name into its base name and its generic part: "Base&lt;T&gt;"
 	/// gives "Base" and "&lt;T&gt;".
 	/// </summary>
-	public static void _g1703(string typeText, out string baseName, out string genericPart)
+	public static void SplitGenericType(string typeText, out string baseName, out string genericPart)
 	{
-		_g1704(typeText, out baseName, out genericPart, out string _);
+		SplitType(typeText, out baseName, out genericPart, out string _);
 	}
 
 	/// <summary>
 	/// Splits a type such as "Map&lt;K,V&gt;[]" into its name, "&lt;...&gt;" type arguments and "[]" array suffix.
 	/// </summary>
-	public static void _g1704(string typeText, out string typeName, out string typeArguments, out string arraySuffix)
+	public static void SplitType(string typeText, out string typeName, out string typeArguments, out string arraySuffix)
 	{
 		string text = typeText.Trim();
 		typeArguments = "";
@@ -85,7 +85,7 @@ internal static class _g1665
 		int bracketIndex = text.IndexOf('[');
 		if (lessThanIndex > -1 && (bracketIndex == -1 || lessThanIndex < bracketIndex))
 		{
-			int greaterThanIndex = Copyright_LorriVik_g261.Copyright_LorriVik_g291(text, lessThanIndex);
+			int greaterThanIndex = Brackets.IndexOfClosingAngleBracket(text, lessThanIndex);
 			if (greaterThanIndex > -1)
 			{
 				typeArguments = text.Substring(lessThanIndex, greaterThanIndex + 1 - lessThanIndex);
@@ -100,17 +100,17 @@ internal static class _g1665
 		}
 
 		typeName = text.Trim();
-		arraySuffix = _g1473._g1474(arraySuffix);
+		arraySuffix = StringHelper.RemoveWhiteSpace(arraySuffix);
 	}
 
 	/// <summary>
 	/// FinalPass: returns true when the line has been handled elsewhere and must not be emitted: a
 	/// line ending in a lambda arrow is joined to the front of the next line, which holds its body.
 	/// </summary>
-	public static bool _g1708(string line, List<string> lines, ref int lineIndex, string trailingComment)
+	public static bool JoinArrowLineToNext(string line, List<string> lines, ref int lineIndex, string trailingComment)
 	{
-		int nextIndex = _g1715(lines, lineIndex + 1);
-		if (!_g1473.Copyright_LorriVik_g1481(line.TrimEnd(), "->") || nextIndex == -1)
+		int nextIndex = GetNextLineIndex(lines, lineIndex + 1);
+		if (!StringHelper.EndsWith(line.TrimEnd(), "->") || nextIndex == -1)
 		{
 			return false;
 		}
@@ -118,26 +118,26 @@ internal static class _g1665
 		// The line is taken unconverted, as the joined line goes through every step again.
 		string original = lines[lineIndex].TrimEnd('\r');
 		string next = lines[nextIndex].TrimEnd('\r');
-		_g322.Copyright_LorriVik_g331(ref original, out string _);
-		_g322.Copyright_LorriVik_g331(ref next, out string nextComment);
+		Comments.SplitOffTrailingComment(ref original, out string _);
+		Comments.SplitOffTrailingComment(ref next, out string nextComment);
 		string comment = trailingComment.Length > 0 ? trailingComment : nextComment;
-		lines[nextIndex] = original.TrimEnd() + " " + next.Trim() + (comment.Length > 0 ? " " + _g322._g324 + comment : "");
+		lines[nextIndex] = original.TrimEnd() + " " + next.Trim() + (comment.Length > 0 ? " " + Comments.SingleLineCommentStart + comment : "");
 		return true;
 	}
 
 	/// <summary>
 	/// Returns the name of a base type as its simple name: "Outer.Inner" gives "Inner".
 	/// </summary>
-	public static string Copyright_LorriVik_g1711(string typeName)
+	public static string SimpleTypeName(string typeName)
 	{
-		return _g933._g939(typeName, -1);
+		return Identifiers.IdentifierEndingAt(typeName, -1);
 	}
 
 	/// <summary>
 	/// Returns the index of the next significant line (not blank, not a whole-line comment, not
 	/// "ignore") at or after start, or -1.
 	/// </summary>
-	public static int _g1715(IReadOnlyList<string> lines, int start)
+	public static int GetNextLineIndex(IReadOnlyList<string> lines, int start)
 	{
 		for (int index = System.Math.Max(start, 0); index < lines.Count; index++)
 		{
@@ -154,7 +154,7 @@ internal static class _g1665
 	/// Returns the index of the previous significant line (not blank, not a whole-line comment, not
 	/// "ignore") at or before start, or -1.
 	/// </summary>
-	public static int _g1718(IReadOnlyList<string> lines, int start)
+	public static int GetPreviousLineIndex(IReadOnlyList<string> lines, int start)
 	{
 		for (int index = System.Math.Min(start, lines.Count - 1); index >= 0; index--)
 		{
@@ -171,11 +171,11 @@ internal static class _g1665
 	/// Finds the span of a whole "new T(...)" value used as a receiver ("new T(...).m()"); false
 	/// when the value is not followed by a member access.
 	/// </summary>
-	public static bool _g1720(ref string line, ref int newIndex, ref int argumentsOpenParenIndex, out int valueStartIndex, out int valueEndIndex)
+	public static bool FindCreationReceiver(ref string line, ref int newIndex, ref int argumentsOpenParenIndex, out int valueStartIndex, out int valueEndIndex)
 	{
 		valueStartIndex = newIndex;
-		valueEndIndex = Copyright_LorriVik_g261._g269(line, argumentsOpenParenIndex);
-		return valueEndIndex > -1 && _g1497._g1562(line, valueEndIndex + 1) == '.';
+		valueEndIndex = Brackets.IndexOfClosingBracket(line, argumentsOpenParenIndex);
+		return valueEndIndex > -1 && CodeText.NextNonWhiteSpaceChar(line, valueEndIndex + 1) == '.';
 	}
 
 	/// <summary>
@@ -183,10 +183,10 @@ internal static class _g1665
 	/// indexes, type arguments, literals and a leading "new" (the mode makes no difference here);
 	/// the result keeps any whitespace between the expression and index. "" when there is none.
 	/// </summary>
-	public static string _g1725(string text, int index, _g1663 mode)
+	public static string ExpressionBefore(string text, int index, ExpressionScanMode mode)
 	{
 		index = System.Math.Min(index, text.Length);
-		bool[] inLiteral = _g1497.LiteralMask(text);
+		bool[] inLiteral = CodeText.LiteralMask(text);
 		int position = index - 1;
 		while (position >= 0 && char.IsWhiteSpace(text[position]))
 		{
@@ -209,16 +209,16 @@ internal static class _g1665
 			}
 			else if (character == ')' || character == ']' || character == '>')
 			{
-				unitStart = Copyright_LorriVik_g261._g274(text, position);
+				unitStart = Brackets.IndexOfOpeningBracket(text, position);
 				if (unitStart == -1)
 				{
 					break;
 				}
 			}
-			else if (_g933.Copyright_LorriVik_g936(character))
+			else if (Identifiers.IsIdentifierCharacter(character))
 			{
 				unitStart = position;
-				while (unitStart > 0 && _g933.Copyright_LorriVik_g936(text[unitStart - 1]))
+				while (unitStart > 0 && Identifiers.IsIdentifierCharacter(text[unitStart - 1]))
 				{
 					unitStart--;
 				}
@@ -239,7 +239,7 @@ internal static class _g1665
 			{
 				position -= 2;
 			}
-			else if (position < 0 || !IsBracketUnit(character) || !(_g933.Copyright_LorriVik_g936(text[position]) || IsBracketUnit(text[position])))
+			else if (position < 0 || !IsBracketUnit(character) || !(Identifiers.IsIdentifierCharacter(text[position]) || IsBracketUnit(text[position])))
 			{
 				break;
 			}
@@ -251,9 +251,9 @@ internal static class _g1665
 		}
 
 		// A creation expression takes in its "new" keyword.
-		if (_g1497.Copyright_LorriVik_g1526(text, start - 1, _g1130.Copyright_LorriVik_g1166, true, true))
+		if (CodeText.MatchesEndingAt(text, start - 1, LanguageKeywords.NewKeyword, true, true))
 		{
-			start = text.LastIndexOf(_g1130.Copyright_LorriVik_g1166, start - 1, System.StringComparison.Ordinal);
+			start = text.LastIndexOf(LanguageKeywords.NewKeyword, start - 1, System.StringComparison.Ordinal);
 		}
 
 		return text.Substring(start, index - start);
@@ -265,7 +265,7 @@ internal static class _g1665
 	/// indexes and type arguments. The result keeps the whitespace between index and the
 	/// expression; "" when there is none.
 	/// </summary>
-	public static string Copyright_LorriVik_g1726(string text, int index, _g1663 mode)
+	public static string ExpressionAfter(string text, int index, ExpressionScanMode mode)
 	{
 		int start = System.Math.Max(index + 1, 0);
 		int position = start;
@@ -274,7 +274,7 @@ internal static class _g1665
 			position++;
 		}
 
-		if (mode == _g1663.UnaryOps)
+		if (mode == ExpressionScanMode.UnaryOps)
 		{
 			while (position < text.Length && ("-+!~".IndexOf(text[position]) > -1 || char.IsWhiteSpace(text[position])))
 			{
@@ -283,7 +283,7 @@ internal static class _g1665
 		}
 
 		// After "new" the expression is the creation alone: its chained members are not taken in.
-		bool isCreation = _g1497.Copyright_LorriVik_g1526(text, start - 1, _g1130.Copyright_LorriVik_g1166, true, true);
+		bool isCreation = CodeText.MatchesEndingAt(text, start - 1, LanguageKeywords.NewKeyword, true, true);
 		int end = ReadOperand(text, position, isCreation);
 		return end <= position ? "" : text.Substring(start, end - start);
 	}
@@ -292,17 +292,17 @@ internal static class _g1665
 	/// Returns true when the statement is a local variable declaration: "T x;", "T x = v;",
 	/// "final var x = v;", "List&lt;T&gt;[] x, y;" (also a bare "T x", as a case pattern is tested).
 	/// </summary>
-	public static bool _g1732(string statement)
+	public static bool IsLocalDeclaration(string statement)
 	{
 		string text = statement.Trim();
 		while (true)
 		{
-			if (_g1473._g1478(text, "@@"))
+			if (StringHelper.StartsWith(text, "@@"))
 			{
-				int nameEnd = 2 + _g933._g943(text, 2).Length;
+				int nameEnd = 2 + Identifiers.QualifiedNameStartingAt(text, 2).Length;
 				if (nameEnd < text.Length && text[nameEnd] == '(')
 				{
-					nameEnd = Copyright_LorriVik_g261._g269(text, nameEnd) + 1;
+					nameEnd = Brackets.IndexOfClosingBracket(text, nameEnd) + 1;
 					if (nameEnd == 0)
 					{
 						return false;
@@ -311,9 +311,9 @@ internal static class _g1665
 
 				text = text.Substring(nameEnd).TrimStart();
 			}
-			else if (_g1497._g1525(text, 0, _g662._g680 + " ", false, true))
+			else if (CodeText.MatchesAt(text, 0, Keyword.Final + " ", false, true))
 			{
-				text = text.Substring(_g662._g680.Length).TrimStart();
+				text = text.Substring(Keyword.Final.Length).TrimStart();
 			}
 			else
 			{
@@ -321,7 +321,7 @@ internal static class _g1665
 			}
 		}
 
-		string typeName = _g933._g943(text, 0);
+		string typeName = Identifiers.QualifiedNameStartingAt(text, 0);
 		if (typeName.Length == 0 || NonDeclarationWords.Contains(typeName))
 		{
 			return false;
@@ -330,7 +330,7 @@ internal static class _g1665
 		int position = typeName.Length;
 		if (position < text.Length && text[position] == '<')
 		{
-			position = Copyright_LorriVik_g261.Copyright_LorriVik_g291(text, position) + 1;
+			position = Brackets.IndexOfClosingAngleBracket(text, position) + 1;
 			if (position == 0)
 			{
 				return false;
@@ -343,39 +343,39 @@ internal static class _g1665
 			return false;
 		}
 
-		string name = _g933._g942(text, position);
+		string name = Identifiers.IdentifierStartingAt(text, position);
 		if (name.Length == 0 || NonDeclarationWords.Contains(name))
 		{
 			return false;
 		}
 
-		position = SkipEmptyBrackets(text, _g1473._g1483(text, name, position) + name.Length);
-		char next = _g1497._g1562(text, position);
-		return next == '\0' || next == ';' || next == ',' || (next == '=' && _g1497._g1562(text, text.IndexOf('=', position) + 1) != '=');
+		position = SkipEmptyBrackets(text, StringHelper.IndexOfOrdinal(text, name, position) + name.Length);
+		char next = CodeText.NextNonWhiteSpaceChar(text, position);
+		return next == '\0' || next == ';' || next == ',' || (next == '=' && CodeText.NextNonWhiteSpaceChar(text, text.IndexOf('=', position) + 1) != '=');
 	}
 
 	/// <summary>
 	/// Classifies the line (plain statement, if, elif, while header) for inserting statements
 	/// before it.
 	/// </summary>
-	public static _g1664 _g1744(string line)
+	public static InsertionLineKind GetInsertionBlock(string line)
 	{
-		if (_g1497._g1525(line, 0, "if", true, true))
+		if (CodeText.MatchesAt(line, 0, "if", true, true))
 		{
-			return _g1664.IfBlock;
+			return InsertionLineKind.IfBlock;
 		}
 
-		if (_g1497._g1525(line, 0, "elif", true, true))
+		if (CodeText.MatchesAt(line, 0, "elif", true, true))
 		{
-			return _g1664.ElseIfBlock;
+			return InsertionLineKind.ElseIfBlock;
 		}
 
-		if (_g1497._g1525(line, 0, _g662._g719, true, true))
+		if (CodeText.MatchesAt(line, 0, Keyword.While, true, true))
 		{
-			return _g1664.WhileBlock;
+			return InsertionLineKind.WhileBlock;
 		}
 
-		return _g1664.None;
+		return InsertionLineKind.None;
 	}
 
 	/// <summary>
@@ -384,25 +384,25 @@ internal static class _g1665
 	/// "else:" with a nested "if" one level deeper (the else block closes after the rest of the
 	/// chain); inserted then reports that the line is now an if header.
 	/// </summary>
-	public static void _g1745(ref string line, _g1664 insertionBlock, StringBuilder output, string statement, List<string> lines, int lineIndex, out bool inserted, _g2244 converter, string extraTextBefore, string extraTextAfter)
+	public static void InsertStatementBefore(ref string line, InsertionLineKind insertionBlock, StringBuilder output, string statement, List<string> lines, int lineIndex, out bool inserted, MainPass converter, string extraTextBefore, string extraTextAfter)
 	{
 		inserted = false;
-		string indent = _g1497._g1518(line);
-		if (insertionBlock == _g1664.ElseIfBlock && converter.Copyright_LorriVik_g2256.Count > 0 && converter.Copyright_LorriVik_g2256.Peek().BlockType == _g2167.ElseIfBlock)
+		string indent = CodeText.LeadingWhiteSpace(line);
+		if (insertionBlock == InsertionLineKind.ElseIfBlock && converter.BlockStack.Count > 0 && converter.BlockStack.Peek().BlockType == BlockKind.ElseIfBlock)
 		{
-			BlockInfo elseBlock = converter.Copyright_LorriVik_g2256.Peek();
+			BlockInfo elseBlock = converter.BlockStack.Peek();
 			elseBlock.ConvertElseIfToElse();
 			elseBlock.WaitForClosingBrace();
-			converter.Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.IfBlock));
-			lines.Insert(EndOfIfChain(lines, lineIndex) + 1, _g1497._g1518(lines[lineIndex]) + "}");
+			converter.BlockStack.Push(new BlockInfo(BlockKind.IfBlock));
+			lines.Insert(EndOfIfChain(lines, lineIndex) + 1, CodeText.LeadingWhiteSpace(lines[lineIndex]) + "}");
 
-			output.Append("\r\n" + indent + _g662._g674 + ":");
-			indent += _g2083._g2094;
+			output.Append("\r\n" + indent + Keyword.Else + ":");
+			indent += OutputText.IndentUnit;
 			line = indent + "if" + line.TrimStart().Substring("elif".Length);
 			inserted = true;
 		}
 
-		foreach (string statementLine in _g1497._g1522(extraTextBefore + statement.Trim() + extraTextAfter))
+		foreach (string statementLine in CodeText.SplitLines(extraTextBefore + statement.Trim() + extraTextAfter))
 		{
 			if (statementLine.Trim().Length > 0)
 			{
@@ -417,7 +417,7 @@ internal static class _g1665
 	/// </summary>
 	public static bool RequiresParentheses(string expression)
 	{
-		bool[] inLiteral = _g1497.LiteralMask(expression);
+		bool[] inLiteral = CodeText.LiteralMask(expression);
 		int depth = 0;
 		for (int index = 0; index < expression.Length; index++)
 		{
@@ -436,7 +436,7 @@ internal static class _g1665
 				depth--;
 			}
 			else if (depth == 0 && (character == '?' || character == '|' || (character == '=' && IsAssignmentAt(expression, index))
-				|| _g1497._g1525(expression, index, "lambda", false, true) || _g1497._g1525(expression, index, " if ", false, true) || _g1497._g1525(expression, index, "->", false, true)))
+				|| CodeText.MatchesAt(expression, index, "lambda", false, true) || CodeText.MatchesAt(expression, index, " if ", false, true) || CodeText.MatchesAt(expression, index, "->", false, true)))
 			{
 				return true;
 			}
@@ -451,7 +451,7 @@ internal static class _g1665
 	private static bool IsSignificant(string line)
 	{
 		string text = line.Trim();
-		return text.Length > 0 && text != "ignore" && !_g1473._g1478(text, _g322._g324);
+		return text.Length > 0 && text != "ignore" && !StringHelper.StartsWith(text, Comments.SingleLineCommentStart);
 	}
 
 	/// <summary>
@@ -475,7 +475,7 @@ internal static class _g1665
 	/// </summary>
 	private static int SkipEmptyBrackets(string text, int position)
 	{
-		while (position < text.Length && text[position] == '[' && _g1497._g1562(text, position + 1) == ']')
+		while (position < text.Length && text[position] == '[' && CodeText.NextNonWhiteSpaceChar(text, position + 1) == ']')
 		{
 			position = text.IndexOf(']', position) + 1;
 		}
@@ -497,7 +497,7 @@ internal static class _g1665
 			return position;
 		}
 
-		bool[] inLiteral = _g1497.LiteralMask(text);
+		bool[] inLiteral = CodeText.LiteralMask(text);
 		char first = text[position];
 		int end;
 		if (inLiteral[position])
@@ -510,7 +510,7 @@ internal static class _g1665
 		}
 		else if (first == '(')
 		{
-			end = Copyright_LorriVik_g261._g269(text, position) + 1;
+			end = Brackets.IndexOfClosingBracket(text, position) + 1;
 			if (end == 0)
 			{
 				return position;
@@ -524,18 +524,18 @@ internal static class _g1665
 				end++;
 			}
 		}
-		else if (_g933._g934(first))
+		else if (Identifiers.IsIdentifierStart(first))
 		{
-			end = position + _g933._g942(text, position).Length;
-			if (text.Substring(position, end - position) == _g1130.Copyright_LorriVik_g1166 && end < text.Length && char.IsWhiteSpace(text[end]))
+			end = position + Identifiers.IdentifierStartingAt(text, position).Length;
+			if (text.Substring(position, end - position) == LanguageKeywords.NewKeyword && end < text.Length && char.IsWhiteSpace(text[end]))
 			{
-				string typeName = _g933._g943(text, end);
+				string typeName = Identifiers.QualifiedNameStartingAt(text, end);
 				if (typeName.Length == 0)
 				{
 					return end;
 				}
 
-				end = _g1473._g1483(text, typeName, end) + typeName.Length;
+				end = StringHelper.IndexOfOrdinal(text, typeName, end) + typeName.Length;
 				isCreation = true;
 			}
 		}
@@ -552,17 +552,17 @@ internal static class _g1665
 				break;
 			}
 
-			if (character == '.' && end + 1 < text.Length && _g933._g934(text[end + 1]))
+			if (character == '.' && end + 1 < text.Length && Identifiers.IsIdentifierStart(text[end + 1]))
 			{
-				end += 1 + _g933._g942(text, end + 1).Length;
+				end += 1 + Identifiers.IdentifierStartingAt(text, end + 1).Length;
 			}
-			else if (character == ':' && end + 2 < text.Length && text[end + 1] == ':' && _g933._g934(text[end + 2]))
+			else if (character == ':' && end + 2 < text.Length && text[end + 1] == ':' && Identifiers.IsIdentifierStart(text[end + 2]))
 			{
-				end += 2 + _g933._g942(text, end + 2).Length;
+				end += 2 + Identifiers.IdentifierStartingAt(text, end + 2).Length;
 			}
 			else if (character == '(' || character == '[' || (character == '{' && isCreation && text[end - 1] == ']'))
 			{
-				int closeIndex = Copyright_LorriVik_g261._g269(text, end);
+				int closeIndex = Brackets.IndexOfClosingBracket(text, end);
 				if (closeIndex == -1)
 				{
 					break;
@@ -570,9 +570,9 @@ internal static class _g1665
 
 				end = closeIndex + 1;
 			}
-			else if (character == '<' && Copyright_LorriVik_g261.Copyright_LorriVik_g291(text, end) > -1)
+			else if (character == '<' && Brackets.IndexOfClosingAngleBracket(text, end) > -1)
 			{
-				end = Copyright_LorriVik_g261.Copyright_LorriVik_g291(text, end) + 1;
+				end = Brackets.IndexOfClosingAngleBracket(text, end) + 1;
 			}
 			else
 			{
@@ -593,7 +593,7 @@ internal static class _g1665
 		int header = lineIndex;
 		while (true)
 		{
-			int braceIndex = _g1715(lines, header + 1);
+			int braceIndex = GetNextLineIndex(lines, header + 1);
 			if (braceIndex == -1 || lines[braceIndex].Trim() != "{")
 			{
 				return end;
@@ -607,14 +607,14 @@ internal static class _g1665
 				{
 					depth++;
 				}
-				else if (_g1473._g1477(text, '}') && --depth == 0)
+				else if (StringHelper.StartsWithChar(text, '}') && --depth == 0)
 				{
 					break;
 				}
 			}
 
-			header = _g1715(lines, end + 1);
-			if (header == -1 || !_g1497._g1525(lines[header], 0, _g662._g674, true, true))
+			header = GetNextLineIndex(lines, end + 1);
+			if (header == -1 || !CodeText.MatchesAt(lines[header], 0, Keyword.Else, true, true))
 			{
 				return end;
 			}

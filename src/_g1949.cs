@@ -3,7 +3,7 @@
 /// The static type of expressions, from the variables and fields in the symbol table, and facts
 /// about Java type names.
 /// </summary>
-internal static class _g1949
+internal static class ExpressionTypes
 {
 	/// <summary>
 	/// Infers the static type of an expression (a variable or field, "this.f" / "self.f", a field
@@ -11,13 +11,13 @@ internal static class _g1949
 	/// program method, by its declared return type) and splits it into name, type arguments and
 	/// array suffix; false when it is unknown. The two options are not used.
 	/// </summary>
-	public static bool Copyright_LorriVik_g1611(string expression, out string typeName, out string typeArguments, out string arraySuffix, bool optionA, bool optionB)
+	public static bool TryGetExpressionType(string expression, out string typeName, out string typeArguments, out string arraySuffix, bool optionA, bool optionB)
 	{
 		typeName = "";
 		typeArguments = "";
 		arraySuffix = "";
 		string text = expression.Trim();
-		while (text.Length > 1 && text[0] == '(' && Copyright_LorriVik_g261._g269(text, 0) == text.Length - 1)
+		while (text.Length > 1 && text[0] == '(' && Brackets.IndexOfClosingBracket(text, 0) == text.Length - 1)
 			text = text.Substring(1, text.Length - 2).Trim();
 		if (text.Length == 0)
 			return false;
@@ -36,8 +36,8 @@ internal static class _g1949
 
 		if (text[text.Length - 1] == ']')
 		{
-			int openBracket = Copyright_LorriVik_g261._g274(text, text.Length - 1);
-			if (openBracket <= 0 || !Copyright_LorriVik_g1611(text.Substring(0, openBracket), out typeName, out typeArguments, out arraySuffix, optionA, optionB))
+			int openBracket = Brackets.IndexOfOpeningBracket(text, text.Length - 1);
+			if (openBracket <= 0 || !TryGetExpressionType(text.Substring(0, openBracket), out typeName, out typeArguments, out arraySuffix, optionA, optionB))
 				return false;
 			if (arraySuffix.Length >= 2)
 			{
@@ -45,7 +45,7 @@ internal static class _g1949
 				return true;
 			}
 			// An element of a collection with one type argument has that type.
-			string[] arguments = typeArguments.Length > 2 ? _g1497._g1543(typeArguments.Substring(1, typeArguments.Length - 2), ',', false) : new string[0];
+			string[] arguments = typeArguments.Length > 2 ? CodeText.SplitOutsideBrackets(typeArguments.Substring(1, typeArguments.Length - 2), ',', false) : new string[0];
 			if (arguments.Length != 1)
 				return false;
 			SplitType(arguments[0], out typeName, out typeArguments, out arraySuffix);
@@ -56,8 +56,8 @@ internal static class _g1949
 			return CallType(text, out typeName, out typeArguments, out arraySuffix);
 
 		string[] parts = text.Split('.');
-		int first = (parts[0] == _g662._g709 || parts[0] == "self") && parts.Length > 1 ? 1 : 0;
-		_g2407 staticType = parts.Length > 1 && first == 0 && DeclarationSymbolTable.Instance.FindVariable(parts[0]) == null ? DeclarationSymbolTable.Instance._g1594(parts[0]) : null;
+		int first = (parts[0] == Keyword.This || parts[0] == "self") && parts.Length > 1 ? 1 : 0;
+		SymbolInfo staticType = parts.Length > 1 && first == 0 && DeclarationSymbolTable.Instance.FindVariable(parts[0]) == null ? DeclarationSymbolTable.Instance.FindSymbol(parts[0]) : null;
 		if (staticType != null)
 		{
 			if (!FieldType(staticType, parts[1].Trim(), out typeName, out typeArguments, out arraySuffix))
@@ -68,7 +68,7 @@ internal static class _g1949
 			return false;
 		for (int i = first + 1; i < parts.Length; i++)
 		{
-			_g2407 type = DeclarationSymbolTable.Instance._g1594(typeName);
+			SymbolInfo type = DeclarationSymbolTable.Instance.FindSymbol(typeName);
 			if (type == null || arraySuffix.Length > 0 || !FieldType(type, parts[i].Trim(), out typeName, out typeArguments, out arraySuffix))
 				return false;
 		}
@@ -78,7 +78,7 @@ internal static class _g1949
 	/// <summary>
 	/// Returns true when the type is an integral numeric type, primitive or boxed (not char).
 	/// </summary>
-	public static bool _g2003(string typeName)
+	public static bool IsIntegralType(string typeName)
 	{
 		switch (typeName.StartsWith("java.lang.", System.StringComparison.Ordinal) ? typeName.Substring(10) : typeName)
 		{
@@ -99,32 +99,32 @@ internal static class _g1949
 	/// <summary>
 	/// Returns the numeric kind of the type (String for String); None for any other type.
 	/// </summary>
-	public static Copyright_LorriVik_g341 _g2012(string typeName)
+	public static NumericTypeKind GetNumericKind(string typeName)
 	{
 		switch (typeName.StartsWith("java.lang.", System.StringComparison.Ordinal) ? typeName.Substring(10) : typeName)
 		{
 			case "byte":
 			case "Byte":
-				return Copyright_LorriVik_g341.Byte;
+				return NumericTypeKind.Byte;
 			case "short":
 			case "Short":
-				return Copyright_LorriVik_g341.Short;
+				return NumericTypeKind.Short;
 			case "int":
 			case "Integer":
-				return Copyright_LorriVik_g341.Int;
+				return NumericTypeKind.Int;
 			case "long":
 			case "Long":
-				return Copyright_LorriVik_g341.Long;
+				return NumericTypeKind.Long;
 			case "float":
 			case "Float":
-				return Copyright_LorriVik_g341.Float;
+				return NumericTypeKind.Float;
 			case "double":
 			case "Double":
-				return Copyright_LorriVik_g341.Double;
+				return NumericTypeKind.Double;
 			case "String":
-				return Copyright_LorriVik_g341.String;
+				return NumericTypeKind.String;
 			default:
-				return Copyright_LorriVik_g341.None;
+				return NumericTypeKind.None;
 		}
 	}
 
@@ -132,7 +132,7 @@ internal static class _g1949
 	/// Returns true when the imported type needs no Python import: a type of the Java platform
 	/// (java.*, javax.*), which the conversion maps to Python built-ins or helpers.
 	/// </summary>
-	public static bool _g2052(string simpleName, string qualifiedName)
+	public static bool IsJavaPlatformImport(string simpleName, string qualifiedName)
 	{
 		return qualifiedName.StartsWith("java.", System.StringComparison.Ordinal) || qualifiedName.StartsWith("javax.", System.StringComparison.Ordinal);
 	}
@@ -146,7 +146,7 @@ internal static class _g1949
 		typeName = typeArguments = arraySuffix = "";
 		if (variablesFirst)
 		{
-			_g2412 variable = DeclarationSymbolTable.Instance.FindVariable(name);
+			KnownVariable variable = DeclarationSymbolTable.Instance.FindVariable(name);
 			if (variable != null)
 			{
 				typeName = variable.TypeName;
@@ -155,7 +155,7 @@ internal static class _g1949
 				return typeName.Length > 0;
 			}
 		}
-		for (_g2407 type = DeclarationSymbolTable.Instance._g1593; type != null; type = type.Outer)
+		for (SymbolInfo type = DeclarationSymbolTable.Instance.CurrentTypeInfo; type != null; type = type.Outer)
 		{
 			if (FieldType(type, name, out typeName, out typeArguments, out arraySuffix))
 				return true;
@@ -180,21 +180,21 @@ internal static class _g1949
 	private static bool CallType(string text, out string typeName, out string typeArguments, out string arraySuffix)
 	{
 		typeName = typeArguments = arraySuffix = "";
-		int openIndex = Copyright_LorriVik_g261._g274(text, text.Length - 1);
+		int openIndex = Brackets.IndexOfOpeningBracket(text, text.Length - 1);
 		string callee = openIndex > 0 ? text.Substring(0, openIndex).Trim() : "";
 		int dotIndex = callee.LastIndexOf('.');
 		string receiver = dotIndex == -1 ? "" : callee.Substring(0, dotIndex).Trim();
 		string name = callee.Substring(dotIndex + 1).Trim();
-		if (!_g933._g938(name))
+		if (!Identifiers.IsIdentifier(name))
 			return false;
 		if (receiver.IndexOfAny(new[] { '(', '"' }) > -1)
 			return LibraryCallTypes.TryGetValue(name, out typeName);
-		_g2407 type = DeclarationSymbolTable.Instance._g1593;
-		if (receiver.Length > 0 && receiver != _g662._g709 && receiver != "self")
+		SymbolInfo type = DeclarationSymbolTable.Instance.CurrentTypeInfo;
+		if (receiver.Length > 0 && receiver != Keyword.This && receiver != "self")
 		{
-			type = DeclarationSymbolTable.Instance.FindVariable(receiver) == null ? DeclarationSymbolTable.Instance._g1594(receiver) : null;
-			if (type == null && Copyright_LorriVik_g1611(receiver, out string receiverType, out string _, out string receiverArray, false, false) && receiverArray.Length == 0)
-				type = DeclarationSymbolTable.Instance._g1594(receiverType);
+			type = DeclarationSymbolTable.Instance.FindVariable(receiver) == null ? DeclarationSymbolTable.Instance.FindSymbol(receiver) : null;
+			if (type == null && TryGetExpressionType(receiver, out string receiverType, out string _, out string receiverArray, false, false) && receiverArray.Length == 0)
+				type = DeclarationSymbolTable.Instance.FindSymbol(receiverType);
 		}
 		for (; type != null; type = receiver.Length == 0 ? type.Outer : null)
 		{
@@ -205,18 +205,18 @@ internal static class _g1949
 				return typeName.Length > 0;
 			}
 		}
-		return receiver.Length > 0 && DeclarationSymbolTable.Instance._g1594(receiver) == null && LibraryCallTypes.TryGetValue(name, out typeName);
+		return receiver.Length > 0 && DeclarationSymbolTable.Instance.FindSymbol(receiver) == null && LibraryCallTypes.TryGetValue(name, out typeName);
 	}
 
 	/// <summary>
 	/// The type of the field name declared in type.
 	/// </summary>
-	private static bool FieldType(_g2407 type, string name, out string typeName, out string typeArguments, out string arraySuffix)
+	private static bool FieldType(SymbolInfo type, string name, out string typeName, out string typeArguments, out string arraySuffix)
 	{
 		typeName = typeArguments = arraySuffix = "";
-		foreach (_g2412 field in DeclarationSymbolTable.Instance.FieldsOf(type))
+		foreach (KnownVariable field in DeclarationSymbolTable.Instance.FieldsOf(type))
 		{
-			if (field.Copyright_LorriVik_g576 == name)
+			if (field.Name == name)
 			{
 				typeName = field.TypeName;
 				typeArguments = field.TypeArguments;
@@ -260,7 +260,7 @@ internal static class _g1949
 		while (index < brackets.Length && brackets[index] == '[')
 		{
 			suffix += "[]";
-			int close = Copyright_LorriVik_g261._g289(brackets, index);
+			int close = Brackets.IndexOfClosingSquareBracket(brackets, index);
 			if (close == -1)
 				break;
 			index = PositionHelper.SkipSpaces(brackets, close + 1);

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Registry of generic types and their type parameters, and the rewrites that use it.
 /// </summary>
-internal static class _g2067
+internal static class GenericTypes
 {
 	/// <summary>
 	/// The type-argument text recorded for each declared type and base-type hint.
@@ -20,13 +20,13 @@ internal static class _g2067
 	/// Rewrites the type-related text of a statement line: explicit type arguments of a call, as
 	/// in "Collections.&lt;String&gt;emptyList()", are dropped.
 	/// </summary>
-	public static void _g2075(ref string line, bool flag)
+	public static void RemoveCallTypeArguments(ref string line, bool flag)
 	{
 		var index = -1;
-		while ((index = _g1497.Copyright_LorriVik_g1546(line, ".<", index + 1, true)) > -1)
+		while ((index = CodeText.IndexOfOutsideLiterals(line, ".<", index + 1, true)) > -1)
 		{
-			var closeIndex = Copyright_LorriVik_g261.Copyright_LorriVik_g291(line, index + 1);
-			if (closeIndex > -1 && _g933._g943(line, closeIndex + 1).Length > 0)
+			var closeIndex = Brackets.IndexOfClosingAngleBracket(line, index + 1);
+			if (closeIndex > -1 && Identifiers.QualifiedNameStartingAt(line, closeIndex + 1).Length > 0)
 			{
 				line = line.Substring(0, index + 1) + line.Substring(closeIndex + 1).TrimStart();
 			}
@@ -36,7 +36,7 @@ internal static class _g2067
 	/// <summary>
 	/// Records a type name with its type-argument text.
 	/// </summary>
-	public static void _g2079(string typeName, string typeArgumentsText)
+	public static void RecordTypeArguments(string typeName, string typeArgumentsText)
 	{
 		if (typeName.Length > 0)
 		{
@@ -47,7 +47,7 @@ internal static class _g2067
 	/// <summary>
 	/// Records the combined base-type names of the current class.
 	/// </summary>
-	public static void Copyright_LorriVik_g2081(List<string> typeNames)
+	public static void SetBaseTypeNames(List<string> typeNames)
 	{
 		BaseTypeNames.Clear();
 		BaseTypeNames.AddRange(typeNames);
@@ -57,9 +57,9 @@ internal static class _g2067
 	/// Adjusts the header and name of a method that is not a constructor: type parameters written
 	/// between the name and its parameter list ("f&lt;T&gt;(") are dropped.
 	/// </summary>
-	public static void _g2082(ref string line, ref string methodName, int nameStartIndex)
+	public static void RemoveMethodTypeParameters(ref string line, ref string methodName, int nameStartIndex)
 	{
-		var parenthesisIndex = _g1497.Copyright_LorriVik_g1546(line, '(', 0);
+		var parenthesisIndex = CodeText.IndexOfOutsideLiterals(line, '(', 0);
 		var endIndex = parenthesisIndex - 1;
 		while (endIndex > 0 && line[endIndex] == ' ')
 		{
@@ -68,7 +68,7 @@ internal static class _g2067
 
 		if (endIndex > 0 && line[endIndex] == '>')
 		{
-			var openIndex = Copyright_LorriVik_g261._g274(line, endIndex);
+			var openIndex = Brackets.IndexOfOpeningBracket(line, endIndex);
 			if (openIndex > 0)
 			{
 				line = line.Remove(openIndex, parenthesisIndex - openIndex);
@@ -88,4 +88,4 @@ internal static class _g2067
 	{
 		BaseTypeNames.Clear();
 	}
-} //End of class _g2067
+} //End of class GenericTypes

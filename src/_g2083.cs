@@ -1,18 +1,18 @@
-internal static class _g2083
+internal static class OutputText
 {
 	/// <summary>
 	/// One indentation unit.
 	/// </summary>
-	public const string _g2094 = "    ";
+	public const string IndentUnit = "    ";
 
 	/// <summary>
 	/// The name of the generated method that initialises instance fields, shared by several
 	/// constructors.
 	/// </summary>
-	public const string _g2099 = "_initialize_instance_fields";
+	public const string InitializeInstanceFieldsMethodName = "_initialize_instance_fields";
 
 	/// <summary>
 	/// The name of the temporary variable that holds the result of an instanceof pattern test.
 	/// </summary>
-	public const string _g2107 = "_instanceof_result";
-} //End of class _g2083
+	public const string InstanceofResultVariableName = "_instanceof_result";
+} //End of class OutputText

@@ -1,7 +1,7 @@
 /// <summary>
 /// Kind of a block on the block stack (BlockInfo.BlockType).
 /// </summary>
-internal enum _g2167
+internal enum BlockKind
 {
 	/// <summary>
 	/// An "if" block.

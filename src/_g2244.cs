@@ -1,7 +1,7 @@
-internal sealed class _g2244
+internal sealed class MainPass
 {
     private bool isStaticMethod;
-    private _g2328 returnValueConverter;
+    private ReturnValueConverter returnValueConverter;
     private int doLoopDepth;
     private bool inConstructor;
     private bool inEnumBody;
@@ -12,111 +12,111 @@ internal sealed class _g2244
     private System.Collections.Generic.Dictionary<string, string> importedMembers = new System.Collections.Generic.Dictionary<string, string>();
 
     private EnumConverter enumConverter = new EnumConverter();
-    private _g814 importTracker = new _g814();
+    private StaticImportTracker importTracker = new StaticImportTracker();
 
-    private static _g2244 sourceConverter = null;
+    private static MainPass sourceConverter = null;
 
-    public System.Collections.Generic.Stack<BlockInfo> Copyright_LorriVik_g2256 { get; private set; } = new System.Collections.Generic.Stack<BlockInfo>();
+    public System.Collections.Generic.Stack<BlockInfo> BlockStack { get; private set; } = new System.Collections.Generic.Stack<BlockInfo>();
 
-    public System.Collections.Generic.Stack<SwitchStatementInfo> _g2257 { get; private set; } = new System.Collections.Generic.Stack<SwitchStatementInfo>();
+    public System.Collections.Generic.Stack<SwitchStatementInfo> SwitchStack { get; private set; } = new System.Collections.Generic.Stack<SwitchStatementInfo>();
 
-    public Copyright_LorriVik_g856 _g2258 { get; private set; } = new Copyright_LorriVik_g856();
+    public PythonImports PythonImports { get; private set; } = new PythonImports();
 
-    public System.Collections.Generic.HashSet<string> _g2259 { get; private set; } = new System.Collections.Generic.HashSet<string>();
+    public System.Collections.Generic.HashSet<string> TypeParameterNames { get; private set; } = new System.Collections.Generic.HashSet<string>();
 
-    public bool _g2255 { get; private set; }
+    public bool InMethod { get; private set; }
 
-    private _g2244()
+    private MainPass()
     {
     }
 
-    private _g2244 DeepCopy
+    private MainPass DeepCopy
     {
         get
         {
             // MemberwiseClone shares every reference field, so anything mutable that the clone may
             // change has to be replaced below; the value-type flags (depth counter,
             // static/constructor/enum flags) are copied by value already.
-            _g2244 theClone = (_g2244)this.MemberwiseClone();
+            MainPass theClone = (MainPass)this.MemberwiseClone();
 
             // MemberwiseClone only copies references, so the collections and nested objects are cloned explicitly:
-            theClone.Copyright_LorriVik_g2256 = _g303._g304(this.Copyright_LorriVik_g2256, (BlockInfo c) => { return c.Clone; });
-            theClone.importedTypes = _g303._g304(this.importedTypes);
-            theClone.importedMembers = _g303._g304(this.importedMembers);
+            theClone.BlockStack = CollectionCopier.Copy(this.BlockStack, (BlockInfo c) => { return c.Clone; });
+            theClone.importedTypes = CollectionCopier.Copy(this.importedTypes);
+            theClone.importedMembers = CollectionCopier.Copy(this.importedMembers);
             theClone.enumConverter = this.enumConverter.Clone;
-            theClone._g2259 = _g303._g304(this._g2259, (System.Func<string, string>)null);
-            theClone._g2257 = _g303._g304(this._g2257, (SwitchStatementInfo s) => { return s.Clone; });
+            theClone.TypeParameterNames = CollectionCopier.Copy(this.TypeParameterNames, (System.Func<string, string>)null);
+            theClone.SwitchStack = CollectionCopier.Copy(this.SwitchStack, (SwitchStatementInfo s) => { return s.Clone; });
 
             return theClone;
         }
     }
 
-    public static string Copyright_LorriVik_g2261(string code, bool inMethod = true, _g2244 codeConverter = null, bool trackIndentation = false)
+    public static string ConvertFragment(string code, bool inMethod = true, MainPass codeConverter = null, bool trackIndentation = false)
     {
         try
         {
             // The caller's converter is deep-copied so converting a fragment (for example a
             // generated helper statement) can push blocks, record imports and change flags without
             // disturbing the caller's block stack or import state.
-            _g2244.sourceConverter = (codeConverter == null ? null : codeConverter.DeepCopy);
-            return _g2244._g2184(code, true, trackIndentation, inMethod, "");
+            MainPass.sourceConverter = (codeConverter == null ? null : codeConverter.DeepCopy);
+            return MainPass.Execute(code, true, trackIndentation, inMethod, "");
         }
         finally
         {
             // The static slot is always cleared, even when conversion throws, so a later full-file
             // conversion never picks up a stale fragment converter.
-            _g2244.sourceConverter = null;
+            MainPass.sourceConverter = null;
         }
     }
 
-    public static string _g2184(string code, bool isFragment, bool trackIndentation, bool inMethod, string fileName)
+    public static string Execute(string code, bool isFragment, bool trackIndentation, bool inMethod, string fileName)
     {
         int ticksAtStart = System.Environment.TickCount;
 
         System.Text.StringBuilder output = new System.Text.StringBuilder();
 
-        _g2244 codeConverter;
+        MainPass codeConverter;
         // Only fragment conversions reuse the copied converter; a full file always starts from a
         // fresh converter whose in-method flag comes from the caller.
-        if (isFragment && _g2244.sourceConverter != null)
-            codeConverter = _g2244.sourceConverter;
+        if (isFragment && MainPass.sourceConverter != null)
+            codeConverter = MainPass.sourceConverter;
         else
         {
-            codeConverter = new _g2244();
-            codeConverter._g2255 = inMethod;
+            codeConverter = new MainPass();
+            codeConverter.InMethod = inMethod;
         }
 
-        System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>(_g1497._g1522(code));
+        System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>(CodeText.SplitLines(code));
 
         if (!isFragment)
         {
-            _g2347._g2348._g1428(false, fileName);
+            ConversionContext.Instance.ResetForFile(false, fileName);
 
-            _g294._g295();
-            _g294.Copyright_LorriVik_g296();
-            _g294.Copyright_LorriVik_g301();
+            ScopedState.ResetFileState();
+            ScopedState.ResetClassState();
+            ScopedState.ResetMethodState();
 
-            if (_g160._g164 && ForceDeclarationListHelper.FileHasInstanceFields)
+            if (ConversionState.ConvertingSnippetText && ForceDeclarationListHelper.FileHasInstanceFields)
             {
-                codeConverter._g2255 = false;
+                codeConverter.InMethod = false;
                 int i = -1;
                 // Starting at -1 and pre-incrementing makes each insert land right after the
                 // previous one, so the synthesized __init__ header, brace, body and closing brace
                 // end up as lines 0, 1, 2.. in order before the source.
                 i++;
-                lines.Insert(i, _g2083._g2094 + "public void __init__()");
+                lines.Insert(i, OutputText.IndentUnit + "public void __init__()");
                 i++;
-                lines.Insert(i, _g2083._g2094 + "{");
+                lines.Insert(i, OutputText.IndentUnit + "{");
                 // The helper takes i by reference and advances it past whatever body lines it
                 // inserts, so the closing brace inserted next follows the generated body rather
                 // than landing inside it.
-                ForceDeclarationListHelper.InsertClassDeclarations(lines, ref i, (_g2083._g2094 + _g2083._g2094));
+                ForceDeclarationListHelper.InsertClassDeclarations(lines, ref i, (OutputText.IndentUnit + OutputText.IndentUnit));
                 i++;
-                lines.Insert(i, _g2083._g2094 + "}");
+                lines.Insert(i, OutputText.IndentUnit + "}");
             }
         }
 
-        bool trackTime = _g720.Copyright_LorriVik_g736;
+        bool trackTime = TraceLog.Enabled;
 
         int lineIndex = -1;
         // The condition is rechecked each pass because converters may insert lines into the list
@@ -126,7 +126,7 @@ internal sealed class _g2244
         {
             // A set cancel flag aborts the whole conversion and returns an empty result instead of
             // partial output.
-            if (AppCore.Copyright_LorriVik_g216)
+            if (AppCore.CancelRequested)
                 return "";
 
             lineIndex++;
@@ -140,20 +140,20 @@ internal sealed class _g2244
                 continue;
 
             if (trackTime)
-                _g720._g738(line, "MainPass.Execute", fileName, isFragment);
+                TraceLog.LogLine(line, "MainPass.Execute", fileName, isFragment);
 
             codeConverter.ConvertLine(ref line, lines, ref lineIndex, isFragment, trackIndentation, output);
         }
 
         if (!isFragment)
         {
-            _g1074.Copyright_LorriVik_g1081(codeConverter, output);
+            StatementConverter.InsertTypeVarDeclarations(codeConverter, output);
 
-            codeConverter._g2258.Copyright_LorriVik_g881(output);
+            codeConverter.PythonImports.AddImportLines(output);
         }
 
         if (trackTime)
-            _g720._g737(fileName, System.Environment.TickCount - ticksAtStart, "MP");
+            TraceLog.LogPassTime(fileName, System.Environment.TickCount - ticksAtStart, "MP");
 
         return output.ToString();
     }
@@ -167,14 +167,14 @@ internal sealed class _g2244
 
         if (!isFragment)
         {
-            Copyright_LorriVik_g1206._g1220();
+            ConversionNotes.ClearPendingNotes();
 
-            _g160.Copyright_LorriVik_g161 = line;
-            _g160._g162 = line;
+            ConversionState.CurrentLine = line;
+            ConversionState.OriginalLine = line;
         }
 
         if (!isFragment || trackIndentation)
-            _g1497.Copyright_LorriVik_g1521 = _g1497._g1518(line);
+            CodeText.CurrentLineIndent = CodeText.LeadingWhiteSpace(line);
 
         string commentStatement = "";
         string baseTypesText = "";
@@ -183,7 +183,7 @@ internal sealed class _g2244
         bool isVarDeclaration = false;
         bool closesDoWhile = false;
 
-        _g995 lastTypeFound = _g995.Other;
+        LineKind lastTypeFound = LineKind.Other;
 
         bool isDoWhileEnd = false;
         string followingStatement = "";
@@ -195,27 +195,27 @@ internal sealed class _g2244
             {
                 // Within a full file, a line not flagged by this check is re-indented: the
                 // computed indentation replaces the line's own leading whitespace.
-                if (!isFragment && !Copyright_LorriVik_g1206._g1215(line))
-                    line = _g1074._g1083(line, this) + line.TrimStart();
+                if (!isFragment && !ConversionNotes.KeepsOwnIndentation(line))
+                    line = StatementConverter.GetIndentation(line, this) + line.TrimStart();
 
                 // Blank "pass" lines and whole-line comments skip all statement conversion but
                 // still fall through to the output step below.
-                if (line.TrimStart() != "pass" && !_g1497._g1525(line, 0, _g322._g324, true, true))
+                if (line.TrimStart() != "pass" && !CodeText.MatchesAt(line, 0, Comments.SingleLineCommentStart, true, true))
                 {
-                    _g294._g297();
+                    ScopedState.ResetLineState();
 
                     // The trailing comment is split off before any rewriting so the converters see
                     // only code; it is appended again after the converted line when output is
                     // written.
-                    _g322.Copyright_LorriVik_g331(ref line, out commentStatement);
+                    Comments.SplitOffTrailingComment(ref line, out commentStatement);
 
-                    if (commentStatement.Length > 0 && Options._g899._g908)
+                    if (commentStatement.Length > 0 && Options.PythonOutput.IncludeTypeHints)
                     {
                         // A comment that is the type-hint marker AnalyzeField.FieldAnalyze writes
                         // (one word, then "type hint: ") is not kept as a comment; its remainder is
                         // inserted before the '=' of the converted line at the end of this method,
                         // or appended when there is no '='.
-                        int hintMarkerIndex = _g1473._g1483(commentStatement, " type hint: ");
+                        int hintMarkerIndex = StringHelper.IndexOfOrdinal(commentStatement, " type hint: ");
                         if (hintMarkerIndex > 0 && commentStatement.IndexOf(' ') == hintMarkerIndex)
                         {
                             tangibleTypeHint = commentStatement.Substring(hintMarkerIndex + " type hint: ".Length);
@@ -223,33 +223,33 @@ internal sealed class _g2244
                         }
                     }
 
-                    DeclarationSymbolTable.Instance._g1117(ref line, importedTypes);
-                    DeclarationSymbolTable.Instance._g1117(ref line, importedMembers);
+                    DeclarationSymbolTable.Instance.ReplaceImportedNames(ref line, importedTypes);
+                    DeclarationSymbolTable.Instance.ReplaceImportedNames(ref line, importedMembers);
 
                     if (!isFragment)
-                        _g160.Copyright_LorriVik_g161 = line; // record the possibly modified version
+                        ConversionState.CurrentLine = line; // record the possibly modified version
 
                     // Import lines skip these rewrites so the dotted import path stays intact for
                     // the import conversion that follows.
-                    if (!_g1497._g1525(line, 0, "import ", true, true))
+                    if (!CodeText.MatchesAt(line, 0, "import ", true, true))
                     {
-                        Copyright_LorriVik_g391.Copyright_LorriVik_g401(ref line, lines, lineIndex);
-                        Copyright_LorriVik_g391._g400(ref line);
+                        ExpressionRewriter.CommentOutSwitchExpression(ref line, lines, lineIndex);
+                        ExpressionRewriter.ConvertCastsEarly(ref line);
 
-                        _g2067._g2075(ref line, false);
+                        GenericTypes.RemoveCallTypeArguments(ref line, false);
                     }
-                    _g980._g983(ref line, lines, lineIndex);
+                    JavaConstructs.ReplaceQualifiedThis(ref line, lines, lineIndex);
 
-                    if (!_g2255)
-                        _g608._g628(ref line, out bool _);
+                    if (!InMethod)
+                        StatementHelper.RemoveSemicolonAfterBrace(ref line, out bool _);
 
                     bool isAnnotationType;
-                    _g980._g988(ref line, isFragment, inEnumBody, out string _, out bool _, out isAnnotationType, out bool _);
+                    JavaConstructs.HandleAnnotations(ref line, isFragment, inEnumBody, out string _, out bool _, out isAnnotationType, out bool _);
                     if (isAnnotationType)
                     {
-                        Copyright_LorriVik_g1206._g1229(_g600.AnnotationInterface);
-                        line = _g322._g333(line);
-                        Copyright_LorriVik_g646._g650(lines, lineIndex);
+                        ConversionNotes.Add(ConversionNote.AnnotationInterface);
+                        line = Comments.CommentOut(line);
+                        BlockHelper.CommentOutFollowingBlock(lines, lineIndex);
                     }
                     else
                     {
@@ -267,19 +267,19 @@ internal sealed class _g2244
                             // A line holding only ";" is an empty statement: inside a method it
                             // becomes "pass" to keep the indented block non-empty, outside one it
                             // is dropped.
-                            bool isLineWithSoloSemicolon = _g1473._g1480(line, ';');
+                            bool isLineWithSoloSemicolon = StringHelper.EndsWithChar(line, ';');
                             if (isLineWithSoloSemicolon && line.Trim() == ";")
                             {
-                                if (_g2255)
-                                    line = _g1497._g1518(line) + "pass";
+                                if (InMethod)
+                                    line = CodeText.LeadingWhiteSpace(line) + "pass";
                                 else
                                     line = "";
                             }
-                            else if (Copyright_LorriVik_g786._g792(line, lines, lineIndex, out string lambdaBeforeText, out string lambdaAfterText, out int lambdaOuterStartIndex, out int _, out int _)
-                                && !Copyright_LorriVik_g786._g794(ref line, _g2255, isStaticMethod, importedTypes, importedMembers, lambdaBeforeText, lambdaAfterText, lines, lineIndex, lambdaOuterStartIndex))
+                            else if (AnonymousClassConverter.IsAnonymousClassHeader(line, lines, lineIndex, out string lambdaBeforeText, out string lambdaAfterText, out int lambdaOuterStartIndex, out int _, out int _)
+                                && !AnonymousClassConverter.ConvertToNestedClass(ref line, InMethod, isStaticMethod, importedTypes, importedMembers, lambdaBeforeText, lambdaAfterText, lines, lineIndex, lambdaOuterStartIndex))
                             {
-                                Copyright_LorriVik_g646._g649(ref line, lines, lineIndex);
-                                Copyright_LorriVik_g1206._g1229(_g600.AnonymousInnerClassCouldNotBeConverted);
+                                BlockHelper.CommentOutStatement(ref line, lines, lineIndex);
+                                ConversionNotes.Add(ConversionNote.AnonymousInnerClassCouldNotBeConverted);
                             }
                             else
                             {
@@ -294,7 +294,7 @@ internal sealed class _g2244
 
                                     skipConversion = nextLine;
                                 }
-                                else if (_g2347._g2348._g1400 == _g342.InterfaceType && !_g2255)
+                                else if (ConversionContext.Instance.CurrentTypeKind == TypeDeclarationKind.InterfaceType && !InMethod)
                                 {
                                     this.ConvertInterfaceMember(ref line, lines, lineIndex, out handledAsInterfaceMember);
                                 }
@@ -305,10 +305,10 @@ internal sealed class _g2244
                                         skipConversion = true;
                                     else
                                     {
-                                        _g945._g952(line, lines, lineIndex);
+                                        FirstPassFormatter.OnStatementLine(line, lines, lineIndex);
 
                                         bool exitSub;
-                                        if (_g980._g992(ref line, lines, ref lineIndex, out exitSub))
+                                        if (JavaConstructs.ConvertStaticInitializerHeader(ref line, lines, ref lineIndex, out exitSub))
                                             return;
 
                                         if (exitSub)
@@ -320,42 +320,42 @@ internal sealed class _g2244
                                             // When the line ended in a lone ';' the semicolon was
                                             // already checked above, so it is added back here so
                                             // the statement-end test still sees it.
-                                            bool endsWithSemicolon = Copyright_LorriVik_g646.Copyright_LorriVik_g651(line + (isLineWithSoloSemicolon ? ";" : ""), (System.Collections.Generic.IReadOnlyList<string>)lines, lineIndex);
+                                            bool endsWithSemicolon = BlockHelper.StatementEndsOnLine(line + (isLineWithSoloSemicolon ? ";" : ""), (System.Collections.Generic.IReadOnlyList<string>)lines, lineIndex);
 
                                             // Inside a method every line is treated as a plain
                                             // statement; member classification (field, method,
                                             // class header) only happens at type level.
-                                            if (_g2255)
-                                                lastTypeFound = _g995.Other;
+                                            if (InMethod)
+                                                lastTypeFound = LineKind.Other;
                                             else
                                             {
-                                                lastTypeFound = _g997._g1012(line, endsWithSemicolon, _g2347._g2348._g1407());
+                                                lastTypeFound = LineClassifier.ClassifyLine(line, endsWithSemicolon, ConversionContext.Instance.CurrentTypeName());
                                                 switch (lastTypeFound)
                                                 {
-                                                    case _g995.AbstractMethodHeader:
+                                                    case LineKind.AbstractMethodHeader:
                                                         this.ConvertAbstractMethodHeader(ref line, lines, lineIndex);
                                                         break;
-                                                    case _g995.APIDeclaration:
-                                                        Copyright_LorriVik_g1206._g1229(_g600.NativeInterface);
-                                                        line = _g322._g333(line);
+                                                    case LineKind.APIDeclaration:
+                                                        ConversionNotes.Add(ConversionNote.NativeInterface);
+                                                        line = Comments.CommentOut(line);
                                                         skipConversion = true;
                                                         break;
-                                                    case _g995.MethodHeader:
+                                                    case LineKind.MethodHeader:
                                                         this.ConvertMethodHeader(ref line, lines, lineIndex, output);
                                                         break;
-                                                    case _g995.ClassHeader:
+                                                    case LineKind.ClassHeader:
                                                         this.ConvertClassHeader(ref line, lines, lineIndex, ref baseTypesText);
                                                         break;
-                                                    case _g995.InterfaceHeader:
+                                                    case LineKind.InterfaceHeader:
                                                         this.ConvertInterfaceHeader(ref line, lines, lineIndex, ref baseTypesText);
                                                         skipConversion = true;
                                                         break;
-                                                    case _g995.RecordHeader:
-                                                        Copyright_LorriVik_g1206._g1229(_g600.RecordsNotConverted);
-                                                        Copyright_LorriVik_g646._g649(ref line, lines, lineIndex);
+                                                    case LineKind.RecordHeader:
+                                                        ConversionNotes.Add(ConversionNote.RecordsNotConverted);
+                                                        BlockHelper.CommentOutStatement(ref line, lines, lineIndex);
                                                         skipConversion = true;
                                                         break;
-                                                    case _g995.EnumHeader:
+                                                    case LineKind.EnumHeader:
                                                         this.enumConverter.ConvertHeader(ref line, this, ref lastTypeFound, lines, lineIndex, out bool exitEnumHeader);
                                                         if (exitEnumHeader)
                                                         {
@@ -363,31 +363,31 @@ internal sealed class _g2244
                                                             break;
                                                         }
                                                         inEnumBody = true;
-                                                        this._g2258._g873();
+                                                        this.PythonImports.RequireEnum();
                                                         break;
-                                                    case _g995.FieldDeclaration:
-                                                        AnalyzeField.FieldAnalyze(ref line, _g2347._g2348._g1407(), _g994.None, false, lines, ref originalIndex, this, out bool _, out bool exitConversion, out tangibleTypeHint);
+                                                    case LineKind.FieldDeclaration:
+                                                        AnalyzeField.FieldAnalyze(ref line, ConversionContext.Instance.CurrentTypeName(), ConversionPass.None, false, lines, ref originalIndex, this, out bool _, out bool exitConversion, out tangibleTypeHint);
                                                         if (exitConversion)
                                                         {
                                                             // The field's line emits nothing (its value is set in
                                                             // __init__); its trailing comment stays where it stood.
                                                             if (commentStatement.Length > 0)
-                                                                output.Append("\r\n" + _g1497._g1518(line) + _g322._g324 + commentStatement);
+                                                                output.Append("\r\n" + CodeText.LeadingWhiteSpace(line) + Comments.SingleLineCommentStart + commentStatement);
                                                             // An anonymous class that sets it is converted in __init__, so
                                                             // the one made from this line is dropped.
-                                                            Copyright_LorriVik_g786.Copyright_LorriVik_g791();
+                                                            AnonymousClassConverter.Reset();
                                                             return;
                                                         }
-                                                        if (Options._g899._g908)
-                                                            _g2258._g869();
+                                                        if (Options.PythonOutput.IncludeTypeHints)
+                                                            PythonImports.RequireClassVar();
                                                         isInitializedField = true;
                                                         // originalIndex may have been advanced by the field
                                                         // handler past continuation lines; this call
                                                         // receives it by reference and uses the updated
                                                         // position.
-                                                        Copyright_LorriVik_g786._g793(lines, ref originalIndex);
+                                                        AnonymousClassConverter.InsertPendingClasses(lines, ref originalIndex);
                                                         break;
-                                                    case _g995.ImportStatement:
+                                                    case LineKind.ImportStatement:
                                                         this.ConvertImport(ref line, out bool skipLine);
                                                         if (skipLine)
                                                         {
@@ -401,82 +401,82 @@ internal sealed class _g2244
                                                             return;
                                                         }
                                                         break;
-                                                    case _g995.PackageStatement:
+                                                    case LineKind.PackageStatement:
                                                         // The package statement produces no output line; it
                                                         // only records the current package name used to
                                                         // qualify class names later.
-                                                        if (_g160._g164)
-                                                            _g797._g808();
+                                                        if (ConversionState.ConvertingSnippetText)
+                                                            ImportRegistry.HandleSnippetPackage();
 
-                                                        string packageName = _g997._g1033(line);
-                                                        _g2347._g2348._g1404(packageName);
+                                                        string packageName = LineClassifier.GetPackageName(line);
+                                                        ConversionContext.Instance.SetNamespace(packageName);
 
                                                         return;
                                                 }
                                             }
 
-                                            if (!skipConversion && lastTypeFound == _g995.Other)
+                                            if (!skipConversion && lastTypeFound == LineKind.Other)
                                             {
                                                 // Reaching a plain statement at type level means
                                                 // code runs outside any member, so the line is
                                                 // treated as method-level from here on.
-                                                _g2255 = true;
+                                                InMethod = true;
 
-                                                if (_g1497._g1525(line, 0, _g662._g669, true, true))
+                                                if (CodeText.MatchesAt(line, 0, Keyword.Class, true, true))
                                                 {
-                                                    Copyright_LorriVik_g1206._g1229(_g600.LocalClass);
-                                                    Copyright_LorriVik_g646._g649(ref line, lines, lineIndex);
+                                                    ConversionNotes.Add(ConversionNote.LocalClass);
+                                                    BlockHelper.CommentOutStatement(ref line, lines, lineIndex);
                                                     skipConversion = true;
                                                 }
-                                                else if (_g1497._g1525(line, 0, "assert", true, true))
+                                                else if (CodeText.MatchesAt(line, 0, "assert", true, true))
                                                 {
                                                     this.ConvertAssert(ref line);
                                                 }
-                                                else if (_g1665._g1732(line))
+                                                else if (ExpressionParser.IsLocalDeclaration(line))
                                                 {
                                                     AnalyzeField.AnalyzeLocalVariable(ref line, lines, ref originalIndex, this, out tangibleTypeHint);
                                                     isVarDeclaration = true;
                                                 }
-                                                else if (_g608._g623(line))
+                                                else if (StatementHelper.IsIfHeader(line))
                                                 {
-                                                    Copyright_LorriVik_g646.Copyright_LorriVik_g661(lines, lineIndex);
-                                                    _g1074._g1100(ref line);
+                                                    BlockHelper.AddMissingBraces(lines, lineIndex);
+                                                    StatementConverter.RemoveConditionParentheses(ref line);
                                                     line = line + ":";
-                                                    _g1074._g1102(lines, lineIndex, false);
-                                                    this.Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.IfBlock));
+                                                    StatementConverter.PrepareBlockBody(lines, lineIndex, false);
+                                                    this.BlockStack.Push(new BlockInfo(BlockKind.IfBlock));
                                                 }
-                                                else if (_g608._g624(line))
+                                                else if (StatementHelper.IsElseIfHeader(line))
                                                 {
-                                                    line = _g1497._g1540(line, "else if", "elif", false, true);
-                                                    _g1074._g1100(ref line);
+                                                    line = CodeText.ReplaceAll(line, "else if", "elif", false, true);
+                                                    StatementConverter.RemoveConditionParentheses(ref line);
                                                     line = line + ":";
-                                                    _g1074._g1102(lines, lineIndex, false);
-                                                    this.Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.ElseIfBlock));
+                                                    StatementConverter.PrepareBlockBody(lines, lineIndex, false);
+                                                    this.BlockStack.Push(new BlockInfo(BlockKind.ElseIfBlock));
                                                 }
-                                                else if (_g608.Copyright_LorriVik_g626(line))
+                                                else if (StatementHelper.IsForHeader(line))
                                                 {
-                                                    Copyright_LorriVik_g646.Copyright_LorriVik_g661(lines, lineIndex);
+                                                    BlockHelper.AddMissingBraces(lines, lineIndex);
 
                                                     this.ConvertLoopHeader(ref line, lines, lineIndex, out bool isWhileBlock);
                                                     if (isWhileBlock)
                                                     {
-                                                        BlockInfo whileBlock = new BlockInfo(_g2167.WhileBlock);
+                                                        BlockInfo whileBlock = new BlockInfo(BlockKind.WhileBlock);
 
                                                         string line2;
-                                                        _g1074._g1108(ref line, output, this.Copyright_LorriVik_g2256.Count, out line2);
+                                                        StatementConverter.ConvertForToWhile(ref line, output, this.BlockStack.Count, out line2);
                                                         whileBlock.SetPrefix(line2);
                                                         if (line2.Length == 0)
-                                                            _g1074._g1102(lines, lineIndex, false);
+                                                            StatementConverter.PrepareBlockBody(lines, lineIndex, false);
 
-                                                        this.Copyright_LorriVik_g2256.Push(whileBlock);
+                                                        this.BlockStack.Push(whileBlock);
                                                     }
                                                     else
                                                     {
-                                                        _g1074._g1102(lines, lineIndex, false);
-                                                        this.Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.ForBlock));
+                                                        StatementConverter.PrepareBlockBody(lines, lineIndex, false);
+                                                        this.BlockStack.Push(new BlockInfo(BlockKind.ForBlock));
                                                     }
                                                 }
-                                                else if (_g608._g625(line, out bool isWhileStart, out isDoWhileEnd))
+                                                else if (StatementHelper.IsWhileLine(line, out bool isWhileStart, out isDoWhileEnd))
                                                 {
                                                     if (isWhileStart)
                                                     {
@@ -484,27 +484,27 @@ internal sealed class _g2244
                                                         // indented ";" inserted on the next line, which
                                                         // later becomes "pass", so the Python while has a
                                                         // body.
-                                                        if (_g1473._g1480(line, ';'))
+                                                        if (StringHelper.EndsWithChar(line, ';'))
                                                         {
-                                                            lines.Insert(lineIndex + 1, (_g1497._g1518(line) + _g2083._g2094 + ";"));
+                                                            lines.Insert(lineIndex + 1, (CodeText.LeadingWhiteSpace(line) + OutputText.IndentUnit + ";"));
                                                             line = line.TrimEnd(';');
                                                         }
 
-                                                        Copyright_LorriVik_g646.Copyright_LorriVik_g661(lines, lineIndex);
-                                                        this.Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.WhileBlock));
+                                                        BlockHelper.AddMissingBraces(lines, lineIndex);
+                                                        this.BlockStack.Push(new BlockInfo(BlockKind.WhileBlock));
 
-                                                        _g1074._g1100(ref line);
+                                                        StatementConverter.RemoveConditionParentheses(ref line);
                                                         line = line + ":";
-                                                        _g1074._g1102(lines, lineIndex, false);
+                                                        StatementConverter.PrepareBlockBody(lines, lineIndex, false);
                                                     }
-                                                    else if (isDoWhileEnd && this.Copyright_LorriVik_g2256.Count > 0 && this.Copyright_LorriVik_g2256.Peek().BlockType == _g2167.DoWhileBlock)
+                                                    else if (isDoWhileEnd && this.BlockStack.Count > 0 && this.BlockStack.Peek().BlockType == BlockKind.DoWhileBlock)
                                                     {
                                                         closesDoWhile = true;
 
                                                         int conditionStartIndex = line.IndexOf('(');
                                                         if (conditionStartIndex > -1)
                                                         {
-                                                            string condition = Copyright_LorriVik_g261._g267(line, conditionStartIndex);
+                                                            string condition = Brackets.GetEnclosedText(line, conditionStartIndex);
                                                             if (condition.Length > 0)
                                                             {
                                                                 // With a "true" condition the flag assigned by the
@@ -513,17 +513,17 @@ internal sealed class _g2244
                                                                 // emitted for it, or by its trailing comment alone.
                                                                 if (condition == "true")
                                                                 {
-                                                                    line = commentStatement.Length > 0 ? _g1497._g1518(line) + _g322._g324 + commentStatement : "ignore";
+                                                                    line = commentStatement.Length > 0 ? CodeText.LeadingWhiteSpace(line) + Comments.SingleLineCommentStart + commentStatement : "ignore";
                                                                     commentStatement = "";
                                                                     skipConversion = true;
                                                                 }
                                                                 else if (doLoopDepth > 1)
                                                                 {
-                                                                    line = _g1497._g1518(line) + "loop_condition" + doLoopDepth.ToString() + " = " + condition;
+                                                                    line = CodeText.LeadingWhiteSpace(line) + "loop_condition" + doLoopDepth.ToString() + " = " + condition;
                                                                 }
                                                                 else
                                                                 {
-                                                                    line = _g1497._g1518(line) + "loop_condition = " + condition;
+                                                                    line = CodeText.LeadingWhiteSpace(line) + "loop_condition = " + condition;
                                                                 }
                                                             }
                                                         }
@@ -533,104 +533,104 @@ internal sealed class _g2244
                                                         doLoopDepth -= 1;
                                                     }
                                                 }
-                                                else if (_g1497._g1525(line, 0, _g662._g703, true, true))
+                                                else if (CodeText.MatchesAt(line, 0, Keyword.Return, true, true))
                                                 {
                                                     if (this.returnValueConverter != null)
                                                     {
-                                                        int index = _g1473._g1483(line, _g662._g703);
+                                                        int index = StringHelper.IndexOfOrdinal(line, Keyword.Return);
                                                         if (index > -1)
                                                         {
-                                                            string statement = line.Substring(index + _g662._g703.Length).TrimStart().TrimEnd(';', ' ');
+                                                            string statement = line.Substring(index + Keyword.Return.Length).TrimStart().TrimEnd(';', ' ');
                                                             // The return value is rewritten only when the
                                                             // converter reports a change; the keyword and
                                                             // trailing ';' are rebuilt around the converted
                                                             // expression.
-                                                            if (this.returnValueConverter._g2335(ref statement, false))
-                                                                line = _g1497._g1518(line) + _g662._g703 + " " + statement + ";";
+                                                            if (this.returnValueConverter.ConvertReturnValue(ref statement, false))
+                                                                line = CodeText.LeadingWhiteSpace(line) + Keyword.Return + " " + statement + ";";
                                                         }
                                                     }
                                                 }
-                                                else if (_g1497._g1525(line, 0, _g662._g668, true, true))
+                                                else if (CodeText.MatchesAt(line, 0, Keyword.Catch, true, true))
                                                 {
                                                     this.ConvertCatch(ref line, lines, lineIndex);
                                                 }
-                                                else if (!_g1497._g1525(line, 0, _g662._g710, true, true))
+                                                else if (!CodeText.MatchesAt(line, 0, Keyword.Throw, true, true))
                                                 {
                                                     // A switch header is recognised here only at the
                                                     // statement's end; its per-switch state is pushed
                                                     // alongside the block so case and default lines can
                                                     // look it up by peeking.
-                                                    if (endsWithSemicolon && _g1497._g1525(line, 0, _g662._g708, true, true))
+                                                    if (endsWithSemicolon && CodeText.MatchesAt(line, 0, Keyword.Switch, true, true))
                                                     {
-                                                        BlockInfo switchBlock = new BlockInfo(_g2167.SwitchBlock);
-                                                        this.Copyright_LorriVik_g2256.Push(switchBlock);
+                                                        BlockInfo switchBlock = new BlockInfo(BlockKind.SwitchBlock);
+                                                        this.BlockStack.Push(switchBlock);
 
                                                         SwitchStatementInfo switchInfo = new SwitchStatementInfo(line, lines, lineIndex);
-                                                        this._g2257.Push(switchInfo);
+                                                        this.SwitchStack.Push(switchInfo);
 
                                                         // Unless the option is on and the switch qualifies
                                                         // for direct conversion, the header line emits
                                                         // nothing and the cases are handled later through
                                                         // the stored switch info.
-                                                        if (Options._g899.Copyright_LorriVik_g906 && switchInfo.CanUseMatchStatement)
-                                                            _g1074._g1082(ref line);
+                                                        if (Options.PythonOutput.UseMatchStatement && switchInfo.CanUseMatchStatement)
+                                                            StatementConverter.ConvertSwitchToMatch(ref line);
                                                         else
                                                             return;
                                                     }
-                                                    else if (_g1497._g1525(line, 0, _g662._g667, true, true))
+                                                    else if (CodeText.MatchesAt(line, 0, Keyword.Case, true, true))
                                                     {
                                                         this.CheckCasePattern(ref line);
 
                                                         // Case labels that continue past the colon on the
                                                         // same line are left as they are; only a line ending
                                                         // in ':' is handed to the innermost switch.
-                                                        if (_g1473._g1480(line, ':') && this._g2257.Count > 0)
+                                                        if (StringHelper.EndsWithChar(line, ':') && this.SwitchStack.Count > 0)
                                                         {
-                                                            this._g2257.Peek().ConvertCaseLine(ref line, lines, lineIndex, out bool exitCase);
+                                                            this.SwitchStack.Peek().ConvertCaseLine(ref line, lines, lineIndex, out bool exitCase);
                                                             if (exitCase)
                                                                 return;
                                                         }
                                                     }
-                                                    else if (_g1473._g1474(line) == (_g662._g672 + ":"))
+                                                    else if (StringHelper.RemoveWhiteSpace(line) == (Keyword.Default + ":"))
                                                     {
-                                                        if (this._g2257.Count > 0)
+                                                        if (this.SwitchStack.Count > 0)
                                                         {
-                                                            this._g2257.Peek().ConvertDefaultCaseLine(ref line, lines, ref lineIndex, output, out bool exitDefault);
+                                                            this.SwitchStack.Peek().ConvertDefaultCaseLine(ref line, lines, ref lineIndex, output, out bool exitDefault);
                                                             if (exitDefault)
                                                                 return;
                                                         }
                                                         skipConversion = true;
                                                     }
-                                                    else if (_g1473._g1480(line, ':') && _g933._g938(line.TrimEnd(':').Trim()))
+                                                    else if (StringHelper.EndsWithChar(line, ':') && Identifiers.IsIdentifier(line.TrimEnd(':').Trim()))
                                                     {
-                                                        Copyright_LorriVik_g1206._g1229(_g600.LabelsOrGotos);
-                                                        line = _g322._g333(line);
+                                                        ConversionNotes.Add(ConversionNote.LabelsOrGotos);
+                                                        line = Comments.CommentOut(line);
                                                         skipConversion = true;
                                                     }
                                                     // Only a labelled break or continue is commented out;
                                                     // a plain one stays a statement.
-                                                    else if (_g1497._g1525(line, 0, _g662.Copyright_LorriVik_g666, true, true) && _g1473._g1474(line) != _g662.Copyright_LorriVik_g666 + ";")
+                                                    else if (CodeText.MatchesAt(line, 0, Keyword.Break, true, true) && StringHelper.RemoveWhiteSpace(line) != Keyword.Break + ";")
                                                     {
-                                                        Copyright_LorriVik_g1206._g1229(_g600.LabelsOrGotos);
-                                                        line = _g322._g333(line);
+                                                        ConversionNotes.Add(ConversionNote.LabelsOrGotos);
+                                                        line = Comments.CommentOut(line);
                                                         skipConversion = true;
                                                     }
-                                                    else if (_g1497._g1525(line, 0, _g662.Copyright_LorriVik_g671, true, true) && _g1473._g1474(line) != _g662.Copyright_LorriVik_g671 + ";")
+                                                    else if (CodeText.MatchesAt(line, 0, Keyword.Continue, true, true) && StringHelper.RemoveWhiteSpace(line) != Keyword.Continue + ";")
                                                     {
-                                                        Copyright_LorriVik_g1206._g1229(_g600.LabelsOrGotos);
-                                                        line = _g322._g333(line);
+                                                        ConversionNotes.Add(ConversionNote.LabelsOrGotos);
+                                                        line = Comments.CommentOut(line);
                                                         skipConversion = true;
                                                     }
-                                                    else if (_g1497._g1525(line, 0, "synchronized", true, true))
+                                                    else if (CodeText.MatchesAt(line, 0, "synchronized", true, true))
                                                     {
-                                                        Copyright_LorriVik_g1206._g1229(_g600.SynchronizedBlock);
+                                                        ConversionNotes.Add(ConversionNote.SynchronizedBlock);
                                                         // The body runs as a plain block; the header stays as a comment.
                                                         commentStatement = " " + line.Trim() + commentStatement;
-                                                        line = _g1497._g1518(line) + "if True:";
-                                                        _g1074._g1102(lines, lineIndex, false);
-                                                        this.Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.SynchronizedBlock));
+                                                        line = CodeText.LeadingWhiteSpace(line) + "if True:";
+                                                        StatementConverter.PrepareBlockBody(lines, lineIndex, false);
+                                                        this.BlockStack.Push(new BlockInfo(BlockKind.SynchronizedBlock));
                                                     }
-                                                    else if (endsWithSemicolon && _g1497._g1525(line, 0, _g662._g713, true, true))
+                                                    else if (endsWithSemicolon && CodeText.MatchesAt(line, 0, Keyword.Try, true, true))
                                                     {
                                                         this.ConvertTryWithResources(ref line, lines, ref lineIndex, out bool exitTry);
                                                         if (exitTry)
@@ -640,16 +640,16 @@ internal sealed class _g2244
 
                                                 if (!skipConversion)
                                                 {
-                                                    _g1074._g1089(ref line);
+                                                    StatementConverter.ConvertIncrementStatement(ref line);
 
-                                                    _g1074._g1105(ref line, lines, lineIndex, output, isDoWhileEnd, out followingStatement, this, "");
+                                                    StatementConverter.ExtractSideEffects(ref line, lines, lineIndex, output, isDoWhileEnd, out followingStatement, this, "");
 
                                                     // A non-empty operand means an increment/decrement
                                                     // was split out of the expression earlier and has to
                                                     // be applied to this line now.
-                                                    string incrementOperand = _g2347._g2348._g1432;
+                                                    string incrementOperand = ConversionContext.Instance.PendingIncrement;
                                                     if (incrementOperand.Length > 0)
-                                                        _g769._g770(ref line, incrementOperand);
+                                                        IncrementHelper.AppendIncrement(ref line, incrementOperand);
 
                                                     this.ConvertCastCalls(ref line);
 
@@ -662,16 +662,16 @@ internal sealed class _g2244
                                                 // Method and field lines get this step too, because
                                                 // their headers can contain the same type
                                                 // expressions as statements.
-                                                if (lastTypeFound == _g995.Other || lastTypeFound == _g995.FieldDeclaration || lastTypeFound == _g995.AbstractMethodHeader || lastTypeFound == _g995.MethodHeader)
-                                                    _g797._g767(ref line, (isVarDeclaration || isInitializedField));
+                                                if (lastTypeFound == LineKind.Other || lastTypeFound == LineKind.FieldDeclaration || lastTypeFound == LineKind.AbstractMethodHeader || lastTypeFound == LineKind.MethodHeader)
+                                                    ImportRegistry.RemoveKnownPackagePrefixes(ref line, (isVarDeclaration || isInitializedField));
 
-                                                if (lastTypeFound == _g995.Other || lastTypeFound == _g995.FieldDeclaration)
+                                                if (lastTypeFound == LineKind.Other || lastTypeFound == LineKind.FieldDeclaration)
                                                 {
-                                                    if (_g160._g164)
+                                                    if (ConversionState.ConvertingSnippetText)
                                                     {
-                                                        _g305.Copyright_LorriVik_g311(line);
-                                                        if (lastTypeFound == _g995.Other)
-                                                            _g305._g312(line);
+                                                        SnippetReferences.RecordQualifyingTypes(line);
+                                                        if (lastTypeFound == LineKind.Other)
+                                                            SnippetReferences.RecordCalledMethods(line);
                                                     }
 
                                                     this.CheckUnsignedRightShift(ref line);
@@ -680,21 +680,21 @@ internal sealed class _g2244
                                                     // This text replacement runs before the wider type
                                                     // and member rewrites that follow, so the literal
                                                     // ".class.getName()" is still intact when matched.
-                                                    line = _g1497._g1540(line, ".class.getName()", ".__name__", true, true);
+                                                    line = CodeText.ReplaceAll(line, ".class.getName()", ".__name__", true, true);
 
-                                                    _g1074.Copyright_LorriVik_g1086(ref line, (isInitializedField || isVarDeclaration));
+                                                    StatementConverter.ConvertConcatenationsAndDivisions(ref line, (isInitializedField || isVarDeclaration));
 
-                                                    DeclarationSymbolTable.Instance._g1120(ref line, false);
-                                                    DeclarationSymbolTable.Instance._g1119(ref line, false);
+                                                    DeclarationSymbolTable.Instance.RewriteObjectCreations(ref line, false);
+                                                    DeclarationSymbolTable.Instance.RewriteNestedTypeReferences(ref line, false);
 
-                                                    _g980.Copyright_LorriVik_g991(ref line);
+                                                    JavaConstructs.KeepMethodReferences(ref line);
 
-                                                    string currentTypeName = _g2347._g2348._g1407();
+                                                    string currentTypeName = ConversionContext.Instance.CurrentTypeName();
                                                     DeclarationSymbolTable.Instance.ReplaceCurrentNamespaceParents(ref line, currentTypeName, (isVarDeclaration || isInitializedField), this);
                                                     DeclarationSymbolTable.Instance.ReplaceNamespaceParents(ref line, currentTypeName, (isVarDeclaration || isInitializedField), this);
                                                     DeclarationSymbolTable.Instance.ReplaceQualifiedParents(ref line, currentTypeName, (isVarDeclaration || isInitializedField), this);
 
-                                                    if (lastTypeFound == _g995.Other)
+                                                    if (lastTypeFound == LineKind.Other)
                                                         DeclarationSymbolTable.Instance.ReplaceReferencedParents(ref line, currentTypeName, isVarDeclaration, this);
 
                                                     DeclarationSymbolTable.Instance.ReplaceCurrentNamespaceDeclarations(ref line, currentTypeName, (isVarDeclaration || isInitializedField), this);
@@ -702,11 +702,11 @@ internal sealed class _g2244
                                                     DeclarationSymbolTable.Instance.ReplaceCalls(ref line, currentTypeName, (isVarDeclaration || isInitializedField), this);
                                                     DeclarationSymbolTable.Instance.ReplaceQualifiedDeclarations(ref line, currentTypeName, (isVarDeclaration || isInitializedField), this);
 
-                                                    Copyright_LorriVik_g2211._g2215(ref line);
+                                                    LibraryCallConverter.ConvertStaticMembersAndLengths(ref line);
 
-                                                    _g1074.Copyright_LorriVik_g1101(ref line);
+                                                    StatementConverter.RewriteLateInTypeAwareStep(ref line);
 
-                                                    _g1074._g1085(ref line);
+                                                    StatementConverter.RewriteLastInTypeAwareStep(ref line);
                                                 }
                                             }
                                         }
@@ -715,63 +715,63 @@ internal sealed class _g2244
 
                                 if (!skipConversion)
                                 {
-                                    if (lastTypeFound == _g995.Other)
+                                    if (lastTypeFound == LineKind.Other)
                                     {
                                         if (!isFragment)
                                             DeclarationSymbolTable.Instance.RemoveUnplacedParents();
 
-                                        _g1074._g1093(ref line);
+                                        StatementConverter.RewriteBeforeCallConversion(ref line);
 
-                                        _g1074._g1095(ref line);
+                                        StatementConverter.RewriteJustBeforeCallConversion(ref line);
 
-                                        _g962.Copyright_LorriVik_g971(ref line, isVarDeclaration);
+                                        TypedExpressionConversion.ConvertLine(ref line, isVarDeclaration);
 
-                                        Copyright_LorriVik_g2211._g2239(ref line);
+                                        LibraryCallConverter.ConvertPrintAndFormatCalls(ref line);
 
-                                        Copyright_LorriVik_g2211.Copyright_LorriVik_g2221(ref line);
+                                        LibraryCallConverter.ConvertStringMethods(ref line);
 
-                                        Copyright_LorriVik_g2211._g2214(ref line);
+                                        LibraryCallConverter.ConvertEqualityAndMembershipTests(ref line);
 
-                                        Copyright_LorriVik_g2211._g2223(ref line, this._g2258);
+                                        LibraryCallConverter.ConvertArraysCalls(ref line, this.PythonImports);
 
                                         this.ConvertEnumValueCalls(ref line);
-                                        Copyright_LorriVik_g2211._g2218(ref line, this.importTracker, this._g2258);
+                                        LibraryCallConverter.ConvertStaticallyImportedMath(ref line, this.importTracker, this.PythonImports);
 
                                         int mathIndex = -1;
                                         // Any "math." use other than math.pow marks the math
                                         // module as needed; one hit is enough, so the scan stops
                                         // there.
-                                        while ((mathIndex = _g1497._g1548(line, "math.", mathIndex + 1, true)) > -1)
+                                        while ((mathIndex = CodeText.IndexOfWord(line, "math.", mathIndex + 1, true)) > -1)
                                         {
-                                            if (!_g1497._g1525(line, mathIndex, "math.pow(", false, true))
+                                            if (!CodeText.MatchesAt(line, mathIndex, "math.pow(", false, true))
                                             {
-                                                _g2258.Copyright_LorriVik_g876();
+                                                PythonImports.RequireMath();
                                                 break;
                                             }
                                         }
 
                                         this.RemoveUnboxingCalls(ref line);
 
-                                        Copyright_LorriVik_g2211._g2219(ref line, this.importTracker);
-                                        Copyright_LorriVik_g2211.Copyright_LorriVik_g2216(ref line, this.importTracker);
+                                        LibraryCallConverter.ConvertStaticallyImportedPrint(ref line, this.importTracker);
+                                        LibraryCallConverter.ConvertStaticallyImportedPrintf(ref line, this.importTracker);
 
-                                        Copyright_LorriVik_g2211._g2243(ref line);
+                                        LibraryCallConverter.ConvertListAndSetCalls(ref line);
 
-                                        Copyright_LorriVik_g2211._g2220(ref line);
-                                        Copyright_LorriVik_g2211._g2224(ref line, this._g2258);
+                                        LibraryCallConverter.ConvertMapCalls(ref line);
+                                        LibraryCallConverter.MarkMathImportForPow(ref line, this.PythonImports);
                                     }
 
                                     // This rewrite applies to every kind of converted line, not
                                     // only plain statements.
-                                    _g407._g465(ref line);
+                                    KeywordRenamer.RenameInLine(ref line);
 
-                                    if (lastTypeFound == _g995.Other || lastTypeFound == _g995.FieldDeclaration)
+                                    if (lastTypeFound == LineKind.Other || lastTypeFound == LineKind.FieldDeclaration)
                                     {
-                                        _g1074._g1088(ref line);
+                                        StatementConverter.ConvertArrayInitializers(ref line);
 
                                         this.ConvertNewExpressions(ref line);
 
-                                        _g1074._g1084(ref line);
+                                        StatementConverter.RewriteAfterNewExpressions(ref line);
                                     }
                                 }
                             }
@@ -791,13 +791,13 @@ internal sealed class _g2244
             }
 
             if (!isFragment)
-                Copyright_LorriVik_g1206.Copyright_LorriVik_g1221(output);
+                ConversionNotes.WriteMainPassNotes(output);
 
             // Base types found by the class or interface header are inserted before the trailing
             // colon, e.g. "class A:" plus "(B)" gives "class A(B):".
             if (baseTypesText.Length > 0)
             {
-                _g407._g465(ref baseTypesText);
+                KeywordRenamer.RenameInLine(ref baseTypesText);
 
                 line = line.TrimEnd(':') + baseTypesText + ":";
                 baseTypesText = "";
@@ -811,29 +811,29 @@ internal sealed class _g2244
                 output.Append("\r\n" + line.TrimEnd(';'));
 
             if (commentStatement.Length > 0)
-                output.Append(" " + _g322._g324 + commentStatement);
+                output.Append(" " + Comments.SingleLineCommentStart + commentStatement);
 
             // A statement that shared the line with the do-while's closing brace is converted
             // separately as a fragment and written on the next line at the same indentation.
             if (isDoWhileEnd && followingStatement.Length > 0)
             {
-                string extraLine = _g1497._g1518(line) + Copyright_LorriVik_g2261(followingStatement, true, null, false).TrimStart();
+                string extraLine = CodeText.LeadingWhiteSpace(line) + ConvertFragment(followingStatement, true, null, false).TrimStart();
                 output.Append("\r\n" + extraLine);
             }
 
             // The do-while block is popped only after its last line has been written, so the
             // condition assignment stays inside the Python while body.
-            if (closesDoWhile && this.Copyright_LorriVik_g2256.Count > 0)
+            if (closesDoWhile && this.BlockStack.Count > 0)
             {
                 this.PopBlock(false, out bool _, out bool _, out bool _, out bool _);
-                DeclarationSymbolTable.Instance._g647(this.Copyright_LorriVik_g2256.Count + 1);
+                DeclarationSymbolTable.Instance.DropVariablesFromDepth(this.BlockStack.Count + 1);
             }
 
-            if (_g2255 && !isFragment && _g160._g164)
+            if (InMethod && !isFragment && ConversionState.ConvertingSnippetText)
             {
                 // When no non-blank line follows, the method that top-level statements were
                 // wrapped in is closed here, because no closing brace will arrive to close it.
-                if (_g1665._g1715(lines, lineIndex + 1) == -1)
+                if (ExpressionParser.GetNextLineIndex(lines, lineIndex + 1) == -1)
                 {
                     // last line
                     this.EndMethod(line, lines, ref originalIndex, output);
@@ -844,7 +844,7 @@ internal sealed class _g2244
         {
             // A failing line never stops the file: the exception is reported into the output and
             // the loop continues with the next line.
-            Copyright_LorriVik_g1206._g1238(output, isFragment, e);
+            ConversionNotes.ReportLineException(output, isFragment, e);
         }
     }
 
@@ -855,11 +855,11 @@ internal sealed class _g2244
     {
         // The anonymous classes of the methods that set the instance fields, written ahead of the
         // class body, go at the end of the class, where the types they extend stand above them.
-        bool setsInstanceFields = inConstructor || _g2347._g2348.MethodName == _g2083._g2099;
-        int classEnd = setsInstanceFields ? Copyright_LorriVik_g646.GetEndOfBlock(lines, originalIndex + 1, 1) : -1;
-        _g2347._g2348._g1384();
+        bool setsInstanceFields = inConstructor || ConversionContext.Instance.MethodName == OutputText.InitializeInstanceFieldsMethodName;
+        int classEnd = setsInstanceFields ? BlockHelper.GetEndOfBlock(lines, originalIndex + 1, 1) : -1;
+        ConversionContext.Instance.EndMethod();
 
-        this._g2255 = false;
+        this.InMethod = false;
 
         this.inConstructor = false;
 
@@ -867,75 +867,75 @@ internal sealed class _g2244
 
         returnValueConverter = null;
 
-        _g294.Copyright_LorriVik_g301();
+        ScopedState.ResetMethodState();
 
         if (classEnd > -1)
         {
             int index = classEnd - 1;
-            Copyright_LorriVik_g786._g793(lines, ref index);
+            AnonymousClassConverter.InsertPendingClasses(lines, ref index);
         }
         else
-            Copyright_LorriVik_g786._g793(lines, ref originalIndex);
+            AnonymousClassConverter.InsertPendingClasses(lines, ref originalIndex);
     }
 
     private void ConvertMethodHeader(ref string line, System.Collections.Generic.List<string> lines, int lineIndex, System.Text.StringBuilder output)
     {
-        _g2255 = true;
+        InMethod = true;
 
         // true if "static" is found
-        isStaticMethod = _g1497._g1548(line, _g662._g580, 0, true) > -1;
+        isStaticMethod = CodeText.IndexOfWord(line, Keyword.Static, 0, true) > -1;
 
-        _g2347._g2348._g1420(_g1497.Copyright_LorriVik_g1536(lines, lineIndex));
+        ConversionContext.Instance.EnterMethod(CodeText.GetStatementText(lines, lineIndex));
 
-        _g1074._g1079(_g2259);
+        StatementConverter.AddMethodTypeParameters(TypeParameterNames);
 
         string methodName;
-        _g589 wrappedNullableType;
+        MethodReturnType wrappedNullableType;
         int nameStartIndex;
         bool isConstructor;
-        MethodHeaders.ConvertMethodHeader(ref line, _g2347._g2348._g1407(), false, out bool _, out methodName, out wrappedNullableType, true, this, out nameStartIndex, out isConstructor);
+        MethodHeaders.ConvertMethodHeader(ref line, ConversionContext.Instance.CurrentTypeName(), false, out bool _, out methodName, out wrappedNullableType, true, this, out nameStartIndex, out isConstructor);
 
         if (isConstructor)
             inConstructor = true;
 
         if (!inConstructor)
         {
-            if (methodName.Length > 0 && DeclarationSymbolTable.Instance.Copyright_LorriVik_g1631(methodName) > 1)
-                Copyright_LorriVik_g1206._g1229(_g600.MethodOverloads);
+            if (methodName.Length > 0 && DeclarationSymbolTable.Instance.CountOverloads(methodName) > 1)
+                ConversionNotes.Add(ConversionNote.MethodOverloads);
         }
 
         if (methodName == "_static_initializer")
         {
-            staticInitializerTypeNames.Add(_g2347._g2348._g1398);
+            staticInitializerTypeNames.Add(ConversionContext.Instance.CurrentTypePath);
         }
 
         if (wrappedNullableType != null)
-            returnValueConverter = new _g2328(wrappedNullableType._g590, wrappedNullableType.Copyright_LorriVik_g591, wrappedNullableType._g592);
+            returnValueConverter = new ReturnValueConverter(wrappedNullableType.Name, wrappedNullableType.TypeArguments, wrappedNullableType.ArraySuffix);
         else
             returnValueConverter = null;
 
         if (inConstructor)
         {
-            int openBraceIndex = _g1665._g1715(lines, lineIndex + 1);
-            if (openBraceIndex > -1 && _g1497._g1525(lines[openBraceIndex], 0, '{', true))
+            int openBraceIndex = ExpressionParser.GetNextLineIndex(lines, lineIndex + 1);
+            if (openBraceIndex > -1 && CodeText.MatchesAt(lines[openBraceIndex], 0, '{', true))
             {
                 // Non-static inner classes need the outer instance passed to every constructor and
                 // stored on self.
-                bool needsOuterInstance = !isStaticMethod && !inEnumBody && _g2347._g2348._g2360;
-                int firstStatementIndex = _g1665._g1715(lines, openBraceIndex + 1);
+                bool needsOuterInstance = !isStaticMethod && !inEnumBody && ConversionContext.Instance.InInnerClass;
+                int firstStatementIndex = ExpressionParser.GetNextLineIndex(lines, openBraceIndex + 1);
                 string firstStatement = lines[firstStatementIndex];
-                string indentedLine = _g1497._g1518(line);
-                if (_g2347._g2348._g1403 > 0 && indentedLine.Length > _g2083._g2094.Length)
-                    indentedLine = indentedLine.Substring(_g2083._g2094.Length);
+                string indentedLine = CodeText.LeadingWhiteSpace(line);
+                if (ConversionContext.Instance.NamespaceBlockDepth > 0 && indentedLine.Length > OutputText.IndentUnit.Length)
+                    indentedLine = indentedLine.Substring(OutputText.IndentUnit.Length);
                 // "this(" is checked before "super(" so a constructor chaining to another
                 // constructor is never treated as calling the base class.
-                bool callsThis = _g1497._g1525(firstStatement, 0, (_g662._g709 + "("), true, true);
-                bool callsSuper = !callsThis && _g1497._g1525(firstStatement, 0, (_g662._g707 + "("), true, true);
+                bool callsThis = CodeText.MatchesAt(firstStatement, 0, (Keyword.This + "("), true, true);
+                bool callsSuper = !callsThis && CodeText.MatchesAt(firstStatement, 0, (Keyword.Super + "("), true, true);
                 if (!callsThis && !callsSuper && DeclarationSymbolTable.Instance.ExtendsFolderClass)
                 {
                     // Java's implicit "super()": Python runs the base __init__ only when called.
                     firstStatementIndex = openBraceIndex + 1;
-                    lines.Insert(firstStatementIndex, _g1497._g1518(lines[openBraceIndex]) + _g2083._g2094 + _g662._g707 + "();");
+                    lines.Insert(firstStatementIndex, CodeText.LeadingWhiteSpace(lines[openBraceIndex]) + OutputText.IndentUnit + Keyword.Super + "();");
                     firstStatement = lines[firstStatementIndex];
                     callsSuper = true;
                 }
@@ -952,31 +952,31 @@ internal sealed class _g2244
                             int index = firstStatement.IndexOf('(');
                             // With empty call arguments no ", " separator is added, e.g. "this()"
                             // becomes "this(outer)" while "this(a)" becomes "this(outer, a)".
-                            if (Copyright_LorriVik_g261.Copyright_LorriVik_g266(firstStatement, index).Length == 0)
-                                firstStatement = firstStatement.Insert(index + 1, _g980._g984);
+                            if (Brackets.GetEnclosedTextUntrimmed(firstStatement, index).Length == 0)
+                                firstStatement = firstStatement.Insert(index + 1, JavaConstructs.OuterInstanceParameter);
                             else
-                                firstStatement = firstStatement.Insert(index + 1, (_g980._g984 + ", "));
+                                firstStatement = firstStatement.Insert(index + 1, (JavaConstructs.OuterInstanceParameter + ", "));
 
                             lines[firstStatementIndex] = firstStatement;
                         }
                         else
                         {
-                            _g593 outerType = DeclarationSymbolTable.Instance._g1607(_g2347._g2348.Copyright_LorriVik_g1416, _g2347._g2348._g1398);
+                            BaseTypeDescriptor outerType = DeclarationSymbolTable.Instance.FindBaseType(ConversionContext.Instance.CurrentNamespace, ConversionContext.Instance.CurrentTypePath);
                             if (outerType != null)
                             {
                                 int leftParenthIndex = firstStatement.IndexOf('(');
                                 string methodParams = firstStatement.Substring(leftParenthIndex);
-                                if (!_g1497._g1525(methodParams, 1, _g980._g984, true, true))
+                                if (!CodeText.MatchesAt(methodParams, 1, JavaConstructs.OuterInstanceParameter, true, true))
                                 {
                                     // A dummy "x = new ..." expression is built so the shared
                                     // rewrite can qualify the outer type; only the part from its
                                     // '(' on is kept as the new super call arguments.
-                                    string superCall = "x = new " + outerType.Copyright_LorriVik_g596 + outerType._g597 + methodParams;
-                                    DeclarationSymbolTable.Instance._g1120(ref superCall, false);
+                                    string superCall = "x = new " + outerType.Name + outerType.TypeArguments + methodParams;
+                                    DeclarationSymbolTable.Instance.RewriteObjectCreations(ref superCall, false);
                                     int openingParenthIndex = superCall.IndexOf('(');
                                     if (openingParenthIndex > -1)
                                     {
-                                        firstStatement = _g1497._g1518(firstStatement) + _g662._g707 + superCall.Substring(openingParenthIndex);
+                                        firstStatement = CodeText.LeadingWhiteSpace(firstStatement) + Keyword.Super + superCall.Substring(openingParenthIndex);
                                         lines[firstStatementIndex] = firstStatement;
                                     }
                                 }
@@ -988,18 +988,18 @@ internal sealed class _g2244
                 {
                     insertIndex = openBraceIndex;
 
-                    _g593 outerType = DeclarationSymbolTable.Instance._g1607(_g2347._g2348.Copyright_LorriVik_g1416, _g2347._g2348._g1398);
+                    BaseTypeDescriptor outerType = DeclarationSymbolTable.Instance.FindBaseType(ConversionContext.Instance.CurrentNamespace, ConversionContext.Instance.CurrentTypePath);
                     if (outerType != null)
                     {
-                        _g2407 baseTypeInfo = DeclarationSymbolTable.Instance._g1595(outerType.Copyright_LorriVik_g596);
+                        SymbolInfo baseTypeInfo = DeclarationSymbolTable.Instance.FindQualifiedSymbol(outerType.Name);
                         // Here the constructor has no explicit this/super call, so when the base
                         // type needs the outer instance a super call with it is inserted as the
                         // first statement.
-                        if (baseTypeInfo != null && baseTypeInfo._g1452)
+                        if (baseTypeInfo != null && baseTypeInfo.IsInnerClass)
                         {
-                            string arguments = _g980._g985(outerType._g594, _g2347._g2348._g1410);
+                            string arguments = JavaConstructs.OuterInstanceSuperArgument(outerType.SimpleName, ConversionContext.Instance.EnclosingTypeName);
                             insertIndex = firstStatementIndex;
-                            lines.Insert(insertIndex, _g662._g707 + "(" + arguments + ");");
+                            lines.Insert(insertIndex, Keyword.Super + "(" + arguments + ");");
                         }
                     }
                 }
@@ -1011,22 +1011,22 @@ internal sealed class _g2244
                 if (needsOuterInstance)
                 {
                     int methodParamsOpenParenthIndex = line.IndexOf('(');
-                    string methodParams = Copyright_LorriVik_g261._g267(line, methodParamsOpenParenthIndex);
+                    string methodParams = Brackets.GetEnclosedText(line, methodParamsOpenParenthIndex);
                     // The parameter is added only once; a constructor that already takes the outer
                     // instance is left alone.
-                    if (_g1473._g1483(methodParams, _g980._g984) == -1)
+                    if (StringHelper.IndexOfOrdinal(methodParams, JavaConstructs.OuterInstanceParameter) == -1)
                     {
-                        string nestedTypeNumberingText = _g2347._g2348.Copyright_LorriVik_g1436;
+                        string nestedTypeNumberingText = ConversionContext.Instance.EnclosingTypeArguments;
                         if (methodParams.Length == 0)
-                            line = line.Insert(methodParamsOpenParenthIndex + 1, _g980._g984);
+                            line = line.Insert(methodParamsOpenParenthIndex + 1, JavaConstructs.OuterInstanceParameter);
                         else
-                            line = line.Insert(methodParamsOpenParenthIndex + 1, (_g980._g984 + ", "));
+                            line = line.Insert(methodParamsOpenParenthIndex + 1, (JavaConstructs.OuterInstanceParameter + ", "));
                         // The assignment goes after the brace or after the chaining call, so
                         // "this(...)" or "super(...)" stays the first statement.
                         insertIndex += 1;
 
-                        lines.Insert(insertIndex, indentedLine + _g2083._g2094 + "this." + _g980._g984 + " = " + _g980._g984 + ";");
-                        DeclarationSymbolTable.Instance.AddReferencedParent(_g980._g984, 0, false, nestedTypeNumberingText, "", _g2347._g2348._g1410);
+                        lines.Insert(insertIndex, indentedLine + OutputText.IndentUnit + "this." + JavaConstructs.OuterInstanceParameter + " = " + JavaConstructs.OuterInstanceParameter + ";");
+                        DeclarationSymbolTable.Instance.AddReferencedParent(JavaConstructs.OuterInstanceParameter, 0, false, nestedTypeNumberingText, "", ConversionContext.Instance.EnclosingTypeName);
                         if (ForceDeclarationListHelper.ClassHasInstanceFields)
                         {
                             insertIndex += 1;
@@ -1041,24 +1041,24 @@ internal sealed class _g2244
 
                 if (!isStaticMethod && ForceDeclarationListHelper.ClassHasInstanceFields)
                 {
-                    _g2407 currentTypeMethods = DeclarationSymbolTable.Instance._g1593;
+                    SymbolInfo currentTypeMethods = DeclarationSymbolTable.Instance.CurrentTypeInfo;
                     if (currentTypeMethods != null)
                     {
                         // With a single constructor the shared field initialisers are inlined into
                         // it; with several, each one not chaining via "this(" calls the generated
                         // shared method instead so initialisers run once.
-                        if (currentTypeMethods._g2409 == 1)
+                        if (currentTypeMethods.ConstructorCount == 1)
                         {
                             ForceDeclarationListHelper.InsertClassDeclarations(lines, ref openBraceIndex, indentedLine);
                         }
-                        else if (currentTypeMethods._g2409 > 1)
+                        else if (currentTypeMethods.ConstructorCount > 1)
                         {
                             // multiple constructors - call the shared super constructor method:
-                            int nextStatementIndex = _g1665._g1715(lines, openBraceIndex + 1);
-                            if (nextStatementIndex > -1 && !_g1473._g1478(lines[nextStatementIndex].TrimStart(), "this("))
+                            int nextStatementIndex = ExpressionParser.GetNextLineIndex(lines, openBraceIndex + 1);
+                            if (nextStatementIndex > -1 && !StringHelper.StartsWith(lines[nextStatementIndex].TrimStart(), "this("))
                             {
                                 openBraceIndex += 1;
-                                lines.Insert(openBraceIndex, (indentedLine + "this." + _g2083._g2099 + "();"));
+                                lines.Insert(openBraceIndex, (indentedLine + "this." + OutputText.InitializeInstanceFieldsMethodName + "();"));
                                 openBraceIndex += 1;
                                 lines.Insert(openBraceIndex, "");
                             }
@@ -1069,7 +1069,7 @@ internal sealed class _g2244
         }
 
         // remove the final modifier:
-        line = _g1497._g1542(line, _g662._g680 + " ", "", false, true);
+        line = CodeText.ReplaceWord(line, Keyword.Final + " ", "", false, true);
 
         bool isMainMethod = false;
 
@@ -1079,18 +1079,18 @@ internal sealed class _g2244
             {
                 // Only a static method named main with exactly one parameter counts as the program
                 // entry point.
-                if (_g1497._g1525(line, 0, "static main(", true, true))
+                if (CodeText.MatchesAt(line, 0, "static main(", true, true))
                 {
                     var startOfParameters = line.IndexOf('(');
-                    if (Copyright_LorriVik_g261._g269(line, startOfParameters) > -1)
+                    if (Brackets.IndexOfClosingBracket(line, startOfParameters) > -1)
                     {
-                        string parameters = Copyright_LorriVik_g261._g267(line, startOfParameters);
+                        string parameters = Brackets.GetEnclosedText(line, startOfParameters);
                         if (parameters.Length > 0)
                         {
-                            if (_g1497._g1543(parameters, ',', false).Length == 1)
+                            if (CodeText.SplitOutsideBrackets(parameters, ',', false).Length == 1)
                             {
                                 isMainMethod = true;
-                                if (Options._g2339.Copyright_LorriVik_g2341)
+                                if (Options.EntryPoint.GenerateMainFunction)
                                 {
                                     HelperClassManager.BuildMainFunctionText();
                                 }
@@ -1105,12 +1105,12 @@ internal sealed class _g2244
         // name, which is then used for the rest of the header conversion.
         if (!isMainMethod && !inConstructor)
         {
-            if (DeclarationSymbolTable.Instance._g1628(out var hintText, out var returnValueConversionInfo))
+            if (DeclarationSymbolTable.Instance.TryGetCurrentMethodRename(out var hintText, out var returnValueConversionInfo))
             {
-                if (returnValueConversionInfo != _g2364.None)
+                if (returnValueConversionInfo != TypeKind.None)
                     DeclarationSymbolTable.Instance.RegisterTypeKind(methodName, returnValueConversionInfo);
 
-                line = _g1497._g1542(line, methodName, hintText, false, true);
+                line = CodeText.ReplaceWord(line, methodName, hintText, false, true);
                 methodName = hintText;
             }
         }
@@ -1120,32 +1120,32 @@ internal sealed class _g2244
             // Constructors never get @staticmethod; the decorator is written as a separate output
             // line at the header's indentation.
             if (!inConstructor)
-                output.Append("\r\n" + _g1497._g1518(line) + "@staticmethod");
+                output.Append("\r\n" + CodeText.LeadingWhiteSpace(line) + "@staticmethod");
 
-            line = _g1497._g1542(line, "static ", "", false, true);
+            line = CodeText.ReplaceWord(line, "static ", "", false, true);
         }
         else
         {
             if (inConstructor)
             {
                 // constructors become __init__:
-                string typeName = _g2347._g2348._g1407();
+                string typeName = ConversionContext.Instance.CurrentTypeName();
                 if (typeName.Length > 0)
                 {
-                    _g2407 currentTypeMethods = DeclarationSymbolTable.Instance._g1593;
-                    if (currentTypeMethods != null && currentTypeMethods._g2409 > 1)
-                        Copyright_LorriVik_g1206._g1229(_g600.MultipleConstructors);
+                    SymbolInfo currentTypeMethods = DeclarationSymbolTable.Instance.CurrentTypeInfo;
+                    if (currentTypeMethods != null && currentTypeMethods.ConstructorCount > 1)
+                        ConversionNotes.Add(ConversionNote.MultipleConstructors);
 
-                    line = _g1497._g1542(line, typeName, "__init__", false, true);
+                    line = CodeText.ReplaceWord(line, typeName, "__init__", false, true);
                 }
                 else
                 {
-                    line = _g1497._g1542(line, methodName, "__init__", false, true);
+                    line = CodeText.ReplaceWord(line, methodName, "__init__", false, true);
                 }
             }
             else
             {
-                _g2067._g2082(ref line, ref methodName, nameStartIndex);
+                GenericTypes.RemoveMethodTypeParameters(ref line, ref methodName, nameStartIndex);
             }
 
             // add self to start of method parameters:
@@ -1153,18 +1153,18 @@ internal sealed class _g2244
             // "()" becomes "(self)" and "(int a)" becomes "(self, int a)".
             if (startIndex > -1)
             {
-                if (_g1497._g1562(line, startIndex + 1) == ')')
+                if (CodeText.NextNonWhiteSpaceChar(line, startIndex + 1) == ')')
                     line = line.Insert(startIndex + 1, "self");
                 else
                     line = line.Insert(startIndex + 1, "self, ");
             }
         }
 
-        line = _g1497._g1518(line) + "def " + line.TrimStart() + ":";
+        line = CodeText.LeadingWhiteSpace(line) + "def " + line.TrimStart() + ":";
 
-        _g1074._g1102(lines, lineIndex, false);
+        StatementConverter.PrepareBlockBody(lines, lineIndex, false);
 
-        this.Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.MethodBlock));
+        this.BlockStack.Push(new BlockInfo(BlockKind.MethodBlock));
     }
 
     /// <summary>
@@ -1178,29 +1178,29 @@ internal sealed class _g2244
         int openingParenthIndex = line.IndexOf('(');
         // A ';' inside the parentheses marks a classic for; its absence means the enhanced "for (T
         // x : c)" form.
-        if (_g1497.Copyright_LorriVik_g1546(Copyright_LorriVik_g261.Copyright_LorriVik_g266(line, openingParenthIndex), ';', 0) > -1)
+        if (CodeText.IndexOfOutsideLiterals(Brackets.GetEnclosedTextUntrimmed(line, openingParenthIndex), ';', 0) > -1)
         {
             // classic for loop
-            _g608._g618(line, out string firstLoopLinePart, out string secondLoopLinePart, out string thirdLoopLinePart);
+            StatementHelper.SplitForHeader(line, out string firstLoopLinePart, out string secondLoopLinePart, out string thirdLoopLinePart);
 
-            _g1074.Copyright_LorriVik_g1096(firstLoopLinePart, secondLoopLinePart, thirdLoopLinePart, lines, lineIndex, out isWhileLoop, out string endValue, out string step, out string loopVariableName, out string startValue, out string loopVariableType, out string collectionName);
+            StatementConverter.AnalyzeForLoop(firstLoopLinePart, secondLoopLinePart, thirdLoopLinePart, lines, lineIndex, out isWhileLoop, out string endValue, out string step, out string loopVariableName, out string startValue, out string loopVariableType, out string collectionName);
             if (isWhileLoop)
                 return;
 
             if (loopVariableType.Length > 0)
             {
-                _g1665._g1704(loopVariableType, out string typeName, out string typeArguments, out string typeModifiers);
+                ExpressionParser.SplitType(loopVariableType, out string typeName, out string typeArguments, out string typeModifiers);
 
-                DeclarationSymbolTable.Instance.AddReferencedParent(loopVariableName, this.Copyright_LorriVik_g2256.Count + 1, false, typeArguments, typeModifiers, typeName);
+                DeclarationSymbolTable.Instance.AddReferencedParent(loopVariableName, this.BlockStack.Count + 1, false, typeArguments, typeModifiers, typeName);
             }
 
             // Counting from 0 to a collection's size in steps of +1 becomes enumerate, e.g. "for
             // (int i = 0; i < list.size(); i++)" gives "for i, _ in enumerate(list):".
-            if (collectionName.Length > 0 && step == "+1" && startValue == "0" && _g1473.Copyright_LorriVik_g1481(endValue, ".size()"))
-                line = _g1497._g1518(line) + ("for " + loopVariableName + ", _ in enumerate(" + collectionName + "):");
+            if (collectionName.Length > 0 && step == "+1" && startValue == "0" && StringHelper.EndsWith(endValue, ".size()"))
+                line = CodeText.LeadingWhiteSpace(line) + ("for " + loopVariableName + ", _ in enumerate(" + collectionName + "):");
             else
             {
-                line = _g1497._g1518(line) + ("for " + loopVariableName + " in range(" + startValue + ", " + endValue);
+                line = CodeText.LeadingWhiteSpace(line) + ("for " + loopVariableName + " in range(" + startValue + ", " + endValue);
                 // The step is written only when it differs from +1, e.g. start 0, end 10, step 2
                 // gives "range(0, 10, 2)".
                 if (step != "+1")
@@ -1211,7 +1211,7 @@ internal sealed class _g2244
         else
         {
             // enhanced for loop
-            int colonIndex = _g1497._g1548(line, ":", 0, true);
+            int colonIndex = CodeText.IndexOfWord(line, ":", 0, true);
             int forParameterStartIndex = openingParenthIndex + 1;
             string forParameterStatement = line.Substring(forParameterStartIndex, colonIndex - forParameterStartIndex).Trim();
             string collection = line.Substring(colonIndex + 1).TrimStart();
@@ -1239,19 +1239,19 @@ internal sealed class _g2244
                 string foundTypeArguments;
                 string foundTypeModifiers;
 
-                if (_g1473.Copyright_LorriVik_g1481(collectionText, ".keySet()"))
+                if (StringHelper.EndsWith(collectionText, ".keySet()"))
                 {
-                    if (_g1949.Copyright_LorriVik_g1611(collectionText.Substring(0, collectionText.Length - ".keySet()".Length), out foundTypeName, out foundTypeArguments, out foundTypeModifiers, false, false))
-                        typeName = _g915.Copyright_LorriVik_g921(foundTypeArguments, 0);
+                    if (ExpressionTypes.TryGetExpressionType(collectionText.Substring(0, collectionText.Length - ".keySet()".Length), out foundTypeName, out foundTypeArguments, out foundTypeModifiers, false, false))
+                        typeName = TypeArgumentText.GetTypeArgument(foundTypeArguments, 0);
                 }
-                else if (_g1473.Copyright_LorriVik_g1481(collectionText, ".values()"))
+                else if (StringHelper.EndsWith(collectionText, ".values()"))
                 {
-                    if (_g1949.Copyright_LorriVik_g1611(collectionText.Substring(0, collectionText.Length - ".values()".Length), out foundTypeName, out foundTypeArguments, out foundTypeModifiers, false, false))
-                        typeName = _g915.Copyright_LorriVik_g921(foundTypeArguments, 1);
+                    if (ExpressionTypes.TryGetExpressionType(collectionText.Substring(0, collectionText.Length - ".values()".Length), out foundTypeName, out foundTypeArguments, out foundTypeModifiers, false, false))
+                        typeName = TypeArgumentText.GetTypeArgument(foundTypeArguments, 1);
                 }
-                else if (_g1473.Copyright_LorriVik_g1481(collectionText, ".entrySet()"))
+                else if (StringHelper.EndsWith(collectionText, ".entrySet()"))
                 {
-                    if (_g1949.Copyright_LorriVik_g1611(collectionText.Substring(0, collectionText.Length - ".entrySet()".Length), out foundTypeName, out foundTypeArguments, out foundTypeModifiers, false, false))
+                    if (ExpressionTypes.TryGetExpressionType(collectionText.Substring(0, collectionText.Length - ".entrySet()".Length), out foundTypeName, out foundTypeArguments, out foundTypeModifiers, false, false))
                     {
                         typeName = "java.util.Map.Entry";
                         typeArguments = foundTypeArguments;
@@ -1261,16 +1261,16 @@ internal sealed class _g2244
                 {
                     string collectionTypeName;
                     string collectionTypeArguments;
-                    if (_g1949.Copyright_LorriVik_g1611(collectionText, out collectionTypeName, out collectionTypeArguments, out string _, false, false))
+                    if (ExpressionTypes.TryGetExpressionType(collectionText, out collectionTypeName, out collectionTypeArguments, out string _, false, false))
                     {
                         if (collectionTypeArguments.Length > 0 && (collectionTypeName == "Iterable" || collectionTypeName == "java.lang.Iterable"))
                         {
-                            _g1665._g1704(_g915._g930(collectionTypeArguments), out foundTypeName, out foundTypeArguments, out foundTypeModifiers);
+                            ExpressionParser.SplitType(TypeArgumentText.StripAngleBrackets(collectionTypeArguments), out foundTypeName, out foundTypeArguments, out foundTypeModifiers);
                             typeName = foundTypeName;
                             typeArguments = foundTypeArguments;
                             typeModifiers = foundTypeModifiers;
                         }
-                        else if (_g1949.Copyright_LorriVik_g1611((collectionText + "[0]"), out foundTypeName, out foundTypeArguments, out foundTypeModifiers, false, false))
+                        else if (ExpressionTypes.TryGetExpressionType((collectionText + "[0]"), out foundTypeName, out foundTypeArguments, out foundTypeModifiers, false, false))
                         {
                             typeName = foundTypeName;
                             typeArguments = foundTypeArguments;
@@ -1280,9 +1280,9 @@ internal sealed class _g2244
                 }
             }
 
-            DeclarationSymbolTable.Instance.AddReferencedParent(loopVariableName, this.Copyright_LorriVik_g2256.Count + 1, false, typeArguments, typeModifiers, typeName);
+            DeclarationSymbolTable.Instance.AddReferencedParent(loopVariableName, this.BlockStack.Count + 1, false, typeArguments, typeModifiers, typeName);
 
-            line = _g1497._g1518(line) + ("for " + loopVariableName + " in " + collection + ":");
+            line = CodeText.LeadingWhiteSpace(line) + ("for " + loopVariableName + " in " + collection + ":");
         }
     }
 
@@ -1294,81 +1294,81 @@ internal sealed class _g2244
         skipLine = false;
 
         // static import:
-        if (_g1497._g1548(line, _g662._g580, 0, true) > -1)
+        if (CodeText.IndexOfWord(line, Keyword.Static, 0, true) > -1)
         {
             // Static imports are never translated: the type is recorded for later use and the line
             // is commented out and flagged.
-            if (importTracker._g823(line))
+            if (importTracker.TryAddStaticImport(line))
             {
                 skipLine = true;
                 return;
             }
 
-            if (Options._g1048._g1070(line))
+            if (Options.LineFilters.ShouldDropImport(line))
             {
                 skipLine = true;
                 return;
             }
 
             string importTypeName;
-            if (_g797.Copyright_LorriVik_g806(_g933._g940(line.TrimEnd(new char[]{';', '.', '*'}), -1), out importTypeName) && importTypeName.Length > 0)
-                if (!_g797.Copyright_LorriVik_g811(importTypeName))
-                    _g797._g807(importTypeName);
+            if (ImportRegistry.TryGetStaticImportType(Identifiers.QualifiedNameEndingAt(line.TrimEnd(new char[]{';', '.', '*'}), -1), out importTypeName) && importTypeName.Length > 0)
+                if (!ImportRegistry.IsKnownOrLibraryImport(importTypeName))
+                    ImportRegistry.RegisterImport(importTypeName);
 
-            Copyright_LorriVik_g1206._g1229(_g600.JavaImportStaticCouldNotBeConverted);
-            line = _g322._g333(line);
+            ConversionNotes.Add(ConversionNote.JavaImportStaticCouldNotBeConverted);
+            line = Comments.CommentOut(line);
 
             return;
         }
 
         // A type or package of the folder is imported from the modules of the types it gives
-        // that the file uses (Copyright_LorriVik_g881).
+        // that the file uses (AddImportLines).
         string folderImport = line.Trim().TrimEnd(';', ' ').Substring("import".Length).Trim();
-        _g2407 folderType = DeclarationSymbolTable.Instance.TypeByKey(folderImport);
+        SymbolInfo folderType = DeclarationSymbolTable.Instance.TypeByKey(folderImport);
         if (folderImport.EndsWith(".*") ? DeclarationSymbolTable.Instance.IsFolderPackage(folderImport.Substring(0, folderImport.Length - 2)) : folderType != null && folderType.Outer == null)
         {
-            this._g2258.AddTypeImport(folderImport);
+            this.PythonImports.AddTypeImport(folderImport);
             skipLine = true;
             return;
         }
 
         if (line.Contains(".*"))
         {
-            line = _g1497._g1540(line, ".*", "", false, true);
-            string importName = (_g933._g940(line.TrimEnd(';'), -1));
-            if (_g797.Copyright_LorriVik_g811(importName))
+            line = CodeText.ReplaceAll(line, ".*", "", false, true);
+            string importName = (Identifiers.QualifiedNameEndingAt(line.TrimEnd(';'), -1));
+            if (ImportRegistry.IsKnownOrLibraryImport(importName))
             {
                 skipLine = true;
                 return;
             }
 
             bool overloadFunctionRef;
-            _g797._g807(importName, out overloadFunctionRef);
+            ImportRegistry.RegisterImport(importName, out overloadFunctionRef);
 
             line = "from " + (importName + " import *");
         }
         else if (line.IndexOf('.') > -1)
         {
             bool skip;
-            _g997._g1040(line, importedTypes, importedMembers, out skip);
+            LineClassifier.RecordImport(line, importedTypes, importedMembers, out skip);
             if (skip)
             {
                 skipLine = true;
                 return;
             }
 
-            string importName = (_g933._g940(line.TrimEnd(new char[]{';', ' '}), -1));
+            string importName = (Identifiers.QualifiedNameEndingAt(line.TrimEnd(new char[]{';', ' '}), -1));
 
             int lastIndex = importName.LastIndexOf('.');
-            if (DeclarationSymbolTable.Instance._g1123(importName) && lastIndex > -1)
+            if (DeclarationSymbolTable.Instance.ImportsTypeMember(importName) && lastIndex > -1)
             {
                 string pkg = importName.Substring(0, lastIndex);
 
-                line = _g1497._g1518(line) + "import " + pkg + ";";
+                line = CodeText.LeadingWhiteSpace(line) + "import " + pkg + ";";
             }
             else
             {
-                if (_g1949._g2052((_g933._g939(line.TrimEnd(new char[]{';', ' '}), -1)), importName))
+                if (ExpressionTypes.IsJavaPlatformImport((Identifiers.IdentifierEndingAt(line.TrimEnd(new char[]{';', ' '}), -1)), importName))
                 {
                     skipLine = true;
                     return;
@@ -1403,7 +1403,7 @@ internal sealed class _g2244
                     {
                         // An empty segment ("a..b") means the import cannot be split, so the line
                         // is commented out.
-                        line = _g322._g333(line);
+                        line = Comments.CommentOut(line);
 
                         return;
                     }
@@ -1414,7 +1414,7 @@ internal sealed class _g2244
             }
         }
 
-        if (Options._g1048._g1070(line))
+        if (Options.LineFilters.ShouldDropImport(line))
             skipLine = true;
     }
 
@@ -1426,7 +1426,7 @@ internal sealed class _g2244
     {
         exitLine = false;
 
-        _g997._g1005(line, inEnumBody, out isBlockLine, out bool isTry, out bool isFinally, out bool isElse, out bool isDo, out bool isOpeningBrace, out bool isClosingBrace, out bool isBreak, out bool isIfBlockEnd);
+        LineClassifier.ClassifyBlockLine(line, inEnumBody, out isBlockLine, out bool isTry, out bool isFinally, out bool isElse, out bool isDo, out bool isOpeningBrace, out bool isClosingBrace, out bool isBreak, out bool isIfBlockEnd);
 
         if (!isBlockLine)
             return;
@@ -1434,23 +1434,23 @@ internal sealed class _g2244
         if (isOpeningBrace)
         {
             BlockInfo blockInfo;
-            if (Copyright_LorriVik_g2256.Count > 0)
-                blockInfo = Copyright_LorriVik_g2256.Peek();
+            if (BlockStack.Count > 0)
+                blockInfo = BlockStack.Peek();
             else
-                blockInfo = new BlockInfo(_g2167.UnknownBlock);
+                blockInfo = new BlockInfo(BlockKind.UnknownBlock);
 
             // A new brace level is only opened when no block is pending; otherwise the brace
             // belongs to the header just pushed and only marks it as opened.
-            if (Copyright_LorriVik_g2256.Count == 0 || blockInfo.State != _g607.None)
+            if (BlockStack.Count == 0 || blockInfo.State != BlockState.None)
             {
-                if (_g997.Copyright_LorriVik_g1021(lines, lineIndex, (_g2255 || _g2347._g2348._g1400 == _g342.InterfaceType || inEnumBody)))
+                if (LineClassifier.IsInitializerBlockStart(lines, lineIndex, (InMethod || ConversionContext.Instance.CurrentTypeKind == TypeDeclarationKind.InterfaceType || inEnumBody)))
                 {
-                    if (_g2347._g2348._g2359)
-                        _g980._g990(lines, lineIndex);
+                    if (ConversionContext.Instance.IsStaticInitializerBlock)
+                        JavaConstructs.ConvertStaticInitializer(lines, lineIndex);
                     else
                     {
                         System.Collections.Generic.List<string> checkedNameValues = new System.Collections.Generic.List<string>();
-                        _g980._g989(lines, lineIndex, checkedNameValues);
+                        JavaConstructs.ExtractInstanceInitializer(lines, lineIndex, checkedNameValues);
                     }
 
                     // The helper rewrites lines starting at this one, so the index is moved back
@@ -1459,7 +1459,7 @@ internal sealed class _g2244
                 }
                 else
                 {
-                    Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.UnknownBlock, _g607.WaitingForClosingBrace));
+                    BlockStack.Push(new BlockInfo(BlockKind.UnknownBlock, BlockState.WaitingForClosingBrace));
                 }
             }
             else
@@ -1473,11 +1473,11 @@ internal sealed class _g2244
 
         if (isClosingBrace)
         {
-            if (Copyright_LorriVik_g2256.Count > 0)
+            if (BlockStack.Count > 0)
             {
                 // remove info for closed switch statements as they are no longer needed:
-                if (Copyright_LorriVik_g2256.Peek().BlockType == _g2167.SwitchBlock && this._g2257.Count > 0)
-                    this._g2257.Pop();
+                if (BlockStack.Peek().BlockType == BlockKind.SwitchBlock && this.SwitchStack.Count > 0)
+                    this.SwitchStack.Pop();
 
                 // Only blocks waiting for a closing brace are reported as closed; others are
                 // popped but yield null.
@@ -1488,33 +1488,33 @@ internal sealed class _g2244
 
                 if (exitsClass)
                 {
-                    _g294.Copyright_LorriVik_g296();
+                    ScopedState.ResetClassState();
 
                     // A static initializer uses its class by name, so it is called once the
                     // top-level class has ended, at that class header's indent.
-                    if (staticInitializerTypeNames.Count > 0 && _g2347._g2348._g1399 == 1)
+                    if (staticInitializerTypeNames.Count > 0 && ConversionContext.Instance.TypeDepth == 1)
                     {
                         foreach (string typeName in staticInitializerTypeNames)
-                            output.Append("\r\n\r\n" + _g1497._g1574(_g1497._g1518(line), _g2083._g2094.Length) + typeName + "._static_initializer()");
+                            output.Append("\r\n\r\n" + CodeText.RemoveFirstCharacters(CodeText.LeadingWhiteSpace(line), OutputText.IndentUnit.Length) + typeName + "._static_initializer()");
                         staticInitializerTypeNames.Clear();
                     }
 
-                    if (_g1473._g1483(_g2347._g2348._g1407(), Copyright_LorriVik_g786._g789) == -1)
-                        Copyright_LorriVik_g786.Copyright_LorriVik_g791();
+                    if (StringHelper.IndexOfOrdinal(ConversionContext.Instance.CurrentTypeName(), AnonymousClassConverter.GeneratedNameMarker) == -1)
+                        AnonymousClassConverter.Reset();
                 }
 
                 if (exitsClass || exitsInterface)
-                    _g2347._g2348._g1402();
+                    ConversionContext.Instance.LeaveType();
 
                 if (!isFragment)
-                    Copyright_LorriVik_g1206.Copyright_LorriVik_g1221(output);
+                    ConversionNotes.WriteMainPassNotes(output);
 
                 if (closedBlock != null)
-                    closedBlock.AppendLine(line, output, ref commentStatement, _g2255);
+                    closedBlock.AppendLine(line, output, ref commentStatement, InMethod);
 
                 // Variables declared in the scope just left are dropped by passing the depth that
                 // scope had.
-                DeclarationSymbolTable.Instance._g647(this.Copyright_LorriVik_g2256.Count + 1);
+                DeclarationSymbolTable.Instance.DropVariablesFromDepth(this.BlockStack.Count + 1);
 
                 if (exitsEnum)
                 {
@@ -1526,30 +1526,30 @@ internal sealed class _g2244
                 return;
             }
 
-            DeclarationSymbolTable.Instance._g647(this.Copyright_LorriVik_g2256.Count + 1);
+            DeclarationSymbolTable.Instance.DropVariablesFromDepth(this.BlockStack.Count + 1);
             return;
         }
 
         if (isElse)
         {
             line = line + ":";
-            _g1074._g1102(lines, lineIndex, false);
-            this.Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.ElseBlock));
+            StatementConverter.PrepareBlockBody(lines, lineIndex, false);
+            this.BlockStack.Push(new BlockInfo(BlockKind.ElseBlock));
             return;
         }
 
         if (isBreak)
         {
-            BlockInfo[] stack = this.Copyright_LorriVik_g2256.ToArray();
+            BlockInfo[] stack = this.BlockStack.ToArray();
             bool isSwitch;
             // A break directly in a switch (or in a braced block of a case), or in a switch whose
             // top entry is a method, is dropped because Python cases need no break.
             int innermost = 0;
-            while (innermost < stack.Length - 1 && stack[innermost].BlockType == _g2167.UnknownBlock)
+            while (innermost < stack.Length - 1 && stack[innermost].BlockType == BlockKind.UnknownBlock)
                 innermost++;
-            if (stack.Length >= 1 && stack[innermost].BlockType == _g2167.SwitchBlock)
+            if (stack.Length >= 1 && stack[innermost].BlockType == BlockKind.SwitchBlock)
                 isSwitch = true;
-            else if (stack.Length >= 2 && stack[1].BlockType == _g2167.SwitchBlock && stack[0].BlockType == _g2167.MethodBlock)
+            else if (stack.Length >= 2 && stack[1].BlockType == BlockKind.SwitchBlock && stack[0].BlockType == BlockKind.MethodBlock)
                 isSwitch = true;
             else
                 isSwitch = false;
@@ -1566,29 +1566,29 @@ internal sealed class _g2244
             {
                 // When an else-if chain stores text to emit at the end, it is written at this
                 // line's indentation instead of the line itself.
-                output.Append("\r\n" + (_g1497._g1518(line) + blockInfo.Prefix.TrimStart()));
+                output.Append("\r\n" + (CodeText.LeadingWhiteSpace(line) + blockInfo.Prefix.TrimStart()));
                 return;
             }
         }
         else if (isTry)
         {
-            _g2255 = true;
+            InMethod = true;
             line = line + ":";
-            _g1074._g1102(lines, lineIndex, false);
-            this.Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.TryBlock));
+            StatementConverter.PrepareBlockBody(lines, lineIndex, false);
+            this.BlockStack.Push(new BlockInfo(BlockKind.TryBlock));
         }
         else if (isFinally)
         {
             line = line + ":";
-            _g1074._g1102(lines, lineIndex, false);
-            this.Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.FinallyBlock));
+            StatementConverter.PrepareBlockBody(lines, lineIndex, false);
+            this.BlockStack.Push(new BlockInfo(BlockKind.FinallyBlock));
         }
         else if (isDo)
         {
-            _g2255 = true;
-            Copyright_LorriVik_g646.Copyright_LorriVik_g661(lines, lineIndex);
+            InMethod = true;
+            BlockHelper.AddMissingBraces(lines, lineIndex);
             doLoopDepth += 1;
-            string indentedLine = _g1497._g1518(line);
+            string indentedLine = CodeText.LeadingWhiteSpace(line);
             // Each do-while becomes a flag-driven while; nested ones are numbered by depth so
             // inner flags do not overwrite outer ones.
             if (doLoopDepth > 1)
@@ -1603,8 +1603,8 @@ internal sealed class _g2244
                     + indentedLine + "loop_condition = True");
                 line = indentedLine + "while loop_condition:";
             }
-            _g1074._g1102(lines, lineIndex, true);
-            this.Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.DoWhileBlock));
+            StatementConverter.PrepareBlockBody(lines, lineIndex, true);
+            this.BlockStack.Push(new BlockInfo(BlockKind.DoWhileBlock));
         }
     }
 
@@ -1616,22 +1616,22 @@ internal sealed class _g2244
     {
         int startIndex = -1;
 
-        while ((startIndex = _g1497.Copyright_LorriVik_g1546(line, "->", startIndex + 1, true)) > 0)
+        while ((startIndex = CodeText.IndexOfOutsideLiterals(line, "->", startIndex + 1, true)) > 0)
         {
-            if (AppCore.Copyright_LorriVik_g216)
+            if (AppCore.CancelRequested)
                 return;
 
-            if (_g1497._g1564(line, startIndex - 1) == ')')
+            if (CodeText.PreviousNonWhiteSpaceChar(line, startIndex - 1) == ')')
             {
                 int closeParenthIndex = line.LastIndexOf(')', startIndex - 1);
-                int openParenthIndex = Copyright_LorriVik_g261._g274(line, closeParenthIndex);
+                int openParenthIndex = Brackets.IndexOfOpeningBracket(line, closeParenthIndex);
                 if (openParenthIndex > -1)
                 {
-                    string parameterPart = Copyright_LorriVik_g261._g267(line, openParenthIndex, closeParenthIndex);
-                    if (parameterPart.Length > 0 && !_g1473.Copyright_LorriVik_g1481(line, "->"))
+                    string parameterPart = Brackets.GetEnclosedText(line, openParenthIndex, closeParenthIndex);
+                    if (parameterPart.Length > 0 && !StringHelper.EndsWith(line, "->"))
                     {
                         string parameters = MethodHeaders.ConvertCommaSeparatedParameters(parameterPart, true, true, -1, this);
-                        line = _g1473._g1475(line, (openParenthIndex + 1), (closeParenthIndex - openParenthIndex - 1), parameters);
+                        line = StringHelper.ReplaceAt(line, (openParenthIndex + 1), (closeParenthIndex - openParenthIndex - 1), parameters);
                         startIndex += parameters.Length - parameterPart.Length;
                     }
                 }
@@ -1644,13 +1644,13 @@ internal sealed class _g2244
         int openingParenthIndex = line.IndexOf('(');
         if (openingParenthIndex > -1)
         {
-            string statementInParenths = Copyright_LorriVik_g261._g267(line, openingParenthIndex);
+            string statementInParenths = Brackets.GetEnclosedText(line, openingParenthIndex);
             if (statementInParenths.IndexOf('|') > -1)
             {
                 // Multi-catch "A | B e" becomes a tuple, "except (A, B) as e:"; the variable name
                 // stands after the last type.
-                string[] multipleExceptionTypes = _g1497._g1543(statementInParenths, '|', false);
-                line = _g1497._g1518(line) + "except (";
+                string[] multipleExceptionTypes = CodeText.SplitOutsideBrackets(statementInParenths, '|', false);
+                line = CodeText.LeadingWhiteSpace(line) + "except (";
                 string exceptionVariableName = "";
                 for (int i = 0; i < multipleExceptionTypes.Length; i++)
                 {
@@ -1673,71 +1673,71 @@ internal sealed class _g2244
             }
             else
             {
-                if (_g1473._g1478(statementInParenths, _g662._g680 + " "))
+                if (StringHelper.StartsWith(statementInParenths, Keyword.Final + " "))
                 {
-                    statementInParenths = statementInParenths.Substring(_g662._g680.Length + 1);
-                    line = _g1497._g1540(line, "(final ", "(", false, true);
-                    Copyright_LorriVik_g1206._g1229(_g600.FinalCatchParameter);
+                    statementInParenths = statementInParenths.Substring(Keyword.Final.Length + 1);
+                    line = CodeText.ReplaceAll(line, "(final ", "(", false, true);
+                    ConversionNotes.Add(ConversionNote.FinalCatchParameter);
                 }
 
                 if (statementInParenths.Contains(" "))
                 {
-                    string exceptionName = _g933._g939(statementInParenths, -1);
+                    string exceptionName = Identifiers.IdentifierEndingAt(statementInParenths, -1);
                     int lastSpaceIndex = statementInParenths.LastIndexOf(' ');
                     string caughtExceptionType;
                     string typeArguments;
                     string typeModifiers;
-                    _g1665._g1704(statementInParenths.Substring(0, lastSpaceIndex).TrimEnd(), out caughtExceptionType, out typeArguments, out typeModifiers);
+                    ExpressionParser.SplitType(statementInParenths.Substring(0, lastSpaceIndex).TrimEnd(), out caughtExceptionType, out typeArguments, out typeModifiers);
 
                     int cutNeededIndex;
                     // The exception variable is registered with its type only when it is used
                     // later in the lines that follow.
-                    if (Copyright_LorriVik_g646._g653((System.Collections.Generic.IReadOnlyList<string>)lines, exceptionName, lineIndex + 1, false, false, out cutNeededIndex, "", false))
-                        DeclarationSymbolTable.Instance.AddReferencedParent(exceptionName, Copyright_LorriVik_g2256.Count, false, typeArguments, typeModifiers, caughtExceptionType);
+                    if (BlockHelper.TryFindLine((System.Collections.Generic.IReadOnlyList<string>)lines, exceptionName, lineIndex + 1, false, false, out cutNeededIndex, "", false))
+                        DeclarationSymbolTable.Instance.AddReferencedParent(exceptionName, BlockStack.Count, false, typeArguments, typeModifiers, caughtExceptionType);
 
-                    line = _g1497._g1518(line) + ("except " + caughtExceptionType + " as " + exceptionName + ":");
+                    line = CodeText.LeadingWhiteSpace(line) + ("except " + caughtExceptionType + " as " + exceptionName + ":");
                 }
                 else
                 {
-                    line = _g1497._g1518(line) + ("except " + statementInParenths + ":");
+                    line = CodeText.LeadingWhiteSpace(line) + ("except " + statementInParenths + ":");
                 }
             }
         }
         else
         {
-            line = _g1497._g1518(line) + "except:";
+            line = CodeText.LeadingWhiteSpace(line) + "except:";
         }
 
-        _g1074._g1102(lines, lineIndex, false);
-        Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.CatchBlock));
+        StatementConverter.PrepareBlockBody(lines, lineIndex, false);
+        BlockStack.Push(new BlockInfo(BlockKind.CatchBlock));
     }
 
     private void ConvertAbstractMethodHeader(ref string line, System.Collections.Generic.List<string> lines, int lineIndex)
     {
-        _g2347._g2348._g1420(_g1497.Copyright_LorriVik_g1536(lines, lineIndex));
+        ConversionContext.Instance.EnterMethod(CodeText.GetStatementText(lines, lineIndex));
 
-        _g1074._g1079(_g2259);
+        StatementConverter.AddMethodTypeParameters(TypeParameterNames);
 
-        line = _g1497._g1542(line, "abstract ", "", false, true);
+        line = CodeText.ReplaceWord(line, "abstract ", "", false, true);
 
         string methodName;
-        MethodHeaders.ConvertMethodHeader(ref line, _g2347._g2348._g1407(), false, out bool _, out methodName, out _g589 _, false, this, out int _, out bool _);
-        line = _g1497._g1542(line, (_g662._g680 + " "), "", false, true);
-        _g2255 = true;
+        MethodHeaders.ConvertMethodHeader(ref line, ConversionContext.Instance.CurrentTypeName(), false, out bool _, out methodName, out MethodReturnType _, false, this, out int _, out bool _);
+        line = CodeText.ReplaceWord(line, (Keyword.Final + " "), "", false, true);
+        InMethod = true;
 
-        line = _g1497._g1518(line) + "def " + line.TrimStart().TrimEnd(';');
+        line = CodeText.LeadingWhiteSpace(line) + "def " + line.TrimStart().TrimEnd(';');
         // Three inserts at the same index end up in reverse order, giving "{", indented "pass",
         // "}" so the abstract method gets a body.
-        lines.Insert(lineIndex + 1, (_g1497._g1518(line) + "}"));
-        lines.Insert(lineIndex + 1, (_g1497._g1518(line) + _g2083._g2094 + "pass"));
-        lines.Insert(lineIndex + 1, (_g1497._g1518(line) + "{"));
-        _g2347._g2348._g1384();
+        lines.Insert(lineIndex + 1, (CodeText.LeadingWhiteSpace(line) + "}"));
+        lines.Insert(lineIndex + 1, (CodeText.LeadingWhiteSpace(line) + OutputText.IndentUnit + "pass"));
+        lines.Insert(lineIndex + 1, (CodeText.LeadingWhiteSpace(line) + "{"));
+        ConversionContext.Instance.EndMethod();
 
         // add self to start of method parameters:
         int startIndex = line.IndexOf('(');
         if (startIndex > -1)
         {
-            if (_g1497._g1562(line, startIndex + 1) == ')')
+            if (CodeText.NextNonWhiteSpaceChar(line, startIndex + 1) == ')')
                 line = line.Insert(startIndex + 1, "self");
             else
                 line = line.Insert(startIndex + 1, "self, ");
@@ -1746,10 +1746,10 @@ internal sealed class _g2244
         line = line + ":";
 
         string hintText;
-        if (DeclarationSymbolTable.Instance._g1628(out hintText))
-            line = _g1497._g1542(line, (methodName + "("), (hintText + "("), false, true);
+        if (DeclarationSymbolTable.Instance.TryGetCurrentMethodRename(out hintText))
+            line = CodeText.ReplaceWord(line, (methodName + "("), (hintText + "("), false, true);
 
-        Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.MethodBlock));
+        BlockStack.Push(new BlockInfo(BlockKind.MethodBlock));
     }
 
     /// <summary>
@@ -1759,23 +1759,23 @@ internal sealed class _g2244
     /// </summary>
     private void ConvertClassHeader(ref string line, System.Collections.Generic.List<string> lines, int lineIndex, ref string baseTypesText)
     {
-        _g294.Copyright_LorriVik_g296();
+        ScopedState.ResetClassState();
 
         // non-sealed
-        int nonSealedIndex = _g1497._g1548(line, "non-sealed ", 0, true);
+        int nonSealedIndex = CodeText.IndexOfWord(line, "non-sealed ", 0, true);
         if (nonSealedIndex > -1)
         {
-            Copyright_LorriVik_g1206._g1229(_g600.NonSealedClass);
+            ConversionNotes.Add(ConversionNote.NonSealedClass);
             line = line.Remove(nonSealedIndex, ("non-sealed ".Length));
         }
 
-        _g997.Copyright_LorriVik_g1046(lines[lineIndex], out var typeParameters, out var typeParameterConstraints);
-        _g1074._g1080(_g2259, typeParameters);
+        LineClassifier.GetTypeParameters(lines[lineIndex], out var typeParameters, out var typeParameterConstraints);
+        StatementConverter.AddClassTypeParameters(TypeParameterNames, typeParameters);
 
-        string className = _g997._g1022(line);
+        string className = LineClassifier.GetClassName(line);
         string aliasTypeIdentifierString;
-        if (_g407._g448(className, out aliasTypeIdentifierString))
-            line = _g1497._g1542(line, className, aliasTypeIdentifierString, false, true);
+        if (KeywordRenamer.TryGetReplacement(className, out aliasTypeIdentifierString))
+            line = CodeText.ReplaceWord(line, className, aliasTypeIdentifierString, false, true);
 
         System.Collections.Generic.List<string> uniqueCombinedTypeHintNames = new System.Collections.Generic.List<string>();
 
@@ -1784,13 +1784,13 @@ internal sealed class _g2244
         bool isStatic;
         AnalyzeInterface.FixupClassBase(className, ref line, uniqueCombinedTypeHintNames, this, out typeHint, out bool _, out isAbstract, out isStatic, ref baseTypesText, typeParameters);
 
-        Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.ClassBlock));
+        BlockStack.Push(new BlockInfo(BlockKind.ClassBlock));
 
-        System.Collections.Generic.HashSet<_g593> nestedImplicitAssignmentTypeSet = new System.Collections.Generic.HashSet<_g593>();
+        System.Collections.Generic.HashSet<BaseTypeDescriptor> nestedImplicitAssignmentTypeSet = new System.Collections.Generic.HashSet<BaseTypeDescriptor>();
         string hintBeforeNestingData;
         string hintAfterNestingData;
 
-        if (className.Contains(Copyright_LorriVik_g786._g789))
+        if (className.Contains(AnonymousClassConverter.GeneratedNameMarker))
         {
             // class is nested
             if (uniqueCombinedTypeHintNames.Count > 0)
@@ -1799,36 +1799,36 @@ internal sealed class _g2244
                 {
                     string hintBefore;
                     string hintAfter;
-                    _g1665._g1703(uniqueCombinedTypeHintName, out hintBefore, out hintAfter);
-                    nestedImplicitAssignmentTypeSet.Add(new _g593(_g1665.Copyright_LorriVik_g1711(hintBefore), hintBefore, hintBefore, hintAfter));
+                    ExpressionParser.SplitGenericType(uniqueCombinedTypeHintName, out hintBefore, out hintAfter);
+                    nestedImplicitAssignmentTypeSet.Add(new BaseTypeDescriptor(ExpressionParser.SimpleTypeName(hintBefore), hintBefore, hintBefore, hintAfter));
                 }
             }
         }
         else
         {
             // class is not nested
-            string namespace1 = _g2347._g2348.Copyright_LorriVik_g1416;
+            string namespace1 = ConversionContext.Instance.CurrentNamespace;
 
             string qualifiedClassName = namespace1.Length == 0 ? className : namespace1 + "." + className;
             int paramCount = typeParameters == null ? 0 : typeParameters.Count;
-            DeclarationSymbolTable.Instance._g1602(qualifiedClassName, paramCount, nestedImplicitAssignmentTypeSet);
+            DeclarationSymbolTable.Instance.RegisterType(qualifiedClassName, paramCount, nestedImplicitAssignmentTypeSet);
         }
 
-        _g1665._g1703(typeHint, out hintBeforeNestingData, out hintAfterNestingData);
-        _g2347._g2348._g2357(className, typeParameters, typeParameterConstraints, _g342.ClassType, isAbstract, isStatic, className.Contains(Copyright_LorriVik_g786._g789), nestedImplicitAssignmentTypeSet);
-        _g2347._g2348._g1429(hintBeforeNestingData, hintAfterNestingData);
-        _g2347._g2348._g1439(hintBeforeNestingData, _g915._g924(hintAfterNestingData));
-        _g2347._g2348._g1437(uniqueCombinedTypeHintNames);
+        ExpressionParser.SplitGenericType(typeHint, out hintBeforeNestingData, out hintAfterNestingData);
+        ConversionContext.Instance.EnterType(className, typeParameters, typeParameterConstraints, TypeDeclarationKind.ClassType, isAbstract, isStatic, className.Contains(AnonymousClassConverter.GeneratedNameMarker), nestedImplicitAssignmentTypeSet);
+        ConversionContext.Instance.RecordBaseType(hintBeforeNestingData, hintAfterNestingData);
+        ConversionContext.Instance.RecordParsedBaseType(hintBeforeNestingData, TypeArgumentText.SplitTypeArgumentsIntoList(hintAfterNestingData));
+        ConversionContext.Instance.RecordBaseTypeNames(uniqueCombinedTypeHintNames);
 
-        _g2067._g2079(className, _g915.Copyright_LorriVik_g916(typeParameters));
+        GenericTypes.RecordTypeArguments(className, TypeArgumentText.JoinTypeParameters(typeParameters));
         if (typeHint.Length > 0)
-            _g2067._g2079(hintBeforeNestingData, hintAfterNestingData);
+            GenericTypes.RecordTypeArguments(hintBeforeNestingData, hintAfterNestingData);
         if (uniqueCombinedTypeHintNames != null)
-            _g2067.Copyright_LorriVik_g2081(uniqueCombinedTypeHintNames);
+            GenericTypes.SetBaseTypeNames(uniqueCombinedTypeHintNames);
 
         bool outerInstanceAdded;
         // Only non-static classes nested below the top level store an outer instance.
-        if (!(_g2347._g2348._g1399 == 1) && !isStatic)
+        if (!(ConversionContext.Instance.TypeDepth == 1) && !isStatic)
         {
             this.AddOuterInstanceField(line, className, lines, lineIndex, typeHint);
             outerInstanceAdded = true;
@@ -1841,38 +1841,38 @@ internal sealed class _g2244
         // insert default constructor or super constructor:
         if (ForceDeclarationListHelper.ClassHasInstanceFields)
         {
-            int openBraceIndex = _g1665._g1715(lines, (lineIndex + 1));
-            if (openBraceIndex > -1 && _g1497._g1525(lines[openBraceIndex], 0, '{', true))
+            int openBraceIndex = ExpressionParser.GetNextLineIndex(lines, (lineIndex + 1));
+            if (openBraceIndex > -1 && CodeText.MatchesAt(lines[openBraceIndex], 0, '{', true))
             {
-                var indentedLine = _g1497._g1518(line) + _g2083._g2094;
-                if (_g2347._g2348._g1403 > 0 && indentedLine.Length > _g2083._g2094.Length)
-                    indentedLine = indentedLine.Substring(_g2083._g2094.Length);
-                _g2407 currentTypeMethods = DeclarationSymbolTable.Instance._g1593;
+                var indentedLine = CodeText.LeadingWhiteSpace(line) + OutputText.IndentUnit;
+                if (ConversionContext.Instance.NamespaceBlockDepth > 0 && indentedLine.Length > OutputText.IndentUnit.Length)
+                    indentedLine = indentedLine.Substring(OutputText.IndentUnit.Length);
+                SymbolInfo currentTypeMethods = DeclarationSymbolTable.Instance.CurrentTypeInfo;
                 // A default constructor is added only when the class declares none and no
                 // outer-instance field was added, since that path already adds its own
                 // constructor.
-                if (!outerInstanceAdded && ((currentTypeMethods == null) || !currentTypeMethods._g1457))
+                if (!outerInstanceAdded && ((currentTypeMethods == null) || !currentTypeMethods.HasConstructor))
                 {
                     // add default constructor:
                     ++openBraceIndex;
                     lines.Insert(openBraceIndex, "");
 
                     ++openBraceIndex;
-                    lines.Insert(openBraceIndex, (indentedLine + "public " + (_g2347._g2348._g1407() + "()")));
+                    lines.Insert(openBraceIndex, (indentedLine + "public " + (ConversionContext.Instance.CurrentTypeName() + "()")));
                     ++openBraceIndex;
                     lines.Insert(openBraceIndex, (indentedLine + "{"));
                     ForceDeclarationListHelper.InsertClassDeclarations(lines, ref openBraceIndex, indentedLine);
                     ++openBraceIndex;
                     lines.Insert(openBraceIndex, (indentedLine + "}"));
                 }
-                else if (currentTypeMethods != null && currentTypeMethods._g2409 > 1)
+                else if (currentTypeMethods != null && currentTypeMethods.ConstructorCount > 1)
                 {
                     // multiple constructors - add a super constructor method:
                     ++openBraceIndex;
                     lines.Insert(openBraceIndex, "");
 
                     ++openBraceIndex;
-                    lines.Insert(openBraceIndex, (indentedLine + "public void " + _g2083._g2099 + "()"));
+                    lines.Insert(openBraceIndex, (indentedLine + "public void " + OutputText.InitializeInstanceFieldsMethodName + "()"));
                     ++openBraceIndex;
                     lines.Insert(openBraceIndex, (indentedLine + "{"));
                     ForceDeclarationListHelper.InsertClassDeclarations(lines, ref openBraceIndex, indentedLine);
@@ -1882,107 +1882,107 @@ internal sealed class _g2244
             }
         }
 
-        _g1074._g1102(lines, lineIndex, false);
+        StatementConverter.PrepareBlockBody(lines, lineIndex, false);
     }
 
     private void ConvertInterfaceHeader(ref string line, System.Collections.Generic.List<string> lines, int lineIndex, ref string baseTypesText)
     {
         // sealed interface
-        int sealedInterfaceIndex = _g1497._g1548(line, "sealed interface", 0, true);
+        int sealedInterfaceIndex = CodeText.IndexOfWord(line, "sealed interface", 0, true);
         if (sealedInterfaceIndex > -1)
         {
-            Copyright_LorriVik_g1206._g1229(_g600.SealedInterface);
+            ConversionNotes.Add(ConversionNote.SealedInterface);
             // Removes only "sealed " and drops the permits list, which Python cannot express.
             line = line.Remove(sealedInterfaceIndex, ("sealed ".Length));
 
-            int permitsIndex = _g1497._g1548(line, "permits", 0, true);
+            int permitsIndex = CodeText.IndexOfWord(line, "permits", 0, true);
             if (permitsIndex > -1)
                 line = line.Substring(0, permitsIndex).TrimEnd();
         }
 
-        _g997.Copyright_LorriVik_g1046(lines[lineIndex], out var typeParameters, out var typeParameterConstraints);
-        _g1074._g1080(_g2259, typeParameters);
+        LineClassifier.GetTypeParameters(lines[lineIndex], out var typeParameters, out var typeParameterConstraints);
+        StatementConverter.AddClassTypeParameters(TypeParameterNames, typeParameters);
 
-        string interfaceName = _g997._g1024(line);
+        string interfaceName = LineClassifier.GetInterfaceName(line);
         string aliasTypeIdentifierString;
-        if (_g407._g448(interfaceName, out aliasTypeIdentifierString))
-            line = _g1497._g1542(line, interfaceName, aliasTypeIdentifierString, false, true);
+        if (KeywordRenamer.TryGetReplacement(interfaceName, out aliasTypeIdentifierString))
+            line = CodeText.ReplaceWord(line, interfaceName, aliasTypeIdentifierString, false, true);
 
         AnalyzeInterface.AnalyzeInterfaceHeader(ref line, typeParameters, this, ref baseTypesText);
 
-        _g2347._g2348._g2357(interfaceName, typeParameters, typeParameterConstraints, _g342.InterfaceType, true, false, false, new System.Collections.Generic.HashSet<_g593>());
+        ConversionContext.Instance.EnterType(interfaceName, typeParameters, typeParameterConstraints, TypeDeclarationKind.InterfaceType, true, false, false, new System.Collections.Generic.HashSet<BaseTypeDescriptor>());
 
-        Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.InterfaceBlock));
+        BlockStack.Push(new BlockInfo(BlockKind.InterfaceBlock));
 
-        _g1074._g1102(lines, lineIndex, false);
+        StatementConverter.PrepareBlockBody(lines, lineIndex, false);
     }
 
     private void ConvertInterfaceMember(ref string line, System.Collections.Generic.List<string> lines, int lineIndex, out bool handled)
     {
         handled = false;
 
-        _g995 typeFound = _g997._g1012(line, Copyright_LorriVik_g646.Copyright_LorriVik_g651(line, (System.Collections.Generic.IReadOnlyList<string>)lines, lineIndex), "");
+        LineKind typeFound = LineClassifier.ClassifyLine(line, BlockHelper.StatementEndsOnLine(line, (System.Collections.Generic.IReadOnlyList<string>)lines, lineIndex), "");
 
-        if (_g997._g1042(typeFound))
+        if (LineClassifier.IsLeftAloneInInterface(typeFound))
             return;
 
         switch (typeFound)
         {
-            case _g995.MethodHeader:
-                if (_g997.Copyright_LorriVik_g1026(line).Length == 0)
-                    line = _g1497._g1518(line) + (_g662._g700 + " " + line.TrimStart());
-                if (_g997._g1009(line, lines, lineIndex))
+            case LineKind.MethodHeader:
+                if (LineClassifier.GetAccessModifier(line).Length == 0)
+                    line = CodeText.LeadingWhiteSpace(line) + (Keyword.Public + " " + line.TrimStart());
+                if (LineClassifier.InterfaceMethodHasBody(line, lines, lineIndex))
                 {
-                    line = _g1497._g1542(line, _g662._g672 + " ", "", false, true);
+                    line = CodeText.ReplaceWord(line, Keyword.Default + " ", "", false, true);
                     return;
                 }
                 break;
-            case _g995.FieldDeclaration:
+            case LineKind.FieldDeclaration:
                 // Interface fields are constants, so final is dropped and static is added when
                 // missing.
-                line = _g1497._g1542(line, "final ", "", false, true);
-                if (_g1497._g1548(line, "static", 0, true) == -1)
+                line = CodeText.ReplaceWord(line, "final ", "", false, true);
+                if (CodeText.IndexOfWord(line, "static", 0, true) == -1)
                 {
-                    string typeModifierWord = _g997.Copyright_LorriVik_g1026(line);
+                    string typeModifierWord = LineClassifier.GetAccessModifier(line);
                     if (typeModifierWord.Length > 0)
                     {
-                        int typeModifierWordIndex = _g1497._g1548(line, typeModifierWord, 0, true);
-                        line = _g1473._g1475(line, typeModifierWordIndex, typeModifierWord.Length, (typeModifierWord + " static"));
+                        int typeModifierWordIndex = CodeText.IndexOfWord(line, typeModifierWord, 0, true);
+                        line = StringHelper.ReplaceAt(line, typeModifierWordIndex, typeModifierWord.Length, (typeModifierWord + " static"));
                     }
                     else
                     {
-                        line = (_g1497._g1518(line) + "static " + line.TrimStart());
+                        line = (CodeText.LeadingWhiteSpace(line) + "static " + line.TrimStart());
                     }
                 }
                 break;
-            case _g995.Other:
+            case LineKind.Other:
                 handled = true;
 
-                if (line.Contains(_g662._g700))
-                    line = _g1497._g1542(line, (_g662._g700 + " "), "", false, true);
+                if (line.Contains(Keyword.Public))
+                    line = CodeText.ReplaceWord(line, (Keyword.Public + " "), "", false, true);
 
-                if (line.Contains(_g662._g663))
-                    line = _g1497._g1542(line, (_g662._g663 + " "), "", false, true);
+                if (line.Contains(Keyword.Abstract))
+                    line = CodeText.ReplaceWord(line, (Keyword.Abstract + " "), "", false, true);
 
-                _g2347._g2348._g1420(_g1497.Copyright_LorriVik_g1536(lines, lineIndex));
+                ConversionContext.Instance.EnterMethod(CodeText.GetStatementText(lines, lineIndex));
 
-                _g1074._g1079(_g2259);
+                StatementConverter.AddMethodTypeParameters(TypeParameterNames);
 
                 string methodName;
-                MethodHeaders.ConvertMethodHeader(ref line, "", true, out bool _, out methodName, out _g589 _, false, this, out int _, out bool _);
+                MethodHeaders.ConvertMethodHeader(ref line, "", true, out bool _, out methodName, out MethodReturnType _, false, this, out int _, out bool _);
 
-                _g2255 = true;
-                line = (_g1497._g1518(line) + ("def " + line.TrimStart().TrimEnd(';')));
-                lines.Insert((lineIndex + 1), (_g1497._g1518(line) + "}"));
-                lines.Insert((lineIndex + 1), (_g1497._g1518(line) + (_g2083._g2094 + "pass")));
-                lines.Insert((lineIndex + 1), (_g1497._g1518(line) + "{"));
-                _g2347._g2348._g1384();
+                InMethod = true;
+                line = (CodeText.LeadingWhiteSpace(line) + ("def " + line.TrimStart().TrimEnd(';')));
+                lines.Insert((lineIndex + 1), (CodeText.LeadingWhiteSpace(line) + "}"));
+                lines.Insert((lineIndex + 1), (CodeText.LeadingWhiteSpace(line) + (OutputText.IndentUnit + "pass")));
+                lines.Insert((lineIndex + 1), (CodeText.LeadingWhiteSpace(line) + "{"));
+                ConversionContext.Instance.EndMethod();
 
                 // add self to start of method parameters:
                 int startIndex = line.IndexOf('(');
                 if (startIndex > -1)
                 {
-                    if (_g1497._g1562(line, startIndex + 1) == ')')
+                    if (CodeText.NextNonWhiteSpaceChar(line, startIndex + 1) == ')')
                         line = line.Insert(startIndex + 1, "self");
                     else
                         line = line.Insert(startIndex + 1, "self, ");
@@ -1990,10 +1990,10 @@ internal sealed class _g2244
 
                 line = line + ":";
                 string hintText;
-                if (DeclarationSymbolTable.Instance._g1628(out hintText))
-                    line = _g1497._g1542(line, methodName + "(", hintText + "(", false, true);
+                if (DeclarationSymbolTable.Instance.TryGetCurrentMethodRename(out hintText))
+                    line = CodeText.ReplaceWord(line, methodName + "(", hintText + "(", false, true);
 
-                Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.MethodBlock));
+                BlockStack.Push(new BlockInfo(BlockKind.MethodBlock));
                 break;
         }
     }
@@ -2002,15 +2002,15 @@ internal sealed class _g2244
     {
         exitLine = false;
 
-        _g1074._g1102(lines, lineIndex, false);
+        StatementConverter.PrepareBlockBody(lines, lineIndex, false);
 
         int catchVarIndex;
-        if (Copyright_LorriVik_g646.Copyright_LorriVik_g651(line, (System.Collections.Generic.IReadOnlyList<string>)lines, lineIndex, out catchVarIndex))
+        if (BlockHelper.StatementEndsOnLine(line, (System.Collections.Generic.IReadOnlyList<string>)lines, lineIndex, out catchVarIndex))
         {
             int endTry;
             bool requiresGeneratedCode;
             bool isSynchronized;
-            _g997._g1037(lines, lineIndex, out int _, out endTry, out int _, out requiresGeneratedCode, out isSynchronized);
+            LineClassifier.GetTryWithResourcesLayout(lines, lineIndex, out int _, out endTry, out int _, out requiresGeneratedCode, out isSynchronized);
 
             // Resources needing generated code, or synchronized ones, are wrapped in an explicit
             // try block instead of a with statement.
@@ -2022,10 +2022,10 @@ internal sealed class _g2244
                 for (index = lineIndex; index <= endTry; index++)
                 {
                     if (lines[index].Length > 0)
-                        lines[index] = _g2083._g2094 + lines[index];
+                        lines[index] = OutputText.IndentUnit + lines[index];
                 }
 
-                var indent = _g1497._g1518(line);
+                var indent = CodeText.LeadingWhiteSpace(line);
 
                 lines.Insert(endTry + 1, (indent + "}"));
                 lines.Insert(lineIndex, (indent + "{"));
@@ -2037,11 +2037,11 @@ internal sealed class _g2244
             }
             else
             {
-                Copyright_LorriVik_g2256.Push(new BlockInfo(_g2167.TryWithResourceManagementBlock));
+                BlockStack.Push(new BlockInfo(BlockKind.TryWithResourceManagementBlock));
 
                 var openParenthIndex = line.IndexOf('(');
-                string resourcesValue = Copyright_LorriVik_g261._g267(line, openParenthIndex);
-                string[] resources = _g1497._g1543(resourcesValue, ';', false);
+                string resourcesValue = Brackets.GetEnclosedText(line, openParenthIndex);
+                string[] resources = CodeText.SplitOutsideBrackets(resourcesValue, ';', false);
                 string pythonWithStatement = "";
 
                 for (int i = 0; i < resources.Length; i++)
@@ -2050,7 +2050,7 @@ internal sealed class _g2244
                         pythonWithStatement = (pythonWithStatement + ", ");
 
                     string resource = resources[i].Trim();
-                    string varName = _g933._g943(resource, 0);
+                    string varName = Identifiers.QualifiedNameStartingAt(resource, 0);
                     if (resource == varName)
                     {
                         pythonWithStatement = (pythonWithStatement + resource);
@@ -2060,9 +2060,9 @@ internal sealed class _g2244
                         int index = resource.IndexOf('=');
                         // An '=' inside parentheses is not a declaration, so the resource is kept
                         // as an expression.
-                        if (index > -1 && !Copyright_LorriVik_g261._g280(resource, index, _g259.Round))
+                        if (index > -1 && !Brackets.IsInsideBrackets(resource, index, BracketKind.Round))
                         {
-                            string resourceVarName = _g933._g940(resource, index - 1);
+                            string resourceVarName = Identifiers.QualifiedNameEndingAt(resource, index - 1);
                             string resourceValue = resource.Substring(index + 1).TrimStart();
 
                             pythonWithStatement = (pythonWithStatement + resourceValue + " as " + resourceVarName);
@@ -2074,7 +2074,7 @@ internal sealed class _g2244
                     }
                 }
 
-                line = _g1497._g1518(line) + ("with " + pythonWithStatement + ":");
+                line = CodeText.LeadingWhiteSpace(line) + ("with " + pythonWithStatement + ":");
             }
         }
     }
@@ -2084,30 +2084,30 @@ internal sealed class _g2244
     /// </summary>
     private void ConvertAssert(ref string line)
     {
-        int colonIndex = _g1497.Copyright_LorriVik_g1546(line, ':', 0);
+        int colonIndex = CodeText.IndexOfOutsideLiterals(line, ':', 0);
         if (colonIndex == -1)
             return;
 
-        int startIndex = (_g1473._g1483(line, "assert") + "assert".Length);
+        int startIndex = (StringHelper.IndexOfOrdinal(line, "assert") + "assert".Length);
         string assertionCondition = (line.Substring(startIndex, (colonIndex - startIndex)).Trim());
         string errorMessage = (line.Substring((colonIndex + 1)).Trim().TrimEnd(';'));
-        line = (_g1497._g1518(line) + ("assert " + assertionCondition + ", " + errorMessage));
+        line = (CodeText.LeadingWhiteSpace(line) + ("assert " + assertionCondition + ", " + errorMessage));
     }
 
     private void CheckCasePattern(ref string line)
     {
-        int caseLabelStartIndex = _g1473._g1483(line, _g662._g667, 0);
-        string caseLabel = line.Substring((caseLabelStartIndex + _g662._g667.Length)).TrimStart().TrimEnd(new char[]{':', ' '});
+        int caseLabelStartIndex = StringHelper.IndexOfOrdinal(line, Keyword.Case, 0);
+        string caseLabel = line.Substring((caseLabelStartIndex + Keyword.Case.Length)).TrimStart().TrimEnd(new char[]{':', ' '});
         if (caseLabel.IndexOf(' ') > -1)
         {
-            if (_g1497.Copyright_LorriVik_g1546(line, "&&", 0, true) > -1)
-                Copyright_LorriVik_g1206._g1229(_g600.CasePatternVariable);
-            else if (_g1665._g1732(caseLabel + ";"))
+            if (CodeText.IndexOfOutsideLiterals(line, "&&", 0, true) > -1)
+                ConversionNotes.Add(ConversionNote.CasePatternVariable);
+            else if (ExpressionParser.IsLocalDeclaration(caseLabel + ";"))
             {
                 // notify if there is anything more than just the pattern variable
-                string variableName = _g1665.Copyright_LorriVik_g1726(caseLabel, -1, _g1663.None);
+                string variableName = ExpressionParser.ExpressionAfter(caseLabel, -1, ExpressionScanMode.None);
                 if (variableName.Length > 0 && caseLabel.Substring(variableName.Length).TrimStart().Length > 0)
-                    Copyright_LorriVik_g1206._g1229(_g600.CasePatternVariable);
+                    ConversionNotes.Add(ConversionNote.CasePatternVariable);
             }
         }
     }
@@ -2116,15 +2116,15 @@ internal sealed class _g2244
     {
         int searchStartIndex = -1;
 
-        while ((searchStartIndex = _g1497.Copyright_LorriVik_g1546(line, ">>>", searchStartIndex + 1, true)) > -1)
+        while ((searchStartIndex = CodeText.IndexOfOutsideLiterals(line, ">>>", searchStartIndex + 1, true)) > -1)
         {
-            if (AppCore.Copyright_LorriVik_g216)
+            if (AppCore.CancelRequested)
                 return;
 
             // Only a ">>>" that does not close a generic type is flagged.
-            if (Copyright_LorriVik_g261._g292(line, searchStartIndex + 2) <= -1)
+            if (Brackets.IndexOfOpeningAngleBracket(line, searchStartIndex + 2) <= -1)
             {
-                Copyright_LorriVik_g1206._g1229(_g600.UnsignedRightShift);
+                ConversionNotes.Add(ConversionNote.UnsignedRightShift);
                 break;      // no need to keep checking after one is found
             }
         }
@@ -2132,35 +2132,35 @@ internal sealed class _g2244
 
     private void RemoveUnboxingCalls(ref string line)
     {
-        foreach (string precisionType in _g997._g998.Keys)
+        foreach (string precisionType in LineClassifier.UnboxingCalls.Keys)
         {
             int searchStartIndex = -1;
-            while ((searchStartIndex = _g1497.Copyright_LorriVik_g1546(line, ("." + precisionType), searchStartIndex + 1, true)) > -1)
+            while ((searchStartIndex = CodeText.IndexOfOutsideLiterals(line, ("." + precisionType), searchStartIndex + 1, true)) > -1)
             {
-                if (AppCore.Copyright_LorriVik_g216)
+                if (AppCore.CancelRequested)
                     return;
 
-                string varDotType = _g1173._g1184(line, (searchStartIndex + 1));
+                string varDotType = ReceiverReader.GetReceiver(line, (searchStartIndex + 1));
                 if (varDotType.Length > 0)
                 {
                     string typeName;
                     string typeArguments;
                     string typeModifiers;
-                    if (_g1949.Copyright_LorriVik_g1611(varDotType, out typeName, out typeArguments, out typeModifiers, false, false))
+                    if (ExpressionTypes.TryGetExpressionType(varDotType, out typeName, out typeArguments, out typeModifiers, false, false))
                     {
-                        Copyright_LorriVik_g341 preciseType = _g997._g998[precisionType];
-                        if (_g1949._g2012(typeName) == preciseType || (typeName == "BigInteger" || typeName == "java.math.BigInteger") &&
-                            (preciseType == Copyright_LorriVik_g341.Int || preciseType == Copyright_LorriVik_g341.Long))
+                        NumericTypeKind preciseType = LineClassifier.UnboxingCalls[precisionType];
+                        if (ExpressionTypes.GetNumericKind(typeName) == preciseType || (typeName == "BigInteger" || typeName == "java.math.BigInteger") &&
+                            (preciseType == NumericTypeKind.Int || preciseType == NumericTypeKind.Long))
                         {
                             // An unboxing call such as ".intValue()" is removed when the receiver
                             // already has that numeric type; parentheses left around the receiver
                             // are stripped.
                             line = line.Remove(searchStartIndex, ("." + precisionType).Length);
 
-                            if (_g1473._g1477(varDotType, '(') && Copyright_LorriVik_g261._g269(varDotType, 0) == (varDotType.Length - 1))
+                            if (StringHelper.StartsWithChar(varDotType, '(') && Brackets.IndexOfClosingBracket(varDotType, 0) == (varDotType.Length - 1))
                             {
-                                int varStartIndex = _g1473.Copyright_LorriVik_g1486(line, varDotType, searchStartIndex);
-                                line = _g1473._g1475(line, varStartIndex, varDotType.Length, (varDotType.Substring(1, (varDotType.Length - 2))));
+                                int varStartIndex = StringHelper.LastIndexOfOrdinal(line, varDotType, searchStartIndex);
+                                line = StringHelper.ReplaceAt(line, varStartIndex, varDotType.Length, (varDotType.Substring(1, (varDotType.Length - 2))));
                             }
                         }
                     }
@@ -2174,78 +2174,78 @@ internal sealed class _g2244
         int searchStartIndex = line.Length;
         // Searching backwards keeps earlier matches at their positions while later ones are
         // replaced.
-        while (searchStartIndex > 0 && (searchStartIndex = _g1497._g1550(line, "instanceof", searchStartIndex - 1, true)) > -1)
+        while (searchStartIndex > 0 && (searchStartIndex = CodeText.LastIndexOfWord(line, "instanceof", searchStartIndex - 1, true)) > -1)
         {
-            if (AppCore.Copyright_LorriVik_g216)
+            if (AppCore.CancelRequested)
                 return;
 
             int startIndex = (searchStartIndex + "instanceof".Length);
-            string instanceofTypeName = (_g1665.Copyright_LorriVik_g1726(line, startIndex, _g1663.None));
+            string instanceofTypeName = (ExpressionParser.ExpressionAfter(line, startIndex, ExpressionScanMode.None));
             if (instanceofTypeName.Length == 0)
                 continue;
 
-            if (_g160._g164)
-                _g305._g308(instanceofTypeName.Trim());
+            if (ConversionState.ConvertingSnippetText)
+                SnippetReferences.RecordType(instanceofTypeName.Trim());
 
-            int instanceofTypeNameStartIndex = _g1473._g1483(line, instanceofTypeName, startIndex);
-            string instanceofVariableName = (_g1665._g1725(line, searchStartIndex, _g1663.None));
+            int instanceofTypeNameStartIndex = StringHelper.IndexOfOrdinal(line, instanceofTypeName, startIndex);
+            string instanceofVariableName = (ExpressionParser.ExpressionBefore(line, searchStartIndex, ExpressionScanMode.None));
             bool handled = false;
 
             int varNameStartIndex = (instanceofTypeNameStartIndex + instanceofTypeName.Length);
             if (varNameStartIndex < line.Length)
             {
                 // pattern matching for instanceof:
-                string varName = _g933._g943(line, varNameStartIndex);
-                if (varName.Length > 0 && !_g1130._g1159(varName))
+                string varName = Identifiers.QualifiedNameStartingAt(line, varNameStartIndex);
+                if (varName.Length > 0 && !LanguageKeywords.IsJavaKeyword(varName))
                 {
                     if (lines != null && lineIndex > -1)
                     {
-                        string instanceofVariableNameTrimmed = (_g1665._g1725(line, searchStartIndex, _g1663.None)).Trim();
-                        if ((instanceofVariableNameTrimmed.Length > 0) && !_g1497._g1525(line, 0, _g662._g719, true, true))
+                        string instanceofVariableNameTrimmed = (ExpressionParser.ExpressionBefore(line, searchStartIndex, ExpressionScanMode.None)).Trim();
+                        if ((instanceofVariableNameTrimmed.Length > 0) && !CodeText.MatchesAt(line, 0, Keyword.While, true, true))
                         {
-                            _g1664 insertionBlock = _g1665._g1744(line);
+                            InsertionLineKind insertionBlock = ExpressionParser.GetInsertionBlock(line);
 
-                            string instanceofResultVarName = _g2083._g2107;
+                            string instanceofResultVarName = OutputText.InstanceofResultVariableName;
                             // Pattern matching "x instanceof T t" becomes a boolean result
                             // variable plus a conditional cast, both converted as fragments and
                             // inserted before the current line.
-                            string instanceofResultVarDeclaration = Copyright_LorriVik_g2261("boolean " + instanceofResultVarName + " = " + (instanceofVariableName.Trim() + " instanceof " + instanceofTypeName + ";"), true, null, false);
+                            string instanceofResultVarDeclaration = ConvertFragment("boolean " + instanceofResultVarName + " = " + (instanceofVariableName.Trim() + " instanceof " + instanceofTypeName + ";"), true, null, false);
 
                             bool inserted;
-                            _g1665._g1745(ref line, insertionBlock, output, instanceofResultVarDeclaration, lines, lineIndex, out inserted, this, "", "");
+                            ExpressionParser.InsertStatementBefore(ref line, insertionBlock, output, instanceofResultVarDeclaration, lines, lineIndex, out inserted, this, "", "");
                             if (inserted)
-                                insertionBlock = _g1664.IfBlock;
+                                insertionBlock = InsertionLineKind.IfBlock;
 
                             string castConvertedString = (instanceofTypeName + " " + varName + " = " + instanceofResultVarName + " ? (" + (instanceofTypeName.Trim() + ")" + instanceofVariableNameTrimmed) + " : null;");
 
-                            castConvertedString = Copyright_LorriVik_g2261(castConvertedString, true, null, false);
-                            _g1665._g1745(ref line, insertionBlock, output, castConvertedString, lines, lineIndex, out inserted, this, "", "");
+                            castConvertedString = ConvertFragment(castConvertedString, true, null, false);
+                            ExpressionParser.InsertStatementBefore(ref line, insertionBlock, output, castConvertedString, lines, lineIndex, out inserted, this, "", "");
 
-                            int expressionStartIndex = _g1473.Copyright_LorriVik_g1486(line, instanceofVariableName.Trim(), searchStartIndex);
-                            int expressionEndIndex = (_g1473._g1483(line, varName, varNameStartIndex) + varName.Length);
-                            line = _g1473._g1475(line, expressionStartIndex, (expressionEndIndex - expressionStartIndex), instanceofResultVarName);
+                            int expressionStartIndex = StringHelper.LastIndexOfOrdinal(line, instanceofVariableName.Trim(), searchStartIndex);
+                            int expressionEndIndex = (StringHelper.IndexOfOrdinal(line, varName, varNameStartIndex) + varName.Length);
+                            line = StringHelper.ReplaceAt(line, expressionStartIndex, (expressionEndIndex - expressionStartIndex), instanceofResultVarName);
 
                             string typeName;
                             string typeArguments;
                             string typeModifiers;
-                            _g1665._g1704(instanceofTypeName, out typeName, out typeArguments, out typeModifiers);
+                            ExpressionParser.SplitType(instanceofTypeName, out typeName, out typeArguments, out typeModifiers);
 
-                            DeclarationSymbolTable.Instance.AddReferencedParent(varName, this.Copyright_LorriVik_g2256.Count, false, typeArguments, typeModifiers, typeName);
+                            DeclarationSymbolTable.Instance.AddReferencedParent(varName, this.BlockStack.Count, false, typeArguments, typeModifiers, typeName);
 
                             handled = true;
                         }
                     }
 
                     if (!handled)
-                        Copyright_LorriVik_g1206._g1229(_g600.InstanceOfOperatorPatternVariable);
+                        ConversionNotes.Add(ConversionNote.InstanceOfOperatorPatternVariable);
                 }
             }
 
             if (!handled)
             {
                 // Without a pattern variable, "x instanceof T" becomes "isinstance(x, T)".
-                int expressionStartIndex = _g1473.Copyright_LorriVik_g1486(line, instanceofVariableName, searchStartIndex);
-                line = _g1473._g1475(line, expressionStartIndex, (varNameStartIndex - expressionStartIndex), "isinstance(" + instanceofVariableName.Trim() + ", " + instanceofTypeName + ")");
+                int expressionStartIndex = StringHelper.LastIndexOfOrdinal(line, instanceofVariableName, searchStartIndex);
+                line = StringHelper.ReplaceAt(line, expressionStartIndex, (varNameStartIndex - expressionStartIndex), "isinstance(" + instanceofVariableName.Trim() + ", " + instanceofTypeName + ")");
             }
         }
     }
@@ -2255,44 +2255,44 @@ internal sealed class _g2244
         int startIndex = -1;
 
         // convert .valueOf(...) to an indexer:
-        while ((startIndex = _g1497.Copyright_LorriVik_g1546(line, ".valueOf(", startIndex + 1, true)) > -1)
+        while ((startIndex = CodeText.IndexOfOutsideLiterals(line, ".valueOf(", startIndex + 1, true)) > -1)
         {
-            string varName = _g1173._g1184(line, (startIndex + 1));
-            if (varName.Length > 0 && DeclarationSymbolTable.Instance._g1608(varName))
+            string varName = ReceiverReader.GetReceiver(line, (startIndex + 1));
+            if (varName.Length > 0 && DeclarationSymbolTable.Instance.IsEnumType(varName))
             {
                 int openParenthIndex = line.IndexOf('(', startIndex);
-                int closeParenthIndex = Copyright_LorriVik_g261._g269(line, openParenthIndex);
+                int closeParenthIndex = Brackets.IndexOfClosingBracket(line, openParenthIndex);
                 if (closeParenthIndex > -1)
                 {
-                    string consArg = Copyright_LorriVik_g261._g267(line, openParenthIndex, closeParenthIndex);
-                    line = _g1473._g1475(line, startIndex, 1 + closeParenthIndex - startIndex, ("[" + consArg + "]"));
+                    string consArg = Brackets.GetEnclosedText(line, openParenthIndex, closeParenthIndex);
+                    line = StringHelper.ReplaceAt(line, startIndex, 1 + closeParenthIndex - startIndex, ("[" + consArg + "]"));
                 }
             }
         }
 
         // convert .values() to a list:
         startIndex = -1;
-        while ((startIndex = _g1497.Copyright_LorriVik_g1546(line, ".values()", startIndex + 1, true)) > -1)
+        while ((startIndex = CodeText.IndexOfOutsideLiterals(line, ".values()", startIndex + 1, true)) > -1)
         {
-            string varName = _g1173._g1184(line, (startIndex + 1));
+            string varName = ReceiverReader.GetReceiver(line, (startIndex + 1));
             if (varName.Length > 0)
             {
-                if (DeclarationSymbolTable.Instance._g1608(varName))
+                if (DeclarationSymbolTable.Instance.IsEnumType(varName))
                 {
-                    int expressionStartIndex = _g1473.Copyright_LorriVik_g1486(line, varName, startIndex);
+                    int expressionStartIndex = StringHelper.LastIndexOfOrdinal(line, varName, startIndex);
                     int valuesIndex = (startIndex + ".values()".Length);
                     // "E.values().length" becomes len(...) first; both indexes move by the four
                     // characters of "len(" so the list rewrite still finds its span.
-                    if (valuesIndex < line.Length && _g1497._g1525(line, valuesIndex, ".length", false, true))
+                    if (valuesIndex < line.Length && CodeText.MatchesAt(line, valuesIndex, ".length", false, true))
                     {
                         int wholeExpressionEndIndex = (valuesIndex + ".length".Length);
                         string currentExpression = line.Substring(expressionStartIndex, (valuesIndex - expressionStartIndex));
-                        line = _g1473._g1475(line, expressionStartIndex, (wholeExpressionEndIndex - expressionStartIndex), "len(" + currentExpression + ")");
+                        line = StringHelper.ReplaceAt(line, expressionStartIndex, (wholeExpressionEndIndex - expressionStartIndex), "len(" + currentExpression + ")");
                         startIndex += "len(".Length;
                         expressionStartIndex += "len(".Length;
                     }
                     int closingParenthIndex = line.IndexOf(')', startIndex);
-                    line = _g1473._g1475(line, expressionStartIndex, 1 + closingParenthIndex - expressionStartIndex, "[e for e in " + varName + "]");
+                    line = StringHelper.ReplaceAt(line, expressionStartIndex, 1 + closingParenthIndex - expressionStartIndex, "[e for e in " + varName + "]");
                 }
             }
         }
@@ -2302,17 +2302,17 @@ internal sealed class _g2244
     {
         int startIndex = -1;
 
-        while ((startIndex = _g1497._g1548(line, "new ", startIndex + 1, true)) > -1)
+        while ((startIndex = CodeText.IndexOfWord(line, "new ", startIndex + 1, true)) > -1)
         {
             string typeName = line.Substring(startIndex + "new ".Length);
-            string className = _g933._g943(typeName, 0);
+            string className = Identifiers.QualifiedNameStartingAt(typeName, 0);
             // Type arguments are removed before array and constructor handling so "new A<B>[3]"
             // matches the array checks.
             if (typeName.StartsWith(className + "<") || typeName.StartsWith(className + " <"))
             {
                 // remove type arguments:
-                int lessThanIndex = _g1497.Copyright_LorriVik_g1546(line, '<', startIndex);
-                int greaterThanIndex = Copyright_LorriVik_g261.Copyright_LorriVik_g291(line, lessThanIndex);
+                int lessThanIndex = CodeText.IndexOfOutsideLiterals(line, '<', startIndex);
+                int greaterThanIndex = Brackets.IndexOfClosingAngleBracket(line, lessThanIndex);
                 if (greaterThanIndex > -1)
                 {
                     line = line.Substring(0, lessThanIndex).TrimEnd() + line.Substring(greaterThanIndex + 1).TrimStart();
@@ -2324,79 +2324,79 @@ internal sealed class _g2244
             {
                 // array creation:
                 int openBracketIndex = line.IndexOf('[', startIndex);
-                int closeBracketIndex = Copyright_LorriVik_g261._g289(line, openBracketIndex);
+                int closeBracketIndex = Brackets.IndexOfClosingSquareBracket(line, openBracketIndex);
                 // Every dimension is taken: "new int[2][3]" ends at the last ']'.
-                while (closeBracketIndex > -1 && _g1497._g1562(line, closeBracketIndex + 1) == '[')
-                    closeBracketIndex = Copyright_LorriVik_g261._g289(line, line.IndexOf('[', closeBracketIndex + 1));
-                if (_g1497._g1562(line, closeBracketIndex + 1) == '{')
+                while (closeBracketIndex > -1 && CodeText.NextNonWhiteSpaceChar(line, closeBracketIndex + 1) == '[')
+                    closeBracketIndex = Brackets.IndexOfClosingSquareBracket(line, line.IndexOf('[', closeBracketIndex + 1));
+                if (CodeText.NextNonWhiteSpaceChar(line, closeBracketIndex + 1) == '{')
                 {
                     // array with initializer:
-                    int curlyBracketOpenIndex = _g1497.Copyright_LorriVik_g1546(line, '{', closeBracketIndex + 1);
-                    int curlyBracketCloseIndex = Copyright_LorriVik_g261._g269(line, curlyBracketOpenIndex);
+                    int curlyBracketOpenIndex = CodeText.IndexOfOutsideLiterals(line, '{', closeBracketIndex + 1);
+                    int curlyBracketCloseIndex = Brackets.IndexOfClosingBracket(line, curlyBracketOpenIndex);
                     if (curlyBracketCloseIndex > -1)
                     {
-                        string arrays = Copyright_LorriVik_g261._g267(line, curlyBracketOpenIndex, curlyBracketCloseIndex);
+                        string arrays = Brackets.GetEnclosedText(line, curlyBracketOpenIndex, curlyBracketCloseIndex);
                         if (arrays.Trim().Length > 0)
                         {
-                            arrays = _g1497._g1540(arrays, "{", "[", true, true);
-                            arrays = _g1497._g1540(arrays, "}", "]", true, true);
-                            line = _g1473._g1475(line, curlyBracketOpenIndex, 1 + curlyBracketCloseIndex - curlyBracketOpenIndex, "[" + arrays.Trim() + "]");
+                            arrays = CodeText.ReplaceAll(arrays, "{", "[", true, true);
+                            arrays = CodeText.ReplaceAll(arrays, "}", "]", true, true);
+                            line = StringHelper.ReplaceAt(line, curlyBracketOpenIndex, 1 + curlyBracketCloseIndex - curlyBracketOpenIndex, "[" + arrays.Trim() + "]");
                         }
                         else
                         {
-                            line = _g1473._g1475(line, curlyBracketOpenIndex, 1 + curlyBracketCloseIndex - curlyBracketOpenIndex, "[]");
+                            line = StringHelper.ReplaceAt(line, curlyBracketOpenIndex, 1 + curlyBracketCloseIndex - curlyBracketOpenIndex, "[]");
                         }
                     }
                     // Everything from "new" up to the initializer is removed, so "new int[]{1, 2}"
                     // becomes "[1, 2]".
                     line = line.Remove(startIndex, (curlyBracketOpenIndex - startIndex));
-                    _g1497._g1549(ref line);
-                    line = _g1497._g1540(line, "=[", "= [", true, true);
-                    line = _g1497._g1540(line, "( [", "([", true, true);
+                    CodeText.NormalizeSpacing(ref line);
+                    line = CodeText.ReplaceAll(line, "=[", "= [", true, true);
+                    line = CodeText.ReplaceAll(line, "( [", "([", true, true);
                 }
                 else
                 {
                     string typeForDefault;
-                    if (Copyright_LorriVik_g261._g267(line, openBracketIndex).Trim().Length > 0)
-                        typeForDefault = _g1074._g1103(line.Substring(openBracketIndex, (1 + closeBracketIndex - openBracketIndex)), PythonTypes.DefaultValue(className));
+                    if (Brackets.GetEnclosedText(line, openBracketIndex).Trim().Length > 0)
+                        typeForDefault = StatementConverter.BuildArrayValue(line.Substring(openBracketIndex, (1 + closeBracketIndex - openBracketIndex)), PythonTypes.DefaultValue(className));
                     else
                         typeForDefault = "[]";
-                    line = _g1473._g1475(line, startIndex, (1 + closeBracketIndex - startIndex), typeForDefault);
+                    line = StringHelper.ReplaceAt(line, startIndex, (1 + closeBracketIndex - startIndex), typeForDefault);
                 }
             }
             else
             {
                 int newWordEndIndex = (startIndex + "new".Length);
-                string creationExpression = _g1665.Copyright_LorriVik_g1726(line, newWordEndIndex, _g1663.None);
+                string creationExpression = ExpressionParser.ExpressionAfter(line, newWordEndIndex, ExpressionScanMode.None);
                 string targetTypeName;
                 bool isInitializedCollection = false;
-                if (_g1473._g1480(creationExpression, ')'))
+                if (StringHelper.EndsWithChar(creationExpression, ')'))
                 {
-                    int argumentsOpenParenthIndex = Copyright_LorriVik_g261._g274(creationExpression, (creationExpression.Length - 1));
+                    int argumentsOpenParenthIndex = Brackets.IndexOfOpeningBracket(creationExpression, (creationExpression.Length - 1));
                     if (argumentsOpenParenthIndex > -1)
                     {
                         targetTypeName = creationExpression.Substring(0, argumentsOpenParenthIndex).TrimEnd();
-                        int argumentsCloseParenthIndex = Copyright_LorriVik_g261._g269(creationExpression, argumentsOpenParenthIndex);
+                        int argumentsCloseParenthIndex = Brackets.IndexOfClosingBracket(creationExpression, argumentsOpenParenthIndex);
                         if (argumentsCloseParenthIndex > -1)
                         {
-                            int expressionStartIndex = _g1473._g1483(line, creationExpression, newWordEndIndex);
+                            int expressionStartIndex = StringHelper.IndexOfOrdinal(line, creationExpression, newWordEndIndex);
                             int expressionEndIndex = (expressionStartIndex + creationExpression.Length);
-                            if (_g962.Copyright_LorriVik_g976(targetTypeName))
+                            if (TypedExpressionConversion.IsWrapperType(targetTypeName))
                             {
-                                string initialValue = Copyright_LorriVik_g261._g267(creationExpression, argumentsOpenParenthIndex, argumentsCloseParenthIndex);
+                                string initialValue = Brackets.GetEnclosedText(creationExpression, argumentsOpenParenthIndex, argumentsCloseParenthIndex);
                                 int openParenthIndex = line.IndexOf('(', startIndex);
-                                int closeParenthIndex = Copyright_LorriVik_g261._g269(line, openParenthIndex);
+                                int closeParenthIndex = Brackets.IndexOfClosingBracket(line, openParenthIndex);
                                 if (closeParenthIndex > -1)
                                 {
-                                    line = _g1473._g1475(line, startIndex, (1 + closeParenthIndex - startIndex), initialValue);
+                                    line = StringHelper.ReplaceAt(line, startIndex, (1 + closeParenthIndex - startIndex), initialValue);
                                     continue;
                                 }
                             }
                             else if (targetTypeName == "String")
                             {
-                                line = _g1473._g1475(line, expressionStartIndex, targetTypeName.Length, "str");
+                                line = StringHelper.ReplaceAt(line, expressionStartIndex, targetTypeName.Length, "str");
                             }
-                            else if (_g997._g1045(targetTypeName))
+                            else if (LineClassifier.IsListType(targetTypeName))
                             {
                                 // A no-argument list or map constructor becomes the literal "[]"
                                 // or "{}"; one with arguments keeps its call with the type renamed
@@ -2404,11 +2404,11 @@ internal sealed class _g2244
                                 if (creationExpression == targetTypeName + "()")
                                 {
                                     isInitializedCollection = true;
-                                    line = _g1473._g1475(line, startIndex, (expressionEndIndex - startIndex), "[]");
+                                    line = StringHelper.ReplaceAt(line, startIndex, (expressionEndIndex - startIndex), "[]");
                                 }
                                 else
                                 {
-                                    line = _g1473._g1475(line, expressionStartIndex, targetTypeName.Length, "list");
+                                    line = StringHelper.ReplaceAt(line, expressionStartIndex, targetTypeName.Length, "list");
                                 }
                             }
                             else if (PythonTypes.IsMapType(targetTypeName))
@@ -2416,11 +2416,11 @@ internal sealed class _g2244
                                 if (creationExpression == targetTypeName + "()")
                                 {
                                     isInitializedCollection = true;
-                                    line = _g1473._g1475(line, startIndex, (expressionEndIndex - startIndex), "{}");
+                                    line = StringHelper.ReplaceAt(line, startIndex, (expressionEndIndex - startIndex), "{}");
                                 }
                                 else
                                 {
-                                    line = _g1473._g1475(line, expressionStartIndex, targetTypeName.Length, "dict");
+                                    line = StringHelper.ReplaceAt(line, expressionStartIndex, targetTypeName.Length, "dict");
                                 }
                             }
                         }
@@ -2438,12 +2438,12 @@ internal sealed class _g2244
                 // A collection already replaced by a literal has no "new" left to remove.
                 if (!isInitializedCollection)
                 {
-                    if (_g1473._g1480(targetTypeName, '>'))
+                    if (StringHelper.EndsWithChar(targetTypeName, '>'))
                     {
                         int lessThanIndex = line.IndexOf('<', newWordEndIndex);
                         if (lessThanIndex > -1)
                         {
-                            int greaterThanIndex = Copyright_LorriVik_g261.Copyright_LorriVik_g291(line, lessThanIndex);
+                            int greaterThanIndex = Brackets.IndexOfClosingAngleBracket(line, lessThanIndex);
                             if (greaterThanIndex > -1)
                                 line = line.Remove(lessThanIndex, (1 + greaterThanIndex - lessThanIndex));
                         }
@@ -2461,16 +2461,16 @@ internal sealed class _g2244
 
         int startIndex = -1;
 
-        while ((startIndex = _g1497._g1548(line, _g1130.Copyright_LorriVik_g1166, startIndex + 1, true)) > -1)
+        while ((startIndex = CodeText.IndexOfWord(line, LanguageKeywords.NewKeyword, startIndex + 1, true)) > -1)
         {
-            if (AppCore.Copyright_LorriVik_g216)
+            if (AppCore.CancelRequested)
                 return;
 
-            int endIndex = startIndex + _g1130.Copyright_LorriVik_g1166.Length;
+            int endIndex = startIndex + LanguageKeywords.NewKeyword.Length;
             if (endIndex == line.Length)
                 continue;
 
-            char currentChar = _g1497._g1562(line, endIndex);
+            char currentChar = CodeText.NextNonWhiteSpaceChar(line, endIndex);
 
             if (currentChar == '(')
                 continue;
@@ -2478,7 +2478,7 @@ internal sealed class _g2244
             if (currentChar == '=')
                 continue;
 
-            string typeName = _g933._g943(line, endIndex + 1);
+            string typeName = Identifiers.QualifiedNameStartingAt(line, endIndex + 1);
             if (typeName.Length == 0)
                 continue;
 
@@ -2488,15 +2488,15 @@ internal sealed class _g2244
 
             string typeParameter;
 
-            int typeNameEndIndex = _g1473._g1483(line, typeName, (endIndex + 1)) + typeName.Length;
+            int typeNameEndIndex = StringHelper.IndexOfOrdinal(line, typeName, (endIndex + 1)) + typeName.Length;
 
-            char nextCharAfterType = _g1497._g1562(line, typeNameEndIndex);
+            char nextCharAfterType = CodeText.NextNonWhiteSpaceChar(line, typeNameEndIndex);
             int argumentsOpenParenthIndex;
             if (nextCharAfterType == '<')
             {
                 int lessThanIndex = line.IndexOf('<', typeNameEndIndex);
-                int greaterThanIndex = Copyright_LorriVik_g261.Copyright_LorriVik_g291(line, lessThanIndex);
-                if (_g1497._g1562(line, greaterThanIndex + 1) != '(')
+                int greaterThanIndex = Brackets.IndexOfClosingAngleBracket(line, lessThanIndex);
+                if (CodeText.NextNonWhiteSpaceChar(line, greaterThanIndex + 1) != '(')
                     continue;
 
                 argumentsOpenParenthIndex = line.IndexOf('(', (greaterThanIndex + 1));
@@ -2514,11 +2514,11 @@ internal sealed class _g2244
 
             int valueStartIndex;
             int valueEndIndex;
-            if (_g1665._g1720(ref line, ref startIndex, ref argumentsOpenParenthIndex, out valueStartIndex, out valueEndIndex))
+            if (ExpressionParser.FindCreationReceiver(ref line, ref startIndex, ref argumentsOpenParenthIndex, out valueStartIndex, out valueEndIndex))
             {
-                _g2299 castGap = new _g2299(typeName, typeParameter, "");
+                CastConverter castGap = new CastConverter(typeName, typeParameter, "");
                 int indexAfterValue = valueEndIndex + 1;
-                _g2299._g2327(castGap, ref line, ref valueStartIndex, ref indexAfterValue);
+                CastConverter.ConvertCastSpan(castGap, ref line, ref valueStartIndex, ref indexAfterValue);
             }
         }
     }
@@ -2530,27 +2530,27 @@ internal sealed class _g2244
 
         int searchStartIndex = -1;
 
-        while ((searchStartIndex = _g1497.Copyright_LorriVik_g1546(line, "((", searchStartIndex + 1, true)) > -1)
+        while ((searchStartIndex = CodeText.IndexOfOutsideLiterals(line, "((", searchStartIndex + 1, true)) > -1)
         {
-            if (AppCore.Copyright_LorriVik_g216)
+            if (AppCore.CancelRequested)
                 return;
 
-            int closeParenthIndex = Copyright_LorriVik_g261._g269(line, searchStartIndex);
+            int closeParenthIndex = Brackets.IndexOfClosingBracket(line, searchStartIndex);
             if (closeParenthIndex == -1)
                 break;
 
             string typePart;
-            if (_g608._g635(ref line, searchStartIndex + 1, out int _, out typePart, out string _))
+            if (StatementHelper.TryParseCast(ref line, searchStartIndex + 1, out int _, out typePart, out string _))
             {
                 int valueStartIndex = closeParenthIndex + 1;
 
                 string typeName;
                 string typeArguments;
                 string typeModifiers;
-                _g1665._g1704(typePart, out typeName, out typeArguments, out typeModifiers);
+                ExpressionParser.SplitType(typePart, out typeName, out typeArguments, out typeModifiers);
 
-                if (typeName.Length > 0 && _g933._g938(typeName))
-                    _g2299._g2327(new _g2299(typeName, typeArguments, typeModifiers), ref line, ref searchStartIndex, ref valueStartIndex);
+                if (typeName.Length > 0 && Identifiers.IsIdentifier(typeName))
+                    CastConverter.ConvertCastSpan(new CastConverter(typeName, typeArguments, typeModifiers), ref line, ref searchStartIndex, ref valueStartIndex);
             }
         }
     }
@@ -2558,41 +2558,41 @@ internal sealed class _g2244
     private void AddOuterInstanceField(string line, string className, System.Collections.Generic.List<string> lines, int lineIndex, string typeHint)
     {
         int initIndex;
-        if (Copyright_LorriVik_g646._g653((System.Collections.Generic.IReadOnlyList<string>)lines, "{", lineIndex, true, false, out initIndex, "", false))
+        if (BlockHelper.TryFindLine((System.Collections.Generic.IReadOnlyList<string>)lines, "{", lineIndex, true, false, out initIndex, "", false))
         {
-            string indentedLine = _g1497._g1518(line);
-            if (_g2347._g2348._g1403 > 0 && indentedLine.Length > _g2083._g2094.Length)
-                indentedLine = indentedLine.Substring(_g2083._g2094.Length);
-            string hintText = _g2347._g2348._g1410;
-            string nestedTypeNumberingText = _g2347._g2348.Copyright_LorriVik_g1436;
-            DeclarationSymbolTable.Instance.AddDeclaredType(_g980._g984, true, className, false, false, nestedTypeNumberingText, "", hintText, false);
+            string indentedLine = CodeText.LeadingWhiteSpace(line);
+            if (ConversionContext.Instance.NamespaceBlockDepth > 0 && indentedLine.Length > OutputText.IndentUnit.Length)
+                indentedLine = indentedLine.Substring(OutputText.IndentUnit.Length);
+            string hintText = ConversionContext.Instance.EnclosingTypeName;
+            string nestedTypeNumberingText = ConversionContext.Instance.EnclosingTypeArguments;
+            DeclarationSymbolTable.Instance.AddDeclaredType(JavaConstructs.OuterInstanceParameter, true, className, false, false, nestedTypeNumberingText, "", hintText, false);
             int index = (initIndex + 1);
-            lines.Insert(index, (indentedLine + (_g2083._g2094 + ("private final " + hintText + nestedTypeNumberingText + " " + _g980._g984 + ";"))));
+            lines.Insert(index, (indentedLine + (OutputText.IndentUnit + ("private final " + hintText + nestedTypeNumberingText + " " + JavaConstructs.OuterInstanceParameter + ";"))));
             ++index;
             lines.Insert(index, "");
-            _g2407 currentMethodInfo = DeclarationSymbolTable.Instance._g1593;
-            if ((currentMethodInfo == null) || !currentMethodInfo._g1457)
+            SymbolInfo currentMethodInfo = DeclarationSymbolTable.Instance.CurrentTypeInfo;
+            if ((currentMethodInfo == null) || !currentMethodInfo.HasConstructor)
             {
                 if (currentMethodInfo != null)
-                    currentMethodInfo.Copyright_LorriVik_g2411();
+                    currentMethodInfo.MarkHasConstructor();
 
                 ++index;
-                lines.Insert(index, (indentedLine + (_g2083._g2094 + ("public " + className + "()"))));
+                lines.Insert(index, (indentedLine + (OutputText.IndentUnit + ("public " + className + "()"))));
                 ++index;
-                lines.Insert(index, (indentedLine + (_g2083._g2094 + "{")));
+                lines.Insert(index, (indentedLine + (OutputText.IndentUnit + "{")));
                 if (typeHint.Length > 0)
                 {
-                    _g2407 constructorInfoBase = DeclarationSymbolTable.Instance._g1594(typeHint);
-                    if (constructorInfoBase != null && constructorInfoBase._g1452)
+                    SymbolInfo constructorInfoBase = DeclarationSymbolTable.Instance.FindSymbol(typeHint);
+                    if (constructorInfoBase != null && constructorInfoBase.IsInnerClass)
                     {
-                        string arguments = _g980._g985(typeHint, hintText);
+                        string arguments = JavaConstructs.OuterInstanceSuperArgument(typeHint, hintText);
                         ++index;
-                        lines.Insert(index, (indentedLine + (_g2083._g2094 + _g2083._g2094 + ("super(" + arguments + ");"))));
+                        lines.Insert(index, (indentedLine + (OutputText.IndentUnit + OutputText.IndentUnit + ("super(" + arguments + ");"))));
                     }
                 }
 
                 ++index;
-                lines.Insert(index, (indentedLine + (_g2083._g2094 + "}")));
+                lines.Insert(index, (indentedLine + (OutputText.IndentUnit + "}")));
                 ++index;
                 lines.Insert(index, "");
             }
@@ -2607,9 +2607,9 @@ internal sealed class _g2244
     {
         int searchStartIndex = -1;
 
-        while ((searchStartIndex = _g1497.Copyright_LorriVik_g1546(line, '<', searchStartIndex + 1)) > -1)
+        while ((searchStartIndex = CodeText.IndexOfOutsideLiterals(line, '<', searchStartIndex + 1)) > -1)
         {
-            if (AppCore.Copyright_LorriVik_g216)
+            if (AppCore.CancelRequested)
                 return;
 
             // A "<<" shift operator is skipped, not taken as a generic bracket.
@@ -2620,19 +2620,19 @@ internal sealed class _g2244
             }
 
             int toIndex;
-            if ((toIndex = Copyright_LorriVik_g261.Copyright_LorriVik_g291(line, searchStartIndex)) > -1)
+            if ((toIndex = Brackets.IndexOfClosingAngleBracket(line, searchStartIndex)) > -1)
             {
-                string inner = Copyright_LorriVik_g261.Copyright_LorriVik_g266(line, searchStartIndex);
+                string inner = Brackets.GetEnclosedTextUntrimmed(line, searchStartIndex);
 
                 string conv = "";
                 if (inner.Trim().Length > 0)
                 {
                     bool unsupported = false;
 
-                    toIndex = Copyright_LorriVik_g261.Copyright_LorriVik_g291(line, searchStartIndex);
+                    toIndex = Brackets.IndexOfClosingAngleBracket(line, searchStartIndex);
 
                     // split the types inside the <>
-                    string[] innerParts = _g1497._g1543(inner, ',', false);
+                    string[] innerParts = CodeText.SplitOutsideBrackets(inner, ',', false);
 
                     for (int i = 0; i < innerParts.Length; i++)
                     {
@@ -2641,41 +2641,41 @@ internal sealed class _g2244
                             continue;
 
                         // "? extends IC" -> "IC"
-                        if (_g1473._g1478(innerParts[i].TrimStart(), "? extends "))
+                        if (StringHelper.StartsWith(innerParts[i].TrimStart(), "? extends "))
                             innerParts[i] = innerParts[i].TrimStart().Substring("? extends ".Length);
 
                         if (conv.Length > 0)
                             conv += ", ";
 
-                        string constraint = _g933._g943(innerParts[i], 0);
+                        string constraint = Identifiers.QualifiedNameStartingAt(innerParts[i], 0);
 
-                        if (_g1473._g1483(innerParts[i], " " + _g662._g707) > -1)
+                        if (StringHelper.IndexOfOrdinal(innerParts[i], " " + Keyword.Super) > -1)
                         {
-                            Copyright_LorriVik_g1206._g1229(_g600.GenericSuperConstraint);
+                            ConversionNotes.Add(ConversionNote.GenericSuperConstraint);
                             innerParts[i] = constraint;
                         }
 
-                        if (_g160._g164)
-                            _g305._g308(constraint);
+                        if (ConversionState.ConvertingSnippetText)
+                            SnippetReferences.RecordType(constraint);
 
                         if (constraint != innerParts[i].Trim())
                         {
-                            if (_g1473._g1478(_g1473._g1474(innerParts[i]), (constraint + "[")))
+                            if (StringHelper.StartsWith(StringHelper.RemoveWhiteSpace(innerParts[i]), (constraint + "[")))
                             {
                                 // only plain array types are kept
                                 int openIndex = innerParts[i].IndexOf('[');
-                                if (Copyright_LorriVik_g261._g289(innerParts[i], openIndex) != (innerParts[i].TrimEnd().Length - 1))
+                                if (Brackets.IndexOfClosingSquareBracket(innerParts[i], openIndex) != (innerParts[i].TrimEnd().Length - 1))
                                 {
                                     unsupported = true;
                                     break;
                                 }
                             }
-                            else if (_g1497._g1525(innerParts[i], 0, (constraint + " " + _g662._g677), true, true))
+                            else if (CodeText.MatchesAt(innerParts[i], 0, (constraint + " " + Keyword.Extends), true, true))
                             {
-                                int index = _g1497._g1548(innerParts[i], _g662._g677, 0, true);
+                                int index = CodeText.IndexOfWord(innerParts[i], Keyword.Extends, 0, true);
                                 innerParts[i] = innerParts[i].Substring(0, index).Trim();
                             }
-                            else if (!_g1473._g1478(_g1473._g1474(innerParts[i]), (constraint + "<")))
+                            else if (!StringHelper.StartsWith(StringHelper.RemoveWhiteSpace(innerParts[i]), (constraint + "<")))
                             {
                                 unsupported = true;
                                 break;
@@ -2690,7 +2690,7 @@ internal sealed class _g2244
                 }
 
                 if (conv.Length > 0)
-                    line = _g1473._g1475(line, searchStartIndex, 1 + toIndex - searchStartIndex, ("<" + conv + ">"));
+                    line = StringHelper.ReplaceAt(line, searchStartIndex, 1 + toIndex - searchStartIndex, ("<" + conv + ">"));
             }
         }
     }
@@ -2706,29 +2706,29 @@ internal sealed class _g2244
         exitsInterface = false;
         exitsEnum = false;
 
-        if (this.Copyright_LorriVik_g2256.Count == 0)
+        if (this.BlockStack.Count == 0)
             return null;
 
-        BlockInfo theBlockInfo = Copyright_LorriVik_g2256.Pop();
+        BlockInfo theBlockInfo = BlockStack.Pop();
 
         if (onlyWaitingBlock)
         {
-            if (theBlockInfo.State != _g607.WaitingForClosingBrace)
+            if (theBlockInfo.State != BlockState.WaitingForClosingBrace)
                 return null;
         }
 
         switch (theBlockInfo.BlockType)
         {
-            case _g2167.ClassBlock:
+            case BlockKind.ClassBlock:
                 exitsClass = true;
                 break;
-            case _g2167.MethodBlock:
+            case BlockKind.MethodBlock:
                 exitsMethod = true;
                 break;
-            case _g2167.InterfaceBlock:
+            case BlockKind.InterfaceBlock:
                 exitsInterface = true;
                 break;
-            case _g2167.EnumBlock:
+            case BlockKind.EnumBlock:
                 exitsEnum = true;
                 break;
         }
@@ -2741,18 +2741,18 @@ internal sealed class _g2244
     /// </summary>
     private BlockInfo FindConditionalBlock()
     {
-        if (Copyright_LorriVik_g2256 != null)
+        if (BlockStack != null)
         {
-            if (Copyright_LorriVik_g2256.Count > 0)
+            if (BlockStack.Count > 0)
             {
-                BlockInfo[] stack = this.Copyright_LorriVik_g2256.ToArray();
+                BlockInfo[] stack = this.BlockStack.ToArray();
                 for (int i = 0; i < stack.Length; i++)
                 {
                     switch (stack[i].BlockType)
                     {
-                        case _g2167.IfBlock:
-                        case _g2167.ElseIfBlock:
-                        case _g2167.ElseBlock:
+                        case BlockKind.IfBlock:
+                        case BlockKind.ElseIfBlock:
+                        case BlockKind.ElseBlock:
                             return stack[i];
                     }
                 }

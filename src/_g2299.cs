@@ -1,5 +1,5 @@
 // ReSharper disable once CheckNamespace
-internal sealed class _g2299
+internal sealed class CastConverter
 {
 	private readonly string typeName;
 	private readonly string typeArguments;
@@ -8,7 +8,7 @@ internal sealed class _g2299
 	/// <summary>
 	/// Holds the known static type (name, type arguments, array suffix or modifiers) of a value span.
 	/// </summary>
-	public _g2299(string typeName, string typeArguments, string typeModifiers)
+	public CastConverter(string typeName, string typeArguments, string typeModifiers)
 	{
 		this.typeName = typeName;
 		this.typeArguments = typeArguments;
@@ -24,9 +24,9 @@ internal sealed class _g2299
 	/// in parentheses, so that the member call on it is converted as on any other value
 	/// ("(new ArrayList&lt;&gt;(a)).size()", later "len((list(a)))").
 	/// </summary>
-	public static void _g2327(_g2299 castGap, ref string line, ref int start, ref int end)
+	public static void ConvertCastSpan(CastConverter castGap, ref string line, ref int start, ref int end)
 	{
-		if (_g1497._g1525(line, start, _g1130.Copyright_LorriVik_g1166, false, true))
+		if (CodeText.MatchesAt(line, start, LanguageKeywords.NewKeyword, false, true))
 		{
 			line = line.Insert(end, ")").Insert(start, "(");
 			end += 2;
@@ -34,8 +34,8 @@ internal sealed class _g2299
 		}
 
 		int castOpenIndex = line.IndexOf('(', start + 1);
-		int castCloseIndex = Copyright_LorriVik_g261._g269(line, castOpenIndex);
-		string operand = _g1665.Copyright_LorriVik_g1726(line, castCloseIndex, _g1663.None);
+		int castCloseIndex = Brackets.IndexOfClosingBracket(line, castOpenIndex);
+		string operand = ExpressionParser.ExpressionAfter(line, castCloseIndex, ExpressionScanMode.None);
 		if (castCloseIndex == -1 || operand.Length == 0)
 		{
 			return;
@@ -52,15 +52,15 @@ internal sealed class _g2299
 		int replaceStart = castOpenIndex;
 		int replaceEnd = operandEnd;
 		// Parentheses right after a name (not a keyword such as return), ')' or ']' are a call's.
-		char beforeSpan = _g1497._g1564(line, start - 1);
-		bool isCall = beforeSpan == ')' || beforeSpan == ']' || _g933.Copyright_LorriVik_g936(beforeSpan) && !_g1130._g1159(_g933._g939(line, start - 1));
-		if (afterOperand == end - 1 && line[afterOperand] == ')' && !isCall && !(castGap.typeModifiers.Length > 0 && _g1497._g1562(line, end) == '.'))
+		char beforeSpan = CodeText.PreviousNonWhiteSpaceChar(line, start - 1);
+		bool isCall = beforeSpan == ')' || beforeSpan == ']' || Identifiers.IsIdentifierCharacter(beforeSpan) && !LanguageKeywords.IsJavaKeyword(Identifiers.IdentifierEndingAt(line, start - 1));
+		if (afterOperand == end - 1 && line[afterOperand] == ')' && !isCall && !(castGap.typeModifiers.Length > 0 && CodeText.NextNonWhiteSpaceChar(line, end) == '.'))
 		{
 			replaceStart = start;
 			replaceEnd = end;
 		}
 
-		line = _g1473._g1475(line, replaceStart, replaceEnd - replaceStart, value);
+		line = StringHelper.ReplaceAt(line, replaceStart, replaceEnd - replaceStart, value);
 		end += value.Length - (replaceEnd - replaceStart);
 	}
 
@@ -76,7 +76,7 @@ internal sealed class _g2299
 
 		// The parentheses of a parenthesised operand are those of the conversion call.
 		string inner = CharCodes(operand);
-		if (_g1473._g1477(inner, '(') && Copyright_LorriVik_g261._g269(inner, 0) == inner.Length - 1)
+		if (StringHelper.StartsWithChar(inner, '(') && Brackets.IndexOfClosingBracket(inner, 0) == inner.Length - 1)
 		{
 			inner = inner.Substring(1, inner.Length - 2);
 		}
@@ -104,7 +104,7 @@ internal sealed class _g2299
 	/// </summary>
 	private static string CharCodes(string operand)
 	{
-		if (!_g1473._g1477(operand, '('))
+		if (!StringHelper.StartsWithChar(operand, '('))
 		{
 			return operand;
 		}
@@ -113,7 +113,7 @@ internal sealed class _g2299
 		int index = 0;
 		while (index < operand.Length)
 		{
-			string part = _g1665.Copyright_LorriVik_g1726(operand, index - 1, _g1663.None);
+			string part = ExpressionParser.ExpressionAfter(operand, index - 1, ExpressionScanMode.None);
 			if (part.Length == 0 || index == 0)
 			{
 				result.Append(operand[index]);

@@ -1,5 +1,5 @@
 // ReSharper disable once CheckNamespace
-internal sealed class _g2328
+internal sealed class ReturnValueConverter
 {
 	private readonly string returnType;
 	private readonly string typeArguments;
@@ -8,7 +8,7 @@ internal sealed class _g2328
 	/// <summary>
 	/// Holds the declared return type (name, type arguments, array suffix) of the current method.
 	/// </summary>
-	public _g2328(string returnType, string typeArguments, string arraySuffix)
+	public ReturnValueConverter(string returnType, string typeArguments, string arraySuffix)
 	{
 		this.returnType = returnType;
 		this.typeArguments = typeArguments;
@@ -20,7 +20,7 @@ internal sealed class _g2328
 	/// integral value returned as double or float is made a float ("5" gives "5.0", "a / b" gives
 	/// "float(a / b)"), a char returned as an integral type becomes its code ("ord(c)").
 	/// </summary>
-	public bool _g2335(ref string expression, bool option)
+	public bool ConvertReturnValue(ref string expression, bool option)
 	{
 		if (arraySuffix.Length > 0 || typeArguments.Length > 0)
 		{

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// The conversion context shared by the passes: the current package, the stack of types being
 /// converted, the current method and pending per-line state (readable ConversionContext).
 /// </summary>
-internal sealed class _g2347
+internal sealed class ConversionContext
 {
 	/// <summary>
 	/// One type declaration being converted.
@@ -14,7 +14,7 @@ internal sealed class _g2347
 	{
 		public string Name = "";
 		public List<string> TypeParameters = new List<string>();
-		public _g342 Kind;
+		public TypeDeclarationKind Kind;
 	}
 
 	/// <summary>
@@ -29,21 +29,21 @@ internal sealed class _g2347
 	/// <summary>
 	/// The single shared instance (readable ConversionContext.Instance / Current).
 	/// </summary>
-	public static _g2347 _g2348 { get; } = new _g2347();
+	public static ConversionContext Instance { get; } = new ConversionContext();
 
 	/// <summary>
 	/// Creates the context with no package.
 	/// </summary>
-	private _g2347()
+	private ConversionContext()
 	{
-		Copyright_LorriVik_g1416 = "";
+		CurrentNamespace = "";
 	}
 
 	/// <summary>
 	/// The current package (namespace); "" when the file has no package statement (readable
 	/// CurrentNamespace).
 	/// </summary>
-	public string Copyright_LorriVik_g1416 { get; private set; }
+	public string CurrentNamespace { get; private set; }
 
 	/// <summary>
 	/// The outer packages whose members are visible without an import: none in Java.
@@ -60,7 +60,7 @@ internal sealed class _g2347
 	/// The key of the current type as used by the symbol table lookups: its nesting path
 	/// ("Outer.Inner"), without the package; "" outside any type.
 	/// </summary>
-	public string _g1398
+	public string CurrentTypePath
 	{
 		get
 		{
@@ -74,35 +74,35 @@ internal sealed class _g2347
 	/// <summary>
 	/// The depth of the type stack (1 for a top-level type).
 	/// </summary>
-	public int _g1399 => types.Count;
+	public int TypeDepth => types.Count;
 
 	/// <summary>
 	/// The kind of the current type (ClassType outside any type).
 	/// </summary>
-	public _g342 _g1400 => types.Count > 0 ? types[types.Count - 1].Kind : _g342.ClassType;
+	public TypeDeclarationKind CurrentTypeKind => types.Count > 0 ? types[types.Count - 1].Kind : TypeDeclarationKind.ClassType;
 
 	/// <summary>
 	/// When greater than 0, generated lines are outdented by one indent unit: Java has no
 	/// namespace block that indents the types, so it is 0.
 	/// </summary>
-	public int _g1403 => 0;
+	public int NamespaceBlockDepth => 0;
 
 	/// <summary>
 	/// The name of the enclosing (outer) type, the type of the outer-instance field or parameter
 	/// (readable EnclosingTypeName); "" for a top-level type.
 	/// </summary>
-	public string _g1410 => types.Count > 1 ? types[types.Count - 2].Name : "";
+	public string EnclosingTypeName => types.Count > 1 ? types[types.Count - 2].Name : "";
 
 	/// <summary>
-	/// The type-argument text of the enclosing type ("&lt;T, U&gt;"), written after _g1410.
+	/// The type-argument text of the enclosing type ("&lt;T, U&gt;"), written after EnclosingTypeName.
 	/// </summary>
-	public string Copyright_LorriVik_g1436 => types.Count > 1 && types[types.Count - 2].TypeParameters.Count > 0 ? "<" + string.Join(", ", types[types.Count - 2].TypeParameters) + ">" : "";
+	public string EnclosingTypeArguments => types.Count > 1 && types[types.Count - 2].TypeParameters.Count > 0 ? "<" + string.Join(", ", types[types.Count - 2].TypeParameters) + ">" : "";
 
 	/// <summary>
 	/// The operand of an increment or decrement split out of an earlier expression that is still
 	/// to be applied; "" when there is none. Reading it takes it, so it is applied once.
 	/// </summary>
-	public string _g1432
+	public string PendingIncrement
 	{
 		get
 		{
@@ -115,26 +115,26 @@ internal sealed class _g2347
 
 	/// <summary>
 	/// True when a free-standing block in the current type is a static initializer, converted with
-	/// _g980._g990 instead of _g980._g989: never, since the "static" line before such a block is
-	/// made a method header first (_g980._g992), which takes the block as its body.
+	/// JavaConstructs.ConvertStaticInitializer instead of JavaConstructs.ExtractInstanceInitializer: never, since the "static" line before such a block is
+	/// made a method header first (JavaConstructs.ConvertStaticInitializerHeader), which takes the block as its body.
 	/// </summary>
-	public bool _g2359 => false;
+	public bool IsStaticInitializerBlock => false;
 
 	/// <summary>
 	/// True when the current type is an inner (non-static nested) class, whose constructors take
 	/// the outer instance.
 	/// </summary>
-	public bool _g2360
+	public bool InInnerClass
 	{
 		get
 		{
-			_g2407 info = DeclarationSymbolTable.Instance._g1593;
-			return info != null && info._g1452;
+			SymbolInfo info = DeclarationSymbolTable.Instance.CurrentTypeInfo;
+			return info != null && info.IsInnerClass;
 		}
 	}
 
 	/// <summary>
-	/// True between the start of a method (_g1420) and its end (_g1384).
+	/// True between the start of a method (EnterMethod) and its end (EndMethod).
 	/// </summary>
 	internal bool InMethod => methodHeader.Length > 0;
 
@@ -146,28 +146,28 @@ internal sealed class _g2347
 		get
 		{
 			int openParenthesis = methodHeader.IndexOf('(');
-			return openParenthesis > 0 ? _g933._g939(methodHeader, openParenthesis - 1) : "";
+			return openParenthesis > 0 ? Identifiers.IdentifierEndingAt(methodHeader, openParenthesis - 1) : "";
 		}
 	}
 
 	/// <summary>
 	/// True in a constructor of the current type.
 	/// </summary>
-	internal bool InConstructor => InMethod && MethodName == _g1407();
+	internal bool InConstructor => InMethod && MethodName == CurrentTypeName();
 
 	/// <summary>
 	/// Records the package named by the package statement.
 	/// </summary>
-	public void _g1404(string packageName)
+	public void SetNamespace(string packageName)
 	{
-		Copyright_LorriVik_g1416 = packageName;
+		CurrentNamespace = packageName;
 	}
 
 	/// <summary>
 	/// The simple name of the current type; "" outside any type (readable CurrentTypeName /
 	/// CurrentClass).
 	/// </summary>
-	public string _g1407()
+	public string CurrentTypeName()
 	{
 		return types.Count > 0 ? types[types.Count - 1].Name : "";
 	}
@@ -175,7 +175,7 @@ internal sealed class _g2347
 	/// <summary>
 	/// Leaves the current type when its class or interface body closes.
 	/// </summary>
-	public void _g1402()
+	public void LeaveType()
 	{
 		if (types.Count > 0)
 			types.RemoveAt(types.Count - 1);
@@ -185,39 +185,39 @@ internal sealed class _g2347
 	/// Records the header of the method being entered; the variables of the method before are
 	/// forgotten (its parameters have block depth 0, which no closing brace drops).
 	/// </summary>
-	public void _g1420(string methodHeader)
+	public void EnterMethod(string methodHeader)
 	{
 		this.methodHeader = methodHeader;
-		DeclarationSymbolTable.Instance._g647(0);
+		DeclarationSymbolTable.Instance.DropVariablesFromDepth(0);
 	}
 
 	/// <summary>
 	/// Clears the per-method state when a method ends: the method and its variables.
 	/// </summary>
-	public void _g1384()
+	public void EndMethod()
 	{
 		methodHeader = "";
-		DeclarationSymbolTable.Instance._g647(0);
+		DeclarationSymbolTable.Instance.DropVariablesFromDepth(0);
 	}
 
 	/// <summary>
 	/// Resets the context for a new file (the caller passes false for a whole file).
 	/// </summary>
-	public void _g1428(bool isFragment, string fileName)
+	public void ResetForFile(bool isFragment, string fileName)
 	{
-		Copyright_LorriVik_g1416 = "";
+		CurrentNamespace = "";
 		types.Clear();
 		methodHeader = "";
 		pendingIncrement = "";
-		DeclarationSymbolTable.Instance._g647(0);
+		DeclarationSymbolTable.Instance.DropVariablesFromDepth(0);
 	}
 
 	/// <summary>
 	/// Records the base type of the current type: its name and its type-argument text.
 	/// </summary>
-	public void _g1429(string baseTypeName, string baseTypeArguments)
+	public void RecordBaseType(string baseTypeName, string baseTypeArguments)
 	{
-		_g2407 info = DeclarationSymbolTable.Instance._g1593;
+		SymbolInfo info = DeclarationSymbolTable.Instance.CurrentTypeInfo;
 		if (info != null && baseTypeName.Length > 0 && !info.BaseTypeNames.Contains(baseTypeName))
 			info.BaseTypeNames.Insert(0, baseTypeName);
 	}
@@ -225,9 +225,9 @@ internal sealed class _g2347
 	/// <summary>
 	/// Records the combined base-type names of the current type (its implemented interfaces).
 	/// </summary>
-	public void _g1437(List<string> baseTypeNames)
+	public void RecordBaseTypeNames(List<string> baseTypeNames)
 	{
-		_g2407 info = DeclarationSymbolTable.Instance._g1593;
+		SymbolInfo info = DeclarationSymbolTable.Instance.CurrentTypeInfo;
 		if (info == null || baseTypeNames == null)
 			return;
 		foreach (string baseTypeName in baseTypeNames)
@@ -239,18 +239,18 @@ internal sealed class _g2347
 
 	/// <summary>
 	/// Records the base type of the current type with its parsed type arguments (the name as
-	/// _g1429 does; the arguments are not needed).
+	/// RecordBaseType does; the arguments are not needed).
 	/// </summary>
-	public void _g1439(string baseTypeName, List<string> baseTypeArguments)
+	public void RecordParsedBaseType(string baseTypeName, List<string> baseTypeArguments)
 	{
-		_g1429(baseTypeName, "");
+		RecordBaseType(baseTypeName, "");
 	}
 
 	/// <summary>
 	/// Enters a class, interface or enum declaration, and records the type in the symbol table
 	/// with its enclosing type.
 	/// </summary>
-	public void _g2357(string typeName, List<string> typeParameters, List<string> typeParameterConstraints, _g342 kind, bool isAbstract, bool isStatic, bool isNested, HashSet<_g593> baseTypes)
+	public void EnterType(string typeName, List<string> typeParameters, List<string> typeParameterConstraints, TypeDeclarationKind kind, bool isAbstract, bool isStatic, bool isNested, HashSet<BaseTypeDescriptor> baseTypes)
 	{
 		types.Add(new TypeFrame { Name = typeName, TypeParameters = typeParameters ?? new List<string>(), Kind = kind });
 		DeclarationSymbolTable.Instance.EnterType(SymbolTableBase.CurrentTypeKey, kind, isStatic, typeParameters == null ? 0 : typeParameters.Count, baseTypes);
@@ -264,4 +264,4 @@ internal sealed class _g2347
 	{
 		return types.Count > 0 ? types[0].Name : "";
 	}
-} //End of class _g2347
+} //End of class ConversionContext

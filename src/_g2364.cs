@@ -3,7 +3,7 @@
 /// The kind recorded for a renamed member or type in the symbol table (readable TypeKind /
 /// MemberKind). None means nothing is recorded.
 /// </summary>
-internal enum _g2364
+internal enum TypeKind
 {
 	/// <summary>
 	/// No kind: the name is left as it is.

@@ -4,12 +4,12 @@ using System.Collections.Generic;
 /// <summary>
 /// Symbol information kept for one type (readable SymbolInfo / ClassInfo).
 /// </summary>
-internal sealed class _g2407
+internal sealed class SymbolInfo
 {
 	/// <summary>
 	/// Creates the information of the type with the given key ("pkg.Outer.Inner").
 	/// </summary>
-	public _g2407(string key)
+	public SymbolInfo(string key)
 	{
 		Key = key;
 		Name = key.Substring(key.LastIndexOf('.') + 1);
@@ -34,12 +34,12 @@ internal sealed class _g2407
 	/// <summary>
 	/// The enclosing type, or null for a top-level type.
 	/// </summary>
-	public _g2407 Outer { get; set; }
+	public SymbolInfo Outer { get; set; }
 
 	/// <summary>
 	/// Class, interface or enum.
 	/// </summary>
-	public _g342 Kind { get; set; }
+	public TypeDeclarationKind Kind { get; set; }
 
 	/// <summary>
 	/// True for a static nested type.
@@ -54,7 +54,7 @@ internal sealed class _g2407
 	/// <summary>
 	/// The outer or base type descriptors recorded for the type.
 	/// </summary>
-	public HashSet<_g593> BaseTypes { get; } = new HashSet<_g593>();
+	public HashSet<BaseTypeDescriptor> BaseTypes { get; } = new HashSet<BaseTypeDescriptor>();
 
 	/// <summary>
 	/// The names of the extended class and the implemented interfaces, as written.
@@ -64,7 +64,7 @@ internal sealed class _g2407
 	/// <summary>
 	/// The types nested in this one, by simple name.
 	/// </summary>
-	public Dictionary<string, _g2407> NestedTypes { get; } = new Dictionary<string, _g2407>();
+	public Dictionary<string, SymbolInfo> NestedTypes { get; } = new Dictionary<string, SymbolInfo>();
 
 	/// <summary>
 	/// The methods, constructors and field declarations made in the type.
@@ -84,25 +84,25 @@ internal sealed class _g2407
 	/// <summary>
 	/// The number of constructors of the type: the written ones, or 1 for a generated one.
 	/// </summary>
-	public int _g2409
+	public int ConstructorCount
 	{
 		get
 		{
 			int written = Declarations.FindAll(declaration => declaration.IsConstructor && !declaration.IsImplicit).Count;
-			return written > 0 ? written : _g1457 ? 1 : 0;
+			return written > 0 ? written : HasConstructor ? 1 : 0;
 		}
 	}
 
 	/// <summary>
 	/// True once the type has a constructor, written or generated (readable HasConstructor).
 	/// </summary>
-	public bool _g1457 { get; private set; }
+	public bool HasConstructor { get; private set; }
 
 	/// <summary>
 	/// True when the type is an inner (non-static nested) class whose constructors take the outer
 	/// instance (readable IsInnerClass).
 	/// </summary>
-	public bool _g1452 { get; set; }
+	public bool IsInnerClass { get; set; }
 
 	/// <summary>
 	/// True for a complex enum: an enum with a constructor, fields or methods, which Python's Enum
@@ -110,7 +110,7 @@ internal sealed class _g2407
 	/// </summary>
 	public bool IsNamedType
 	{
-		get => isComplexEnum || Kind == _g342.EnumType && (Declarations.Count > 0 || StaticMembers.Count > 0 || DeclarationSymbolTable.Instance.FieldsOf(this).Count > 0);
+		get => isComplexEnum || Kind == TypeDeclarationKind.EnumType && (Declarations.Count > 0 || StaticMembers.Count > 0 || DeclarationSymbolTable.Instance.FieldsOf(this).Count > 0);
 		set => isComplexEnum = value;
 	}
 
@@ -120,9 +120,9 @@ internal sealed class _g2407
 	/// Marks that the type has a constructor (readable MarkHasConstructor); without a written one,
 	/// it counts as the one generated constructor.
 	/// </summary>
-	public void Copyright_LorriVik_g2411()
+	public void MarkHasConstructor()
 	{
-		_g1457 = true;
+		HasConstructor = true;
 	}
 
 	/// <summary>
@@ -148,4 +148,4 @@ internal sealed class _g2407
 	{
 		StaticMembers.Add(name);
 	}
-} //End of class _g2407
+} //End of class SymbolInfo

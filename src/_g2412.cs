@@ -3,16 +3,16 @@
 /// A variable (local, parameter) or a field that is known in a scope and whose uses may be
 /// rewritten (readable AllowedParentUC).
 /// </summary>
-internal sealed class _g2412
+internal sealed class KnownVariable
 {
 	/// <summary>
 	/// Stores the entry. A field (isType, from AddDeclaredType) gets the key of its owner type
 	/// outerName; leadingText, trailingText and scopeName carry the type arguments, array suffix
 	/// and type name of the variable or field.
 	/// </summary>
-	public _g2412(string name, bool isType, string outerName, string containingNamespace, bool isNested, _g2364 kind, string convertedName, int position, bool preserveCase, bool isSourceType, string leadingText, string trailingText, string scopeName)
+	public KnownVariable(string name, bool isType, string outerName, string containingNamespace, bool isNested, TypeKind kind, string convertedName, int position, bool preserveCase, bool isSourceType, string leadingText, string trailingText, string scopeName)
 	{
-		Copyright_LorriVik_g576 = name;
+		Name = name;
 		ContainingNamespace = containingNamespace;
 		ConvertedName = convertedName;
 		Position = position;
@@ -21,13 +21,13 @@ internal sealed class _g2412
 		ArraySuffix = trailingText;
 		TypeName = scopeName;
 		if (isType)
-			OwnerKey = _g2347._g2348._g1407() == outerName ? SymbolTableBase.CurrentTypeKey : SymbolTableBase.Qualify(containingNamespace, outerName);
+			OwnerKey = ConversionContext.Instance.CurrentTypeName() == outerName ? SymbolTableBase.CurrentTypeKey : SymbolTableBase.Qualify(containingNamespace, outerName);
 	}
 
 	/// <summary>
 	/// The name of the variable or field as written in the source (readable Name).
 	/// </summary>
-	public string Copyright_LorriVik_g576 { get; }
+	public string Name { get; }
 
 	/// <summary>
 	/// The block depth the entry was registered at; -1 means it was never placed.
@@ -73,16 +73,16 @@ internal sealed class _g2412
 	/// Rewrites the uses of the field in a method line of the current namespace: "x" becomes
 	/// "self.x" or "ClassName.x" (see SymbolTableBase.ReplaceMemberUses).
 	/// </summary>
-	public void ReplaceInCurrentNamespace(ref string text, string scopeName, bool isDeclaration, _g2244 context)
+	public void ReplaceInCurrentNamespace(ref string text, string scopeName, bool isDeclaration, MainPass context)
 	{
-		DeclarationSymbolTable.Instance.ReplaceMemberUses(ref text, Copyright_LorriVik_g576, false, context);
+		DeclarationSymbolTable.Instance.ReplaceMemberUses(ref text, Name, false, context);
 	}
 
 	/// <summary>
 	/// Rewrites uses of the entry seen from an outer namespace: Java makes nothing of an enclosing
 	/// package visible, so the text is left as it is.
 	/// </summary>
-	public void ReplaceInNamespace(ref string text, string scopeName, string namespaceUnit, int namespaceLevel, bool isDeclaration, _g2244 context)
+	public void ReplaceInNamespace(ref string text, string scopeName, string namespaceUnit, int namespaceLevel, bool isDeclaration, MainPass context)
 	{
 	}
 
@@ -90,7 +90,7 @@ internal sealed class _g2412
 	/// Rewrites uses of the entry as a local name: a local keeps its Java name, so the text is left
 	/// as it is (a local only shadows a field, see IsKnownName).
 	/// </summary>
-	public void Replace(ref string text, string scopeName, bool isDeclaration, _g2244 context)
+	public void Replace(ref string text, string scopeName, bool isDeclaration, MainPass context)
 	{
 	}
 
@@ -99,15 +99,15 @@ internal sealed class _g2412
 	/// just before the dot at maxLength - 1; on success maxLength is moved past the added qualifier
 	/// and true is returned.
 	/// </summary>
-	public bool ReplaceQualified(ref string text, string scopeName, ref int maxLength, bool isDeclaration, _g2244 context)
+	public bool ReplaceQualified(ref string text, string scopeName, ref int maxLength, bool isDeclaration, MainPass context)
 	{
 		string head = text.Substring(0, maxLength - 1);
 		int length = head.Length;
-		DeclarationSymbolTable.Instance.ReplaceMemberUses(ref head, Copyright_LorriVik_g576, false, context);
+		DeclarationSymbolTable.Instance.ReplaceMemberUses(ref head, Name, false, context);
 		if (head.Length == length)
 			return false;
 		text = head + text.Substring(maxLength - 1);
 		maxLength += head.Length - length;
 		return true;
 	}
-} //End of class _g2412
+} //End of class KnownVariable

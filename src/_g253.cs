@@ -1,9 +1,9 @@
-internal sealed class _g253
+internal sealed class BraceCounter
 {
 	/// <summary>
 	/// Starts counting at depth zero.
 	/// </summary>
-	public _g253()
+	public BraceCounter()
 	{
 		UnendedBlocks = 0;
 	}
@@ -11,7 +11,7 @@ internal sealed class _g253
 	/// <summary>
 	/// Starts counting at initialDepth open blocks.
 	/// </summary>
-	public _g253(int initialDepth)
+	public BraceCounter(int initialDepth)
 	{
 		UnendedBlocks = initialDepth;
 	}
@@ -25,11 +25,11 @@ internal sealed class _g253
 	/// Counts the braces of line outside literals; returns true when it holds a brace, and sets
 	/// closed when a '}' on it brings the depth back to zero (the depth never goes below zero).
 	/// </summary>
-	public bool _g257(string line, out bool closed)
+	public bool CountBraces(string line, out bool closed)
 	{
 		closed = false;
 		var hasBrace = false;
-		var inLiteral = _g1497.LiteralMask(line);
+		var inLiteral = CodeText.LiteralMask(line);
 		for (var index = 0; index < line.Length; index++)
 		{
 			if (inLiteral[index])
@@ -56,4 +56,4 @@ internal sealed class _g253
 		}
 		return hasBrace;
 	}
-} //End of class _g253
+} //End of class BraceCounter

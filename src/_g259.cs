@@ -1,4 +1,4 @@
-internal enum _g259
+internal enum BracketKind
 {
 	/// <summary>
 	/// Parentheses: ( ).

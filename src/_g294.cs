@@ -2,35 +2,35 @@
 /// <summary>
 /// Resets the state that is scoped to a file, a class, a method or a line.
 /// </summary>
-internal static class _g294
+internal static class ScopedState
 {
 	/// <summary>
 	/// Resets the per-file state: the imports registered for the previous file.
 	/// </summary>
-	public static void _g295()
+	public static void ResetFileState()
 	{
-		_g797.Clear();
+		ImportRegistry.Clear();
 	}
 
 	/// <summary>
 	/// Resets the per-class state: the base types recorded for the previous class.
 	/// </summary>
-	public static void Copyright_LorriVik_g296()
+	public static void ResetClassState()
 	{
-		_g2067.ClearClass();
+		GenericTypes.ClearClass();
 	}
 
 	/// <summary>
 	/// Resets the per-line state; the parts reset here keep none.
 	/// </summary>
-	public static void _g297()
+	public static void ResetLineState()
 	{
 	}
 
 	/// <summary>
 	/// Resets the per-method state; the parts reset here keep none.
 	/// </summary>
-	public static void Copyright_LorriVik_g301()
+	public static void ResetMethodState()
 	{
 	}
-} //End of class _g294
+} //End of class ScopedState

@@ -2,13 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-internal static class _g303
+internal static class CollectionCopier
 {
 	/// <summary>
 	/// Copies a stack, keeping its order, with each item passed through copyItem (kept as is when
 	/// copyItem is null).
 	/// </summary>
-	public static Stack<T> _g304<T>(Stack<T> source, Func<T, T> copyItem)
+	public static Stack<T> Copy<T>(Stack<T> source, Func<T, T> copyItem)
 	{
 		return new Stack<T>(source.Reverse().Select(item => copyItem == null ? item : copyItem(item)));
 	}
@@ -16,7 +16,7 @@ internal static class _g303
 	/// <summary>
 	/// Copies a dictionary.
 	/// </summary>
-	public static Dictionary<TKey, TValue> _g304<TKey, TValue>(Dictionary<TKey, TValue> source)
+	public static Dictionary<TKey, TValue> Copy<TKey, TValue>(Dictionary<TKey, TValue> source)
 	{
 		return new Dictionary<TKey, TValue>(source, source.Comparer);
 	}
@@ -24,7 +24,7 @@ internal static class _g303
 	/// <summary>
 	/// Copies a set, with each item passed through copyItem (kept as is when copyItem is null).
 	/// </summary>
-	public static HashSet<T> _g304<T>(HashSet<T> source, Func<T, T> copyItem)
+	public static HashSet<T> Copy<T>(HashSet<T> source, Func<T, T> copyItem)
 	{
 		return new HashSet<T>(source.Select(item => copyItem == null ? item : copyItem(item)), source.Comparer);
 	}
@@ -32,8 +32,8 @@ internal static class _g303
 	/// <summary>
 	/// Copies a list.
 	/// </summary>
-	public static List<T> _g304<T>(List<T> source)
+	public static List<T> Copy<T>(List<T> source)
 	{
 		return new List<T>(source);
 	}
-} //End of class _g303
+} //End of class CollectionCopier

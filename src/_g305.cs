@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Records the type and member names referenced by a snippet.
 /// </summary>
-internal static class _g305
+internal static class SnippetReferences
 {
 	/// <summary>
 	/// The type names referenced by the snippet.
@@ -19,7 +19,7 @@ internal static class _g305
 	/// <summary>
 	/// Records a referenced type name that is not declared in the snippet.
 	/// </summary>
-	public static void _g308(string typeName)
+	public static void RecordType(string typeName)
 	{
 		if (typeName.Length > 0)
 		{
@@ -31,15 +31,15 @@ internal static class _g305
 	/// Records the names referenced on a statement or field line: the capitalised names before a
 	/// '.', which are types.
 	/// </summary>
-	public static void Copyright_LorriVik_g311(string line)
+	public static void RecordQualifyingTypes(string line)
 	{
 		var index = -1;
-		while ((index = _g1497.Copyright_LorriVik_g1546(line, '.', index + 1)) > 0)
+		while ((index = CodeText.IndexOfOutsideLiterals(line, '.', index + 1)) > 0)
 		{
-			var name = _g933._g939(line, index - 1);
+			var name = Identifiers.IdentifierEndingAt(line, index - 1);
 			if (name.Length > 0 && char.IsUpper(name[0]) && (index - name.Length == 0 || line[index - name.Length - 1] != '.'))
 			{
-				_g308(name);
+				RecordType(name);
 			}
 		}
 	}
@@ -48,16 +48,16 @@ internal static class _g305
 	/// Records the names referenced on a plain statement line: the methods called without a
 	/// receiver.
 	/// </summary>
-	public static void _g312(string line)
+	public static void RecordCalledMethods(string line)
 	{
 		var index = -1;
-		while ((index = _g1497.Copyright_LorriVik_g1546(line, '(', index + 1)) > 0)
+		while ((index = CodeText.IndexOfOutsideLiterals(line, '(', index + 1)) > 0)
 		{
-			var name = _g933._g939(line, index - 1);
+			var name = Identifiers.IdentifierEndingAt(line, index - 1);
 			if (name.Length > 0 && (index - name.Length == 0 || line[index - name.Length - 1] != '.'))
 			{
 				ReferencedMethods.Add(name);
 			}
 		}
 	}
-} //End of class _g305
+} //End of class SnippetReferences

@@ -1,19 +1,19 @@
-internal static class _g322
+internal static class Comments
 {
 	/// <summary>
 	/// The single-line comment delimiter put back before a moved trailing comment.
 	/// </summary>
-	public const string _g323 = "//";
+	public const string TrailingCommentDelimiter = "//";
 
 	/// <summary>
 	/// The start of a single-line comment.
 	/// </summary>
-	public const string _g324 = "//";
+	public const string SingleLineCommentStart = "//";
 
 	/// <summary>
 	/// The prefix of whole-line comments that the brace walkers skip.
 	/// </summary>
-	public const string _g325 = "//";
+	public const string CommentLinePrefix = "//";
 
 	/// <summary>
 	/// The start of a documentation comment line.
@@ -24,7 +24,7 @@ internal static class _g322
 	/// Splits a trailing "//" comment outside literals off line (line keeps the code, trailing
 	/// spaces trimmed); comment receives the text after the "//", "" when there is none.
 	/// </summary>
-	public static void Copyright_LorriVik_g331(ref string line, out string comment)
+	public static void SplitOffTrailingComment(ref string line, out string comment)
 	{
 		var commentIndex = IndexOfSingleLineComment(line);
 		if (commentIndex == -1)
@@ -32,16 +32,16 @@ internal static class _g322
 			comment = "";
 			return;
 		}
-		comment = line.Substring(commentIndex + _g324.Length);
+		comment = line.Substring(commentIndex + SingleLineCommentStart.Length);
 		line = line.Substring(0, commentIndex).TrimEnd();
 	}
 
 	/// <summary>
 	/// Comments line out, keeping its indent: indent + "//" + the rest of the line.
 	/// </summary>
-	public static string _g333(string line)
+	public static string CommentOut(string line)
 	{
-		return _g1497._g1518(line) + _g324 + line.TrimStart();
+		return CodeText.LeadingWhiteSpace(line) + SingleLineCommentStart + line.TrimStart();
 	}
 
 	/// <summary>
@@ -50,7 +50,7 @@ internal static class _g322
 	/// </summary>
 	public static int IndexOfSingleLineComment(string line)
 	{
-		var inLiteral = _g1497.LiteralMask(line);
+		var inLiteral = CodeText.LiteralMask(line);
 		for (var index = 0; index + 1 < line.Length; index++)
 		{
 			if (!inLiteral[index] && line[index] == '/' && line[index + 1] == '/')
@@ -60,4 +60,4 @@ internal static class _g322
 		}
 		return -1;
 	}
-} //End of class _g322
+} //End of class Comments

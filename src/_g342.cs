@@ -1,8 +1,8 @@
 // ReSharper disable once CheckNamespace
 /// <summary>
-/// The kind of the type declaration being converted (the value of _g2347._g2348._g1400).
+/// The kind of the type declaration being converted (the value of ConversionContext.Instance.CurrentTypeKind).
 /// </summary>
-internal enum _g342
+internal enum TypeDeclarationKind
 {
 	/// <summary>
 	/// A class declaration.

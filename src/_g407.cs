@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// Table of replacement names for declared identifiers: Java names that are Python keywords get
 /// a trailing underscore.
 /// </summary>
-internal static class _g407
+internal static class KeywordRenamer
 {
 	/// <summary>
 	/// The Python keywords that Java allows as names.
@@ -36,7 +36,7 @@ internal static class _g407
 	/// <summary>
 	/// Gives the replacement name for a declared name; false when it keeps its name.
 	/// </summary>
-	public static bool _g448(string name, out string replacement)
+	public static bool TryGetReplacement(string name, out string replacement)
 	{
 		replacement = Keywords.Contains(name) ? name + "_" : name;
 		return replacement != name;
@@ -47,7 +47,7 @@ internal static class _g407
 	/// after a '.' or "def", or before the end of the line, an operator, an assignment or a
 	/// closing bracket, never before a name or '(' (where it is the Python keyword).
 	/// </summary>
-	public static void _g465(ref string line)
+	public static void RenameInLine(ref string line)
 	{
 		if (line.Trim().IndexOf(' ') == -1 && System.Array.IndexOf(NameKeywords, line.Trim()) > -1)
 		{
@@ -57,11 +57,11 @@ internal static class _g407
 		foreach (var keyword in NameKeywords)
 		{
 			var index = -1;
-			while ((index = _g1497._g1548(line, keyword, index + 1, true)) > -1)
+			while ((index = CodeText.IndexOfWord(line, keyword, index + 1, true)) > -1)
 			{
 				var afterIndex = index + keyword.Length;
-				var next = _g1497._g1562(line, afterIndex);
-				var isName = _g1497._g1564(line, index - 1) == '.' || _g1497.Copyright_LorriVik_g1526(line, index - 1, "def", true, true) || next == '\0' || ".=,;)]}+-*/%<>&|^!?".IndexOf(next) > -1 || next == '[' && afterIndex < line.Length && line[afterIndex] == '[';
+				var next = CodeText.NextNonWhiteSpaceChar(line, afterIndex);
+				var isName = CodeText.PreviousNonWhiteSpaceChar(line, index - 1) == '.' || CodeText.MatchesEndingAt(line, index - 1, "def", true, true) || next == '\0' || ".=,;)]}+-*/%<>&|^!?".IndexOf(next) > -1 || next == '[' && afterIndex < line.Length && line[afterIndex] == '[';
 				if (isName)
 				{
 					line = line.Insert(afterIndex, "_");
@@ -79,16 +79,16 @@ internal static class _g407
 	/// </summary>
 	private static void RenameBuiltins(ref string line)
 	{
-		bool isDef = _g1497._g1525(line, 0, "def", true, true);
+		bool isDef = CodeText.MatchesAt(line, 0, "def", true, true);
 		foreach (var name in Builtins)
 		{
 			if (DeclarationSymbolTable.Instance.FindVariable(name) == null)
 				continue;
 			var index = -1;
-			while ((index = _g1497._g1548(line, name, index + 1, true)) > -1)
+			while ((index = CodeText.IndexOfWord(line, name, index + 1, true)) > -1)
 			{
-				var before = _g1497._g1564(line, index - 1);
-				var next = _g1497._g1562(line, index + name.Length);
+				var before = CodeText.PreviousNonWhiteSpaceChar(line, index - 1);
+				var next = CodeText.NextNonWhiteSpaceChar(line, index + name.Length);
 				var openIndex = before == ',' ? OpenBracket(line, index) : -1;
 				if (before == '.' || next == '(' || before == ':' && line.Substring(0, index).TrimEnd().EndsWith("::") || openIndex > 0 && line.Substring(0, openIndex).TrimEnd().EndsWith("isinstance")
 					|| isDef && (before != '(' && before != ',' || ":,)=".IndexOf(next) == -1))
@@ -113,4 +113,4 @@ internal static class _g407
 		}
 		return -1;
 	}
-} //End of class _g407
+} //End of class KeywordRenamer

@@ -3,46 +3,46 @@
 /// An outer or base type descriptor of a class. It is kept in a HashSet, so two descriptors with
 /// the same four strings are equal.
 /// </summary>
-internal sealed class _g593
+internal sealed class BaseTypeDescriptor
 {
 	/// <summary>
 	/// Stores the four parts of the descriptor.
 	/// </summary>
-	public _g593(string shortTypeName, string baseTypeHint, string typeName, string typeArguments)
+	public BaseTypeDescriptor(string shortTypeName, string baseTypeHint, string typeName, string typeArguments)
 	{
-		_g594 = shortTypeName;
-		_g595 = baseTypeHint;
-		Copyright_LorriVik_g596 = typeName;
-		_g597 = typeArguments;
+		SimpleName = shortTypeName;
+		BaseTypeHint = baseTypeHint;
+		Name = typeName;
+		TypeArguments = typeArguments;
 	}
 
 	/// <summary>
-	/// The type name derived by _g1665.Copyright_LorriVik_g1711, passed to _g980._g985 for the
+	/// The type name derived by ExpressionParser.SimpleTypeName, passed to JavaConstructs.OuterInstanceSuperArgument for the
 	/// outer-instance argument.
 	/// </summary>
-	public string _g594 { get; }
+	public string SimpleName { get; }
 
 	/// <summary>
 	/// The base type hint the descriptor was built from.
 	/// </summary>
-	public string _g595 { get; }
+	public string BaseTypeHint { get; }
 
 	/// <summary>
 	/// The type name used in "new T(...)" and for symbol lookups.
 	/// </summary>
-	public string Copyright_LorriVik_g596 { get; }
+	public string Name { get; }
 
 	/// <summary>
 	/// The type-argument text that follows the type name.
 	/// </summary>
-	public string _g597 { get; }
+	public string TypeArguments { get; }
 
 	/// <summary>
-	/// True when the other object is a _g593 with the same four strings (ordinal comparison).
+	/// True when the other object is a BaseTypeDescriptor with the same four strings (ordinal comparison).
 	/// </summary>
 	public override bool Equals(object obj)
 	{
-		return obj is _g593 other && string.Equals(_g594, other._g594, System.StringComparison.Ordinal) && string.Equals(_g595, other._g595, System.StringComparison.Ordinal) && string.Equals(Copyright_LorriVik_g596, other.Copyright_LorriVik_g596, System.StringComparison.Ordinal) && string.Equals(_g597, other._g597, System.StringComparison.Ordinal);
+		return obj is BaseTypeDescriptor other && string.Equals(SimpleName, other.SimpleName, System.StringComparison.Ordinal) && string.Equals(BaseTypeHint, other.BaseTypeHint, System.StringComparison.Ordinal) && string.Equals(Name, other.Name, System.StringComparison.Ordinal) && string.Equals(TypeArguments, other.TypeArguments, System.StringComparison.Ordinal);
 	}
 
 	/// <summary>
@@ -50,6 +50,6 @@ internal sealed class _g593
 	/// </summary>
 	public override int GetHashCode()
 	{
-		return System.HashCode.Combine(_g594, _g595, Copyright_LorriVik_g596, _g597);
+		return System.HashCode.Combine(SimpleName, BaseTypeHint, Name, TypeArguments);
 	}
-} //End of class _g593
+} //End of class BaseTypeDescriptor

@@ -2,7 +2,7 @@
 /// <summary>
 /// Keys of the conversion notes (tasks and warnings) that can be added to the output.
 /// </summary>
-internal enum _g600
+internal enum ConversionNote
 {
 	/// <summary>
 	/// A Java annotation interface (@interface), which has no Python equivalent.

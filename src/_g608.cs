@@ -1,25 +1,25 @@
-internal static class _g608
+internal static class StatementHelper
 {
-	public const string _g629 = "//Tangible multiline preserve";
+	public const string MultilinePreserveMarker = "//Tangible multiline preserve";
 	/// <summary>
-	/// Returns true when the nearest earlier line found by _g1665._g1718 starts with one of the
+	/// Returns true when the nearest earlier line found by ExpressionParser.GetPreviousLineIndex starts with one of the
 	/// listed keywords. At index 0 it always returns false.
 	/// </summary>
-	public static bool _g609(global::System.Collections.Generic.IReadOnlyList<string> lines, int lineIndex)
+	public static bool PreviousLineIsControlHeader(global::System.Collections.Generic.IReadOnlyList<string> lines, int lineIndex)
 	{
 		if (lineIndex > 0)
 		{
-			int previousIndex = _g1665._g1718(lines, lineIndex - 1);
+			int previousIndex = ExpressionParser.GetPreviousLineIndex(lines, lineIndex - 1);
 			if (previousIndex > -1)
 			{
 				string previousLine = lines[previousIndex].Trim();
-				if (_g1497._g1525(previousLine, 0, _g662.Copyright_LorriVik_g686, false, true) || _g1497._g1525(previousLine, 0, _g662._g674, false, true) || _g1497._g1525(previousLine, 0, _g662._g682, false, true) || AppCore._g187 && _g1497._g1525(previousLine, 0, _g662._g683, false, true) || _g1497._g1525(previousLine, 0, _g662._g719, false, true))
+				if (CodeText.MatchesAt(previousLine, 0, Keyword.If, false, true) || CodeText.MatchesAt(previousLine, 0, Keyword.Else, false, true) || CodeText.MatchesAt(previousLine, 0, Keyword.For, false, true) || AppCore.SourceIsCSharp && CodeText.MatchesAt(previousLine, 0, Keyword.ForEach, false, true) || CodeText.MatchesAt(previousLine, 0, Keyword.While, false, true))
 					return true;
 			}
 		}
 		return false;
-	} //End of method _g608._g609
-	public static void _g610(ref string line, int splitIndex, global::System.Collections.Generic.List<string> lines, int lineIndex, ref int addedLines, ref string trailingComment, global::System.Collections.Generic.Stack<string> indents)
+	} //End of method StatementHelper.PreviousLineIsControlHeader
+	public static void SplitLineAt(ref string line, int splitIndex, global::System.Collections.Generic.List<string> lines, int lineIndex, ref int addedLines, ref string trailingComment, global::System.Collections.Generic.Stack<string> indents)
 	{
 		// A split at the last character, or no split at all, leaves no remainder, so nothing is
 		// inserted.
@@ -27,9 +27,9 @@ internal static class _g608
 			return;
 		addedLines = addedLines + 1;
 		string remainder = line.Substring(splitIndex + 1).TrimStart();
-		// A lone ";" after a line matching _g719 is left joined to that line rather than moved to
+		// A lone ";" after a line matching Keyword.While is left joined to that line rather than moved to
 		// a line of its own. The added-line count is rolled back.
-		if (remainder.TrimEnd() == ";" && _g1497._g1525(line, 0, _g662._g719, true, true))
+		if (remainder.TrimEnd() == ";" && CodeText.MatchesAt(line, 0, Keyword.While, true, true))
 		{
 			addedLines = addedLines - 1;
 			return;
@@ -42,50 +42,50 @@ internal static class _g608
 		bool closesBlock = false;
 		// A remainder that starts with '}' takes the indentation from the top of the indents
 		// stack. The checks that follow are then skipped in practice.
-		if (_g1473._g1477(remainder, '}'))
+		if (StringHelper.StartsWithChar(remainder, '}'))
 		{
 			closesBlock = true;
 			indent = false;
 		}
-		else if (_g1473._g1480(line, '{'))
+		else if (StringHelper.EndsWithChar(line, '{'))
 		{
 			indent = true;
 		}
-		else if (_g1473._g1477(remainder, '{'))
+		else if (StringHelper.StartsWithChar(remainder, '{'))
 		{
 			indent = false;
 		}
-		else if (_g1473._g1480(line, '}'))
+		else if (StringHelper.EndsWithChar(line, '}'))
 		{
 			indent = false;
 		}
 		else
 		{
-			if (AppCore.Copyright_LorriVik_g186 && remainder.Contains("->") && (_g1497._g1525(remainder, 0, _g662._g667, true, true) || _g1497._g1525(remainder, 0, _g662._g672, true, true)))
+			if (AppCore.SourceIsJava && remainder.Contains("->") && (CodeText.MatchesAt(remainder, 0, Keyword.Case, true, true) || CodeText.MatchesAt(remainder, 0, Keyword.Default, true, true)))
 			{
 				indent = false;
 			}
-			else if (_g1497._g1525(remainder, 0, _g662._g667 + " ", true, true) || _g1497._g1525(remainder, 0, _g662._g672 + ":", true, true))
+			else if (CodeText.MatchesAt(remainder, 0, Keyword.Case + " ", true, true) || CodeText.MatchesAt(remainder, 0, Keyword.Default + ":", true, true))
 			{
 				outdent = true;
 				indent = false;
 			}
-			else if (_g1497._g1525(remainder, 0, _g662._g674 + " ", true, true) || remainder.Trim() == _g662._g674)
+			else if (CodeText.MatchesAt(remainder, 0, Keyword.Else + " ", true, true) || remainder.Trim() == Keyword.Else)
 			{
 				outdent = true;
 				indent = false;
 			}
-			else if (_g1473._g1480(line, ';'))
+			else if (StringHelper.EndsWithChar(line, ';'))
 			{
 				indent = false;
 			}
-			else if (AppCore.Copyright_LorriVik_g186 && _g1473._g1480(line, ','))
+			else if (AppCore.SourceIsJava && StringHelper.EndsWithChar(line, ','))
 			{
 				indent = false;
 			}
-			else if (_g1473._g1480(line, ':'))
+			else if (StringHelper.EndsWithChar(line, ':'))
 			{
-				if (_g1497._g1525(line, 0, _g662._g667 + " ", true, true) || _g1497._g1525(line, 0, _g662._g672, true, true))
+				if (CodeText.MatchesAt(line, 0, Keyword.Case + " ", true, true) || CodeText.MatchesAt(line, 0, Keyword.Default, true, true))
 					indent = true;
 				else
 					indent = false;
@@ -96,8 +96,8 @@ internal static class _g608
 			}
 		}
 		// The line before this one was judged to have an implied single-statement body by
-		// _g997._g1020. The split line was that body, so the remainder goes back one level.
-		if (!indent && !outdent && lineIndex > 0 && _g997._g1020(lines[lineIndex - 1]))
+		// LineClassifier.IsBracelessHeader. The split line was that body, so the remainder goes back one level.
+		if (!indent && !outdent && lineIndex > 0 && LineClassifier.IsBracelessHeader(lines[lineIndex - 1]))
 		{
 			outdent = true;
 		}
@@ -105,7 +105,7 @@ internal static class _g608
 		// the original statement. It is cleared so it is not emitted twice.
 		if (trailingComment.Length > 0)
 		{
-			remainder = remainder + " " + _g322._g323 + trailingComment;
+			remainder = remainder + " " + Comments.TrailingCommentDelimiter + trailingComment;
 			trailingComment = "";
 		}
 		if (closesBlock && indents.Count > 0)
@@ -115,12 +115,12 @@ internal static class _g608
 		}
 		if (outdent)
 		{
-			string leading = _g1497._g1518(line);
+			string leading = CodeText.LeadingWhiteSpace(line);
 			// One indent unit is removed. If the leading whitespace is no longer than one unit,
 			// the line becomes flush-left instead of going negative.
-			if (leading.Length > _g2083._g2094.Length)
+			if (leading.Length > OutputText.IndentUnit.Length)
 			{
-				leading = _g1497._g1574(leading, _g2083._g2094.Length);
+				leading = CodeText.RemoveFirstCharacters(leading, OutputText.IndentUnit.Length);
 			}
 			else
 			{
@@ -129,22 +129,22 @@ internal static class _g608
 			lines.Insert(lineIndex + 1, leading + remainder);
 			return;
 		}
-		lines.Insert(lineIndex + 1, _g1497._g1518(line) + (indent ? _g2083._g2094 : "") + remainder);
-	} //End of method _g608._g610
+		lines.Insert(lineIndex + 1, CodeText.LeadingWhiteSpace(line) + (indent ? OutputText.IndentUnit : "") + remainder);
+	} //End of method StatementHelper.SplitLineAt
 	/// <summary>
 	/// Collects the contents of each top-level bracket pair, in order. An empty pair such as "[]"
 	/// is recorded as "-1". For example, "a[3][]" gives {"3", "-1"}.
 	/// </summary>
-	public static global::System.Collections.Generic.IReadOnlyList<string> Copyright_LorriVik_g611(string text)
+	public static global::System.Collections.Generic.IReadOnlyList<string> GetArrayDimensions(string text)
 	{
 		global::System.Collections.Generic.List<string> dimensions = new global::System.Collections.Generic.List<string>();
 		int openIndex = text.IndexOf('[');
 		while (openIndex > -1)
 		{
-			int closeIndex = Copyright_LorriVik_g261._g269(text, openIndex);
+			int closeIndex = Brackets.IndexOfClosingBracket(text, openIndex);
 			if (closeIndex > -1)
 			{
-				string dimension = Copyright_LorriVik_g261._g267(text, openIndex, closeIndex);
+				string dimension = Brackets.GetEnclosedText(text, openIndex, closeIndex);
 				if (dimension.Length == 0)
 				{
 					dimension = "-1";
@@ -168,25 +168,25 @@ internal static class _g608
 			}
 		}
 		return dimensions;
-	} //End of method _g608.Copyright_LorriVik_g611
-	public static void _g612(global::System.Collections.Generic.List<string> lines)
+	} //End of method StatementHelper.GetArrayDimensions
+	public static void SplitCodeAfterBlockComments(global::System.Collections.Generic.List<string> lines)
 	{
 		int index = -1;
 		while (index < lines.Count - 1)
 		{
 			// Checked on every pass so that a long run can be abandoned part-way. Lines already
 			// split stay split.
-			if (AppCore.Copyright_LorriVik_g216)
+			if (AppCore.CancelRequested)
 			{
 				return;
 			}
 			index++;
-			if (!_g1473._g1478(lines[index].TrimStart(), "//"))
+			if (!StringHelper.StartsWith(lines[index].TrimStart(), "//"))
 			{
 				int position = -1;
-				while (position + 1 < lines[index].Length && lines[index].TrimEnd().Length > 0 && (position = _g1497.Copyright_LorriVik_g1546(lines[index].TrimEnd(), "*/", position + 1, true)) > -1)
+				while (position + 1 < lines[index].Length && lines[index].TrimEnd().Length > 0 && (position = CodeText.IndexOfOutsideLiterals(lines[index].TrimEnd(), "*/", position + 1, true)) > -1)
 				{
-					if (AppCore.Copyright_LorriVik_g216)
+					if (AppCore.CancelRequested)
 					{
 						return;
 					}
@@ -194,7 +194,7 @@ internal static class _g608
 					{
 						if (lines[index][position + 2] != '/' || position + 3 != lines[index].Length && lines[index][position + 3] == '*')
 						{
-							int openIndex = _g1473.Copyright_LorriVik_g1486(lines[index], "/*", position);
+							int openIndex = StringHelper.LastIndexOfOrdinal(lines[index], "/*", position);
 							if (openIndex > 0 && lines[index].Substring(0, openIndex).Trim().Length > 0)
 							{
 								lines[index] = lines[index].Substring(0, openIndex) + lines[index].Substring(position + 2);
@@ -202,7 +202,7 @@ internal static class _g608
 							}
 							else
 							{
-								lines.Insert(index + 1, _g1497._g1518(lines[index]) + lines[index].Substring(position + 2).TrimStart());
+								lines.Insert(index + 1, CodeText.LeadingWhiteSpace(lines[index]) + lines[index].Substring(position + 2).TrimStart());
 								lines[index] = lines[index].Substring(0, position + 2);
 							}
 						}
@@ -210,8 +210,8 @@ internal static class _g608
 				}
 			}
 		}
-	} //End of method _g608._g612
-	public static int _g613(global::System.Collections.Generic.IReadOnlyList<string> lines, int startIndex, int endIndex)
+	} //End of method StatementHelper.SplitCodeAfterBlockComments
+	public static int CountOpenBlocks(global::System.Collections.Generic.IReadOnlyList<string> lines, int startIndex, int endIndex)
 	{
 		// Each entry is either true, meaning a real braced block, or false, meaning an implied
 		// one-statement body opened by a preceding header line.
@@ -220,14 +220,14 @@ internal static class _g608
 		for (int index = startIndex; index <= endIndex; index++)
 		{
 			string trimmed = lines[index].Trim();
-			if (trimmed.Length != 0 && !_g1473._g1478(trimmed, _g322._g324) && !_g1473._g1478(trimmed, "#"))
+			if (trimmed.Length != 0 && !StringHelper.StartsWith(trimmed, Comments.SingleLineCommentStart) && !StringHelper.StartsWith(trimmed, "#"))
 			{
-				if (_g1473._g1477(trimmed, '{'))
+				if (StringHelper.StartsWithChar(trimmed, '{'))
 				{
 					blocks.Push(true);
 					pendingStatement = false;
 				}
-				else if (_g1473._g1477(trimmed, '}'))
+				else if (StringHelper.StartsWithChar(trimmed, '}'))
 				{
 					if (blocks.Count > 0)
 					{
@@ -249,14 +249,14 @@ internal static class _g608
 					{
 						blocks.Push(false);
 					}
-					pendingStatement = _g997._g1020(trimmed);
+					pendingStatement = LineClassifier.IsBracelessHeader(trimmed);
 				}
 			}
 		}
 		// The number of blocks still open after endIndex. Zero means the range is balanced.
 		return blocks.Count;
-	} //End of method _g608._g613
-	public static int _g614(global::System.Collections.Generic.IReadOnlyList<string> lines, int startIndex)
+	} //End of method StatementHelper.CountOpenBlocks
+	public static int GetEndOfIfChain(global::System.Collections.Generic.IReadOnlyList<string> lines, int startIndex)
 	{
 		// Walks an if / else if / else chain. The state moves from header, to braced body or
 		// single-statement body, to a possible continuation. The method returns the index of the
@@ -268,16 +268,16 @@ internal static class _g608
 		int lastIndex = startIndex;
 		// Counts braces so that the line closing the first body can be told apart from nested
 		// blocks.
-		_g253 braceCounter = new _g253();
+		BraceCounter braceCounter = new BraceCounter();
 		for (int index = startIndex + 1; index < lines.Count; index++)
 		{
 			string trimmed = lines[index].Trim();
-			if (trimmed.Length != 0 && !_g1473._g1478(trimmed, _g322._g325) && trimmed[0] != '#')
+			if (trimmed.Length != 0 && !StringHelper.StartsWith(trimmed, Comments.CommentLinePrefix) && trimmed[0] != '#')
 			{
 				string comment;
-				_g322.Copyright_LorriVik_g331(ref trimmed, out comment);
+				Comments.SplitOffTrailingComment(ref trimmed, out comment);
 				bool closed;
-				braceCounter._g257(trimmed, out closed);
+				braceCounter.CountBraces(trimmed, out closed);
 				if (inBlock)
 				{
 					if (closed)
@@ -295,7 +295,7 @@ internal static class _g608
 				else if (expectHeader | sawElse)
 				{
 					expectHeader = false;
-					if (trimmed == "{" || _g1473._g1480(trimmed, '{'))
+					if (trimmed == "{" || StringHelper.EndsWithChar(trimmed, '{'))
 					{
 						expectHeader = false;
 						inBlock = true;
@@ -311,11 +311,11 @@ internal static class _g608
 				}
 				else if (afterBody)
 				{
-					if (_g1473._g1478(_g1473._g1474(trimmed), _g1473._g1474("else if(")))
+					if (StringHelper.StartsWith(StringHelper.RemoveWhiteSpace(trimmed), StringHelper.RemoveWhiteSpace("else if(")))
 					{
 						expectHeader = true;
 					}
-					else if (trimmed == _g662._g674)
+					else if (trimmed == Keyword.Else)
 					{
 						sawElse = true;
 					}
@@ -326,26 +326,26 @@ internal static class _g608
 			}
 		}
 		return lastIndex;
-	} //End of method _g608._g614
+	} //End of method StatementHelper.GetEndOfIfChain
 	/// <summary>
 	/// Finds where a body starts or ends after the header at startIndex. If the first significant
 	/// line holds no brace, that line alone is the body and singleStatement is set.
 	/// </summary>
-	public static int _g615(global::System.Collections.Generic.IReadOnlyList<string> lines, int startIndex, out bool singleStatement)
+	public static int GetEndOfBody(global::System.Collections.Generic.IReadOnlyList<string> lines, int startIndex, out bool singleStatement)
 	{
 		singleStatement = false;
-		_g253 braceCounter = new _g253();
+		BraceCounter braceCounter = new BraceCounter();
 		int lastIndex = startIndex;
 		bool started = false;
 		for (int index = startIndex + 1; index < lines.Count; index++)
 		{
 			string trimmed = lines[index].Trim();
-			if (trimmed.Length != 0 && !_g1473._g1478(trimmed, _g322._g325) && trimmed[0] != '#')
+			if (trimmed.Length != 0 && !StringHelper.StartsWith(trimmed, Comments.CommentLinePrefix) && trimmed[0] != '#')
 			{
 				string comment;
-				_g322.Copyright_LorriVik_g331(ref trimmed, out comment);
+				Comments.SplitOffTrailingComment(ref trimmed, out comment);
 				bool closed;
-				if (braceCounter._g257(trimmed, out closed))
+				if (braceCounter.CountBraces(trimmed, out closed))
 				{
 					if (closed)
 					{
@@ -365,24 +365,24 @@ internal static class _g608
 			}
 		}
 		return lastIndex;
-	} //End of method _g608._g615
+	} //End of method StatementHelper.GetEndOfBody
 	/// <summary>
-	/// Works like _g615, without reporting whether the body was a single statement.
+	/// Works like GetEndOfBody, without reporting whether the body was a single statement.
 	/// </summary>
-	public static int Copyright_LorriVik_g616(global::System.Collections.Generic.IReadOnlyList<string> lines, int startIndex)
+	public static int FindEndOfBody(global::System.Collections.Generic.IReadOnlyList<string> lines, int startIndex)
 	{
-		_g253 braceCounter = new _g253();
+		BraceCounter braceCounter = new BraceCounter();
 		int lastIndex = startIndex;
 		bool started = false;
 		for (int index = startIndex + 1; index < lines.Count; index++)
 		{
 			string trimmed = lines[index].Trim();
-			if (trimmed.Length != 0 && !_g1473._g1478(trimmed, _g322._g325) && trimmed[0] != '#')
+			if (trimmed.Length != 0 && !StringHelper.StartsWith(trimmed, Comments.CommentLinePrefix) && trimmed[0] != '#')
 			{
 				string comment;
-				_g322.Copyright_LorriVik_g331(ref trimmed, out comment);
+				Comments.SplitOffTrailingComment(ref trimmed, out comment);
 				bool closed;
-				if (braceCounter._g257(trimmed, out closed))
+				if (braceCounter.CountBraces(trimmed, out closed))
 				{
 					if (closed)
 					{
@@ -401,53 +401,53 @@ internal static class _g608
 			}
 		}
 		return lastIndex;
-	} //End of method _g608.Copyright_LorriVik_g616
+	} //End of method StatementHelper.FindEndOfBody
 	/// <summary>
 	/// Returns true when the nearest earlier statement is not an opening brace, does not start with
-	/// _g667 or _g672, and fails the _g997._g1030 test once its comment is stripped. A previous
+	/// Case or Default, and fails the LineClassifier.IsJumpStatement test once its comment is stripped. A previous
 	/// line consisting of '}' is looked past.
 	/// </summary>
-	public static bool _g617(string line, global::System.Collections.Generic.IReadOnlyList<string> lines, int lineIndex)
+	public static bool FallsThrough(string line, global::System.Collections.Generic.IReadOnlyList<string> lines, int lineIndex)
 	{
-		int previousIndex = _g1665._g1718(lines, lineIndex - 1);
+		int previousIndex = ExpressionParser.GetPreviousLineIndex(lines, lineIndex - 1);
 		if (previousIndex > -1)
 		{
-			if (_g1497._g1525(lines[previousIndex], 0, '{', true))
+			if (CodeText.MatchesAt(lines[previousIndex], 0, '{', true))
 			{
 				return false;
 			}
-			if (_g1497._g1525(lines[previousIndex], 0, '}', true))
+			if (CodeText.MatchesAt(lines[previousIndex], 0, '}', true))
 			{
-				previousIndex = _g1665._g1718(lines, previousIndex - 1);
+				previousIndex = ExpressionParser.GetPreviousLineIndex(lines, previousIndex - 1);
 			}
-			if (!_g1497._g1525(lines[previousIndex], 0, _g662._g667, true, true) && !_g1497._g1525(lines[previousIndex], 0, _g662._g672, true, true))
+			if (!CodeText.MatchesAt(lines[previousIndex], 0, Keyword.Case, true, true) && !CodeText.MatchesAt(lines[previousIndex], 0, Keyword.Default, true, true))
 			{
 				string previousLine = lines[previousIndex];
 				string comment;
-				_g322.Copyright_LorriVik_g331(ref previousLine, out comment);
-				if (!_g997._g1030(previousLine))
+				Comments.SplitOffTrailingComment(ref previousLine, out comment);
+				if (!LineClassifier.IsJumpStatement(previousLine))
 				{
 					return true;
 				}
 			}
 		}
 		return false;
-	} //End of method _g608._g617
+	} //End of method StatementHelper.FallsThrough
 	/// <summary>
 	/// Splits a "for(...)" header into its three clauses. Any result other than exactly three
 	/// top-level ';' parts leaves all three outputs empty.
 	/// </summary>
-	public static void _g618(string line, out string initializer, out string condition, out string increment)
+	public static void SplitForHeader(string line, out string initializer, out string condition, out string increment)
 	{
 		initializer = "";
 		condition = "";
 		increment = "";
-		int openIndex = _g1497.Copyright_LorriVik_g1546(line, '(', 0);
+		int openIndex = CodeText.IndexOfOutsideLiterals(line, '(', 0);
 		if (openIndex == -1)
 		{
 			return;
 		}
-		string[] parts = _g1497._g1543(Copyright_LorriVik_g261.Copyright_LorriVik_g266(line, openIndex), ';', false);
+		string[] parts = CodeText.SplitOutsideBrackets(Brackets.GetEnclosedTextUntrimmed(line, openIndex), ';', false);
 		if (parts.Length != 3)
 		{
 			return;
@@ -455,47 +455,47 @@ internal static class _g608
 		initializer = parts[0].Trim();
 		condition = parts[1].Trim();
 		increment = parts[2].Trim();
-	} //End of method _g608._g618
-	public static void _g619(string statement, bool includeType, out string variable, out string type, out string value)
+	} //End of method StatementHelper.SplitForHeader
+	public static void SplitAssignment(string statement, bool includeType, out string variable, out string type, out string value)
 	{
 		bool isPointer, isCallDeclaration;
-		_g619(statement, includeType, false, out variable, out type, out value, out isPointer, out isCallDeclaration);
-	} //End of method _g608._g619
+		SplitAssignment(statement, includeType, false, out variable, out type, out value, out isPointer, out isCallDeclaration);
+	} //End of method StatementHelper.SplitAssignment
 	/// <summary>
 	/// Breaks an assignment or declaration into variable, type and value. "x++" and "x += 1" become
 	/// a value of "x + 1"; decrements become "x - 1". The type stays empty in those cases.
 	/// </summary>
-	public static void _g619(string statement, bool includeType, bool allowCall, out string variable, out string type, out string value, out bool isPointer, out bool isCallDeclaration)
+	public static void SplitAssignment(string statement, bool includeType, bool allowCall, out string variable, out string type, out string value, out bool isPointer, out bool isCallDeclaration)
 	{
 		isPointer = false;
 		type = "";
 		isCallDeclaration = false;
 		int equalsIndex;
 		string left;
-		if (_g1473.Copyright_LorriVik_g1481(statement.TrimEnd(), "++"))
+		if (StringHelper.EndsWith(statement.TrimEnd(), "++"))
 		{
-			int operatorIndex = _g1473._g1483(statement, "++");
+			int operatorIndex = StringHelper.IndexOfOrdinal(statement, "++");
 			variable = statement.Substring(0, operatorIndex).Trim();
 			value = variable + " + 1";
 			return;
 		}
-		if (_g1473.Copyright_LorriVik_g1481(_g1473._g1474(statement), "+=1"))
+		if (StringHelper.EndsWith(StringHelper.RemoveWhiteSpace(statement), "+=1"))
 		{
-			int operatorIndex = _g1473._g1483(statement, "+=");
+			int operatorIndex = StringHelper.IndexOfOrdinal(statement, "+=");
 			variable = statement.Substring(0, operatorIndex).Trim();
 			value = variable + " + 1";
 			return;
 		}
-		if (_g1473.Copyright_LorriVik_g1481(statement.TrimEnd(), "--"))
+		if (StringHelper.EndsWith(statement.TrimEnd(), "--"))
 		{
-			int operatorIndex = _g1473._g1483(statement, "--");
+			int operatorIndex = StringHelper.IndexOfOrdinal(statement, "--");
 			variable = statement.Substring(0, operatorIndex).Trim();
 			value = variable + " - 1";
 			return;
 		}
-		if (_g1473.Copyright_LorriVik_g1481(_g1473._g1474(statement), "-=1"))
+		if (StringHelper.EndsWith(StringHelper.RemoveWhiteSpace(statement), "-=1"))
 		{
-			int operatorIndex = _g1473._g1483(statement, "-=");
+			int operatorIndex = StringHelper.IndexOfOrdinal(statement, "-=");
 			variable = statement.Substring(0, operatorIndex).Trim();
 			value = variable + " - 1";
 			return;
@@ -508,20 +508,20 @@ internal static class _g608
 			// A statement with no '=' may be a constructor-style declaration such as "T v(5)". The
 			// single argument is treated as the value, and a multi-argument call is treated as a
 			// plain expression.
-			if (AppCore._g185 && _g1473._g1480(statement, ')'))
+			if (AppCore.SourceIsCPlusPlus && StringHelper.EndsWithChar(statement, ')'))
 			{
-				int openParen = Copyright_LorriVik_g261._g274(statement, statement.Length - 1);
+				int openParen = Brackets.IndexOfOpeningBracket(statement, statement.Length - 1);
 				if (openParen > -1)
 				{
-					string arguments = Copyright_LorriVik_g261._g267(statement, openParen, statement.Length - 1);
-					if (arguments.Length > 0 && _g1497._g1543(arguments, ',', false).Length == 1)
+					string arguments = Brackets.GetEnclosedText(statement, openParen, statement.Length - 1);
+					if (arguments.Length > 0 && CodeText.SplitOutsideBrackets(arguments, ',', false).Length == 1)
 					{
 						value = arguments;
 						string declaration = statement.Substring(0, openParen).TrimEnd();
-						variable = _g933._g940(declaration, -1);
+						variable = Identifiers.QualifiedNameEndingAt(declaration, -1);
 						if (includeType && declaration.TrimEnd(new char[] { '*', ' ' }).IndexOf(' ') > -1)
 						{
-							type = _g933._g943(declaration, 0);
+							type = Identifiers.QualifiedNameStartingAt(declaration, 0);
 						}
 						if (includeType && type.Length > 0 || allowCall)
 						{
@@ -546,23 +546,23 @@ internal static class _g608
 			if (spaceIndex > -1)
 			{
 				type = left.Substring(0, spaceIndex).Trim();
-				if (_g1473._g1480(type, '*'))
+				if (StringHelper.EndsWithChar(type, '*'))
 				{
 					isPointer = true;
 				}
-				if (AppCore._g194)
+				if (AppCore.SourceUsesPointerSyntax)
 				{
 					type = type.TrimEnd(new char[] { '*', ' ' });
 				}
 				variable = left.Substring(spaceIndex + 1).Trim();
-				if (AppCore._g185 || AppCore._g187)
+				if (AppCore.SourceIsCPlusPlus || AppCore.SourceIsCSharp)
 				{
-					if (_g1473._g1477(variable, '*'))
+					if (StringHelper.StartsWithChar(variable, '*'))
 					{
 						isPointer = true;
 					}
 				}
-				if (AppCore.Copyright_LorriVik_g181 || AppCore._g185)
+				if (AppCore.AllowsPointerNamesAndTemplateCasts || AppCore.SourceIsCPlusPlus)
 				{
 					variable = variable.TrimStart(new char[] { '*', ' ' });
 					return;
@@ -578,12 +578,12 @@ internal static class _g608
 		{
 			variable = left;
 		}
-	} //End of method _g608._g619
+	} //End of method StatementHelper.SplitAssignment
 	/// <summary>
 	/// Splits the left side of '=' into a type and a name at the last space. A space inside angle
 	/// brackets is not counted, so "Map&lt;a, b&gt; m" is not split at the inner space.
 	/// </summary>
-	public static void _g620(string line, out string name, out string type)
+	public static void SplitTypeAndName(string line, out string name, out string type)
 	{
 		int equalsIndex = line.IndexOf('=');
 		if (equalsIndex == -1)
@@ -594,9 +594,9 @@ internal static class _g608
 		}
 		string left = line.Substring(0, equalsIndex).Trim();
 		int spaceIndex = left.LastIndexOf(' ');
-		if (spaceIndex > -1 && !Copyright_LorriVik_g261._g280(left, spaceIndex, _g259.Angle))
+		if (spaceIndex > -1 && !Brackets.IsInsideBrackets(left, spaceIndex, BracketKind.Angle))
 		{
-			if (AppCore._g194)
+			if (AppCore.SourceUsesPointerSyntax)
 			{
 				type = left.Substring(0, spaceIndex).Trim().TrimEnd(new char[] { '*', ' ' });
 			}
@@ -609,8 +609,8 @@ internal static class _g608
 		}
 		type = "";
 		name = left;
-	} //End of method _g608._g620
-	public static string Copyright_LorriVik_g621(string declaration)
+	} //End of method StatementHelper.SplitTypeAndName
+	public static string GetTrailingType(string declaration)
 	{
 		declaration = declaration.TrimEnd(' ');
 		int bracketIndex;
@@ -621,25 +621,25 @@ internal static class _g608
 		bool spaceBeforeBracket;
 		if (declaration[declaration.Length - 1] == ']')
 		{
-			bracketIndex = Copyright_LorriVik_g261._g279(declaration, declaration.Length - 1);
+			bracketIndex = Brackets.IndexOfArrayBracketsStart(declaration, declaration.Length - 1);
 			beforeBracket = declaration.Substring(0, bracketIndex);
-			if (_g1497.Copyright_LorriVik_g1526(beforeBracket, beforeBracket.Length - 1, '>', true))
+			if (CodeText.MatchesEndingAt(beforeBracket, beforeBracket.Length - 1, '>', true))
 			{
 				angleIndex = beforeBracket.LastIndexOf('>');
-				openAngle = Copyright_LorriVik_g261._g274(beforeBracket, angleIndex);
+				openAngle = Brackets.IndexOfOpeningBracket(beforeBracket, angleIndex);
 				if (openAngle > -1)
 				{
 					// openAngle is at least 1 here only if the text before the '<' is non-empty.
 					// An opener at index 0 would read index -1.
 					spaceBeforeAngle = declaration[openAngle - 1] == ' ';
-					return _g933._g940(beforeBracket.Substring(0, openAngle), -1) + (spaceBeforeAngle ? " " : "") + declaration.Substring(openAngle);
+					return Identifiers.QualifiedNameEndingAt(beforeBracket.Substring(0, openAngle), -1) + (spaceBeforeAngle ? " " : "") + declaration.Substring(openAngle);
 				}
 				return "";
 			}
-			if (AppCore._g187 && _g1497.Copyright_LorriVik_g1526(beforeBracket, beforeBracket.Length - 1, ')', true))
+			if (AppCore.SourceIsCSharp && CodeText.MatchesEndingAt(beforeBracket, beforeBracket.Length - 1, ')', true))
 			{
 				parenIndex = beforeBracket.LastIndexOf(')');
-				openParen = Copyright_LorriVik_g261._g274(beforeBracket, parenIndex);
+				openParen = Brackets.IndexOfOpeningBracket(beforeBracket, parenIndex);
 				if (openParen > -1)
 				{
 					return beforeBracket.Substring(openParen).TrimEnd() + declaration.Substring(bracketIndex);
@@ -647,55 +647,55 @@ internal static class _g608
 				return "";
 			}
 			spaceBeforeBracket = declaration[bracketIndex - 1] == ' ';
-			return _g933._g940(beforeBracket, -1) + (spaceBeforeBracket ? " " : "") + declaration.Substring(bracketIndex);
+			return Identifiers.QualifiedNameEndingAt(beforeBracket, -1) + (spaceBeforeBracket ? " " : "") + declaration.Substring(bracketIndex);
 		}
 		string typeName;
 		if (declaration[declaration.Length - 1] == '>')
 		{
-			typeName = _g1665._g1725(declaration, declaration.Length, _g1663.None);
-			if (_g1473._g1478(typeName, _g1130.Copyright_LorriVik_g1166 + " "))
+			typeName = ExpressionParser.ExpressionBefore(declaration, declaration.Length, ExpressionScanMode.None);
+			if (StringHelper.StartsWith(typeName, LanguageKeywords.NewKeyword + " "))
 			{
-				typeName = typeName.Substring((_g1130.Copyright_LorriVik_g1166 + " ").Length);
+				typeName = typeName.Substring((LanguageKeywords.NewKeyword + " ").Length);
 			}
 			return typeName;
 		}
 		int openIndex;
 		string genericType;
-		if (AppCore._g174 && declaration[declaration.Length - 1] == ')')
+		if (AppCore.AllowsOfGenericSyntax && declaration[declaration.Length - 1] == ')')
 		{
-			openIndex = Copyright_LorriVik_g261._g274(declaration, declaration.Length - 1);
+			openIndex = Brackets.IndexOfOpeningBracket(declaration, declaration.Length - 1);
 			if (openIndex == -1)
 			{
 				return "";
 			}
-			if (_g1497._g1525(declaration, openIndex, "(Of ", false, true))
+			if (CodeText.MatchesAt(declaration, openIndex, "(Of ", false, true))
 			{
-				genericType = _g1665._g1725(declaration, declaration.Length, _g1663.None);
-				if (_g1473._g1478(genericType, _g1130.Copyright_LorriVik_g1166 + " "))
+				genericType = ExpressionParser.ExpressionBefore(declaration, declaration.Length, ExpressionScanMode.None);
+				if (StringHelper.StartsWith(genericType, LanguageKeywords.NewKeyword + " "))
 				{
-					genericType = genericType.Substring((_g1130.Copyright_LorriVik_g1166 + " ").Length);
+					genericType = genericType.Substring((LanguageKeywords.NewKeyword + " ").Length);
 				}
 				return genericType;
 			}
 			return declaration.Substring(openIndex, declaration.Length - openIndex);
 		}
-		string result = _g1665._g1725(declaration, declaration.Length, _g1663.None);
-		if (_g1473._g1478(result, _g1130.Copyright_LorriVik_g1166 + " "))
+		string result = ExpressionParser.ExpressionBefore(declaration, declaration.Length, ExpressionScanMode.None);
+		if (StringHelper.StartsWith(result, LanguageKeywords.NewKeyword + " "))
 		{
-			result = result.Substring((_g1130.Copyright_LorriVik_g1166 + " ").Length);
+			result = result.Substring((LanguageKeywords.NewKeyword + " ").Length);
 		}
 		return result;
-	} //End of method _g608.Copyright_LorriVik_g621
+	} //End of method StatementHelper.GetTrailingType
 	/// <summary>
 	/// Returns true when word at position sits alone in parentheses and is followed by something
 	/// that can start an operand, as in "(int)x". It is also true under some settings for "as T?"
 	/// or "..._cast&lt;T".
 	/// </summary>
-	public static bool _g622(string line, string word, int position)
+	public static bool IsCastAt(string line, string word, int position)
 	{
 		if (position + word.Length < line.Length)
 		{
-			if (_g1497._g1564(line, position - 1) == '(' && _g1497._g1562(line, position + word.Length) == ')')
+			if (CodeText.PreviousNonWhiteSpaceChar(line, position - 1) == '(' && CodeText.NextNonWhiteSpaceChar(line, position + word.Length) == ')')
 			{
 				int openIndex = line.LastIndexOf('(', position - 1);
 				int closeIndex = line.IndexOf(')', position + word.Length);
@@ -703,8 +703,8 @@ internal static class _g608
 				// is reported.
 				if (closeIndex + 1 < line.Length)
 				{
-					char nextChar = _g1497._g1562(line, closeIndex + 1);
-					if (_g933._g934(nextChar) || char.IsDigit(nextChar) || nextChar == '"' || nextChar == '(')
+					char nextChar = CodeText.NextNonWhiteSpaceChar(line, closeIndex + 1);
+					if (Identifiers.IsIdentifierStart(nextChar) || char.IsDigit(nextChar) || nextChar == '"' || nextChar == '(')
 					{
 						// An opening parenthesis at the start of the line cannot follow an
 						// identifier, so the parentheses must be a cast.
@@ -712,10 +712,10 @@ internal static class _g608
 						{
 							return true;
 						}
-						char previousChar = _g1497._g1564(line, openIndex - 1);
-						if (_g933.Copyright_LorriVik_g936(previousChar))
+						char previousChar = CodeText.PreviousNonWhiteSpaceChar(line, openIndex - 1);
+						if (Identifiers.IsIdentifierCharacter(previousChar))
 						{
-							if (_g1497.Copyright_LorriVik_g1526(line, openIndex - 1, _g1130._g1167, true, true))
+							if (CodeText.MatchesEndingAt(line, openIndex - 1, LanguageKeywords.ReturnKeyword, true, true))
 							{
 								return true;
 							}
@@ -727,16 +727,16 @@ internal static class _g608
 					}
 				}
 			}
-			else if (AppCore._g187 && line[position + word.Length] == '?' && _g1497.Copyright_LorriVik_g1526(line, position - 1, " as ", false, true))
+			else if (AppCore.SourceIsCSharp && line[position + word.Length] == '?' && CodeText.MatchesEndingAt(line, position - 1, " as ", false, true))
 			{
 				return true;
 			}
-			if (AppCore.Copyright_LorriVik_g181 || AppCore.Copyright_LorriVik_g176)
+			if (AppCore.AllowsPointerNamesAndTemplateCasts || AppCore.AllowsTemplateCasts)
 			{
 				if (position > 0)
 				{
 					string before = line.Substring(0, position).TrimEnd();
-					if (before.Length > 0 && before[before.Length - 1] == '<' && _g1473.Copyright_LorriVik_g1481(before, "_cast<"))
+					if (before.Length > 0 && before[before.Length - 1] == '<' && StringHelper.EndsWith(before, "_cast<"))
 					{
 						return true;
 					}
@@ -744,23 +744,23 @@ internal static class _g608
 			}
 		}
 		return false;
-	} //End of method _g608._g622
+	} //End of method StatementHelper.IsCastAt
 	/// <summary>
 	/// Tests for an "if(" header, ignoring any spaces between "if" and the parenthesis.
 	/// </summary>
-	public static bool _g623(string line)
+	public static bool IsIfHeader(string line)
 	{
-		return line.IndexOf('(') > -1 && _g1473._g1478(_g1473._g1474(line.TrimStart()), "if(");
-	} //End of method _g608._g623
-	public static bool _g624(string line)
+		return line.IndexOf('(') > -1 && StringHelper.StartsWith(StringHelper.RemoveWhiteSpace(line.TrimStart()), "if(");
+	} //End of method StatementHelper.IsIfHeader
+	public static bool IsElseIfHeader(string line)
 	{
-		return line.IndexOf('(') > -1 && (_g1497._g1525(line, 0, "else if (", true, true) || _g1497._g1525(line, 0, "else if(", true, true));
-	} //End of method _g608._g624
+		return line.IndexOf('(') > -1 && (CodeText.MatchesAt(line, 0, "else if (", true, true) || CodeText.MatchesAt(line, 0, "else if(", true, true));
+	} //End of method StatementHelper.IsElseIfHeader
 	/// <summary>
 	/// isDoWhileEnd marks a "} while(" tail, which is checked first so that it is not counted as a
 	/// leading while.
 	/// </summary>
-	public static bool _g625(string line, out bool isWhile, out bool isDoWhileEnd)
+	public static bool IsWhileLine(string line, out bool isWhile, out bool isDoWhileEnd)
 	{
 		isWhile = false;
 		isDoWhileEnd = false;
@@ -768,37 +768,37 @@ internal static class _g608
 		{
 			return false;
 		}
-		string compact = _g1473._g1474(line.TrimStart());
-		if (line.IndexOf('}') > -1 && _g1473._g1478(compact, "}while"))
+		string compact = StringHelper.RemoveWhiteSpace(line.TrimStart());
+		if (line.IndexOf('}') > -1 && StringHelper.StartsWith(compact, "}while"))
 		{
 			isDoWhileEnd = true;
 			return true;
 		}
-		if (_g1473._g1478(compact, "while("))
+		if (StringHelper.StartsWith(compact, "while("))
 		{
 			isWhile = true;
 			return true;
 		}
 		return false;
-	} //End of method _g608._g625
-	public static bool Copyright_LorriVik_g626(string line)
+	} //End of method StatementHelper.IsWhileLine
+	public static bool IsForHeader(string line)
 	{
-		return line.IndexOf('(') > -1 && line[line.Length - 1] == ')' && _g1473._g1478(_g1473._g1474(line.TrimStart()), "for(");
-	} //End of method _g608.Copyright_LorriVik_g626
+		return line.IndexOf('(') > -1 && line[line.Length - 1] == ')' && StringHelper.StartsWith(StringHelper.RemoveWhiteSpace(line.TrimStart()), "for(");
+	} //End of method StatementHelper.IsForHeader
 	/// <summary>
 	/// Moves the comment to just after the opening brace on the next line when the previous line is
-	/// neither a statement ending in ';' nor a comment. Under _g190, comments starting with "//#"
+	/// neither a statement ending in ';' nor a comment. Under KeepsHashCommentsInPlace, comments starting with "//#"
 	/// or "///#" are never moved. The first and last lines are never used.
 	/// </summary>
-	public static bool _g627(global::System.Collections.Generic.List<string> lines, string comment, int lineIndex)
+	public static bool MoveCommentAfterBrace(global::System.Collections.Generic.List<string> lines, string comment, int lineIndex)
 	{
 		if (lineIndex > 0 && lineIndex + 1 < lines.Count)
 		{
-			if (!AppCore._g190 || !_g1473._g1478(comment.TrimStart(), "//#"))
+			if (!AppCore.KeepsHashCommentsInPlace || !StringHelper.StartsWith(comment.TrimStart(), "//#"))
 			{
-				if (!AppCore._g190 || !_g1473._g1478(comment.TrimStart(), "///#"))
+				if (!AppCore.KeepsHashCommentsInPlace || !StringHelper.StartsWith(comment.TrimStart(), "///#"))
 				{
-					if (!_g1497.Copyright_LorriVik_g1526(lines[lineIndex - 1], lines[lineIndex - 1].Length - 1, ';', true) && !_g1473._g1478(lines[lineIndex - 1].TrimStart(), "//") && _g1497._g1525(lines[lineIndex + 1], 0, '{', true))
+					if (!CodeText.MatchesEndingAt(lines[lineIndex - 1], lines[lineIndex - 1].Length - 1, ';', true) && !StringHelper.StartsWith(lines[lineIndex - 1].TrimStart(), "//") && CodeText.MatchesAt(lines[lineIndex + 1], 0, '{', true))
 					{
 						lines.Insert(lineIndex + 2, comment);
 						return true;
@@ -807,83 +807,83 @@ internal static class _g608
 			}
 		}
 		return false;
-	} //End of method _g608._g627
+	} //End of method StatementHelper.MoveCommentAfterBrace
 	/// <summary>
 	/// Removes the ';' after a '}' unless the brace closes a block opened on this same line, such
 	/// as "x = {1};".
 	/// </summary>
-	public static void _g628(ref string line, out bool removedSemicolon)
+	public static void RemoveSemicolonAfterBrace(ref string line, out bool removedSemicolon)
 	{
 		removedSemicolon = false;
-		if (_g1473.Copyright_LorriVik_g1481(line.TrimEnd(), "};"))
+		if (StringHelper.EndsWith(line.TrimEnd(), "};"))
 		{
-			if (line.Trim().Length == 2 || Copyright_LorriVik_g261._g274(line.Trim(), line.Trim().Length - 2) == -1)
+			if (line.Trim().Length == 2 || Brackets.IndexOfOpeningBracket(line.Trim(), line.Trim().Length - 2) == -1)
 			{
 				removedSemicolon = true;
 				line = line.TrimEnd(';');
 			}
 		}
-	} //End of method _g608._g628
+	} //End of method StatementHelper.RemoveSemicolonAfterBrace
 	/// <summary>
-	/// Handles the _g629 marker. At the start of a line it is removed and the line is kept as is.
+	/// Handles the MultilinePreserveMarker marker. At the start of a line it is removed and the line is kept as is.
 	/// Elsewhere, the text after it becomes trailing and is cut off. Any leftover marker text
 	/// without its slashes is also removed.
 	/// </summary>
-	public static void _g630(ref string line, out string trailing, out bool preserveLine, out bool unused)
+	public static void ApplyPreserveMarker(ref string line, out string trailing, out bool preserveLine, out bool unused)
 	{
 		trailing = "";
 		preserveLine = false;
 		unused = false;
 		if (line.Trim().Length > 1)
 		{
-			if (_g1473._g1478(line.TrimStart(), _g629))
+			if (StringHelper.StartsWith(line.TrimStart(), MultilinePreserveMarker))
 			{
-				line = _g1497.Copyright_LorriVik_g1571(line);
-				line = _g1497._g1518(line) + line.TrimStart().Substring(_g629.Length);
+				line = CodeText.TrimTrailingWhiteSpace(line);
+				line = CodeText.LeadingWhiteSpace(line) + line.TrimStart().Substring(MultilinePreserveMarker.Length);
 				preserveLine = true;
 			}
 			else
 			{
-				int markerIndex = _g1473._g1483(line, _g629);
+				int markerIndex = StringHelper.IndexOfOrdinal(line, MultilinePreserveMarker);
 				if (markerIndex > -1)
 				{
-					trailing = line.Substring(markerIndex).Substring(_g629.Length);
+					trailing = line.Substring(markerIndex).Substring(MultilinePreserveMarker.Length);
 					line = line.Substring(0, markerIndex).TrimEnd();
 				}
 			}
-			line = _g1497._g1540(line, _g629.TrimStart('/'), "", true, true);
+			line = CodeText.ReplaceAll(line, MultilinePreserveMarker.TrimStart('/'), "", true, true);
 		}
-	} //End of method _g608._g630
+	} //End of method StatementHelper.ApplyPreserveMarker
 	/// <summary>
 	/// Normalises spacing around operators, brackets and commas. The order matters: for example, "(
 	/// " is collapsed before spaces before ')' are removed.
 	/// </summary>
-	public static void Copyright_LorriVik_g631(ref string line, global::System.Collections.Generic.List<string> lines, ref int lineIndex)
+	public static void NormalizeSpacing(ref string line, global::System.Collections.Generic.List<string> lines, ref int lineIndex)
 	{
 		if (line.IndexOf('=') > -1)
 		{
-			line = _g1497._g1540(line, " =new ", " = new ", true, true);
-			line = _g1497._g1540(line, "=new ", " = new ", true, true);
-			if (AppCore._g187)
+			line = CodeText.ReplaceAll(line, " =new ", " = new ", true, true);
+			line = CodeText.ReplaceAll(line, "=new ", " = new ", true, true);
+			if (AppCore.SourceIsCSharp)
 			{
-				line = _g1497._g1540(line, "?? = new", "??= new", true, true);
+				line = CodeText.ReplaceAll(line, "?? = new", "??= new", true, true);
 			}
 		}
 		int spaceIndex, compoundIndex, angleIndex;
 		if (line.IndexOf('(') > -1)
 		{
-			if (_g1497._g1525(line, 0, "return(", true, true) || _g1497._g1525(line, 0, "throw(", true, true))
+			if (CodeText.MatchesAt(line, 0, "return(", true, true) || CodeText.MatchesAt(line, 0, "throw(", true, true))
 			{
 				int parenIndex = line.IndexOf('(');
 				line = line.Insert(parenIndex, " ");
 			}
 		}
-		line = _g1497._g1540(line, "< =", "<=", true, true);
-		line = _g1497._g1540(line, "> =", ">=", true, true);
-		line = _g1497._g1540(line, ") (", ")(", true, true);
-		line = _g1497._g1540(line, "( ", "(", true, true);
+		line = CodeText.ReplaceAll(line, "< =", "<=", true, true);
+		line = CodeText.ReplaceAll(line, "> =", ">=", true, true);
+		line = CodeText.ReplaceAll(line, ") (", ")(", true, true);
+		line = CodeText.ReplaceAll(line, "( ", "(", true, true);
 		spaceIndex = -1;
-		while ((spaceIndex = _g1497.Copyright_LorriVik_g1546(line, " )", spaceIndex + 1, true)) > -1)
+		while ((spaceIndex = CodeText.IndexOfOutsideLiterals(line, " )", spaceIndex + 1, true)) > -1)
 		{
 			// A space before ')' at the start of the line is kept as indentation. The search then
 			// continues from the same index, because the string has become shorter.
@@ -892,54 +892,54 @@ internal static class _g608
 				line = line.Remove(spaceIndex, 1);
 			}
 		}
-		line = _g1497._g1540(line, "] [", "][", true, true);
-		line = _g1497._g1540(line, "[ ", "[", true, true);
-		line = _g1497._g1540(line, " ]", "]", true, true);
-		line = _g1497._g1540(line, ", ]", ",]", true, true);
-		line = _g1497._g1540(line, "[ ]", "[]", true, true);
-		line = _g1497._g1540(line, ") [", ")[", true, true);
-		line = _g1497._g1540(line, " ,", ",", true, true);
-		line = _g1497._g1540(line, ",}", "}", true, true);
-		line = _g1497._g1540(line, ", }", "}", true, true);
-		if (AppCore._g185)
+		line = CodeText.ReplaceAll(line, "] [", "][", true, true);
+		line = CodeText.ReplaceAll(line, "[ ", "[", true, true);
+		line = CodeText.ReplaceAll(line, " ]", "]", true, true);
+		line = CodeText.ReplaceAll(line, ", ]", ",]", true, true);
+		line = CodeText.ReplaceAll(line, "[ ]", "[]", true, true);
+		line = CodeText.ReplaceAll(line, ") [", ")[", true, true);
+		line = CodeText.ReplaceAll(line, " ,", ",", true, true);
+		line = CodeText.ReplaceAll(line, ",}", "}", true, true);
+		line = CodeText.ReplaceAll(line, ", }", "}", true, true);
+		if (AppCore.SourceIsCPlusPlus)
 		{
-			line = _g1497._g1540(line, "+ +", "++", true, true);
-			line = _g1497._g1540(line, "- -", "--", true, true);
-			line = _g1497._g1540(line, "+ =", "+=", true, true);
-			line = _g1497._g1540(line, "- =", "-=", true, true);
+			line = CodeText.ReplaceAll(line, "+ +", "++", true, true);
+			line = CodeText.ReplaceAll(line, "- -", "--", true, true);
+			line = CodeText.ReplaceAll(line, "+ =", "+=", true, true);
+			line = CodeText.ReplaceAll(line, "- =", "-=", true, true);
 			// After "+ +" is joined into "++", a run of three pluses is split again, so that
 			// "a+++b" reads as "a + ++b".
-			line = _g1497._g1540(line, "+++", "+ ++", true, true);
-			line = _g1497._g1540(line, "---", "- --", true, true);
-			line = _g1497._g1540(line, "> >", ">>", true, true);
+			line = CodeText.ReplaceAll(line, "+++", "+ ++", true, true);
+			line = CodeText.ReplaceAll(line, "---", "- --", true, true);
+			line = CodeText.ReplaceAll(line, "> >", ">>", true, true);
 		}
-		else if (AppCore._g187)
+		else if (AppCore.SourceIsCSharp)
 		{
-			line = _g1497._g1540(line, "+ =", "+=", true, true);
-			line = _g1497._g1540(line, "- =", "-=", true, true);
-			line = _g1497._g1540(line, "++=", "++ =", true, true);
-			line = _g1497._g1540(line, "--=", "-- =", true, true);
+			line = CodeText.ReplaceAll(line, "+ =", "+=", true, true);
+			line = CodeText.ReplaceAll(line, "- =", "-=", true, true);
+			line = CodeText.ReplaceAll(line, "++=", "++ =", true, true);
+			line = CodeText.ReplaceAll(line, "--=", "-- =", true, true);
 		}
-		line = _g1497._g1540(line, "-->", "-- >", true, true);
-		line = _g1497._g1540(line, "++>", "++ >", true, true);
-		line = _g1497._g1540(line, "--<", "-- <", true, true);
-		line = _g1497._g1540(line, "++<", "++ <", true, true);
-		line = _g1497._g1540(line, "--=", "-- =", true, true);
-		line = _g1497._g1540(line, "--!", "-- !", true, true);
-		line = _g1497._g1540(line, "++=", "++ =", true, true);
-		line = _g1497._g1540(line, "++!", "++ !", true, true);
-		compoundIndex = _g1473._g1483(line, "+=");
+		line = CodeText.ReplaceAll(line, "-->", "-- >", true, true);
+		line = CodeText.ReplaceAll(line, "++>", "++ >", true, true);
+		line = CodeText.ReplaceAll(line, "--<", "-- <", true, true);
+		line = CodeText.ReplaceAll(line, "++<", "++ <", true, true);
+		line = CodeText.ReplaceAll(line, "--=", "-- =", true, true);
+		line = CodeText.ReplaceAll(line, "--!", "-- !", true, true);
+		line = CodeText.ReplaceAll(line, "++=", "++ =", true, true);
+		line = CodeText.ReplaceAll(line, "++!", "++ !", true, true);
+		compoundIndex = StringHelper.IndexOfOrdinal(line, "+=");
 		if (compoundIndex == -1)
 		{
-			compoundIndex = _g1473._g1483(line, "-=");
-		}
-		if (compoundIndex == -1)
-		{
-			compoundIndex = _g1473._g1483(line, "*=");
+			compoundIndex = StringHelper.IndexOfOrdinal(line, "-=");
 		}
 		if (compoundIndex == -1)
 		{
-			compoundIndex = _g1473._g1483(line, "/=");
+			compoundIndex = StringHelper.IndexOfOrdinal(line, "*=");
+		}
+		if (compoundIndex == -1)
+		{
+			compoundIndex = StringHelper.IndexOfOrdinal(line, "/=");
 		}
 		if (compoundIndex > -1)
 		{
@@ -949,28 +949,28 @@ internal static class _g608
 			{
 				string target = before.Substring(0, equalsIndex).Trim();
 				string source = before.Substring(equalsIndex + 1).Trim();
-				// This rewrites "x = x += y" as "x += y". Under _g188, a chained "a = b += c"
+				// This rewrites "x = x += y" as "x += y". Under SourceIsVisualBasic, a chained "a = b += c"
 				// becomes "b += c" followed by a new line "a = b;". lineIndex moves past the
 				// inserted line.
 				if (target == source)
 				{
-					line = _g1497._g1518(line) + target + " " + line.Substring(compoundIndex);
+					line = CodeText.LeadingWhiteSpace(line) + target + " " + line.Substring(compoundIndex);
 				}
-				else if (AppCore._g188 && _g933._g938(target) && _g933._g938(source) && !Copyright_LorriVik_g261._g280(line, equalsIndex, _g259.Round) && !Copyright_LorriVik_g261._g280(line, compoundIndex, _g259.Round))
+				else if (AppCore.SourceIsVisualBasic && Identifiers.IsIdentifier(target) && Identifiers.IsIdentifier(source) && !Brackets.IsInsideBrackets(line, equalsIndex, BracketKind.Round) && !Brackets.IsInsideBrackets(line, compoundIndex, BracketKind.Round))
 				{
-					int sourceIndex = _g1473._g1483(line, source, equalsIndex + 1);
-					line = _g1497._g1518(line) + line.Substring(sourceIndex);
+					int sourceIndex = StringHelper.IndexOfOrdinal(line, source, equalsIndex + 1);
+					line = CodeText.LeadingWhiteSpace(line) + line.Substring(sourceIndex);
 					lineIndex = lineIndex + 1;
-					lines.Insert(lineIndex, _g1497._g1518(line) + target + " = " + source + ";");
+					lines.Insert(lineIndex, CodeText.LeadingWhiteSpace(line) + target + " = " + source + ";");
 				}
 			}
 		}
-		if (AppCore._g185 || AppCore.Copyright_LorriVik_g186)
+		if (AppCore.SourceIsCPlusPlus || AppCore.SourceIsJava)
 		{
 			int dotIndex = 0;
-			while ((dotIndex = _g1497.Copyright_LorriVik_g1546(line, '.', dotIndex + 1)) > 0)
+			while ((dotIndex = CodeText.IndexOfOutsideLiterals(line, '.', dotIndex + 1)) > 0)
 			{
-				if (AppCore.Copyright_LorriVik_g216)
+				if (AppCore.CancelRequested)
 				{
 					return;
 				}
@@ -983,25 +983,25 @@ internal static class _g608
 				// separator.
 				if (char.IsDigit(line[dotIndex - 1]))
 				{
-					string number = _g1665._g1725(line, dotIndex, _g1663.None);
-					if (number.Length != 0 && _g1282._g1285(number))
+					string number = ExpressionParser.ExpressionBefore(line, dotIndex, ExpressionScanMode.None);
+					if (number.Length != 0 && NumericLiterals.IsNumericLiteral(number))
 					{
 						char next = line[dotIndex + 1];
 						if (next == 'f' || next == 'F')
 						{
 							char afterNext = dotIndex + 2 < line.Length ? line[dotIndex + 2] : ' ';
-							if (!char.IsDigit(afterNext) && afterNext != '(' && afterNext != '[' && !_g933._g934(afterNext) && _g1282._g1285(_g1665._g1725(line, dotIndex, _g1663.None)))
+							if (!char.IsDigit(afterNext) && afterNext != '(' && afterNext != '[' && !Identifiers.IsIdentifierStart(afterNext) && NumericLiterals.IsNumericLiteral(ExpressionParser.ExpressionBefore(line, dotIndex, ExpressionScanMode.None)))
 							{
-								if (AppCore.Copyright_LorriVik_g186 && _g1497._g1525(line, 0, "import ", true, true))
+								if (AppCore.SourceIsJava && CodeText.MatchesAt(line, 0, "import ", true, true))
 								{
 									break;
 								}
 								line = line.Insert(dotIndex + 1, "0");
 							}
 						}
-						else if (!char.IsDigit(next) && !_g933._g934(next))
+						else if (!char.IsDigit(next) && !Identifiers.IsIdentifierStart(next))
 						{
-							if (AppCore.Copyright_LorriVik_g186 && _g1497._g1525(line, 0, "import ", true, true))
+							if (AppCore.SourceIsJava && CodeText.MatchesAt(line, 0, "import ", true, true))
 							{
 								break;
 							}
@@ -1011,55 +1011,55 @@ internal static class _g608
 				}
 			}
 		}
-		if (_g1473.Copyright_LorriVik_g1481(line, " ;") && line.Trim() != ";")
+		if (StringHelper.EndsWith(line, " ;") && line.Trim() != ";")
 		{
 			line = line.TrimEnd(';').TrimEnd() + ";";
 		}
 		angleIndex = -1;
-		while ((angleIndex = _g1497.Copyright_LorriVik_g1546(line, '>', angleIndex + 1)) > -1)
+		while ((angleIndex = CodeText.IndexOfOutsideLiterals(line, '>', angleIndex + 1)) > -1)
 		{
-			if (AppCore.Copyright_LorriVik_g216)
+			if (AppCore.CancelRequested)
 			{
 				return;
 			}
-			if (angleIndex + 1 < line.Length && _g933._g934(line[angleIndex + 1]))
+			if (angleIndex + 1 < line.Length && Identifiers.IsIdentifierStart(line[angleIndex + 1]))
 			{
 				line = line.Insert(angleIndex + 1, " ");
 			}
 		}
-		if (AppCore.Copyright_LorriVik_g186 || AppCore._g187)
+		if (AppCore.SourceIsJava || AppCore.SourceIsCSharp)
 		{
 			int bracketIndex = -1;
-			while ((bracketIndex = _g1497.Copyright_LorriVik_g1546(line, ']', bracketIndex + 1)) > -1)
+			while ((bracketIndex = CodeText.IndexOfOutsideLiterals(line, ']', bracketIndex + 1)) > -1)
 			{
-				if (AppCore.Copyright_LorriVik_g216)
+				if (AppCore.CancelRequested)
 				{
 					return;
 				}
-				if (bracketIndex + 1 < line.Length && _g933._g934(line[bracketIndex + 1]))
+				if (bracketIndex + 1 < line.Length && Identifiers.IsIdentifierStart(line[bracketIndex + 1]))
 				{
 					line = line.Insert(bracketIndex + 1, " ");
 				}
 			}
 		}
-	} //End of method _g608.Copyright_LorriVik_g631
+	} //End of method StatementHelper.NormalizeSpacing
 	/// <summary>
 	/// Rewrites a comparison with zero. A leading '!' turns "== 0" into "&gt; 0". A following "==
 	/// false" becomes "&gt; 0" and "== true" becomes "== 0". start and end move left by every
 	/// character removed.
 	/// </summary>
-	public static void _g632(ref string line, ref int start, ref int end)
+	public static void RewriteZeroComparison(ref string line, ref int start, ref int end)
 	{
-		int zeroIndex = _g1473._g1483(line, "== 0", end);
+		int zeroIndex = StringHelper.IndexOfOrdinal(line, "== 0", end);
 		int afterZero;
-		if (start > 0 && _g1497._g1564(line, start - 1) == '!')
+		if (start > 0 && CodeText.PreviousNonWhiteSpaceChar(line, start - 1) == '!')
 		{
-			line = _g1473._g1475(line, zeroIndex, 2, ">");
+			line = StringHelper.ReplaceAt(line, zeroIndex, 2, ">");
 			int bangIndex = line.LastIndexOf('!', start - 1);
 			line = line.Remove(bangIndex, 1);
 			start = start - 1;
 			end = end - 1;
-			if (_g1497.Copyright_LorriVik_g1526(line, start - 1, "  ", false, true))
+			if (CodeText.MatchesEndingAt(line, start - 1, "  ", false, true))
 			{
 				line = line.Remove(start - 1, 1);
 				start = start - 1;
@@ -1068,75 +1068,75 @@ internal static class _g608
 			return;
 		}
 		afterZero = zeroIndex + "== 0".Length;
-		if (AppCore._g188 || AppCore._g192)
+		if (AppCore.SourceIsVisualBasic || AppCore.SourceHasCapitalisedBooleans)
 		{
-			if (_g1497._g1525(line, afterZero, "== False", true, true))
+			if (CodeText.MatchesAt(line, afterZero, "== False", true, true))
 			{
-				int endIndex = _g1473._g1483(line, "False", afterZero) + "False".Length;
-				line = _g1473._g1475(line, zeroIndex, endIndex - zeroIndex, "> 0");
+				int endIndex = StringHelper.IndexOfOrdinal(line, "False", afterZero) + "False".Length;
+				line = StringHelper.ReplaceAt(line, zeroIndex, endIndex - zeroIndex, "> 0");
 				return;
 			}
-			if (_g1497._g1525(line, afterZero, "== True", true, true))
+			if (CodeText.MatchesAt(line, afterZero, "== True", true, true))
 			{
-				int endIndex = _g1473._g1483(line, "True", afterZero) + "True".Length;
-				line = _g1473._g1475(line, zeroIndex, endIndex - zeroIndex, "== 0");
+				int endIndex = StringHelper.IndexOfOrdinal(line, "True", afterZero) + "True".Length;
+				line = StringHelper.ReplaceAt(line, zeroIndex, endIndex - zeroIndex, "== 0");
 				return;
 			}
 		}
 		else
 		{
-			if (_g1497._g1525(line, afterZero, "== false", true, true))
+			if (CodeText.MatchesAt(line, afterZero, "== false", true, true))
 			{
-				int endIndex = _g1473._g1483(line, "false", afterZero) + "false".Length;
-				line = _g1473._g1475(line, zeroIndex, endIndex - zeroIndex, "> 0");
+				int endIndex = StringHelper.IndexOfOrdinal(line, "false", afterZero) + "false".Length;
+				line = StringHelper.ReplaceAt(line, zeroIndex, endIndex - zeroIndex, "> 0");
 				return;
 			}
-			if (_g1497._g1525(line, afterZero, "== true", true, true))
+			if (CodeText.MatchesAt(line, afterZero, "== true", true, true))
 			{
-				int endIndex = _g1473._g1483(line, "true", afterZero) + "true".Length;
-				line = _g1473._g1475(line, zeroIndex, endIndex - zeroIndex, "== 0");
+				int endIndex = StringHelper.IndexOfOrdinal(line, "true", afterZero) + "true".Length;
+				line = StringHelper.ReplaceAt(line, zeroIndex, endIndex - zeroIndex, "== 0");
 			}
 		}
-	} //End of method _g608._g632
+	} //End of method StatementHelper.RewriteZeroComparison
 	/// <summary>
 	/// Detects a "(x = ...)" assignment inside parentheses, where the '=' is not "==". The span of
 	/// those parentheses is returned.
 	/// </summary>
-	public static bool _g633(string line, int start, int end, out int openIndex, out int closeIndex)
+	public static bool IsAssignmentInParentheses(string line, int start, int end, out int openIndex, out int closeIndex)
 	{
 		openIndex = -1;
 		closeIndex = -1;
-		if (!AppCore._g193 && start > 0 && _g1497._g1564(line, start - 1) == '(' && end < line.Length && _g1497._g1562(line, end) == '=' && !_g1497._g1525(line, end, "==", true, true))
+		if (!AppCore.TargetAllowsAssignmentsInExpressions && start > 0 && CodeText.PreviousNonWhiteSpaceChar(line, start - 1) == '(' && end < line.Length && CodeText.NextNonWhiteSpaceChar(line, end) == '=' && !CodeText.MatchesAt(line, end, "==", true, true))
 		{
 			openIndex = line.LastIndexOf('(', start - 1);
-			closeIndex = Copyright_LorriVik_g261._g269(line, openIndex);
-			if (closeIndex > -1 && !_g1497._g1525(line, 0, _g662._g682, true, true))
+			closeIndex = Brackets.IndexOfClosingBracket(line, openIndex);
+			if (closeIndex > -1 && !CodeText.MatchesAt(line, 0, Keyword.For, true, true))
 			{
 				return true;
 			}
 		}
 		return false;
-	} //End of method _g608._g633
+	} //End of method StatementHelper.IsAssignmentInParentheses
 	/// <summary>
 	/// Removes only the first item whose name matches.
 	/// </summary>
-	public static void _g634(string name, global::System.Collections.Generic.List<_g2412> items)
+	public static void RemoveMatching(string name, global::System.Collections.Generic.List<KnownVariable> items)
 	{
 		for (int index = 0; index < items.Count; index++)
 		{
-			if (items[index].Copyright_LorriVik_g576 == name)
+			if (items[index].Name == name)
 			{
 				items.RemoveAt(index);
 				return;
 			}
 		}
-	} //End of method _g608._g634
+	} //End of method StatementHelper.RemoveMatching
 	/// <summary>
 	/// Decides whether the parentheses at openIndex form a cast. The check runs in three stages:
 	/// the text before the '(', the shape of the type, and the operand after it. On success castEnd
 	/// is the closing ')'. line may gain an inserted "0" or have ") &amp;H" tightened.
 	/// </summary>
-	public static bool _g635(ref string line, int openIndex, out int castEnd, out string castType, out string operand)
+	public static bool TryParseCast(ref string line, int openIndex, out int castEnd, out string castType, out string operand)
 	{
 		castEnd = -1;
 		castType = "";
@@ -1145,7 +1145,7 @@ internal static class _g608
 		{
 			return false;
 		}
-		int closeIndex = Copyright_LorriVik_g261._g269(line, openIndex);
+		int closeIndex = Brackets.IndexOfClosingBracket(line, openIndex);
 		if (closeIndex == -1)
 		{
 			return false;
@@ -1155,52 +1155,52 @@ internal static class _g608
 		{
 			return false;
 		}
-		castType = Copyright_LorriVik_g261._g267(line, openIndex, closeIndex);
+		castType = Brackets.GetEnclosedText(line, openIndex, closeIndex);
 		if (castType.Length == 0)
 		{
 			return false;
 		}
 		// A type that starts with '(' must be fully enclosed by it, so "(a)(b)" is rejected.
-		if (_g1473._g1477(castType, '(') && Copyright_LorriVik_g261._g269(castType, 0) != castType.Length - 1)
+		if (StringHelper.StartsWithChar(castType, '(') && Brackets.IndexOfClosingBracket(castType, 0) != castType.Length - 1)
 		{
 			return false;
 		}
-		if (AppCore._g185 && castType == "*")
+		if (AppCore.SourceIsCPlusPlus && castType == "*")
 		{
 			return false;
 		}
-		if (AppCore._g188 && _g1473._g1478(castType, "Of "))
+		if (AppCore.SourceIsVisualBasic && StringHelper.StartsWith(castType, "Of "))
 		{
 			return false;
 		}
 		bool isPointer;
-		if (AppCore._g185)
+		if (AppCore.SourceIsCPlusPlus)
 		{
-			isPointer = _g1473._g1480(castType, '*');
+			isPointer = StringHelper.EndsWithChar(castType, '*');
 		}
 		else
 		{
 			isPointer = false;
 		}
-		if (AppCore._g194)
+		if (AppCore.SourceUsesPointerSyntax)
 		{
 			castType = castType.TrimEnd(new char[] { '*', '&', ' ' });
 		}
-		if (AppCore._g185 && castType.IndexOf(' ') > -1)
+		if (AppCore.SourceIsCPlusPlus && castType.IndexOf(' ') > -1)
 		{
-			if (_g1473._g1478(castType, "class "))
+			if (StringHelper.StartsWith(castType, "class "))
 			{
 				castType = castType.Substring("class".Length + 1);
 			}
-			else if (_g1473._g1478(castType, "struct "))
+			else if (StringHelper.StartsWith(castType, "struct "))
 			{
 				castType = castType.Substring("struct".Length + 1);
 			}
-			else if (_g1473._g1478(castType, "enum "))
+			else if (StringHelper.StartsWith(castType, "enum "))
 			{
 				castType = castType.Substring("enum".Length + 1);
 			}
-			else if (_g1473._g1478(castType, "const "))
+			else if (StringHelper.StartsWith(castType, "const "))
 			{
 				castType = castType.Substring("const".Length + 1);
 			}
@@ -1212,7 +1212,7 @@ internal static class _g608
 		char next;
 		if (openIndex != 0)
 		{
-			previous = _g1497._g1564(line, openIndex - 1);
+			previous = CodeText.PreviousNonWhiteSpaceChar(line, openIndex - 1);
 			switch (previous)
 			{
 			case '(':
@@ -1225,7 +1225,7 @@ internal static class _g608
 				return false;
 			case '>':
 				int angleIndex = line.LastIndexOf('>', openIndex - 1);
-				if (Copyright_LorriVik_g261._g292(line, angleIndex) > -1)
+				if (Brackets.IndexOfOpeningAngleBracket(line, angleIndex) > -1)
 				{
 					return false;
 				}
@@ -1233,13 +1233,13 @@ internal static class _g608
 			case ')':
 				int closeParen, openParen;
 				string keyword;
-				if (AppCore._g187 || AppCore.Copyright_LorriVik_g186)
+				if (AppCore.SourceIsCSharp || AppCore.SourceIsJava)
 				{
 					closeParen = line.LastIndexOf(')', openIndex);
-					openParen = Copyright_LorriVik_g261._g274(line, closeParen);
+					openParen = Brackets.IndexOfOpeningBracket(line, closeParen);
 					if (openParen > -1)
 					{
-						keyword = _g933._g940(line, openParen - 1);
+						keyword = Identifiers.QualifiedNameEndingAt(line, openParen - 1);
 						if (!(keyword == "Function") && !(keyword == "Sub"))
 						{
 							return false;
@@ -1256,17 +1256,17 @@ internal static class _g608
 				}
 				break;
 			default:
-				if (_g933.Copyright_LorriVik_g936(previous))
+				if (Identifiers.IsIdentifierCharacter(previous))
 				{
-					string word = _g933._g940(line, openIndex - 1);
-					if (AppCore._g187)
+					string word = Identifiers.QualifiedNameEndingAt(line, openIndex - 1);
+					if (AppCore.SourceIsCSharp)
 					{
-						if (!AppCore._g174 && !_g1130._g1159(word) && word != "where" && word != "by" && word != "equals" && word != "group")
+						if (!AppCore.AllowsOfGenericSyntax && !LanguageKeywords.IsJavaKeyword(word) && word != "where" && word != "by" && word != "equals" && word != "group")
 						{
 							return false;
 						}
 					}
-					else if (!_g1130._g1159(word))
+					else if (!LanguageKeywords.IsJavaKeyword(word))
 					{
 						return false;
 					}
@@ -1278,16 +1278,16 @@ internal static class _g608
 				break;
 			}
 		}
-		identifier = _g933._g943(castType, 0);
-		compactType = _g1473._g1474(castType);
+		identifier = Identifiers.QualifiedNameStartingAt(castType, 0);
+		compactType = StringHelper.RemoveWhiteSpace(castType);
 		isType = false;
 		if (castType == identifier)
 		{
 			isType = true;
 		}
-		else if (!AppCore.Copyright_LorriVik_g186 && compactType == identifier)
+		else if (!AppCore.SourceIsJava && compactType == identifier)
 		{
-			if (AppCore._g185)
+			if (AppCore.SourceIsCPlusPlus)
 			{
 				if (isPointer && compactType == "Char")
 				{
@@ -1297,19 +1297,19 @@ internal static class _g608
 			isType = true;
 			castType = identifier;
 		}
-		else if (_g1473._g1478(compactType, identifier + "["))
+		else if (StringHelper.StartsWith(compactType, identifier + "["))
 		{
 			int bracketIndex = castType.IndexOf('[');
-			int bracketClose = Copyright_LorriVik_g261._g289(castType, bracketIndex);
+			int bracketClose = Brackets.IndexOfClosingSquareBracket(castType, bracketIndex);
 			if (bracketClose > -1 && bracketClose == castType.Length - 1)
 			{
 				isType = true;
 			}
 		}
-		else if (AppCore._g188 && _g1473._g1478(compactType, identifier + "(Of"))
+		else if (AppCore.SourceIsVisualBasic && StringHelper.StartsWith(compactType, identifier + "(Of"))
 		{
-			int ofIndex = _g1473._g1483(castType, "(Of");
-			int ofClose = Copyright_LorriVik_g261._g269(castType, ofIndex);
+			int ofIndex = StringHelper.IndexOfOrdinal(castType, "(Of");
+			int ofClose = Brackets.IndexOfClosingBracket(castType, ofIndex);
 			if (ofClose > -1)
 			{
 				if (ofClose == castType.Length - 1)
@@ -1318,7 +1318,7 @@ internal static class _g608
 				}
 				else
 				{
-					char afterOf = _g1497._g1562(castType, ofClose + 1);
+					char afterOf = CodeText.NextNonWhiteSpaceChar(castType, ofClose + 1);
 					if (afterOf == '.')
 					{
 						isType = true;
@@ -1326,7 +1326,7 @@ internal static class _g608
 					else if (afterOf == '[')
 					{
 						int arrayOpen = castType.IndexOf('[', ofClose);
-						int arrayClose = Copyright_LorriVik_g261._g289(castType, arrayOpen);
+						int arrayClose = Brackets.IndexOfClosingSquareBracket(castType, arrayOpen);
 						if (arrayClose > -1 && arrayClose == castType.Length - 1)
 						{
 							isType = true;
@@ -1335,11 +1335,11 @@ internal static class _g608
 				}
 			}
 		}
-		else if (_g1473._g1478(compactType, identifier + "<") && Copyright_LorriVik_g261.Copyright_LorriVik_g291(compactType, compactType.IndexOf('<')) > -1)
+		else if (StringHelper.StartsWith(compactType, identifier + "<") && Brackets.IndexOfClosingAngleBracket(compactType, compactType.IndexOf('<')) > -1)
 		{
 			isType = true;
 		}
-		else if (AppCore._g187 && identifier.Length == 0 && _g1473._g1477(castType, '(') && _g1473._g1480(castType, ')'))
+		else if (AppCore.SourceIsCSharp && identifier.Length == 0 && StringHelper.StartsWithChar(castType, '(') && StringHelper.EndsWithChar(castType, ')'))
 		{
 			isType = true;
 		}
@@ -1347,11 +1347,11 @@ internal static class _g608
 		{
 			return false;
 		}
-		if (AppCore._g188)
+		if (AppCore.SourceIsVisualBasic)
 		{
-			line = _g1497.Copyright_LorriVik_g1541(line, ") &H", ")&H", true, false);
+			line = CodeText.ReplaceFirst(line, ") &H", ")&H", true, false);
 		}
-		next = _g1497._g1562(line, closeIndex + 1);
+		next = CodeText.NextNonWhiteSpaceChar(line, closeIndex + 1);
 		if (next == '.')
 		{
 			int dotIndex = line.IndexOf('.', closeIndex);
@@ -1367,12 +1367,12 @@ internal static class _g608
 			{
 				return false;
 			}
-			if (AppCore._g194)
+			if (AppCore.SourceUsesPointerSyntax)
 			{
 				if (next == '-')
 				{
 					int dashIndex = line.IndexOf('-', closeIndex + 1);
-					if (_g1497._g1525(line, dashIndex, "->", false, true))
+					if (CodeText.MatchesAt(line, dashIndex, "->", false, true))
 					{
 						return false;
 					}
@@ -1380,24 +1380,24 @@ internal static class _g608
 				else if (next == ':')
 				{
 					int colonIndex = line.IndexOf(':', closeIndex + 1);
-					if (_g1497._g1525(line, colonIndex, "::", false, true))
+					if (CodeText.MatchesAt(line, colonIndex, "::", false, true))
 					{
 						return false;
 					}
 				}
 			}
 		}
-		operand = _g1665.Copyright_LorriVik_g1726(line, closeIndex, _g1663.None);
-		if (AppCore._g188)
+		operand = ExpressionParser.ExpressionAfter(line, closeIndex, ExpressionScanMode.None);
+		if (AppCore.SourceIsVisualBasic)
 		{
 			if (operand.Length == 0)
 			{
 				string rest = line.Substring(closeIndex + 1);
-				if (_g1473._g1478(rest, "(Sub(") || _g1473._g1478(rest, "(Function("))
+				if (StringHelper.StartsWith(rest, "(Sub(") || StringHelper.StartsWith(rest, "(Function("))
 				{
 					operand = rest;
 				}
-				else if (AppCore._g185 && _g1473._g1478(rest, "([&"))
+				else if (AppCore.SourceIsCPlusPlus && StringHelper.StartsWith(rest, "([&"))
 				{
 					operand = rest;
 				}
@@ -1406,7 +1406,7 @@ internal static class _g608
 					return false;
 				}
 			}
-			else if (_g1497._g1525(operand, 0, "To", true, true) || _g1497._g1525(operand, 0, "Mod", true, true))
+			else if (CodeText.MatchesAt(operand, 0, "To", true, true) || CodeText.MatchesAt(operand, 0, "Mod", true, true))
 			{
 				return false;
 			}
@@ -1417,7 +1417,7 @@ internal static class _g608
 		}
 		// An operand that starts with " -" is taken as binary subtraction, as in "(a) - b", not a
 		// cast of a negative value.
-		if (_g1473._g1478(operand, " -"))
+		if (StringHelper.StartsWith(operand, " -"))
 		{
 			return false;
 		}
@@ -1425,21 +1425,21 @@ internal static class _g608
 		// the parentheses were a condition or call, not a cast.
 		if (!afterOperator)
 		{
-			string firstWord = _g933._g943(operand, 0);
+			string firstWord = Identifiers.QualifiedNameStartingAt(operand, 0);
 			if (firstWord == "Where")
 			{
 				return false;
 			}
 			bool isKeyword;
-			if (AppCore._g188 && _g1130._g1149(firstWord))
+			if (AppCore.SourceIsVisualBasic && LanguageKeywords.IsVisualBasicKeyword(firstWord))
 			{
 				isKeyword = true;
 			}
-			else if (AppCore._g192 && _g1130._g1147(firstWord))
+			else if (AppCore.SourceHasCapitalisedBooleans && LanguageKeywords.IsCapitalizedBooleanLanguageKeyword(firstWord))
 			{
 				isKeyword = true;
 			}
-			else if (AppCore._g194 && _g1130._g1154(firstWord))
+			else if (AppCore.SourceUsesPointerSyntax && LanguageKeywords.IsCppKeyword(firstWord))
 			{
 				isKeyword = true;
 			}
@@ -1447,9 +1447,9 @@ internal static class _g608
 			{
 				isKeyword = false;
 			}
-			if (isKeyword && firstWord != _g1130.Copyright_LorriVik_g1166 && firstWord != _g1130._g1172 && firstWord != _g1130._g1168 && firstWord != _g1130._g1169)
+			if (isKeyword && firstWord != LanguageKeywords.NewKeyword && firstWord != LanguageKeywords.TrueKeyword && firstWord != LanguageKeywords.SuperKeyword && firstWord != LanguageKeywords.ThisKeyword)
 			{
-				if (AppCore._g188)
+				if (AppCore.SourceIsVisualBasic)
 				{
 					if (firstWord != "AddressOf")
 					{
@@ -1464,5 +1464,5 @@ internal static class _g608
 		}
 		castEnd = closeIndex;
 		return true;
-	} //End of method _g608._g635
-} //End of class _g608
+	} //End of method StatementHelper.TryParseCast
+} //End of class StatementHelper

@@ -1,119 +1,119 @@
-internal static class _g662
+internal static class Keyword
 {
 	/// <summary>
 	/// The Java keyword "static".
 	/// </summary>
-	public const string _g580 = "static";
+	public const string Static = "static";
 
 	/// <summary>
 	/// The Java keyword "abstract".
 	/// </summary>
-	public const string _g663 = "abstract";
+	public const string Abstract = "abstract";
 
 	/// <summary>
 	/// The Java keyword "break".
 	/// </summary>
-	public const string Copyright_LorriVik_g666 = "break";
+	public const string Break = "break";
 
 	/// <summary>
 	/// The Java keyword "case".
 	/// </summary>
-	public const string _g667 = "case";
+	public const string Case = "case";
 
 	/// <summary>
 	/// The Java keyword "catch".
 	/// </summary>
-	public const string _g668 = "catch";
+	public const string Catch = "catch";
 
 	/// <summary>
 	/// The Java keyword "class".
 	/// </summary>
-	public const string _g669 = "class";
+	public const string Class = "class";
 
 	/// <summary>
 	/// The Java keyword "continue".
 	/// </summary>
-	public const string Copyright_LorriVik_g671 = "continue";
+	public const string Continue = "continue";
 
 	/// <summary>
 	/// The Java keyword "default".
 	/// </summary>
-	public const string _g672 = "default";
+	public const string Default = "default";
 
 	/// <summary>
 	/// The Java keyword "else".
 	/// </summary>
-	public const string _g674 = "else";
+	public const string Else = "else";
 
 	/// <summary>
 	/// The Java keyword "extends".
 	/// </summary>
-	public const string _g677 = "extends";
+	public const string Extends = "extends";
 
 	/// <summary>
 	/// The Java keyword "final".
 	/// </summary>
-	public const string _g680 = "final";
+	public const string Final = "final";
 
 	/// <summary>
 	/// The Java keyword "finally".
 	/// </summary>
-	public const string Copyright_LorriVik_g681 = "finally";
+	public const string Finally = "finally";
 
 	/// <summary>
 	/// The Java keyword "for".
 	/// </summary>
-	public const string _g682 = "for";
+	public const string For = "for";
 
 	/// <summary>
 	/// The enhanced-for keyword "foreach".
 	/// </summary>
-	public const string _g683 = "foreach";
+	public const string ForEach = "foreach";
 
 	/// <summary>
 	/// The Java keyword "if".
 	/// </summary>
-	public const string Copyright_LorriVik_g686 = "if";
+	public const string If = "if";
 
 	/// <summary>
 	/// The Java keyword "public".
 	/// </summary>
-	public const string _g700 = "public";
+	public const string Public = "public";
 
 	/// <summary>
 	/// The Java keyword "return".
 	/// </summary>
-	public const string _g703 = "return";
+	public const string Return = "return";
 
 	/// <summary>
 	/// The Java keyword "super".
 	/// </summary>
-	public const string _g707 = "super";
+	public const string Super = "super";
 
 	/// <summary>
 	/// The Java keyword "switch".
 	/// </summary>
-	public const string _g708 = "switch";
+	public const string Switch = "switch";
 
 	/// <summary>
 	/// The Java keyword "this".
 	/// </summary>
-	public const string _g709 = "this";
+	public const string This = "this";
 
 	/// <summary>
 	/// The Java keyword "throw".
 	/// </summary>
-	public const string _g710 = "throw";
+	public const string Throw = "throw";
 
 	/// <summary>
 	/// The Java keyword "try".
 	/// </summary>
-	public const string _g713 = "try";
+	public const string Try = "try";
 
 	/// <summary>
 	/// The Java keyword "while".
 	/// </summary>
-	public const string _g719 = "while";
+	public const string While = "while";
 
 	/// <summary>
 	/// The Java keyword "void".
@@ -155,4 +155,4 @@ internal static class _g662
 	/// The member-access operator.
 	/// </summary>
 	public const string MemberAccess = ".";
-} //End of class _g662
+} //End of class Keyword

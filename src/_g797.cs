@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Registry of imports and packages.
 /// </summary>
-internal static class _g797
+internal static class ImportRegistry
 {
 	/// <summary>
 	/// The packages registered by the imports of the current file.
@@ -21,9 +21,9 @@ internal static class _g797
 	/// packages: a type qualified with the current package, an imported package or a common
 	/// library package loses the package ("java.util.List" becomes "List").
 	/// </summary>
-	public static void _g767(ref string line, bool isDeclaration)
+	public static void RemoveKnownPackagePrefixes(ref string line, bool isDeclaration)
 	{
-		var packages = new List<string>(Packages) { _g2347._g2348.Copyright_LorriVik_g1416 };
+		var packages = new List<string>(Packages) { ConversionContext.Instance.CurrentNamespace };
 		packages.AddRange(LibraryPackages);
 		foreach (var packageName in packages)
 		{
@@ -34,10 +34,10 @@ internal static class _g797
 
 			var prefix = packageName + ".";
 			var index = -1;
-			while ((index = _g1497.Copyright_LorriVik_g1546(line, prefix, index + 1, true)) > -1)
+			while ((index = CodeText.IndexOfOutsideLiterals(line, prefix, index + 1, true)) > -1)
 			{
 				var typeIndex = index + prefix.Length;
-				var isWhole = index == 0 || !_g933.Copyright_LorriVik_g936(line[index - 1]) && line[index - 1] != '.';
+				var isWhole = index == 0 || !Identifiers.IsIdentifierCharacter(line[index - 1]) && line[index - 1] != '.';
 				if (isWhole && typeIndex < line.Length && char.IsUpper(line[typeIndex]))
 				{
 					line = line.Remove(index, prefix.Length);
@@ -51,7 +51,7 @@ internal static class _g797
 	/// with a capital and is not all capitals ("java.lang.Math.PI" gives "java.lang.Math"); false
 	/// when there is none.
 	/// </summary>
-	public static bool Copyright_LorriVik_g806(string qualifiedName, out string typeName)
+	public static bool TryGetStaticImportType(string qualifiedName, out string typeName)
 	{
 		typeName = "";
 		var parts = qualifiedName.Split('.');
@@ -71,10 +71,10 @@ internal static class _g797
 	/// <summary>
 	/// Registers an import: a package, or the package of a type.
 	/// </summary>
-	public static void _g807(string importName)
+	public static void RegisterImport(string importName)
 	{
 		var packageName = importName;
-		if (Copyright_LorriVik_g806(importName, out var typeName))
+		if (TryGetStaticImportType(importName, out var typeName))
 		{
 			// the package is the part before the first capitalised segment
 			var parts = typeName.Split('.');
@@ -96,17 +96,17 @@ internal static class _g797
 	/// <summary>
 	/// Registers a wildcard import; it never overloads a function reference.
 	/// </summary>
-	public static void _g807(string importName, out bool overloadFunctionReference)
+	public static void RegisterImport(string importName, out bool overloadFunctionReference)
 	{
 		overloadFunctionReference = false;
-		_g807(importName);
+		RegisterImport(importName);
 	}
 
 	/// <summary>
 	/// Handles a package statement in snippet mode: a snippet's package needs no registration, the
 	/// main pass records it in the context.
 	/// </summary>
-	public static void _g808()
+	public static void HandleSnippetPackage()
 	{
 	}
 
@@ -114,9 +114,9 @@ internal static class _g797
 	/// Returns true when the import name is already known or is from the Java library (which
 	/// Python has no module for), so its import line is dropped.
 	/// </summary>
-	public static bool Copyright_LorriVik_g811(string importName)
+	public static bool IsKnownOrLibraryImport(string importName)
 	{
-		return Packages.Contains(importName) || _g1473._g1478(importName, "java.") || _g1473._g1478(importName, "javax.");
+		return Packages.Contains(importName) || StringHelper.StartsWith(importName, "java.") || StringHelper.StartsWith(importName, "javax.");
 	}
 
 	/// <summary>
@@ -126,4 +126,4 @@ internal static class _g797
 	{
 		Packages.Clear();
 	}
-} //End of class _g797
+} //End of class ImportRegistry

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Tracks the static imports of a file so that later calls to their members can be converted.
 /// </summary>
-internal sealed class _g814
+internal sealed class StaticImportTracker
 {
 	/// <summary>
 	/// The library types whose statically imported members the call conversions know.
@@ -20,10 +20,10 @@ internal sealed class _g814
 	/// Takes a static import of a known library type ("import static java.lang.Math.*;" or
 	/// "import static java.lang.Math.sqrt;"); true means the line is dropped.
 	/// </summary>
-	public bool _g823(string line)
+	public bool TryAddStaticImport(string line)
 	{
-		var name = _g933._g940(line.Trim().TrimEnd(';', ' ', '*', '.'), -1);
-		var isWildcard = _g1473.Copyright_LorriVik_g1481(line.Trim().TrimEnd(';', ' '), "*");
+		var name = Identifiers.QualifiedNameEndingAt(line.Trim().TrimEnd(';', ' ', '*', '.'), -1);
+		var isWildcard = StringHelper.EndsWith(line.Trim().TrimEnd(';', ' '), "*");
 		var typeName = isWildcard ? name : name.Substring(0, System.Math.Max(name.LastIndexOf('.'), 0));
 		if (!KnownTypes.Contains(typeName))
 		{
@@ -44,8 +44,8 @@ internal sealed class _g814
 	/// True when memberName of the type typeName ("Math", "System") was imported statically, by
 	/// name or by "*".
 	/// </summary>
-	public bool _g816(string typeName, string memberName)
+	public bool IsImported(string typeName, string memberName)
 	{
 		return importedMembers.TryGetValue(typeName, out var members) && (members.Contains("*") || members.Contains(memberName));
 	}
-} //End of class _g814
+} //End of class StaticImportTracker

@@ -6,7 +6,7 @@ using System.Text;
 /// <summary>
 /// Reads and writes source files with their encoding.
 /// </summary>
-internal static class _g824
+internal static class FileHelper
 {
 	/// <summary>
 	/// Whether generated helper files are written with a byte order mark.
@@ -18,7 +18,7 @@ internal static class _g824
 	/// gives an encoding that writes the mark again; without one, UTF-8 when the bytes are valid
 	/// UTF-8, otherwise Latin-1.
 	/// </summary>
-	public static void _g837(string path, out string content, out Encoding encoding)
+	public static void ReadFileText(string path, out string content, out Encoding encoding)
 	{
 		byte[] bytes = File.ReadAllBytes(path);
 		encoding = null;
@@ -50,7 +50,7 @@ internal static class _g824
 	/// Writes text to path with the given encoding (and its byte order mark, if it has one),
 	/// creating missing folders.
 	/// </summary>
-	public static void _g838(string path, string text, Encoding encoding)
+	public static void WriteFileText(string path, string text, Encoding encoding)
 	{
 		string folder = Path.GetDirectoryName(path);
 		if (!string.IsNullOrEmpty(folder))
@@ -60,4 +60,4 @@ internal static class _g824
 
 		File.WriteAllText(path, text, encoding);
 	}
-} //End of class _g824
+} //End of class FileHelper

@@ -1,9 +1,9 @@
-internal static class _g933
+internal static class Identifiers
 {
 	/// <summary>
 	/// True when character can start an identifier (a letter, '_' or '$').
 	/// </summary>
-	public static bool _g934(char character)
+	public static bool IsIdentifierStart(char character)
 	{
 		return char.IsLetter(character) || character == '_' || character == '$';
 	}
@@ -11,7 +11,7 @@ internal static class _g933
 	/// <summary>
 	/// True when character can be part of an identifier (a letter, a digit, '_' or '$').
 	/// </summary>
-	public static bool Copyright_LorriVik_g936(char character)
+	public static bool IsIdentifierCharacter(char character)
 	{
 		return char.IsLetterOrDigit(character) || character == '_' || character == '$';
 	}
@@ -19,15 +19,15 @@ internal static class _g933
 	/// <summary>
 	/// True when text is a valid identifier (no dots).
 	/// </summary>
-	public static bool _g938(string text)
+	public static bool IsIdentifier(string text)
 	{
-		if (text.Length == 0 || !_g934(text[0]))
+		if (text.Length == 0 || !IsIdentifierStart(text[0]))
 		{
 			return false;
 		}
 		for (var index = 1; index < text.Length; index++)
 		{
-			if (!Copyright_LorriVik_g936(text[index]))
+			if (!IsIdentifierCharacter(text[index]))
 			{
 				return false;
 			}
@@ -39,7 +39,7 @@ internal static class _g933
 	/// Returns the simple identifier ending at endIndex (-1 for the end of text), skipping
 	/// trailing spaces: "a.b.C" gives "C"; "" when there is none.
 	/// </summary>
-	public static string _g939(string text, int endIndex)
+	public static string IdentifierEndingAt(string text, int endIndex)
 	{
 		return NameBefore(text, endIndex, false);
 	}
@@ -48,7 +48,7 @@ internal static class _g933
 	/// Returns the dotted (qualified) name ending at endIndex (-1 for the end of text), skipping
 	/// trailing spaces; "" when there is none.
 	/// </summary>
-	public static string _g940(string text, int endIndex)
+	public static string QualifiedNameEndingAt(string text, int endIndex)
 	{
 		return NameBefore(text, endIndex, true);
 	}
@@ -57,7 +57,7 @@ internal static class _g933
 	/// Returns the simple identifier starting at startIndex, skipping leading spaces; "" when
 	/// there is none.
 	/// </summary>
-	public static string _g942(string text, int startIndex)
+	public static string IdentifierStartingAt(string text, int startIndex)
 	{
 		return NameAfter(text, startIndex, false);
 	}
@@ -67,7 +67,7 @@ internal static class _g933
 	/// without any type arguments, brackets or trailing '.': "java.util.List&lt;T&gt;" gives
 	/// "java.util.List"; "" when there is none.
 	/// </summary>
-	public static string _g943(string text, int startIndex)
+	public static string QualifiedNameStartingAt(string text, int startIndex)
 	{
 		return NameAfter(text, startIndex, true);
 	}
@@ -83,12 +83,12 @@ internal static class _g933
 			end--;
 		}
 		var start = end + 1;
-		while (start > 0 && (Copyright_LorriVik_g936(text[start - 1]) || qualified && text[start - 1] == '.'))
+		while (start > 0 && (IsIdentifierCharacter(text[start - 1]) || qualified && text[start - 1] == '.'))
 		{
 			start--;
 		}
 		var name = text.Substring(start, end - start + 1).Trim('.');
-		return name.Length > 0 && _g934(name[0]) ? name : "";
+		return name.Length > 0 && IsIdentifierStart(name[0]) ? name : "";
 	}
 
 	/// <summary>
@@ -101,15 +101,15 @@ internal static class _g933
 		{
 			start++;
 		}
-		if (start >= text.Length || !_g934(text[start]))
+		if (start >= text.Length || !IsIdentifierStart(text[start]))
 		{
 			return "";
 		}
 		var end = start + 1;
-		while (end < text.Length && (Copyright_LorriVik_g936(text[end]) || qualified && text[end] == '.' && end + 1 < text.Length && _g934(text[end + 1])))
+		while (end < text.Length && (IsIdentifierCharacter(text[end]) || qualified && text[end] == '.' && end + 1 < text.Length && IsIdentifierStart(text[end + 1])))
 		{
 			end++;
 		}
 		return text.Substring(start, end - start);
 	}
-} //End of class _g933
+} //End of class Identifiers

@@ -5,9 +5,9 @@ using System.Text;
 /// <summary>
 /// The first pass over a file and two per-line hooks of the later passes.
 /// </summary>
-internal static class _g945
+internal static class FirstPassFormatter
 {
-	// The state of one first-pass run, reset by Copyright_LorriVik_g951.
+	// The state of one first-pass run, reset by SplitIntoStatementLines.
 	private static List<string> codeParts;
 	private static List<string> commentParts;
 	private static List<(int level, string text, string comment, int sourceLine)> output;
@@ -30,10 +30,10 @@ internal static class _g945
 	/// per level, brace-less bodies braced, annotations marked "@@") and counts its source lines.
 	/// The three flags are not read: the only caller passes false.
 	/// </summary>
-	public static string Copyright_LorriVik_g951(string code, out int lineCount, bool firstFlag, bool secondFlag, string filePath, bool thirdFlag)
+	public static string SplitIntoStatementLines(string code, out int lineCount, bool firstFlag, bool secondFlag, string filePath, bool thirdFlag)
 	{
 		List<string> lines = new List<string>();
-		foreach (string sourceText in _g1497._g1522(code))
+		foreach (string sourceText in CodeText.SplitLines(code))
 		{
 			lines.Add(sourceText.TrimEnd('\r'));
 		}
@@ -47,15 +47,15 @@ internal static class _g945
 			string codePart = line.Trim();
 			string comment = "";
 			// Whole-line comments and "ignore" lines carry no code.
-			if (codePart == "ignore" || _g1473._g1478(codePart, _g322._g324))
+			if (codePart == "ignore" || StringHelper.StartsWith(codePart, Comments.SingleLineCommentStart))
 			{
 				comment = codePart;
 				codePart = "";
 			}
 			else
 			{
-				_g322.Copyright_LorriVik_g331(ref codePart, out comment);
-				comment = comment.Length > 0 ? _g322._g324 + comment : "";
+				Comments.SplitOffTrailingComment(ref codePart, out comment);
+				comment = comment.Length > 0 ? Comments.SingleLineCommentStart + comment : "";
 			}
 			codeParts.Add(codePart);
 			commentParts.Add(comment);
@@ -67,7 +67,7 @@ internal static class _g945
 		ClearStatement();
 		for (sourceLine = 0; sourceLine < codeParts.Count; sourceLine++)
 		{
-			if (AppCore.Copyright_LorriVik_g216)
+			if (AppCore.CancelRequested)
 			{
 				return "";
 			}
@@ -106,7 +106,7 @@ internal static class _g945
 			{
 				last--;
 			}
-			if (last > -1 && output[last].comment == null && !_g1473._g1478(output[last].text, _g322._g324))
+			if (last > -1 && output[last].comment == null && !StringHelper.StartsWith(output[last].text, Comments.SingleLineCommentStart))
 			{
 				output[last] = (output[last].level, output[last].text, trailing, sourceLine);
 			}
@@ -132,7 +132,7 @@ internal static class _g945
 			}
 			for (int level = 0; level < output[index].level; level++)
 			{
-				result.Append(_g2083._g2094);
+				result.Append(OutputText.IndentUnit);
 			}
 			result.Append(output[index].text);
 			if (output[index].comment != null)
@@ -144,10 +144,10 @@ internal static class _g945
 	}
 
 	/// <summary>
-	/// Per-statement hook of the main pass, run on a line before _g980._g992. The line form of the
+	/// Per-statement hook of the main pass, run on a line before JavaConstructs.ConvertStaticInitializerHeader. The line form of the
 	/// first pass needs nothing more here.
 	/// </summary>
-	public static void _g952(string line, List<string> lines, int lineIndex)
+	public static void OnStatementLine(string line, List<string> lines, int lineIndex)
 	{
 	}
 
@@ -155,7 +155,7 @@ internal static class _g945
 	/// Returns true when the final pass must not emit line: a blank line at the start of the
 	/// output or after another blank line.
 	/// </summary>
-	public static bool _g959(string line, StringBuilder output)
+	public static bool IsExtraBlankLine(string line, StringBuilder output)
 	{
 		if (line.Trim().Length > 0)
 		{
@@ -175,7 +175,7 @@ internal static class _g945
 	/// </summary>
 	private static void ScanLine(string code)
 	{
-		bool[] inLiteral = _g1497.LiteralMask(code);
+		bool[] inLiteral = CodeText.LiteralMask(code);
 		lineBreakPending = statement.Length > 0;
 		int index = 0;
 		while (index < code.Length)
@@ -198,10 +198,10 @@ internal static class _g945
 				index++;
 				continue;
 			}
-			if (_g933._g934(character))
+			if (Identifiers.IsIdentifierStart(character))
 			{
 				int end = index;
-				while (end < code.Length && _g933.Copyright_LorriVik_g936(code[end]))
+				while (end < code.Length && Identifiers.IsIdentifierCharacter(code[end]))
 				{
 					end++;
 				}
@@ -215,7 +215,7 @@ internal static class _g945
 				case '@':
 					// Annotations are marked "@@" for LineCleanup.CleanUpAndExtractAnnotations;
 					// "@interface" stays as it is.
-					Append(_g1497._g1525(code, index, "interface", false, true) ? "@" : "@@");
+					Append(CodeText.MatchesAt(code, index, "interface", false, true) ? "@" : "@@");
 					break;
 				case '(':
 				case '[':
@@ -319,7 +319,7 @@ internal static class _g945
 			default:
 				// "case X:", "default:" and "label:" end at their colon ("::" is a method reference).
 				string rest = codeParts[sourceLine].Substring(nextIndex).TrimStart();
-				isLabel = word == "case" || _g1473._g1478(rest, ":") && !_g1473._g1478(rest, "::");
+				isLabel = word == "case" || StringHelper.StartsWith(rest, ":") && !StringHelper.StartsWith(rest, "::");
 				break;
 		}
 	}
@@ -375,7 +375,7 @@ internal static class _g945
 		{
 			List<string> scratch = new List<string>();
 			int scratchIndex = 0;
-			_g608.Copyright_LorriVik_g631(ref text, scratch, ref scratchIndex);
+			StatementHelper.NormalizeSpacing(ref text, scratch, ref scratchIndex);
 		}
 		// The comments of the statement's earlier lines go before it.
 		foreach (string comment in pendingComments)
@@ -486,20 +486,20 @@ internal static class _g945
 	{
 		string text = statement.ToString().TrimEnd();
 		char last = text.Length > 0 ? text[text.Length - 1] : '\0';
-		if (initializerDepth > 0 || !(last == '\0' || last == ')' || last == '>' || _g933.Copyright_LorriVik_g936(last)))
+		if (initializerDepth > 0 || !(last == '\0' || last == ')' || last == '>' || Identifiers.IsIdentifierCharacter(last)))
 		{
 			Append("{");
 			initializerDepth++;
 			return;
 		}
-		bool isLambda = _g1473.Copyright_LorriVik_g1481(text, "->");
+		bool isLambda = StringHelper.EndsWith(text, "->");
 		bool isCase = statementKeyword == "case" || statementKeyword == "default";
-		int openIndex = last == ')' ? Copyright_LorriVik_g261._g274(text, text.Length - 1) : -1;
-		string headerWord = openIndex > 0 ? _g933._g940(text, openIndex - 1) : "";
+		int openIndex = last == ')' ? Brackets.IndexOfOpeningBracket(text, text.Length - 1) : -1;
+		string headerWord = openIndex > 0 ? Identifiers.QualifiedNameEndingAt(text, openIndex - 1) : "";
 		bool isSwitchExpression = headerWord == "switch" && statementKeyword != "switch";
 		// A lambda body, an anonymous class body or a switch expression is part of a statement
 		// that goes on after its '}'.
-		bool midStatement = !isCase && (depth > 0 || isLambda || isSwitchExpression || Copyright_LorriVik_g786.NewIndex(text) > -1);
+		bool midStatement = !isCase && (depth > 0 || isLambda || isSwitchExpression || AnonymousClassConverter.NewIndex(text) > -1);
 		int level = CurrentLevel();
 		var block = (level, statementKeyword, false, midStatement, statementKeyword == "switch" || isSwitchExpression, false, depth, headerState, statementKeyword);
 		if (text.Length > 0)
@@ -601,6 +601,6 @@ internal static class _g945
 	private static string PeekWord(int lineIndex, int index)
 	{
 		PeekCharacter(lineIndex, index, out int foundLine, out int foundIndex);
-		return foundIndex < 0 ? "" : _g933._g942(codeParts[foundLine], foundIndex);
+		return foundIndex < 0 ? "" : Identifiers.IdentifierStartingAt(codeParts[foundLine], foundIndex);
 	}
-} //End of class _g945
+} //End of class FirstPassFormatter

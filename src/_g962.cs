@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-internal static class _g962
+internal static class TypedExpressionConversion
 {
 	/// <summary>
 	/// The functional interfaces of java.util.function (and Runnable, Callable, Comparator), each
@@ -46,28 +46,28 @@ internal static class _g962
 	/// "isinstance(o, int)", an array type gives list), a char in arithmetic becomes its code, and an
 	/// integral value assigned to a double becomes a float ("d = 5" gives "d = 5.0").
 	/// </summary>
-	public static void Copyright_LorriVik_g971(ref string line, bool isVarDeclaration)
+	public static void ConvertLine(ref string line, bool isVarDeclaration)
 	{
 		ConvertCharArithmetic(ref line);
 		ConvertAssignedValue(ref line);
 		int testIndex = -1;
-		while ((testIndex = _g1497._g1548(line, "isinstance", testIndex + 1, true)) > -1)
+		while ((testIndex = CodeText.IndexOfWord(line, "isinstance", testIndex + 1, true)) > -1)
 		{
 			int openIndex = testIndex + "isinstance".Length;
-			int closeIndex = Copyright_LorriVik_g261._g269(line, openIndex);
-			string[] arguments = _g1497._g1543(Copyright_LorriVik_g261._g267(line, openIndex), ',', false);
+			int closeIndex = Brackets.IndexOfClosingBracket(line, openIndex);
+			string[] arguments = CodeText.SplitOutsideBrackets(Brackets.GetEnclosedText(line, openIndex), ',', false);
 			if (closeIndex == -1 || line[openIndex] != '(' || arguments.Length != 2)
 			{
 				continue;
 			}
 
-			_g1665._g1704(arguments[1], out string typeName, out string _, out string arraySuffix);
+			ExpressionParser.SplitType(arguments[1], out string typeName, out string _, out string arraySuffix);
 			string pythonType;
 			if (arraySuffix.Length > 0)
 			{
 				pythonType = "list";
 			}
-			else if (!PythonTypeNames.TryGetValue(_g1473._g1478(typeName, "java.") ? SimpleName(typeName) : typeName, out pythonType))
+			else if (!PythonTypeNames.TryGetValue(StringHelper.StartsWith(typeName, "java.") ? SimpleName(typeName) : typeName, out pythonType))
 			{
 				pythonType = typeName;
 			}
@@ -76,15 +76,15 @@ internal static class _g962
 		}
 
 		int dotIndex = -1;
-		while ((dotIndex = _g1497.Copyright_LorriVik_g1546(line, '.', dotIndex + 1)) > -1)
+		while ((dotIndex = CodeText.IndexOfOutsideLiterals(line, '.', dotIndex + 1)) > -1)
 		{
-			string method = _g933._g942(line, dotIndex + 1);
-			if (method.Length == 0 || _g1497._g1562(line, dotIndex + 1 + method.Length) != '(')
+			string method = Identifiers.IdentifierStartingAt(line, dotIndex + 1);
+			if (method.Length == 0 || CodeText.NextNonWhiteSpaceChar(line, dotIndex + 1 + method.Length) != '(')
 			{
 				continue;
 			}
 
-			string receiver = _g1173._g1184(line, dotIndex + 1);
+			string receiver = ReceiverReader.GetReceiver(line, dotIndex + 1);
 			if (!TypeOf(receiver, out string typeName, out string _, out string arraySuffix) || arraySuffix.Length > 0)
 			{
 				continue;
@@ -107,24 +107,24 @@ internal static class _g962
 	/// </summary>
 	private static bool IsProgramFunctionalInterface(string typeName, string method)
 	{
-		_g2407 type = DeclarationSymbolTable.Instance._g1594(typeName);
-		return type != null && type.Kind == _g342.InterfaceType && type.Declarations.FindAll(declaration => declaration.Info.IsCallable).Count == 1 && type.Declarations.Exists(declaration => declaration.Info.IsCallable && declaration.Info.Name == method);
+		SymbolInfo type = DeclarationSymbolTable.Instance.FindSymbol(typeName);
+		return type != null && type.Kind == TypeDeclarationKind.InterfaceType && type.Declarations.FindAll(declaration => declaration.Info.IsCallable).Count == 1 && type.Declarations.Exists(declaration => declaration.Info.IsCallable && declaration.Info.Name == method);
 	}
 
 	/// <summary>
 	/// Returns true when the type is a functional interface (hinted as Callable).
 	/// </summary>
-	public static bool _g973(string typeName)
+	public static bool IsFunctionalInterface(string typeName)
 	{
-		return FunctionalInterfaces.ContainsKey(SimpleName(typeName)) && (typeName.IndexOf('.') == -1 || _g1473._g1478(typeName, "java."));
+		return FunctionalInterfaces.ContainsKey(SimpleName(typeName)) && (typeName.IndexOf('.') == -1 || StringHelper.StartsWith(typeName, "java."));
 	}
 
 	/// <summary>
 	/// Returns true when "new T(value)" of this wrapper or value type collapses to the value itself.
 	/// </summary>
-	public static bool Copyright_LorriVik_g976(string typeName)
+	public static bool IsWrapperType(string typeName)
 	{
-		return WrapperTypes.Contains(typeName) || _g1473._g1478(typeName, "java.lang.") && WrapperTypes.Contains(typeName.Substring("java.lang.".Length));
+		return WrapperTypes.Contains(typeName) || StringHelper.StartsWith(typeName, "java.lang.") && WrapperTypes.Contains(typeName.Substring("java.lang.".Length));
 	}
 
 	/// <summary>
@@ -134,21 +134,21 @@ internal static class _g962
 	/// </summary>
 	private static void ConvertCharArithmetic(ref string line)
 	{
-		int operatorIndex = _g1497._g1518(line).Length;
+		int operatorIndex = CodeText.LeadingWhiteSpace(line).Length;
 		while ((operatorIndex = line.IndexOfAny("+-*/%".ToCharArray(), operatorIndex + 1)) > -1)
 		{
 			char next = operatorIndex + 1 < line.Length ? line[operatorIndex + 1] : ' ';
-			char previous = _g1497._g1564(line, operatorIndex - 1);
+			char previous = CodeText.PreviousNonWhiteSpaceChar(line, operatorIndex - 1);
 			bool isCompound = next == '=' && (line[operatorIndex] == '+' || line[operatorIndex] == '-');
 			if (next == line[operatorIndex] || next == '>' || next == '=' && !isCompound || previous == line[operatorIndex]
-				|| !(_g933.Copyright_LorriVik_g936(previous) || previous == ')' || previous == ']' || previous == '\'') || _g1497.LiteralMask(line)[operatorIndex])
+				|| !(Identifiers.IsIdentifierCharacter(previous) || previous == ')' || previous == ']' || previous == '\'') || CodeText.LiteralMask(line)[operatorIndex])
 			{
 				continue;
 			}
 
 			int rightIndex = isCompound ? operatorIndex + 1 : operatorIndex;
-			string left = _g1665._g1725(line, operatorIndex, _g1663.None);
-			string right = _g1665.Copyright_LorriVik_g1726(line, rightIndex, _g1663.None);
+			string left = ExpressionParser.ExpressionBefore(line, operatorIndex, ExpressionScanMode.None);
+			string right = ExpressionParser.ExpressionAfter(line, rightIndex, ExpressionScanMode.None);
 			bool leftIsChar = !isCompound && TypeConversion.IsCharValue(left);
 			bool rightIsChar = TypeConversion.IsCharValue(right);
 			if (line[operatorIndex] == '+' || isCompound)
@@ -162,13 +162,13 @@ internal static class _g962
 			if (rightIsChar)
 			{
 				int rightStart = rightIndex + 1 + right.Length - right.TrimStart().Length;
-				line = _g1473._g1475(line, rightStart, right.Trim().Length, "ord(" + right.Trim() + ")");
+				line = StringHelper.ReplaceAt(line, rightStart, right.Trim().Length, "ord(" + right.Trim() + ")");
 			}
 
 			if (leftIsChar)
 			{
 				int leftStart = operatorIndex - left.Length;
-				line = _g1473._g1475(line, leftStart, left.TrimEnd().Length, "ord(" + left.TrimEnd() + ")");
+				line = StringHelper.ReplaceAt(line, leftStart, left.TrimEnd().Length, "ord(" + left.TrimEnd() + ")");
 				operatorIndex += "ord()".Length;
 			}
 		}
@@ -180,8 +180,8 @@ internal static class _g962
 	/// </summary>
 	private static void ConvertAssignedValue(ref string line)
 	{
-		int equalsIndex = _g1497.Copyright_LorriVik_g1546(line, '=', 0);
-		if (equalsIndex < 1 || _g1497._g1562(line, equalsIndex + 1) == '=' || "=!<>+-*/%&|^".IndexOf(line[equalsIndex - 1]) > -1)
+		int equalsIndex = CodeText.IndexOfOutsideLiterals(line, '=', 0);
+		if (equalsIndex < 1 || CodeText.NextNonWhiteSpaceChar(line, equalsIndex + 1) == '=' || "=!<>+-*/%&|^".IndexOf(line[equalsIndex - 1]) > -1)
 		{
 			return;
 		}
@@ -193,9 +193,9 @@ internal static class _g962
 		}
 
 		string value = line.Substring(equalsIndex + 1).Trim();
-		string semicolon = _g1473._g1480(value, ';') ? ";" : "";
+		string semicolon = StringHelper.EndsWithChar(value, ';') ? ";" : "";
 		value = value.TrimEnd(';');
-		if (new _g2328(typeName, typeArguments, arraySuffix)._g2335(ref value, false))
+		if (new ReturnValueConverter(typeName, typeArguments, arraySuffix).ConvertReturnValue(ref value, false))
 		{
 			line = line.Substring(0, equalsIndex + 1) + " " + value + semicolon;
 		}
@@ -208,13 +208,13 @@ internal static class _g962
 	private static bool TypeOf(string expression, out string typeName, out string typeArguments, out string arraySuffix)
 	{
 		string owner = expression.LastIndexOf('.') > 0 ? expression.Substring(0, expression.LastIndexOf('.')) : "";
-		if (owner == "self" || owner == _g2347._g2348._g1407())
+		if (owner == "self" || owner == ConversionContext.Instance.CurrentTypeName())
 		{
-			expression = _g662._g709 + expression.Substring(owner.Length);
+			expression = Keyword.This + expression.Substring(owner.Length);
 		}
 
 		typeName = typeArguments = arraySuffix = "";
-		return expression.Length > 0 && _g933._g934(expression[0]) && _g1949.Copyright_LorriVik_g1611(expression, out typeName, out typeArguments, out arraySuffix, false, false);
+		return expression.Length > 0 && Identifiers.IsIdentifierStart(expression[0]) && ExpressionTypes.TryGetExpressionType(expression, out typeName, out typeArguments, out arraySuffix, false, false);
 	}
 
 	/// <summary>

@@ -5,12 +5,12 @@ using System.Collections.Generic;
 /// Java-specific constructs: annotations, enum constants, initializer blocks and the outer
 /// instance of inner classes.
 /// </summary>
-internal static class _g980
+internal static class JavaConstructs
 {
 	/// <summary>
 	/// Name of the outer-instance parameter and field added to inner-class constructors.
 	/// </summary>
-	public const string _g984 = "outer_instance";
+	public const string OuterInstanceParameter = "outer_instance";
 
 	/// <summary>
 	/// The name of the method a static initializer block becomes.
@@ -21,9 +21,9 @@ internal static class _g980
 	/// Returns the argument text of the super call that passes the outer instance on to the base
 	/// type: the outer instance itself.
 	/// </summary>
-	public static string _g985(string typeName, string hintText)
+	public static string OuterInstanceSuperArgument(string typeName, string hintText)
 	{
-		return _g984;
+		return OuterInstanceParameter;
 	}
 
 	/// <summary>
@@ -31,31 +31,31 @@ internal static class _g980
 	/// "this.outer_instance" when Outer encloses it, with one more outer instance for each further
 	/// level. A name that is not one of the enclosing types is left alone.
 	/// </summary>
-	public static void _g983(ref string line, List<string> lines, int lineIndex)
+	public static void ReplaceQualifiedThis(ref string line, List<string> lines, int lineIndex)
 	{
 		var searchIndex = 0;
 		int dotIndex;
-		while ((dotIndex = _g1497.Copyright_LorriVik_g1546(line, "." + _g662._g709, searchIndex, true)) > 0)
+		while ((dotIndex = CodeText.IndexOfOutsideLiterals(line, "." + Keyword.This, searchIndex, true)) > 0)
 		{
 			searchIndex = dotIndex + 1;
-			var afterIndex = dotIndex + 1 + _g662._g709.Length;
-			if (afterIndex < line.Length && _g933.Copyright_LorriVik_g936(line[afterIndex]))
+			var afterIndex = dotIndex + 1 + Keyword.This.Length;
+			if (afterIndex < line.Length && Identifiers.IsIdentifierCharacter(line[afterIndex]))
 			{
 				continue;
 			}
 
-			var typeName = _g933._g939(line, dotIndex - 1);
-			var enclosingTypes = _g2347._g2348._g1398.Split('.');
+			var typeName = Identifiers.IdentifierEndingAt(line, dotIndex - 1);
+			var enclosingTypes = ConversionContext.Instance.CurrentTypePath.Split('.');
 			var levels = System.Array.LastIndexOf(enclosingTypes, typeName);
 			if (typeName.Length == 0 || levels == -1)
 			{
 				continue;
 			}
 
-			var replacement = _g662._g709;
+			var replacement = Keyword.This;
 			for (levels = enclosingTypes.Length - 1 - levels; levels > 0; levels--)
 			{
-				replacement += "." + _g984;
+				replacement += "." + OuterInstanceParameter;
 			}
 
 			line = line.Substring(0, dotIndex - typeName.Length) + replacement + line.Substring(afterIndex);
@@ -68,13 +68,13 @@ internal static class _g980
 	/// otherwise the leading annotations are taken off (outside enum bodies, where the constants
 	/// keep theirs).
 	/// </summary>
-	public static void _g988(ref string line, bool isFragment, bool inEnumBody, out string annotationText, out bool hasAnnotations, out bool isAnnotationType, out bool otherFlag)
+	public static void HandleAnnotations(ref string line, bool isFragment, bool inEnumBody, out string annotationText, out bool hasAnnotations, out bool isAnnotationType, out bool otherFlag)
 	{
 		annotationText = "";
 		hasAnnotations = false;
 		otherFlag = false;
-		isAnnotationType = _g1497._g1548(line, "@interface", 0, true) > -1;
-		if (isAnnotationType || inEnumBody || !_g1473._g1478(line.TrimStart(), "@"))
+		isAnnotationType = CodeText.IndexOfWord(line, "@interface", 0, true) > -1;
+		if (isAnnotationType || inEnumBody || !StringHelper.StartsWith(line.TrimStart(), "@"))
 		{
 			return;
 		}
@@ -88,34 +88,34 @@ internal static class _g980
 	/// FieldDeclaration for a constant line, RecordHeader for a nested record and Other for any
 	/// other line, which has no constants. skip is never set: no constant line is commented out.
 	/// </summary>
-	public static void Copyright_LorriVik_g986(ref string line, List<string> lines, int lineIndex, out string[] constants, out bool skip, out _g995 lineKind, bool constantsEnded)
+	public static void SplitEnumConstants(ref string line, List<string> lines, int lineIndex, out string[] constants, out bool skip, out LineKind lineKind, bool constantsEnded)
 	{
 		skip = false;
 		constants = new string[0];
-		lineKind = _g997._g1012(line, true, "");
-		if (lineKind == _g995.RecordHeader)
+		lineKind = LineClassifier.ClassifyLine(line, true, "");
+		if (lineKind == LineKind.RecordHeader)
 		{
 			return;
 		}
 
-		lineKind = _g995.Other;
+		lineKind = LineKind.Other;
 		if (constantsEnded)
 		{
 			return;
 		}
 
-		var pieces = _g1497._g1543(line.Trim(), ',', false);
+		var pieces = CodeText.SplitOutsideBrackets(line.Trim(), ',', false);
 		foreach (var piece in pieces)
 		{
 			var constant = piece.Trim().TrimEnd(';', ' ');
-			while (_g1473._g1478(constant, "@"))
+			while (StringHelper.StartsWith(constant, "@"))
 			{
 				// leading annotations, "@@Name" or "@@Name(...)"
 				var afterAt = constant.TrimStart('@');
-				var rest = afterAt.Substring(_g933._g943(afterAt, 0).Length).TrimStart();
-				if (_g1473._g1477(rest, '('))
+				var rest = afterAt.Substring(Identifiers.QualifiedNameStartingAt(afterAt, 0).Length).TrimStart();
+				if (StringHelper.StartsWithChar(rest, '('))
 				{
-					var closeIndex = Copyright_LorriVik_g261._g269(rest, 0);
+					var closeIndex = Brackets.IndexOfClosingBracket(rest, 0);
 					rest = closeIndex == -1 ? "" : rest.Substring(closeIndex + 1).TrimStart();
 				}
 
@@ -123,8 +123,8 @@ internal static class _g980
 			}
 
 			// a constant is a name, with or without arguments
-			var constantName = _g933._g942(constant, 0);
-			var isConstant = constant.Length == 0 || constantName.Length > 0 && (constant == constantName || _g1473._g1480(constant, ')') && _g1473._g1477(constant.Substring(constantName.Length).TrimStart(), '('));
+			var constantName = Identifiers.IdentifierStartingAt(constant, 0);
+			var isConstant = constant.Length == 0 || constantName.Length > 0 && (constant == constantName || StringHelper.EndsWithChar(constant, ')') && StringHelper.StartsWithChar(constant.Substring(constantName.Length).TrimStart(), '('));
 			if (!isConstant)
 			{
 				return;
@@ -132,16 +132,16 @@ internal static class _g980
 		}
 
 		constants = pieces;
-		lineKind = _g995.FieldDeclaration;
+		lineKind = LineKind.FieldDeclaration;
 	}
 
 	/// <summary>
 	/// Takes the instance initializer block at lineIndex out of lines, collecting the statements
 	/// inside its braces in checkedNames; the caller then reads the line that followed the block.
 	/// </summary>
-	public static void _g989(List<string> lines, int lineIndex, List<string> checkedNames)
+	public static void ExtractInstanceInitializer(List<string> lines, int lineIndex, List<string> checkedNames)
 	{
-		var endIndex = _g997.FindBlockEnd(lines, lineIndex);
+		var endIndex = LineClassifier.FindBlockEnd(lines, lineIndex);
 		if (endIndex == -1)
 		{
 			return;
@@ -159,18 +159,18 @@ internal static class _g980
 	/// Rewrites the static initializer block at lineIndex into a static method, whose end calls
 	/// it.
 	/// </summary>
-	public static void _g990(List<string> lines, int lineIndex)
+	public static void ConvertStaticInitializer(List<string> lines, int lineIndex)
 	{
-		var indent = _g1497._g1518(lines[lineIndex]);
-		lines[lineIndex] = indent + _g662._g580 + " " + _g662.Void + " " + StaticInitializerName + "()";
+		var indent = CodeText.LeadingWhiteSpace(lines[lineIndex]);
+		lines[lineIndex] = indent + Keyword.Static + " " + Keyword.Void + " " + StaticInitializerName + "()";
 		lines.Insert(lineIndex + 1, indent + "{");
 	}
 
 	/// <summary>
 	/// Leaves the method references ("A::b") of a main-pass line as they are: the final pass
-	/// converts them with its table of Python callables (_g1665.Copyright_LorriVik_g1696).
+	/// converts them with its table of Python callables (ExpressionParser.ConvertMethodReferences).
 	/// </summary>
-	public static void Copyright_LorriVik_g991(ref string line)
+	public static void KeepMethodReferences(ref string line)
 	{
 	}
 
@@ -179,14 +179,14 @@ internal static class _g980
 	/// becomes the header of the method the block turns into. Nothing is consumed (false) and
 	/// exitSub is never set.
 	/// </summary>
-	public static bool _g992(ref string line, List<string> lines, ref int lineIndex, out bool exitSub)
+	public static bool ConvertStaticInitializerHeader(ref string line, List<string> lines, ref int lineIndex, out bool exitSub)
 	{
 		exitSub = false;
-		if (line.Trim() == _g662._g580 && _g1665._g1715(lines, lineIndex + 1) is var nextIndex && nextIndex > -1 && lines[nextIndex].Trim() == "{")
+		if (line.Trim() == Keyword.Static && ExpressionParser.GetNextLineIndex(lines, lineIndex + 1) is var nextIndex && nextIndex > -1 && lines[nextIndex].Trim() == "{")
 		{
-			line = _g1497._g1518(line) + _g662._g580 + " " + _g662.Void + " " + StaticInitializerName + "()";
+			line = CodeText.LeadingWhiteSpace(line) + Keyword.Static + " " + Keyword.Void + " " + StaticInitializerName + "()";
 		}
 
 		return false;
 	}
-} //End of class _g980
+} //End of class JavaConstructs

@@ -2,7 +2,7 @@
 /// <summary>
 /// The kind of analysis pass a file is run through (the readable ConversionPass).
 /// </summary>
-internal enum _g994
+internal enum ConversionPass
 {
 	/// <summary>
 	/// No analysis pass: the main conversion pass.
@@ -27,7 +27,7 @@ internal enum _g994
 	/// <summary>
 	/// Sixth pass: member renames are applied (the readable ConversionPass.Body).
 	/// </summary>
-	_g769,
+	Body,
 	/// <summary>
 	/// Seventh pass: field initializers.
 	/// </summary>

@@ -1,8 +1,8 @@
 // ReSharper disable once CheckNamespace
 /// <summary>
-/// The kind of a line at type level, as classified by _g997._g1012.
+/// The kind of a line at type level, as classified by LineClassifier.ClassifyLine.
 /// </summary>
-internal enum _g995
+internal enum LineKind
 {
 	/// <summary>
 	/// Any other line: a plain statement.

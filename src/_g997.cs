@@ -4,19 +4,19 @@ using System.Collections.Generic;
 /// <summary>
 /// Line classification and the analysis passes two to seven.
 /// </summary>
-internal static class _g997
+internal static class LineClassifier
 {
 	/// <summary>
 	/// Unboxing calls, searched as "." + key, and the numeric kind each one gives.
 	/// </summary>
-	public static readonly Dictionary<string, Copyright_LorriVik_g341> _g998 = new Dictionary<string, Copyright_LorriVik_g341>
+	public static readonly Dictionary<string, NumericTypeKind> UnboxingCalls = new Dictionary<string, NumericTypeKind>
 	{
-		{ "intValue()", Copyright_LorriVik_g341.Int },
-		{ "longValue()", Copyright_LorriVik_g341.Long },
-		{ "doubleValue()", Copyright_LorriVik_g341.Double },
-		{ "floatValue()", Copyright_LorriVik_g341.Float },
-		{ "shortValue()", Copyright_LorriVik_g341.Short },
-		{ "byteValue()", Copyright_LorriVik_g341.Byte }
+		{ "intValue()", NumericTypeKind.Int },
+		{ "longValue()", NumericTypeKind.Long },
+		{ "doubleValue()", NumericTypeKind.Double },
+		{ "floatValue()", NumericTypeKind.Float },
+		{ "shortValue()", NumericTypeKind.Short },
+		{ "byteValue()", NumericTypeKind.Byte }
 	};
 
 	/// <summary>
@@ -50,27 +50,27 @@ internal static class _g997
 	/// read member by member; method bodies and other blocks are skipped. With flag, code is a
 	/// fragment read in the current context, which is then not reset. Returns code unchanged.
 	/// </summary>
-	public static string _g1002(string code, _g994 pass, bool flag, string fileName, string extraText)
+	public static string RunAnalysisPass(string code, ConversionPass pass, bool flag, string fileName, string extraText)
 	{
-		var lines = new List<string>(_g1497._g1522(code));
+		var lines = new List<string>(CodeText.SplitLines(code));
 		if (!flag)
 		{
-			_g2347._g2348._g1428(false, fileName);
+			ConversionContext.Instance.ResetForFile(false, fileName);
 		}
 
 		// The open blocks; a type block stands for a type entered in the context.
-		var blocks = new Stack<_g2167>();
-		var pending = _g2167.UnknownBlock;
+		var blocks = new Stack<BlockKind>();
+		var pending = BlockKind.UnknownBlock;
 		var pendingHeader = "";
 		for (var lineIndex = 0; lineIndex < lines.Count; lineIndex++)
 		{
-			if (AppCore.Copyright_LorriVik_g216)
+			if (AppCore.CancelRequested)
 			{
 				return code;
 			}
 
 			var line = lines[lineIndex].TrimEnd('\r');
-			_g322.Copyright_LorriVik_g331(ref line, out _);
+			Comments.SplitOffTrailingComment(ref line, out _);
 			line = line.Trim();
 			if (line.Length == 0)
 			{
@@ -82,7 +82,7 @@ internal static class _g997
 			{
 				if (line == "{")
 				{
-					if (inTypeBody && pending == _g2167.UnknownBlock && pass == _g994.FieldInitializers && blocks.Count > 0 && blocks.Peek() == _g2167.ClassBlock)
+					if (inTypeBody && pending == BlockKind.UnknownBlock && pass == ConversionPass.FieldInitializers && blocks.Count > 0 && blocks.Peek() == BlockKind.ClassBlock)
 					{
 						// An instance initializer: its statements join the field initializers in
 						// source order, and its lines leave this copy.
@@ -94,10 +94,10 @@ internal static class _g997
 						}
 					}
 
-					var outerBlock = blocks.Count > 0 ? blocks.Peek() : _g2167.UnknownBlock;
-					var opened = inTypeBody ? pending : _g2167.UnknownBlock;
+					var outerBlock = blocks.Count > 0 ? blocks.Peek() : BlockKind.UnknownBlock;
+					var opened = inTypeBody ? pending : BlockKind.UnknownBlock;
 					blocks.Push(opened);
-					pending = _g2167.UnknownBlock;
+					pending = BlockKind.UnknownBlock;
 					if (IsTypeBlock(opened))
 					{
 						EnterType(pendingHeader, opened, pass, outerBlock);
@@ -110,10 +110,10 @@ internal static class _g997
 				{
 					if (blocks.Count > 0 && IsTypeBlock(blocks.Pop()))
 					{
-						_g2347._g2348._g1402();
+						ConversionContext.Instance.LeaveType();
 					}
 
-					pending = _g2167.UnknownBlock;
+					pending = BlockKind.UnknownBlock;
 					continue;
 				}
 
@@ -124,44 +124,44 @@ internal static class _g997
 
 				line = SkipAnnotations(line);
 				pendingHeader = line;
-				pending = _g2167.UnknownBlock;
-				if (line == _g662._g580)
+				pending = BlockKind.UnknownBlock;
+				if (line == Keyword.Static)
 				{
 					// a static initializer, read like a method body
-					pending = _g2167.MethodBlock;
+					pending = BlockKind.MethodBlock;
 					continue;
 				}
 
-				var typeName = _g2347._g2348._g1407();
-				var isInterface = blocks.Count > 0 && blocks.Peek() == _g2167.InterfaceBlock;
-				switch (_g1497._g1548(line, "@interface", 0, true) > -1 ? _g995.Other : _g1012(line, _g1473._g1480(line, ';'), typeName))
+				var typeName = ConversionContext.Instance.CurrentTypeName();
+				var isInterface = blocks.Count > 0 && blocks.Peek() == BlockKind.InterfaceBlock;
+				switch (CodeText.IndexOfWord(line, "@interface", 0, true) > -1 ? LineKind.Other : ClassifyLine(line, StringHelper.EndsWithChar(line, ';'), typeName))
 				{
-					case _g995.PackageStatement:
-						_g2347._g2348._g1404(_g1033(line));
+					case LineKind.PackageStatement:
+						ConversionContext.Instance.SetNamespace(GetPackageName(line));
 						break;
-					case _g995.ClassHeader:
-						pending = _g2167.ClassBlock;
+					case LineKind.ClassHeader:
+						pending = BlockKind.ClassBlock;
 						break;
-					case _g995.InterfaceHeader:
-						pending = _g2167.InterfaceBlock;
+					case LineKind.InterfaceHeader:
+						pending = BlockKind.InterfaceBlock;
 						break;
-					case _g995.EnumHeader:
-						pending = _g2167.EnumBlock;
+					case LineKind.EnumHeader:
+						pending = BlockKind.EnumBlock;
 						break;
-					case _g995.MethodHeader:
-						pending = _g2167.MethodBlock;
+					case LineKind.MethodHeader:
+						pending = BlockKind.MethodBlock;
 						RegisterMethod(line, pass, typeName, isInterface);
 						break;
-					case _g995.AbstractMethodHeader:
-					case _g995.APIDeclaration:
+					case LineKind.AbstractMethodHeader:
+					case LineKind.APIDeclaration:
 						RegisterMethod(line, pass, typeName, isInterface);
 						break;
-					case _g995.FieldDeclaration:
+					case LineKind.FieldDeclaration:
 						RegisterField(line, pass, typeName, isInterface, lines, lineIndex);
 						break;
-					case _g995.Other:
+					case LineKind.Other:
 						// An interface method without a body is classified as a plain line.
-						if (isInterface && _g1025(line).Length > 0 && _g1473._g1480(line, ';'))
+						if (isInterface && GetMethodName(line).Length > 0 && StringHelper.EndsWithChar(line, ';'))
 						{
 							RegisterMethod(line, pass, typeName, true);
 						}
@@ -181,29 +181,29 @@ internal static class _g997
 	/// Classifies a line that only opens or closes a block ('{', '}', else, try, finally, do,
 	/// break; isIfBlockEnd is a plain continue).
 	/// </summary>
-	public static void _g1005(string line, bool inEnumBody, out bool isBlockLine, out bool isTry, out bool isFinally, out bool isElse, out bool isDo, out bool isOpeningBrace, out bool isClosingBrace, out bool isBreak, out bool isIfBlockEnd)
+	public static void ClassifyBlockLine(string line, bool inEnumBody, out bool isBlockLine, out bool isTry, out bool isFinally, out bool isElse, out bool isDo, out bool isOpeningBrace, out bool isClosingBrace, out bool isBreak, out bool isIfBlockEnd)
 	{
 		var text = line.Trim();
 		isOpeningBrace = text == "{";
 		isClosingBrace = text == "}" || text == "};";
-		isElse = text == _g662._g674;
-		isTry = text == _g662._g713;
-		isFinally = text == _g662.Copyright_LorriVik_g681;
+		isElse = text == Keyword.Else;
+		isTry = text == Keyword.Try;
+		isFinally = text == Keyword.Finally;
 		isDo = text == "do";
-		isBreak = _g1473._g1474(text) == _g662.Copyright_LorriVik_g666 + ";";
+		isBreak = StringHelper.RemoveWhiteSpace(text) == Keyword.Break + ";";
 		// A plain continue ends the current pass of the loop; it is written as it is, after any
 		// text the loop keeps for its end.
-		isIfBlockEnd = _g1473._g1474(text) == _g662.Copyright_LorriVik_g671 + ";";
+		isIfBlockEnd = StringHelper.RemoveWhiteSpace(text) == Keyword.Continue + ";";
 		isBlockLine = isOpeningBrace || isClosingBrace || isElse || isTry || isFinally || isDo || isBreak || isIfBlockEnd;
 	}
 
 	/// <summary>
 	/// Returns true when the interface method header at lineIndex has a body (a default method).
 	/// </summary>
-	public static bool _g1009(string line, List<string> lines, int lineIndex)
+	public static bool InterfaceMethodHasBody(string line, List<string> lines, int lineIndex)
 	{
-		var nextIndex = Copyright_LorriVik_g646.NextCodeLine(lines, lineIndex + 1);
-		return !_g1473._g1480(line.TrimEnd(), ';') && nextIndex > -1 && lines[nextIndex].Trim() == "{";
+		var nextIndex = BlockHelper.NextCodeLine(lines, lineIndex + 1);
+		return !StringHelper.EndsWithChar(line.TrimEnd(), ';') && nextIndex > -1 && lines[nextIndex].Trim() == "{";
 	}
 
 	/// <summary>
@@ -212,28 +212,28 @@ internal static class _g997
 	/// method) it is a plain line. A one-word head before '(' is a constructor of currentTypeName.
 	/// The line's own ';' tells whether a body follows, so statementEnds is not needed.
 	/// </summary>
-	public static _g995 _g1012(string line, bool statementEnds, string currentTypeName)
+	public static LineKind ClassifyLine(string line, bool statementEnds, string currentTypeName)
 	{
 		var text = line;
-		_g322.Copyright_LorriVik_g331(ref text, out _);
+		Comments.SplitOffTrailingComment(ref text, out _);
 		text = SkipAnnotations(text.Trim());
 		if (text.Length == 0)
 		{
-			return _g995.Other;
+			return LineKind.Other;
 		}
 
-		if (_g1497._g1525(text, 0, "package", false, true))
+		if (CodeText.MatchesAt(text, 0, "package", false, true))
 		{
-			return _g995.PackageStatement;
+			return LineKind.PackageStatement;
 		}
 
-		if (_g1497._g1525(text, 0, "import", false, true))
+		if (CodeText.MatchesAt(text, 0, "import", false, true))
 		{
-			return _g995.ImportStatement;
+			return LineKind.ImportStatement;
 		}
 
-		var endsWithSemicolon = _g1473._g1480(text, ';');
-		var parenthesisIndex = _g1497.Copyright_LorriVik_g1546(text, '(', 0);
+		var endsWithSemicolon = StringHelper.EndsWithChar(text, ';');
+		var parenthesisIndex = CodeText.IndexOfOutsideLiterals(text, '(', 0);
 		var equalsIndex = AssignmentIndex(text);
 		var headEnd = text.Length;
 		if (parenthesisIndex > -1 && (equalsIndex == -1 || parenthesisIndex < equalsIndex))
@@ -251,87 +251,87 @@ internal static class _g997
 			switch (words[0])
 			{
 				case "class":
-					return _g995.ClassHeader;
+					return LineKind.ClassHeader;
 				case "interface":
-					return _g995.InterfaceHeader;
+					return LineKind.InterfaceHeader;
 				case "enum":
-					return _g995.EnumHeader;
+					return LineKind.EnumHeader;
 				case "record":
-					return _g995.RecordHeader;
+					return LineKind.RecordHeader;
 			}
 		}
 
 		if (headEnd == parenthesisIndex)
 		{
 			// a generic method's type parameters come first
-			if (words.Count > 0 && _g1473._g1478(words[0], "<"))
+			if (words.Count > 0 && StringHelper.StartsWith(words[0], "<"))
 			{
 				words.RemoveAt(0);
 			}
 
 			var isConstructor = words.Count == 1 && currentTypeName.Length > 0 && words[0] == currentTypeName;
-			var isMethod = words.Count == 2 && IsTypeName(words[0]) && _g933._g938(words[1]);
+			var isMethod = words.Count == 2 && IsTypeName(words[0]) && Identifiers.IsIdentifier(words[1]);
 			if (!isConstructor && !isMethod)
 			{
-				return _g995.Other;
+				return LineKind.Other;
 			}
 
 			if (!endsWithSemicolon)
 			{
-				return _g995.MethodHeader;
+				return LineKind.MethodHeader;
 			}
 
 			if (isNative)
 			{
-				return _g995.APIDeclaration;
+				return LineKind.APIDeclaration;
 			}
 
-			return isAbstract ? _g995.AbstractMethodHeader : _g995.Other;
+			return isAbstract ? LineKind.AbstractMethodHeader : LineKind.Other;
 		}
 
 		if (equalsIndex > -1 || endsWithSemicolon)
 		{
 			// "int a = 1, b;" is read by its first declarator
-			var firstDeclarator = _g1497._g1543(text.Substring(0, headEnd).TrimEnd(';', ' '), ',', false)[0];
+			var firstDeclarator = CodeText.SplitOutsideBrackets(text.Substring(0, headEnd).TrimEnd(';', ' '), ',', false)[0];
 			words = Words(firstDeclarator, out _, out _);
-			if (words.Count == 2 && IsTypeName(words[0]) && _g933._g938(words[1].TrimEnd('[', ']', ' ')))
+			if (words.Count == 2 && IsTypeName(words[0]) && Identifiers.IsIdentifier(words[1].TrimEnd('[', ']', ' ')))
 			{
-				return _g995.FieldDeclaration;
+				return LineKind.FieldDeclaration;
 			}
 		}
 
-		return _g995.Other;
+		return LineKind.Other;
 	}
 
 	/// <summary>
 	/// Returns true when line is a header whose single statement body follows without braces.
 	/// </summary>
-	public static bool _g1020(string line)
+	public static bool IsBracelessHeader(string line)
 	{
 		var text = line;
-		_g322.Copyright_LorriVik_g331(ref text, out _);
+		Comments.SplitOffTrailingComment(ref text, out _);
 		text = text.Trim();
-		if (text == _g662._g674 || text == "do")
+		if (text == Keyword.Else || text == "do")
 		{
 			return true;
 		}
 
-		var compact = _g1473._g1474(text);
-		if (!_g1473._g1478(compact, "if(") && !_g1473._g1478(compact, "elseif(") && !_g1473._g1478(compact, "for(") && !_g1473._g1478(compact, "while("))
+		var compact = StringHelper.RemoveWhiteSpace(text);
+		if (!StringHelper.StartsWith(compact, "if(") && !StringHelper.StartsWith(compact, "elseif(") && !StringHelper.StartsWith(compact, "for(") && !StringHelper.StartsWith(compact, "while("))
 		{
 			return false;
 		}
 
 		// the header ends where its condition closes
 		var openIndex = text.IndexOf('(');
-		return Copyright_LorriVik_g261._g269(text, openIndex) == text.Length - 1;
+		return Brackets.IndexOfClosingBracket(text, openIndex) == text.Length - 1;
 	}
 
 	/// <summary>
-	/// Returns true when the '{' at lineIndex begins an initializer block that _g980._g989 or
-	/// _g980._g990 must rewrite.
+	/// Returns true when the '{' at lineIndex begins an initializer block that JavaConstructs.ExtractInstanceInitializer or
+	/// JavaConstructs.ConvertStaticInitializer must rewrite.
 	/// </summary>
-	public static bool Copyright_LorriVik_g1021(List<string> lines, int lineIndex, bool inMethodOrInterfaceOrEnum)
+	public static bool IsInitializerBlockStart(List<string> lines, int lineIndex, bool inMethodOrInterfaceOrEnum)
 	{
 		if (inMethodOrInterfaceOrEnum || lines[lineIndex].Trim() != "{")
 		{
@@ -341,21 +341,21 @@ internal static class _g997
 		// A block of its own follows a complete statement, another block or "static"; after any
 		// other line the brace belongs to that line.
 		var previousText = PreviousCodeLineText(lines, lineIndex - 1);
-		return previousText.Length == 0 || previousText == _g662._g580 || _g1473._g1480(previousText, ';') || _g1473._g1480(previousText, '{') || _g1473._g1480(previousText, '}');
+		return previousText.Length == 0 || previousText == Keyword.Static || StringHelper.EndsWithChar(previousText, ';') || StringHelper.EndsWithChar(previousText, '{') || StringHelper.EndsWithChar(previousText, '}');
 	}
 
 	/// <summary>
 	/// Returns the class name from a class header.
 	/// </summary>
-	public static string _g1022(string line)
+	public static string GetClassName(string line)
 	{
-		return NameAfterWord(line, _g662._g669);
+		return NameAfterWord(line, Keyword.Class);
 	}
 
 	/// <summary>
 	/// Returns the enum name from an enum header.
 	/// </summary>
-	public static string _g1023(string line)
+	public static string GetEnumName(string line)
 	{
 		return NameAfterWord(line, "enum");
 	}
@@ -363,7 +363,7 @@ internal static class _g997
 	/// <summary>
 	/// Returns the interface name from an interface header.
 	/// </summary>
-	public static string _g1024(string line)
+	public static string GetInterfaceName(string line)
 	{
 		return NameAfterWord(line, "interface");
 	}
@@ -371,9 +371,9 @@ internal static class _g997
 	/// <summary>
 	/// Returns the method name from a method header: the name before its parameter list.
 	/// </summary>
-	public static string _g1025(string line)
+	public static string GetMethodName(string line)
 	{
-		var parenthesisIndex = _g1497.Copyright_LorriVik_g1546(line, '(', 0);
+		var parenthesisIndex = CodeText.IndexOfOutsideLiterals(line, '(', 0);
 		if (parenthesisIndex == -1)
 		{
 			return "";
@@ -388,20 +388,20 @@ internal static class _g997
 		// "name<T>(" after the type parameters were moved
 		if (endIndex >= 0 && line[endIndex] == '>')
 		{
-			endIndex = Copyright_LorriVik_g261._g274(line, endIndex) - 1;
+			endIndex = Brackets.IndexOfOpeningBracket(line, endIndex) - 1;
 		}
 
-		return endIndex < 0 ? "" : _g933._g939(line, endIndex);
+		return endIndex < 0 ? "" : Identifiers.IdentifierEndingAt(line, endIndex);
 	}
 
 	/// <summary>
 	/// Returns the access-modifier word of line, or "" when it has none.
 	/// </summary>
-	public static string Copyright_LorriVik_g1026(string line)
+	public static string GetAccessModifier(string line)
 	{
 		foreach (var word in SkipAnnotations(line.Trim()).Split(' '))
 		{
-			if (word == _g662._g700 || word == _g662.Protected || word == _g662.Private)
+			if (word == Keyword.Public || word == Keyword.Protected || word == Keyword.Private)
 			{
 				return word;
 			}
@@ -416,19 +416,19 @@ internal static class _g997
 	}
 
 	/// <summary>
-	/// Statement test used by _g608._g617 on the previous statement of a case: true for a jump out
+	/// Statement test used by StatementHelper.FallsThrough on the previous statement of a case: true for a jump out
 	/// of the case (break, continue, return, throw).
 	/// </summary>
-	public static bool _g1030(string line)
+	public static bool IsJumpStatement(string line)
 	{
 		var text = line.Trim();
-		return _g1497._g1525(text, 0, _g662.Copyright_LorriVik_g666, false, true) || _g1497._g1525(text, 0, _g662.Copyright_LorriVik_g671, false, true) || _g1497._g1525(text, 0, _g662._g703, false, true) || _g1497._g1525(text, 0, _g662._g710, false, true);
+		return CodeText.MatchesAt(text, 0, Keyword.Break, false, true) || CodeText.MatchesAt(text, 0, Keyword.Continue, false, true) || CodeText.MatchesAt(text, 0, Keyword.Return, false, true) || CodeText.MatchesAt(text, 0, Keyword.Throw, false, true);
 	}
 
 	/// <summary>
 	/// Returns the package name from a package statement.
 	/// </summary>
-	public static string _g1033(string line)
+	public static string GetPackageName(string line)
 	{
 		var text = line.Trim();
 		return text.Substring(text.IndexOf("package") + "package".Length).TrimEnd(';', ' ').Trim();
@@ -439,13 +439,13 @@ internal static class _g997
 	/// brace that ends its block and the line after it. A catch or finally there needs generated
 	/// code, since a with statement takes none.
 	/// </summary>
-	public static void _g1037(List<string> lines, int lineIndex, out int firstIndex, out int endTryIndex, out int thirdIndex, out bool requiresGeneratedCode, out bool isSynchronized)
+	public static void GetTryWithResourcesLayout(List<string> lines, int lineIndex, out int firstIndex, out int endTryIndex, out int thirdIndex, out bool requiresGeneratedCode, out bool isSynchronized)
 	{
 		isSynchronized = false;
 		requiresGeneratedCode = false;
 		thirdIndex = -1;
 		endTryIndex = -1;
-		firstIndex = Copyright_LorriVik_g646.NextCodeLine(lines, lineIndex + 1);
+		firstIndex = BlockHelper.NextCodeLine(lines, lineIndex + 1);
 		if (firstIndex == -1 || lines[firstIndex].Trim() != "{")
 		{
 			return;
@@ -457,8 +457,8 @@ internal static class _g997
 			return;
 		}
 
-		thirdIndex = Copyright_LorriVik_g646.NextCodeLine(lines, endTryIndex + 1);
-		requiresGeneratedCode = thirdIndex > -1 && (_g1497._g1525(lines[thirdIndex], 0, _g662._g668, true, true) || _g1497._g1525(lines[thirdIndex], 0, _g662.Copyright_LorriVik_g681, true, true));
+		thirdIndex = BlockHelper.NextCodeLine(lines, endTryIndex + 1);
+		requiresGeneratedCode = thirdIndex > -1 && (CodeText.MatchesAt(lines[thirdIndex], 0, Keyword.Catch, true, true) || CodeText.MatchesAt(lines[thirdIndex], 0, Keyword.Finally, true, true));
 	}
 
 	/// <summary>
@@ -466,10 +466,10 @@ internal static class _g997
 	/// type maps its name to "Outer.Inner" in importedMembers. An import from the Java library is
 	/// skipped, since Python has no such module.
 	/// </summary>
-	public static void _g1040(string line, Dictionary<string, string> importedTypes, Dictionary<string, string> importedMembers, out bool skip)
+	public static void RecordImport(string line, Dictionary<string, string> importedTypes, Dictionary<string, string> importedMembers, out bool skip)
 	{
-		var importName = _g933._g940(line.Trim().TrimEnd(';', ' '), -1);
-		skip = _g1473._g1478(importName, "java.") || _g1473._g1478(importName, "javax.");
+		var importName = Identifiers.QualifiedNameEndingAt(line.Trim().TrimEnd(';', ' '), -1);
+		skip = StringHelper.StartsWith(importName, "java.") || StringHelper.StartsWith(importName, "javax.");
 		var parts = importName.Split('.');
 		if (skip || parts.Length < 2)
 		{
@@ -488,15 +488,15 @@ internal static class _g997
 	/// Returns true for the line kinds that the interface-member conversion leaves alone (all but
 	/// methods, fields and plain lines).
 	/// </summary>
-	public static bool _g1042(_g995 lineKind)
+	public static bool IsLeftAloneInInterface(LineKind lineKind)
 	{
-		return lineKind != _g995.MethodHeader && lineKind != _g995.FieldDeclaration && lineKind != _g995.Other;
+		return lineKind != LineKind.MethodHeader && lineKind != LineKind.FieldDeclaration && lineKind != LineKind.Other;
 	}
 
 	/// <summary>
 	/// Returns true when typeName is a list-like collection type.
 	/// </summary>
-	public static bool _g1045(string typeName)
+	public static bool IsListType(string typeName)
 	{
 		var name = typeName.Trim();
 		if (name.IndexOf('<') > -1)
@@ -504,7 +504,7 @@ internal static class _g997
 			name = name.Substring(0, name.IndexOf('<')).TrimEnd();
 		}
 
-		if (_g1473._g1478(name, "java.util."))
+		if (StringHelper.StartsWith(name, "java.util."))
 		{
 			name = name.Substring("java.util.".Length);
 		}
@@ -516,7 +516,7 @@ internal static class _g997
 	/// Reads the generic type parameters of a class or interface header and their constraints (the
 	/// bound after extends, "" for none); both are null when there are none.
 	/// </summary>
-	public static void Copyright_LorriVik_g1046(string headerLine, out List<string> typeParameters, out List<string> constraints)
+	public static void GetTypeParameters(string headerLine, out List<string> typeParameters, out List<string> constraints)
 	{
 		typeParameters = null;
 		constraints = null;
@@ -527,8 +527,8 @@ internal static class _g997
 			return;
 		}
 
-		var nameIndex = _g1473._g1483(text, words[1], _g1473._g1483(text, words[0]) + words[0].Length);
-		var openIndex = nameIndex + _g933._g942(text, nameIndex).Length;
+		var nameIndex = StringHelper.IndexOfOrdinal(text, words[1], StringHelper.IndexOfOrdinal(text, words[0]) + words[0].Length);
+		var openIndex = nameIndex + Identifiers.IdentifierStartingAt(text, nameIndex).Length;
 		while (openIndex < text.Length && text[openIndex] == ' ')
 		{
 			openIndex++;
@@ -541,12 +541,12 @@ internal static class _g997
 
 		typeParameters = new List<string>();
 		constraints = new List<string>();
-		foreach (var parameter in _g1497._g1543(Copyright_LorriVik_g261.Copyright_LorriVik_g266(text, openIndex), ',', true))
+		foreach (var parameter in CodeText.SplitOutsideBrackets(Brackets.GetEnclosedTextUntrimmed(text, openIndex), ',', true))
 		{
-			var name = _g933._g942(parameter.Trim(), 0);
-			var extendsIndex = _g1497._g1548(parameter, _g662._g677, 0, true);
+			var name = Identifiers.IdentifierStartingAt(parameter.Trim(), 0);
+			var extendsIndex = CodeText.IndexOfWord(parameter, Keyword.Extends, 0, true);
 			typeParameters.Add(name);
-			constraints.Add(extendsIndex == -1 ? "" : parameter.Substring(extendsIndex + _g662._g677.Length).Trim());
+			constraints.Add(extendsIndex == -1 ? "" : parameter.Substring(extendsIndex + Keyword.Extends.Length).Trim());
 		}
 	}
 
@@ -554,37 +554,37 @@ internal static class _g997
 	/// Enters a type whose body opens in the context, which registers it; the third pass also
 	/// registers its base types, the extended class first.
 	/// </summary>
-	private static void EnterType(string header, _g2167 kind, _g994 pass, _g2167 outerKind)
+	private static void EnterType(string header, BlockKind kind, ConversionPass pass, BlockKind outerKind)
 	{
-		var name = kind == _g2167.ClassBlock ? _g1022(header) : kind == _g2167.EnumBlock ? _g1023(header) : _g1024(header);
-		Copyright_LorriVik_g1046(header, out var typeParameters, out var constraints);
-		var isStatic = _g1497._g1548(header, _g662._g580, 0, true) > -1;
-		var isAbstract = kind == _g2167.InterfaceBlock || _g1497._g1548(header, _g662._g663, 0, true) > -1;
-		var typeKind = kind == _g2167.ClassBlock ? _g342.ClassType : kind == _g2167.EnumBlock ? _g342.EnumType : _g342.InterfaceType;
-		_g2347._g2348._g2357(name, typeParameters, constraints, typeKind, isAbstract, isStatic, false, new HashSet<_g593>());
-		var info = DeclarationSymbolTable.Instance._g1593;
-		if (pass == _g994.TypesAndStaticMembers && info != null && info.Outer == null)
+		var name = kind == BlockKind.ClassBlock ? GetClassName(header) : kind == BlockKind.EnumBlock ? GetEnumName(header) : GetInterfaceName(header);
+		GetTypeParameters(header, out var typeParameters, out var constraints);
+		var isStatic = CodeText.IndexOfWord(header, Keyword.Static, 0, true) > -1;
+		var isAbstract = kind == BlockKind.InterfaceBlock || CodeText.IndexOfWord(header, Keyword.Abstract, 0, true) > -1;
+		var typeKind = kind == BlockKind.ClassBlock ? TypeDeclarationKind.ClassType : kind == BlockKind.EnumBlock ? TypeDeclarationKind.EnumType : TypeDeclarationKind.InterfaceType;
+		ConversionContext.Instance.EnterType(name, typeParameters, constraints, typeKind, isAbstract, isStatic, false, new HashSet<BaseTypeDescriptor>());
+		var info = DeclarationSymbolTable.Instance.CurrentTypeInfo;
+		if (pass == ConversionPass.TypesAndStaticMembers && info != null && info.Outer == null)
 		{
 			info.Module = HelperClassManager.CurrentModuleName;
 		}
 
-		if (pass == _g994.TypesAndStaticMembers && info != null && kind == _g2167.ClassBlock && !isStatic && outerKind == _g2167.ClassBlock)
+		if (pass == ConversionPass.TypesAndStaticMembers && info != null && kind == BlockKind.ClassBlock && !isStatic && outerKind == BlockKind.ClassBlock)
 		{
 			// a class nested in a class, without static, is an inner class
-			info._g1452 = true;
+			info.IsInnerClass = true;
 		}
-		else if (pass == _g994.BaseClasses)
+		else if (pass == ConversionPass.BaseClasses)
 		{
 			var key = SymbolTableBase.CurrentTypeKey;
-			var baseTypes = new HashSet<_g593>();
+			var baseTypes = new HashSet<BaseTypeDescriptor>();
 			var interfaces = new List<string>();
 			foreach (var baseType in BaseTypeNames(header, kind, out var extendedClass))
 			{
-				_g1665._g1703(baseType, out var hintBefore, out var hintAfter);
-				baseTypes.Add(new _g593(_g1665.Copyright_LorriVik_g1711(hintBefore), hintBefore, hintBefore, hintAfter));
+				ExpressionParser.SplitGenericType(baseType, out var hintBefore, out var hintAfter);
+				baseTypes.Add(new BaseTypeDescriptor(ExpressionParser.SimpleTypeName(hintBefore), hintBefore, hintBefore, hintAfter));
 				if (baseType == extendedClass)
 				{
-					_g2347._g2348._g1429(hintBefore, hintAfter);
+					ConversionContext.Instance.RecordBaseType(hintBefore, hintAfter);
 				}
 				else
 				{
@@ -592,8 +592,8 @@ internal static class _g997
 				}
 			}
 
-			DeclarationSymbolTable.Instance._g1602(key, typeParameters == null ? 0 : typeParameters.Count, baseTypes);
-			_g2347._g2348._g1437(interfaces);
+			DeclarationSymbolTable.Instance.RegisterType(key, typeParameters == null ? 0 : typeParameters.Count, baseTypes);
+			ConversionContext.Instance.RecordBaseTypeNames(interfaces);
 		}
 	}
 
@@ -601,22 +601,22 @@ internal static class _g997
 	/// On the fourth pass, registers a method or constructor of the current type; a constructor is
 	/// counted in the type's information once.
 	/// </summary>
-	private static void RegisterMethod(string header, _g994 pass, string typeName, bool isInterface)
+	private static void RegisterMethod(string header, ConversionPass pass, string typeName, bool isInterface)
 	{
-		if (pass != _g994.Members || typeName.Length == 0)
+		if (pass != ConversionPass.Members || typeName.Length == 0)
 		{
 			return;
 		}
 
-		var methodName = _g1025(header);
-		var head = Words(header.Substring(0, _g1497.Copyright_LorriVik_g1546(header, '(', 0)), out _, out _);
-		var isStatic = _g1497._g1548(header.Substring(0, _g1497.Copyright_LorriVik_g1546(header, '(', 0)), _g662._g580, 0, true) > -1;
-		var info = DeclarationSymbolTable.Instance._g1593;
-		var constructorCount = info == null ? 0 : info._g2409;
-		DeclarationSymbolTable.Instance.AddMemberDeclaration(header, methodName, typeName, false, false, _g2347._g2348._g1399 > 1, isInterface, isStatic);
-		if (info != null && head.Count == 1 && head[0] == typeName && info._g2409 == constructorCount)
+		var methodName = GetMethodName(header);
+		var head = Words(header.Substring(0, CodeText.IndexOfOutsideLiterals(header, '(', 0)), out _, out _);
+		var isStatic = CodeText.IndexOfWord(header.Substring(0, CodeText.IndexOfOutsideLiterals(header, '(', 0)), Keyword.Static, 0, true) > -1;
+		var info = DeclarationSymbolTable.Instance.CurrentTypeInfo;
+		var constructorCount = info == null ? 0 : info.ConstructorCount;
+		DeclarationSymbolTable.Instance.AddMemberDeclaration(header, methodName, typeName, false, false, ConversionContext.Instance.TypeDepth > 1, isInterface, isStatic);
+		if (info != null && head.Count == 1 && head[0] == typeName && info.ConstructorCount == constructorCount)
 		{
-			info.Copyright_LorriVik_g2411();
+			info.MarkHasConstructor();
 		}
 	}
 
@@ -626,17 +626,17 @@ internal static class _g997
 	/// are constants and read as static. Extra names of the declaration are inserted as lines of
 	/// their own and read in turn.
 	/// </summary>
-	private static void RegisterField(string line, _g994 pass, string typeName, bool isInterface, List<string> lines, int lineIndex)
+	private static void RegisterField(string line, ConversionPass pass, string typeName, bool isInterface, List<string> lines, int lineIndex)
 	{
-		if (typeName.Length == 0 || pass != _g994.Members && pass != _g994._g769 && pass != _g994.FieldInitializers)
+		if (typeName.Length == 0 || pass != ConversionPass.Members && pass != ConversionPass.Body && pass != ConversionPass.FieldInitializers)
 		{
 			return;
 		}
 
-		var field = _g1497._g1518(lines[lineIndex]) + line;
-		if (isInterface && _g1497._g1548(field, _g662._g580, 0, true) == -1)
+		var field = CodeText.LeadingWhiteSpace(lines[lineIndex]) + line;
+		if (isInterface && CodeText.IndexOfWord(field, Keyword.Static, 0, true) == -1)
 		{
-			field = _g1497._g1518(field) + _g662._g580 + " " + field.TrimStart();
+			field = CodeText.LeadingWhiteSpace(field) + Keyword.Static + " " + field.TrimStart();
 		}
 
 		var fieldIndex = lineIndex;
@@ -647,36 +647,36 @@ internal static class _g997
 	/// The base types of a class (extends, then implements) or of an interface (extends), with
 	/// their type arguments; extendedClass is the class's base class.
 	/// </summary>
-	private static List<string> BaseTypeNames(string header, _g2167 kind, out string extendedClass)
+	private static List<string> BaseTypeNames(string header, BlockKind kind, out string extendedClass)
 	{
 		extendedClass = "";
 		var baseTypes = new List<string>();
-		foreach (var clause in new[] { _g662._g677, "implements" })
+		foreach (var clause in new[] { Keyword.Extends, "implements" })
 		{
-			var clauseIndex = _g1497._g1548(header, clause, 0, true);
-			while (clauseIndex > -1 && Copyright_LorriVik_g261._g280(header, clauseIndex, _g259.Angle))
+			var clauseIndex = CodeText.IndexOfWord(header, clause, 0, true);
+			while (clauseIndex > -1 && Brackets.IsInsideBrackets(header, clauseIndex, BracketKind.Angle))
 			{
-				clauseIndex = _g1497._g1548(header, clause, clauseIndex + 1, true);
+				clauseIndex = CodeText.IndexOfWord(header, clause, clauseIndex + 1, true);
 			}
 
-			if (clauseIndex == -1 || kind == _g2167.EnumBlock)
+			if (clauseIndex == -1 || kind == BlockKind.EnumBlock)
 			{
 				continue;
 			}
 
 			var clauseText = header.Substring(clauseIndex + clause.Length);
-			var nextClause = _g1497._g1548(clauseText, clause == _g662._g677 ? "implements" : "permits", 0, true);
+			var nextClause = CodeText.IndexOfWord(clauseText, clause == Keyword.Extends ? "implements" : "permits", 0, true);
 			if (nextClause > -1)
 			{
 				clauseText = clauseText.Substring(0, nextClause);
 			}
 
-			foreach (var baseType in _g1497._g1543(clauseText, ',', true))
+			foreach (var baseType in CodeText.SplitOutsideBrackets(clauseText, ',', true))
 			{
 				baseTypes.Add(baseType.Trim());
 			}
 
-			if (clause == _g662._g677 && kind == _g2167.ClassBlock && baseTypes.Count > 0)
+			if (clause == Keyword.Extends && kind == BlockKind.ClassBlock && baseTypes.Count > 0)
 			{
 				extendedClass = baseTypes[0];
 			}
@@ -688,9 +688,9 @@ internal static class _g997
 	/// <summary>
 	/// True for the block of a class, interface or enum body.
 	/// </summary>
-	private static bool IsTypeBlock(_g2167 kind)
+	private static bool IsTypeBlock(BlockKind kind)
 	{
-		return kind == _g2167.ClassBlock || kind == _g2167.InterfaceBlock || kind == _g2167.EnumBlock;
+		return kind == BlockKind.ClassBlock || kind == BlockKind.InterfaceBlock || kind == BlockKind.EnumBlock;
 	}
 
 	/// <summary>
@@ -698,8 +698,8 @@ internal static class _g997
 	/// </summary>
 	private static string NameAfterWord(string line, string word)
 	{
-		var wordIndex = _g1497._g1548(line, word, 0, true);
-		return wordIndex == -1 ? "" : _g933._g942(line, wordIndex + word.Length);
+		var wordIndex = CodeText.IndexOfWord(line, word, 0, true);
+		return wordIndex == -1 ? "" : Identifiers.IdentifierStartingAt(line, wordIndex + word.Length);
 	}
 
 	/// <summary>
@@ -707,7 +707,7 @@ internal static class _g997
 	/// </summary>
 	private static string SkipAnnotations(string text)
 	{
-		while (_g1473._g1478(text, "@") && !_g1497._g1525(text, 0, "@interface", false, true))
+		while (StringHelper.StartsWith(text, "@") && !CodeText.MatchesAt(text, 0, "@interface", false, true))
 		{
 			var index = 0;
 			while (index < text.Length && text[index] == '@')
@@ -715,10 +715,10 @@ internal static class _g997
 				index++;
 			}
 
-			index += _g933._g943(text, index).Length;
-			if (_g1497._g1562(text, index) == '(')
+			index += Identifiers.QualifiedNameStartingAt(text, index).Length;
+			if (CodeText.NextNonWhiteSpaceChar(text, index) == '(')
 			{
-				index = Copyright_LorriVik_g261._g269(text, text.IndexOf('(', index)) + 1;
+				index = Brackets.IndexOfClosingBracket(text, text.IndexOf('(', index)) + 1;
 				if (index == 0)
 				{
 					return text;
@@ -740,15 +740,15 @@ internal static class _g997
 		isAbstract = false;
 		isNative = false;
 		var words = new List<string>();
-		foreach (var word in _g1497._g1543(head, ' ', true))
+		foreach (var word in CodeText.SplitOutsideBrackets(head, ' ', true))
 		{
 			var text = word.Trim();
 			if (words.Count == 0 && Modifiers.Contains(text))
 			{
-				isAbstract |= text == _g662._g663;
+				isAbstract |= text == Keyword.Abstract;
 				isNative |= text == "native";
 			}
-			else if (words.Count > 0 || !_g1473._g1478(text, "@"))
+			else if (words.Count > 0 || !StringHelper.StartsWith(text, "@"))
 			{
 				words.Add(text);
 			}
@@ -770,7 +770,7 @@ internal static class _g997
 
 		var angleIndex = text.IndexOf('<');
 		var name = (angleIndex == -1 ? text : text.Substring(0, angleIndex)).Replace("[]", "").Replace("...", "");
-		return name.Length > 0 && _g933._g934(name[0]) && name.Replace(".", "").Length > 0 && _g933._g938(name.Replace(".", "_")) && (angleIndex == -1 || _g1473._g1480(text.Replace("[]", "").Replace("...", ""), '>'));
+		return name.Length > 0 && Identifiers.IsIdentifierStart(name[0]) && name.Replace(".", "").Length > 0 && Identifiers.IsIdentifier(name.Replace(".", "_")) && (angleIndex == -1 || StringHelper.EndsWithChar(text.Replace("[]", "").Replace("...", ""), '>'));
 	}
 
 	/// <summary>
@@ -778,7 +778,7 @@ internal static class _g997
 	/// </summary>
 	private static int AssignmentIndex(string text)
 	{
-		var inLiteral = _g1497.LiteralMask(text);
+		var inLiteral = CodeText.LiteralMask(text);
 		var depth = 0;
 		for (var index = 0; index < text.Length; index++)
 		{
@@ -796,7 +796,7 @@ internal static class _g997
 			{
 				depth--;
 			}
-			else if (character == '=' && depth == 0 && _g1665.IsAssignmentAt(text, index))
+			else if (character == '=' && depth == 0 && ExpressionParser.IsAssignmentAt(text, index))
 			{
 				return index;
 			}
@@ -815,7 +815,7 @@ internal static class _g997
 		for (var index = start; index >= 0; index--)
 		{
 			var text = lines[index];
-			_g322.Copyright_LorriVik_g331(ref text, out _);
+			Comments.SplitOffTrailingComment(ref text, out _);
 			text = text.Trim();
 			if (text.Length > 0 && text != "ignore")
 			{
@@ -832,7 +832,7 @@ internal static class _g997
 	/// </summary>
 	private static bool IsClosingLine(string text)
 	{
-		return text == "}" || text == "};" || text == "}," || _g1473._g1478(text, "}") && _g608._g625(text, out _, out _);
+		return text == "}" || text == "};" || text == "}," || StringHelper.StartsWith(text, "}") && StatementHelper.IsWhileLine(text, out _, out _);
 	}
 
 	/// <summary>
@@ -845,7 +845,7 @@ internal static class _g997
 		for (var index = openIndex; index < lines.Count; index++)
 		{
 			var text = lines[index];
-			_g322.Copyright_LorriVik_g331(ref text, out _);
+			Comments.SplitOffTrailingComment(ref text, out _);
 			text = text.Trim();
 			if (text == "{")
 			{
@@ -863,4 +863,4 @@ internal static class _g997
 
 		return -1;
 	}
-} //End of class _g997
+} //End of class LineClassifier

@@ -9,13 +9,13 @@ internal static class AnalyzeField
     /// lines. On the FieldInitializers pass, instance fields are queued as constructor assignments;
     /// on the Members pass the field is registered with ClassRenamer.
     /// </summary>
-    public static void FieldAnalyze(ref string word, string ownerClass, _g994 pass, bool applyRenames, List<string> lines,
-        ref int lineIndex, _g2244 handler, out bool isTransient, out bool isInstanceMember, out string typeHint)
+    public static void FieldAnalyze(ref string word, string ownerClass, ConversionPass pass, bool applyRenames, List<string> lines,
+        ref int lineIndex, MainPass handler, out bool isTransient, out bool isInstanceMember, out string typeHint)
     {
         typeHint = "";
-        bool isStatic = (_g1497._g1548(word, _g662._g580, 0, true) > -1);
+        bool isStatic = (CodeText.IndexOfWord(word, Keyword.Static, 0, true) > -1);
         isInstanceMember = !isStatic;
-        bool isFinal = (_g1497._g1548(word, _g662._g680, 0, true) > -1);
+        bool isFinal = (CodeText.IndexOfWord(word, Keyword.Final, 0, true) > -1);
         // A constant needs static, final and an initializer all together. A "static final" field
         // with no '=' is not treated as a constant.
         bool isConstant = isStatic & isFinal && word.IndexOf('=') > -1;
@@ -23,7 +23,7 @@ internal static class AnalyzeField
         {
             // Normalizes "final static" to "static final" so later matching sees a single modifier
             // order.
-            word = _g1497._g1542(word, _g662._g680 + " " + _g662._g580, _g662._g580 + " " + _g662._g680, false, true);
+            word = CodeText.ReplaceWord(word, Keyword.Final + " " + Keyword.Static, Keyword.Static + " " + Keyword.Final, false, true);
         }
         string variableModifierList, arraySuffix, variableParams, dataType2;
         List<string> declarationInitializerNames, variableInitialValues, initValueClassTypes;
@@ -32,13 +32,13 @@ internal static class AnalyzeField
                         out hasInitialValues, out variableInitialValues, out variableParams, out isTransient,
                         out initValueClassTypes, out declarationArray, out dataType2, out declarationUsesVar))
         {
-            bool isPrivate = (_g1497._g1548(word, _g662.Private + " ", 0, true) > -1);
+            bool isPrivate = (CodeText.IndexOfWord(word, Keyword.Private + " ", 0, true) > -1);
             // Example: "int a = 1, b;" keeps "a" on this line and inserts "int b;" below, with the
             // same indent and modifiers. Each inserted line is processed on its own later.
             if (declarationInitializerNames.Count > 1)
             {
                 string commonStuff = dataType2 + variableParams + arraySuffix;
-                string[] pieces = _g1497._g1543(word, ',', false);
+                string[] pieces = CodeText.SplitOutsideBrackets(word, ',', false);
                 // The loop runs over the comma split of the whole line, so it assumes the
                 // piece count matches declarationInitializerNames and variableInitialValues.
                 for (int i = 1; i < pieces.Length; i++)
@@ -46,11 +46,11 @@ internal static class AnalyzeField
                     lineIndex = lineIndex + 1;
                     if (variableInitialValues[i].Length > 0)
                     {
-                        lines.Insert(lineIndex, _g1497._g1518(word) + variableModifierList + (variableModifierList.Length > 0 ? " " : "") + commonStuff + " " + declarationInitializerNames[i] + (declarationArray ? initValueClassTypes[i] : "") + " = " + variableInitialValues[i] + ";");
+                        lines.Insert(lineIndex, CodeText.LeadingWhiteSpace(word) + variableModifierList + (variableModifierList.Length > 0 ? " " : "") + commonStuff + " " + declarationInitializerNames[i] + (declarationArray ? initValueClassTypes[i] : "") + " = " + variableInitialValues[i] + ";");
                     }
                     else
                     {
-                        lines.Insert(lineIndex, _g1497._g1518(word) + variableModifierList + (variableModifierList.Length > 0 ? " " : "") + commonStuff + " " + declarationInitializerNames[i] + (declarationArray ? initValueClassTypes[i] : "") + ";");
+                        lines.Insert(lineIndex, CodeText.LeadingWhiteSpace(word) + variableModifierList + (variableModifierList.Length > 0 ? " " : "") + commonStuff + " " + declarationInitializerNames[i] + (declarationArray ? initValueClassTypes[i] : "") + ";");
                     }
                 }
             }
@@ -66,7 +66,7 @@ internal static class AnalyzeField
                 className = arraySuffix;
             }
 
-            if (Options._g899._g908)
+            if (Options.PythonOutput.IncludeTypeHints)
             {
                 if (isStatic)
                 {
@@ -106,13 +106,13 @@ internal static class AnalyzeField
             {
                 // Static fields stay as class-body assignments; instance fields leave the line as
                 // it is and only feed ConstructorInitializers.
-                word = _g1497._g1518(word) + declarationInitializerNames[0] + " = " + initValue + ";";
+                word = CodeText.LeadingWhiteSpace(word) + declarationInitializerNames[0] + " = " + initValue + ";";
             }
-            else if (pass == _g994.FieldInitializers)
+            else if (pass == ConversionPass.FieldInitializers)
             {
                 // An anonymous class's body follows its initializer, which then has no ';', into
                 // __init__, where the class is converted.
-                bool isAnonymous = Copyright_LorriVik_g786._g792(lines[lineIndex], lines, lineIndex, out string _, out string _, out int bodyIndex, out int endIndex, out int _);
+                bool isAnonymous = AnonymousClassConverter.IsAnonymousClassHeader(lines[lineIndex], lines, lineIndex, out string _, out string _, out int bodyIndex, out int endIndex, out int _);
                 string end = isAnonymous ? "" : ";";
                 if (typeHint.Length > 0)
                 {
@@ -128,13 +128,13 @@ internal static class AnalyzeField
                     ForceDeclarationListHelper.AddBlockToInstanceFieldList(lines.GetRange(bodyIndex, endIndex - bodyIndex + 1));
             }
 
-            if (pass == _g994.Members)
+            if (pass == ConversionPass.Members)
             {
                 DeclarationSymbolTable.Instance.AddDeclaredType(declarationInitializerNames[0], isPrivate, ownerClass, isConstant, isStatic,
                     variableParams, className, dataType2, applyRenames);
                 if (isStatic)
                 {
-                    _g2407 currentClass = DeclarationSymbolTable.Instance._g1593;
+                    SymbolInfo currentClass = DeclarationSymbolTable.Instance.CurrentTypeInfo;
                     if (currentClass != null)
                     {
                         currentClass.AddStaticMember(declarationInitializerNames[0], (className.Length > 0), CodeOrigin.UserCode, isPrivate);
@@ -144,15 +144,15 @@ internal static class AnalyzeField
             else
             {
                 string newName;
-                _g2364 kind;
+                TypeKind kind;
                 // Only the Body pass applies renames recorded earlier on the Members pass. A
                 // member whose kind is None is left untouched.
-                if (pass == _g994._g769 && DeclarationSymbolTable.Instance.TryGetMember(declarationInitializerNames[0], out newName, out kind) && kind != _g2364.None)
+                if (pass == ConversionPass.Body && DeclarationSymbolTable.Instance.TryGetMember(declarationInitializerNames[0], out newName, out kind) && kind != TypeKind.None)
                 {
                     DeclarationSymbolTable.Instance.RegisterTypeKind(declarationInitializerNames[0], kind);
                     if (applyRenames)
                     {
-                        word = _g1497._g1542(word, declarationInitializerNames[0], newName, false, true);
+                        word = CodeText.ReplaceWord(word, declarationInitializerNames[0], newName, false, true);
                     }
                 }
             }
@@ -163,22 +163,22 @@ internal static class AnalyzeField
     /// Rewrites a local declaration to the form "name = value". It splits multi-name declarations
     /// the same way as FieldAnalyze, and registers the variable at the current block depth.
     /// </summary>
-    public static void AnalyzeLocalVariable(ref string word, List<string> lines, ref int lineIndex, _g2244 handler, out string typeHint)
+    public static void AnalyzeLocalVariable(ref string word, List<string> lines, ref int lineIndex, MainPass handler, out string typeHint)
     {
         typeHint = "";
         bool isFinal;
         // "final" is kept only when it is initialized with a single constant expression. Otherwise
         // the keyword is dropped and a conversion note is recorded.
-        if (_g1497._g1548(word, _g662._g680, 0, true) > -1)
+        if (CodeText.IndexOfWord(word, Keyword.Final, 0, true) > -1)
         {
             isFinal = true;
-            int eqSign = _g1497.Copyright_LorriVik_g1546(word, '=', 0);
+            int eqSign = CodeText.IndexOfOutsideLiterals(word, '=', 0);
             if (eqSign > -1)
             {
                 string value = word.Substring(eqSign + 1).Trim().TrimEnd(new char[] { ';', ' ' });
                 // A value that splits into several comma pieces skips the constant check, so it
                 // stays final.
-                if (_g1497._g1543(value, ',', false).Length == 1 && !TypeConversion.IsConstantExpression(value))
+                if (CodeText.SplitOutsideBrackets(value, ',', false).Length == 1 && !TypeConversion.IsConstantExpression(value))
                 {
                     isFinal = false;
                 }
@@ -189,8 +189,8 @@ internal static class AnalyzeField
             }
             if (!isFinal)
             {
-                word = _g1497._g1542(word, _g662._g680 + " ", "", false, true);
-                Copyright_LorriVik_g1206._g1229(_g600.OriginalVariableMarkedFinal);
+                word = CodeText.ReplaceWord(word, Keyword.Final + " ", "", false, true);
+                ConversionNotes.Add(ConversionNote.OriginalVariableMarkedFinal);
             }
         }
         else
@@ -207,17 +207,17 @@ internal static class AnalyzeField
             if (variableNames.Count > 1)
             {
                 string commonStuff = variableType + variableParams + arraySuffix;
-                string[] pieces = _g1497._g1543(word, ',', false);
+                string[] pieces = CodeText.SplitOutsideBrackets(word, ',', false);
                 for (int i = 1; i < pieces.Length; i++)
                 {
                     lineIndex = lineIndex + 1;
                     if (variableInitialValues[i].Length > 0)
                     {
-                        lines.Insert(lineIndex, _g1497._g1518(word) + variableModifierList + (variableModifierList.Length > 0 ? " " : "") + commonStuff + " " + variableNames[i] + (declarationArray ? initValueClassTypes[i] : "") + " = " + variableInitialValues[i] + ";");
+                        lines.Insert(lineIndex, CodeText.LeadingWhiteSpace(word) + variableModifierList + (variableModifierList.Length > 0 ? " " : "") + commonStuff + " " + variableNames[i] + (declarationArray ? initValueClassTypes[i] : "") + " = " + variableInitialValues[i] + ";");
                     }
                     else
                     {
-                        lines.Insert(lineIndex, _g1497._g1518(word) + variableModifierList + (variableModifierList.Length > 0 ? " " : "") + commonStuff + " " + variableNames[i] + (declarationArray ? initValueClassTypes[i] : "") + ";");
+                        lines.Insert(lineIndex, CodeText.LeadingWhiteSpace(word) + variableModifierList + (variableModifierList.Length > 0 ? " " : "") + commonStuff + " " + variableNames[i] + (declarationArray ? initValueClassTypes[i] : "") + ";");
                     }
                 }
             }
@@ -234,8 +234,8 @@ internal static class AnalyzeField
             bool isClassLiteral = variableType == "java.lang.Class" && variableParams.Length > 0 && className.Length == 0;
             // The type and modifiers are discarded here; only the name, with its indent, remains
             // before the value is appended.
-            word = _g1497._g1518(word) + variableNames[0];
-            if (Options._g899._g908)
+            word = CodeText.LeadingWhiteSpace(word) + variableNames[0];
+            if (Options.PythonOutput.IncludeTypeHints)
             {
                 typeHint = ": " + PythonTypes.TypeHint(variableType, variableParams, className, handler, false);
             }
@@ -253,7 +253,7 @@ internal static class AnalyzeField
             }
             else if (isClassLiteral)
             {
-                word = word + " = typeof(" + _g915._g930(variableParams) + ")";
+                word = word + " = typeof(" + TypeArgumentText.StripAngleBrackets(variableParams) + ")";
             }
             else if (UtilityClassClean.IsConstructor(variableType))
             {
@@ -267,7 +267,7 @@ internal static class AnalyzeField
             {
                 word = word + " = None";
             }
-            DeclarationSymbolTable.Instance.AddReferencedParent(variableNames[0], handler.Copyright_LorriVik_g2256.Count, isFinal, variableParams, className, variableType);
+            DeclarationSymbolTable.Instance.AddReferencedParent(variableNames[0], handler.BlockStack.Count, isFinal, variableParams, className, variableType);
         }
     }
 
@@ -300,10 +300,10 @@ internal static class AnalyzeField
         {
             while (true)
             {
-                int blank = _g1497.Copyright_LorriVik_g1546(word, ' ', 0);
+                int blank = CodeText.IndexOfOutsideLiterals(word, ' ', 0);
                 if (blank == -1)
                     break;
-                if (AppCore.Copyright_LorriVik_g216)
+                if (AppCore.CancelRequested)
                     return false;
                 string temp = word.Substring(0, blank);
                 bool isMod = false;
@@ -311,7 +311,7 @@ internal static class AnalyzeField
                 // modifier.
                 if (temp.IndexOf('<') == -1)
                 {
-                    if (temp == _g662._g700 || temp == _g662.Private || temp == _g662.Protected || temp == _g662._g580 || temp == _g662._g680 || temp == "volatile")
+                    if (temp == Keyword.Public || temp == Keyword.Private || temp == Keyword.Protected || temp == Keyword.Static || temp == Keyword.Final || temp == "volatile")
                         isMod = true;
                 }
                 if (isMod)
@@ -336,13 +336,13 @@ internal static class AnalyzeField
         {
             while (true)
             {
-                int blank = _g1497.Copyright_LorriVik_g1546(word, ' ', 0);
+                int blank = CodeText.IndexOfOutsideLiterals(word, ' ', 0);
                 if (blank == -1)
                     break;
-                if (AppCore.Copyright_LorriVik_g216)
+                if (AppCore.CancelRequested)
                     return false;
                 string temp = word.Substring(0, blank);
-                if (temp == _g662._g680)
+                if (temp == Keyword.Final)
                 {
                     if (variableModifierList.Length == 0)
                         variableModifierList = temp;
@@ -366,25 +366,25 @@ internal static class AnalyzeField
         if (declarationUsesVar)
             parts = new String[] { temp2 };
         else
-            parts = _g1497._g1543(temp2, ',', false);
+            parts = CodeText.SplitOutsideBrackets(temp2, ',', false);
         for (int partsIndex = 0; partsIndex < parts.Length; partsIndex++)
         {
             String part = parts[partsIndex].Trim();
-            string varName = _g933._g942(part, 0);
+            string varName = Identifiers.IdentifierStartingAt(part, 0);
             if (varName.Length == 0)
                 return false;
             variableNamesList.Add(varName);
             string tail = part.Trim().Substring(varName.Length);
             if (declarationUsesVar && !allWordRead)
             {
-                if (_g1497._g1525(tail, 0, '=', true))
+                if (CodeText.MatchesAt(tail, 0, '=', true))
                 {
                     int eqSign = tail.IndexOf('=');
                     string val = tail.Substring(eqSign + 1).TrimStart().TrimEnd(';');
                     string newType, newParams, newArraySuffix;
                     // With var, the type is inferred from a "new" expression when one can be
                     // recognized; otherwise it remains "var".
-                    if (_g1949.Copyright_LorriVik_g1611(val, out newType, out newParams, out newArraySuffix, false, false))
+                    if (ExpressionTypes.TryGetExpressionType(val, out newType, out newParams, out newArraySuffix, false, false))
                     {
                         variableType = newType;
                         variableParams = newParams;
@@ -407,13 +407,13 @@ internal static class AnalyzeField
                 {
                     classType2 = arraySuffix;
                 }
-                else if (_g1497._g1525(tail, 0, '[', true))
+                else if (CodeText.MatchesAt(tail, 0, '[', true))
                 {
                     tail = tail.TrimStart();
-                    int closedBracket = Copyright_LorriVik_g261._g289(tail, 0);
+                    int closedBracket = Brackets.IndexOfClosingSquareBracket(tail, 0);
                     // Every bracket pair after the name counts, as in "c[][]".
-                    while (closedBracket > -1 && Copyright_LorriVik_g261._g289(tail, closedBracket + 1) > -1)
-                        closedBracket = Copyright_LorriVik_g261._g289(tail, closedBracket + 1);
+                    while (closedBracket > -1 && Brackets.IndexOfClosingSquareBracket(tail, closedBracket + 1) > -1)
+                        closedBracket = Brackets.IndexOfClosingSquareBracket(tail, closedBracket + 1);
                     if (closedBracket > -1)
                     {
                         classType2 = tail.Substring(0, closedBracket + 1);
@@ -427,37 +427,37 @@ internal static class AnalyzeField
                 else
                     initValueClassTypes.Add("");
 
-                if (_g1497._g1525(tail, 0, '=', true))
+                if (CodeText.MatchesAt(tail, 0, '=', true))
                 {
                     if (variableParams.Length > 0)
                     {
                         // Diamond "<>" is replaced with the declared type parameters so the
                         // initializer carries full generic types.
-                        tail = _g1497._g1540(tail, "<>", variableParams, false, true);
-                        tail = _g1497._g1540(tail, "< >", variableParams, false, true);
+                        tail = CodeText.ReplaceAll(tail, "<>", variableParams, false, true);
+                        tail = CodeText.ReplaceAll(tail, "< >", variableParams, false, true);
                     }
                     int eqSign = tail.IndexOf('=');
                     if (classType2.Length > 0)
                     {
                         // A brace array initializer ("= {1,2}") gets an explicit "new Type[]"
                         // prefix so it converts like an array creation.
-                        if (_g1497._g1562(tail, eqSign + 1) == '{')
+                        if (CodeText.NextNonWhiteSpaceChar(tail, eqSign + 1) == '{')
                         {
                             int A_brace = tail.IndexOf('{', eqSign + 1);
-                            tail = tail.Insert(A_brace, _g1130.Copyright_LorriVik_g1166 + " " + variableType + variableParams + classType2 + " ");
+                            tail = tail.Insert(A_brace, LanguageKeywords.NewKeyword + " " + variableType + variableParams + classType2 + " ");
                         }
                     }
                     else
                     {
-                        char c2 = _g1497._g1562(tail, eqSign + 1);
+                        char c2 = CodeText.NextNonWhiteSpaceChar(tail, eqSign + 1);
                         if (c2 == '[')
                         {
                             int tStart = tail.IndexOf('[');
-                            int tEnd = Copyright_LorriVik_g261._g269(tail, tStart);
+                            int tEnd = Brackets.IndexOfClosingBracket(tail, tStart);
                             if (tEnd > -1)
                             {
-                                tail = _g1473._g1475(tail, tStart, 1, "[");
-                                tail = _g1473._g1475(tail, tEnd, 1, "]");
+                                tail = StringHelper.ReplaceAt(tail, tStart, 1, "[");
+                                tail = StringHelper.ReplaceAt(tail, tEnd, 1, "]");
                             }
                         }
                     }

@@ -8,26 +8,26 @@ internal static class AnalyzeInterface
     /// generic parameters are dropped, and Generic[...] is appended when hints are on. When there
     /// are bases, the text is returned via total; otherwise ':' is appended to word.
     /// </summary>
-    public static void AnalyzeInterfaceHeader(ref string word, List<string> genericLetters, _g2244 handler, ref string total)
+    public static void AnalyzeInterfaceHeader(ref string word, List<string> genericLetters, MainPass handler, ref string total)
     {
-        word = _g1497._g1542(word, "interface", "class", false, true);
+        word = CodeText.ReplaceWord(word, "interface", "class", false, true);
         ClassNameFixer.FixupClass(ref word);
-        word = _g1497._g1542(word, _g662._g680 + " ", "", false, true);
-        word = _g1497._g1542(word, _g662._g580 + " ", "", false, true);
+        word = CodeText.ReplaceWord(word, Keyword.Final + " ", "", false, true);
+        word = CodeText.ReplaceWord(word, Keyword.Static + " ", "", false, true);
         string inherit = "";
-        int exIndex = _g1497._g1548(word, _g662._g677, 0, true);
-        while (exIndex > -1 && Copyright_LorriVik_g261._g280(word, exIndex, _g259.Angle))
-            exIndex = _g1497._g1548(word, _g662._g677, exIndex + 1, true);
+        int exIndex = CodeText.IndexOfWord(word, Keyword.Extends, 0, true);
+        while (exIndex > -1 && Brackets.IsInsideBrackets(word, exIndex, BracketKind.Angle))
+            exIndex = CodeText.IndexOfWord(word, Keyword.Extends, exIndex + 1, true);
         if (exIndex > -1)
         {
             // An "extends" inside angle brackets is a type bound, such as <T extends X>, not the
             // interface's base list; the loop above has passed those.
-            if (!Copyright_LorriVik_g261._g280(word, exIndex, _g259.Angle))
+            if (!Brackets.IsInsideBrackets(word, exIndex, BracketKind.Angle))
             {
-                string temp = word.Substring(exIndex + _g662._g677.Length).Trim();
+                string temp = word.Substring(exIndex + Keyword.Extends.Length).Trim();
                 word = word.Substring(0, exIndex).TrimEnd();
                 word = StripGenericParameters(word);
-                string[] splits = _g1497._g1543(temp, ',', false);
+                string[] splits = CodeText.SplitOutsideBrackets(temp, ',', false);
                 for (int i = 0; i < splits.Length; i++)
                 {
                     string baseName = splits[i].Trim();
@@ -43,7 +43,7 @@ internal static class AnalyzeInterface
         {
             word = StripGenericParameters(word);
         }
-        if (Options._g899._g908 && genericLetters != null && genericLetters.Count > 0)
+        if (Options.PythonOutput.IncludeTypeHints && genericLetters != null && genericLetters.Count > 0)
         {
             if (inherit.Length > 0)
                 inherit += ", ";
@@ -55,18 +55,18 @@ internal static class AnalyzeInterface
                 inherit += genericLetters[i];
             }
             inherit += "]";
-            handler._g2258._g874();
+            handler.PythonImports.RequireGeneric();
         }
         if (inherit.Length > 0)
         {
             // in Python dictionaries and lists are class-like so we need to 'out' dict and list when Generics cannot be fully implemented 
             // The qualified names go first: the simple name would match inside them.
-            inherit = _g1497._g1542(inherit, "java.util.List", "list", false, true);
-            inherit = _g1497._g1542(inherit, "List", "list", false, true);
-            inherit = _g1497._g1542(inherit, "java.util.Map", "dict", false, true);
-            inherit = _g1497._g1542(inherit, "Map", "dict", false, true);
-            inherit = _g1497._g1542(inherit, "java.util.SortedMap", "dict", false, true);
-            inherit = _g1497._g1542(inherit, "SortedMap", "dict", false, true);
+            inherit = CodeText.ReplaceWord(inherit, "java.util.List", "list", false, true);
+            inherit = CodeText.ReplaceWord(inherit, "List", "list", false, true);
+            inherit = CodeText.ReplaceWord(inherit, "java.util.Map", "dict", false, true);
+            inherit = CodeText.ReplaceWord(inherit, "Map", "dict", false, true);
+            inherit = CodeText.ReplaceWord(inherit, "java.util.SortedMap", "dict", false, true);
+            inherit = CodeText.ReplaceWord(inherit, "SortedMap", "dict", false, true);
             total = "(" + inherit + ")";
         }
         else
@@ -80,26 +80,26 @@ internal static class AnalyzeInterface
     /// Generic[...]. Serializable is dropped and only flags isSerializable; Closeable and
     /// AutoCloseable need a helper. baseList is appended to, not cleared.
     /// </summary>
-    public static void FixupClassBase(string line, ref string word, List<string> baseList, _g2244 handler, out string dataType,
+    public static void FixupClassBase(string line, ref string word, List<string> baseList, MainPass handler, out string dataType,
         out bool isSerializable, out bool isAbstract, out bool isStatic, ref string total, List<string> genericLetters)
     {
         dataType = "";
         isSerializable = false;
-        isStatic = _g1497._g1548(word, _g662._g580, 0, true) > -1;
-        isAbstract = _g1497._g1548(word, _g662._g663, 0, true) > -1;
-        word = _g1497._g1542(word, "strictfp ", "", false, true);
-        word = _g1497._g1542(word, "abstract ", "", false, true);
-        word = _g1497._g1542(word, "final ", "", false, true);
+        isStatic = CodeText.IndexOfWord(word, Keyword.Static, 0, true) > -1;
+        isAbstract = CodeText.IndexOfWord(word, Keyword.Abstract, 0, true) > -1;
+        word = CodeText.ReplaceWord(word, "strictfp ", "", false, true);
+        word = CodeText.ReplaceWord(word, "abstract ", "", false, true);
+        word = CodeText.ReplaceWord(word, "final ", "", false, true);
         if (isStatic)
         {
-            word = _g1497._g1542(word, _g662._g580 + " ", "", false, true);
+            word = CodeText.ReplaceWord(word, Keyword.Static + " ", "", false, true);
         }
         // "implements" is cut before "extends" because it follows extends in a Java header; the
         // earlier cut leaves the extends clause at the end.
-        int exIndex = _g1497._g1548(word, _g662.Implements, 0, true);
-        if (exIndex > -1 && !Copyright_LorriVik_g261._g280(word, exIndex, _g259.Angle))
+        int exIndex = CodeText.IndexOfWord(word, Keyword.Implements, 0, true);
+        if (exIndex > -1 && !Brackets.IsInsideBrackets(word, exIndex, BracketKind.Angle))
         {
-            String[] splits = _g1497._g1543(word.Substring(exIndex + _g662.Implements.Length).Trim(), ',', false);
+            String[] splits = CodeText.SplitOutsideBrackets(word.Substring(exIndex + Keyword.Implements.Length).Trim(), ',', false);
             for (int i = 0; i < splits.Length; i++)
             {
                 string baseName = splits[i].Trim();
@@ -120,13 +120,13 @@ internal static class AnalyzeInterface
             word = word.Substring(0, exIndex).TrimEnd();
         }
 
-        int exIndex2 = _g1497._g1548(word, _g662._g677, 0, true);
-        while (exIndex2 > -1 && Copyright_LorriVik_g261._g280(word, exIndex2, _g259.Angle))
-            exIndex2 = _g1497._g1548(word, _g662._g677, exIndex2 + 1, true);
-        if (exIndex2 > -1 && !Copyright_LorriVik_g261._g280(word, exIndex2, _g259.Angle))
+        int exIndex2 = CodeText.IndexOfWord(word, Keyword.Extends, 0, true);
+        while (exIndex2 > -1 && Brackets.IsInsideBrackets(word, exIndex2, BracketKind.Angle))
+            exIndex2 = CodeText.IndexOfWord(word, Keyword.Extends, exIndex2 + 1, true);
+        if (exIndex2 > -1 && !Brackets.IsInsideBrackets(word, exIndex2, BracketKind.Angle))
         {
-            String temp = word.Substring(exIndex2 + _g662._g677.Length).Trim();
-            dataType = _g1665.Copyright_LorriVik_g1726(temp, -1, _g1663.None);
+            String temp = word.Substring(exIndex2 + Keyword.Extends.Length).Trim();
+            dataType = ExpressionParser.ExpressionAfter(temp, -1, ExpressionScanMode.None);
             word = word.Substring(0, exIndex2).TrimEnd();
         }
         word = StripGenericParameters(word);
@@ -155,7 +155,7 @@ internal static class AnalyzeInterface
                 inherit += ", ";
             inherit += interfaces;
         }
-        if (Options._g899._g908 && genericLetters != null && genericLetters.Count > 0)
+        if (Options.PythonOutput.IncludeTypeHints && genericLetters != null && genericLetters.Count > 0)
         {
             if (inherit.Length > 0)
                 inherit += ", ";
@@ -167,31 +167,31 @@ internal static class AnalyzeInterface
                 inherit += genericLetters[i];
             }
             inherit += "]";
-            handler._g2258._g874();
+            handler.PythonImports.RequireGeneric();
         }
         if (inherit.Length > 0)
         {
             // in Python dictionaries and lists are class-like so we need to 'out' dict and list when Generics cannot be fully implemented 
             // The qualified names go first: the simple name would match inside them.
-            inherit = _g1497._g1542(inherit, "java.util.ArrayList", "list", false, true);
-            inherit = _g1497._g1542(inherit, "ArrayList", "list", false, true);
-            inherit = _g1497._g1542(inherit, "java.util.List", "list", false, true);
-            inherit = _g1497._g1542(inherit, "List", "list", false, true);
-            inherit = _g1497._g1542(inherit, "java.util.Vector", "list", false, true);
-            inherit = _g1497._g1542(inherit, "Vector", "list", false, true);
+            inherit = CodeText.ReplaceWord(inherit, "java.util.ArrayList", "list", false, true);
+            inherit = CodeText.ReplaceWord(inherit, "ArrayList", "list", false, true);
+            inherit = CodeText.ReplaceWord(inherit, "java.util.List", "list", false, true);
+            inherit = CodeText.ReplaceWord(inherit, "List", "list", false, true);
+            inherit = CodeText.ReplaceWord(inherit, "java.util.Vector", "list", false, true);
+            inherit = CodeText.ReplaceWord(inherit, "Vector", "list", false, true);
 
-            inherit = _g1497._g1542(inherit, "java.util.HashMap", "dict", false, true);
-            inherit = _g1497._g1542(inherit, "HashMap", "dict", false, true);
-            inherit = _g1497._g1542(inherit, "java.util.Hashtable", "dict", false, true);
-            inherit = _g1497._g1542(inherit, "Hashtable", "dict", false, true);
-            inherit = _g1497._g1542(inherit, "java.util.Map", "dict", false, true);
-            inherit = _g1497._g1542(inherit, "Map", "dict", false, true);
-            inherit = _g1497._g1542(inherit, "java.util.concurrent.ConcurrentHashMap", "dict", false, true);
-            inherit = _g1497._g1542(inherit, "ConcurrentHashMap", "dict", false, true);
-            inherit = _g1497._g1542(inherit, "java.util.TreeMap", "dict", false, true);
-            inherit = _g1497._g1542(inherit, "TreeMap", "dict", false, true);
-            inherit = _g1497._g1542(inherit, "java.util.SortedMap", "dict", false, true);
-            inherit = _g1497._g1542(inherit, "SortedMap", "dict", false, true);
+            inherit = CodeText.ReplaceWord(inherit, "java.util.HashMap", "dict", false, true);
+            inherit = CodeText.ReplaceWord(inherit, "HashMap", "dict", false, true);
+            inherit = CodeText.ReplaceWord(inherit, "java.util.Hashtable", "dict", false, true);
+            inherit = CodeText.ReplaceWord(inherit, "Hashtable", "dict", false, true);
+            inherit = CodeText.ReplaceWord(inherit, "java.util.Map", "dict", false, true);
+            inherit = CodeText.ReplaceWord(inherit, "Map", "dict", false, true);
+            inherit = CodeText.ReplaceWord(inherit, "java.util.concurrent.ConcurrentHashMap", "dict", false, true);
+            inherit = CodeText.ReplaceWord(inherit, "ConcurrentHashMap", "dict", false, true);
+            inherit = CodeText.ReplaceWord(inherit, "java.util.TreeMap", "dict", false, true);
+            inherit = CodeText.ReplaceWord(inherit, "TreeMap", "dict", false, true);
+            inherit = CodeText.ReplaceWord(inherit, "java.util.SortedMap", "dict", false, true);
+            inherit = CodeText.ReplaceWord(inherit, "SortedMap", "dict", false, true);
             PythonTypes.ConvertExceptionNames(ref inherit);
             total = "(" + inherit + ")";
         }
@@ -218,9 +218,9 @@ internal static class AnalyzeInterface
     /// </summary>
     private static string StripGenericParameters(string word)
     {
-        if (_g1473._g1480(word, '>'))
+        if (StringHelper.EndsWithChar(word, '>'))
         {
-            int openBracket = Copyright_LorriVik_g261._g274(word, word.Length - 1);
+            int openBracket = Brackets.IndexOfOpeningBracket(word, word.Length - 1);
             if (openBracket > -1)
             {
                 return word.Substring(0, openBracket).TrimEnd();

@@ -10,19 +10,19 @@ internal static class MethodHeaders
 	/// before the parameter list, optionally appends a " -:&gt; type" hint, and names "String
 	/// toString()" __str__. Conversion issues are recorded as a side effect.
 	/// </summary>
-	public static void ConvertMethodHeader(ref String line, String lastClassName, bool isInterface, out bool isSynchronized, out String access, out _g589 methodSignature, bool isLanguageConstruct, _g2244 accessors, out int varargsParameter, out bool isConstructorOutsideOfClass)
+	public static void ConvertMethodHeader(ref String line, String lastClassName, bool isInterface, out bool isSynchronized, out String access, out MethodReturnType methodSignature, bool isLanguageConstruct, MainPass accessors, out int varargsParameter, out bool isConstructorOutsideOfClass)
 	{
-		access = _g997._g1025(line);
+		access = LineClassifier.GetMethodName(line);
 		methodSignature = null;
 		varargsParameter = 0;
-		if (_g1497._g1548(line, "strictfp ", 0, true) > -1)
+		if (CodeText.IndexOfWord(line, "strictfp ", 0, true) > -1)
 		{
-			line = _g1497._g1542(line, "strictfp ", "", false, true);
-			Copyright_LorriVik_g1206._g1229(_g600.Strictfp);
+			line = CodeText.ReplaceWord(line, "strictfp ", "", false, true);
+			ConversionNotes.Add(ConversionNote.Strictfp);
 		}
-		if (_g1497._g1548(line, "synchronized", 0, true) > -1)
+		if (CodeText.IndexOfWord(line, "synchronized", 0, true) > -1)
 		{
-			line = _g1497._g1542(line, "synchronized ", "", false, true);
+			line = CodeText.ReplaceWord(line, "synchronized ", "", false, true);
 			isSynchronized = true;
 		}
 		else
@@ -32,51 +32,51 @@ internal static class MethodHeaders
 
 		// Everything after the closing paren followed by throws is cut, so the header ends at its
 		// parameter list before later steps search it.
-		int commaIndex = _g1497.Copyright_LorriVik_g1546(line, _g662.CLOSING_PAREN_THEN_THROWS, 0, true);
+		int commaIndex = CodeText.IndexOfOutsideLiterals(line, Keyword.CLOSING_PAREN_THEN_THROWS, 0, true);
 		if (commaIndex > -1)
 		{
 			line = line.Substring(0, commaIndex + 1).TrimEnd();
-			Copyright_LorriVik_g1206._g1229(_g600.MethodThrowsClause);
+			ConversionNotes.Add(ConversionNote.MethodThrowsClause);
 		}
 
 		if (isSynchronized)
 		{
-			Copyright_LorriVik_g1206._g1229(_g600.SynchronizedMethod);
+			ConversionNotes.Add(ConversionNote.SynchronizedMethod);
 		}
 
 		String modifierStr;
 		String modifier = Methods.GetModifier(line, out modifierStr);
 		if (modifierStr.Length > 0)
 		{
-			if (_g1497.Copyright_LorriVik_g1546(line, " " + modifierStr + " ", 0, true) > -1)
+			if (CodeText.IndexOfOutsideLiterals(line, " " + modifierStr + " ", 0, true) > -1)
 			{
-				line = _g1497._g1540(line, " " + modifierStr + " ", " ", false, true);
+				line = CodeText.ReplaceAll(line, " " + modifierStr + " ", " ", false, true);
 			}
 			else
 			{
-				line = _g1497._g1540(line, modifierStr, "", false, true);
+				line = CodeText.ReplaceAll(line, modifierStr, "", false, true);
 			}
 		}
 
 		// A header whose access text equals the last class name and that has no void word is
 		// treated as a constructor, which gets no return-type handling below.
-		isConstructorOutsideOfClass = lastClassName.Length > 0 && lastClassName == access && _g1497._g1548(line, _g662.Void, 0, true) == -1;
+		isConstructorOutsideOfClass = lastClassName.Length > 0 && lastClassName == access && CodeText.IndexOfWord(line, Keyword.Void, 0, true) == -1;
 
 		int parenIndex = line.IndexOf('(');
 		if (parenIndex > -1)
 		{
-			int closeParenIndex = Copyright_LorriVik_g261._g269(line, parenIndex);
+			int closeParenIndex = Brackets.IndexOfClosingBracket(line, parenIndex);
 			if (closeParenIndex > -1)
 			{
-				String convertedParameters = ConvertCommaSeparatedParameters(Copyright_LorriVik_g261._g267(line, parenIndex, closeParenIndex), isLanguageConstruct, false, -1, accessors);
+				String convertedParameters = ConvertCommaSeparatedParameters(Brackets.GetEnclosedText(line, parenIndex, closeParenIndex), isLanguageConstruct, false, -1, accessors);
 				if (convertedParameters.Length > 0)
 				{
-					line = _g1473._g1475(line, parenIndex + 1, closeParenIndex - parenIndex - 1, convertedParameters);
+					line = StringHelper.ReplaceAt(line, parenIndex + 1, closeParenIndex - parenIndex - 1, convertedParameters);
 
 					// This counts converted parameters by splitting on commas, so it holds the
 					// parameter count, not the position of a varargs parameter; it stays 0 when
 					// the list is empty.
-					varargsParameter = _g1497._g1543(convertedParameters, ',', false).Length;
+					varargsParameter = CodeText.SplitOutsideBrackets(convertedParameters, ',', false).Length;
 				}
 			}
 		}
@@ -87,12 +87,12 @@ internal static class MethodHeaders
 		// is -1 and this block is skipped.
 		if (ltPosition > -1 && ltPosition < parenIndex)
 		{
-			int gtPosition = Copyright_LorriVik_g261.Copyright_LorriVik_g291(line, ltPosition);
+			int gtPosition = Brackets.IndexOfClosingAngleBracket(line, ltPosition);
 			if (gtPosition > -1)
 			{
 				// A list not glued to a type name ("static <T> void f") is the method's own
 				// type-parameter list.
-				if (ltPosition == 0 || !_g933.Copyright_LorriVik_g936(line[ltPosition - 1]))
+				if (ltPosition == 0 || !Identifiers.IsIdentifierCharacter(line[ltPosition - 1]))
 				{
 
 					// When the generic list is directly followed by a space and not preceded by
@@ -122,7 +122,7 @@ internal static class MethodHeaders
 						line = line.Insert(ltPosition, " ");
 					}
 
-					_g1497._g1549(ref line);
+					CodeText.NormalizeSpacing(ref line);
 
 					// Formatting can change lengths, so the paren position is recomputed for the
 					// access-word count below.
@@ -135,7 +135,7 @@ internal static class MethodHeaders
 		{
 			String accessWithReturnType = line.Substring(0, parenIndex).Trim();
 			bool hasAccessorAnnotation = false;
-			int accessWordCount = _g1497._g1543(accessWithReturnType, ' ', false).Length;
+			int accessWordCount = CodeText.SplitOutsideBrackets(accessWithReturnType, ' ', false).Length;
 			// With no enclosing class, a header of one word before '(' (a bare name), or two words
 			// where one is an annotation or throws appears before the paren, is reported as a
 			// constructor outside of a class.
@@ -143,7 +143,7 @@ internal static class MethodHeaders
 			{
 				if (accessWordCount == 2)
 				{
-					int throwsIdx = _g1497._g1548(line, _g662.THROWS, 0, true);
+					int throwsIdx = CodeText.IndexOfWord(line, Keyword.THROWS, 0, true);
 					if (Methods.HasAccessorAnnotation(line) || (throwsIdx > -1 && throwsIdx < parenIndex))
 					{
 						hasAccessorAnnotation = true;
@@ -156,7 +156,7 @@ internal static class MethodHeaders
 
 				if (hasAccessorAnnotation)
 				{
-					Copyright_LorriVik_g1206._g1229(_g600.ConstructorOutsideOfClass);
+					ConversionNotes.Add(ConversionNote.ConstructorOutsideOfClass);
 					isConstructorOutsideOfClass = true;
 				}
 			}
@@ -171,9 +171,9 @@ internal static class MethodHeaders
 		// Java return type
 		if (!isConstructorOutsideOfClass)
 		{
-			if (modifier == _g662.Void)
+			if (modifier == Keyword.Void)
 			{
-				if (Options._g899._g908)
+				if (Options.PythonOutput.IncludeTypeHints)
 				{
 					String temp_line;
 					// With type hints on, void methods get " -:> None" appended after the
@@ -185,9 +185,9 @@ internal static class MethodHeaders
 			else
 			{
 				String returnType, typeArgumentsFromReturnType, isPrimitiveArrayWithSquareBrackets;
-				_g1665._g1704(modifier, out returnType, out typeArgumentsFromReturnType, out isPrimitiveArrayWithSquareBrackets);
-				methodSignature = new _g589(returnType, typeArgumentsFromReturnType, isPrimitiveArrayWithSquareBrackets);
-				if (Options._g899._g908)
+				ExpressionParser.SplitType(modifier, out returnType, out typeArgumentsFromReturnType, out isPrimitiveArrayWithSquareBrackets);
+				methodSignature = new MethodReturnType(returnType, typeArgumentsFromReturnType, isPrimitiveArrayWithSquareBrackets);
+				if (Options.PythonOutput.IncludeTypeHints)
 				{
 					String temp_line2;
 					temp_line2 = line.TrimEnd(';') + " -:> " + PythonTypes.TypeHint(returnType, typeArgumentsFromReturnType, isPrimitiveArrayWithSquareBrackets, accessors, false);
@@ -201,14 +201,14 @@ internal static class MethodHeaders
 		{
 			// Removes the return type word so the method name can be matched later; constructors
 			// keep their text since the modifier there is not a return type.
-			line = _g1497._g1542(line, modifier + " ", "", false, true);
-			_g1497._g1549(ref line);
+			line = CodeText.ReplaceWord(line, modifier + " ", "", false, true);
+			CodeText.NormalizeSpacing(ref line);
 		}
 
 		// "String toString()" serves Python's str() and print().
 		if (access == "toString" && varargsParameter == 0 && (modifier == "String" || modifier == "java.lang.String"))
 		{
-			line = _g1497._g1542(line, "toString", "__str__", false, true);
+			line = CodeText.ReplaceWord(line, "toString", "__str__", false, true);
 			access = "__str__";
 		}
 	}
@@ -217,11 +217,11 @@ internal static class MethodHeaders
 	/// Converts a raw comma-separated parameter list, for example "final int a, String... b" to "a,
 	/// *b", or with type hints "a: hint, *b: hint". Returns an empty string for an empty input.
 	/// </summary>
-	public static String ConvertCommaSeparatedParameters(String str, bool isLanguageConstruct, bool hasDefaultParameters, int varargsParameter, _g2244 accessors)
+	public static String ConvertCommaSeparatedParameters(String str, bool isLanguageConstruct, bool hasDefaultParameters, int varargsParameter, MainPass accessors)
 	{
 		if (str.Length > 0)
 		{
-			String[] parameters = _g1497._g1543(str, ',', false);
+			String[] parameters = CodeText.SplitOutsideBrackets(str, ',', false);
 			StringBuilder convertedParameters = new StringBuilder();
 			for (int i = 0; i < parameters.Length; i++)
 			{
@@ -235,9 +235,9 @@ internal static class MethodHeaders
 				if (ConvertParameter(ref parameter, out name, out arrayWithSquareBrackets, out typeArguments, out type, out isOptional, out isFinal))
 				{
 					// Final parameters are only reported when the input is not C#.
-					if (isFinal && !AppCore._g187)
+					if (isFinal && !AppCore.SourceIsCSharp)
 					{
-						Copyright_LorriVik_g1206._g1229(_g600.FinalParameter);
+						ConversionNotes.Add(ConversionNote.FinalParameter);
 					}
 
 					// Type arguments on a non-array java.lang.Class parameter are dropped, so the
@@ -251,7 +251,7 @@ internal static class MethodHeaders
 					{
 						// The varargs count is only used for the lookup when the method has
 						// default parameters; otherwise 0 is passed.
-						_g2412 matchingMethodEntry = DeclarationSymbolTable.Instance.AddReferencedParent(name, hasDefaultParameters ? varargsParameter : 0, false, typeArguments, arrayWithSquareBrackets, type);
+						KnownVariable matchingMethodEntry = DeclarationSymbolTable.Instance.AddReferencedParent(name, hasDefaultParameters ? varargsParameter : 0, false, typeArguments, arrayWithSquareBrackets, type);
 						if (matchingMethodEntry != null && matchingMethodEntry.ConvertedName.Length > 0)
 						{
 							name = matchingMethodEntry.ConvertedName;
@@ -276,7 +276,7 @@ internal static class MethodHeaders
 					convertedParameters.Append(name.Trim());
 				}
 
-				if (Options._g899._g908)
+				if (Options.PythonOutput.IncludeTypeHints)
 				{
 					convertedParameters.Append(": " + PythonTypes.TypeHint(type, typeArguments, arrayWithSquareBrackets, accessors, false));
 				}
@@ -302,10 +302,10 @@ internal static class MethodHeaders
 		String annotations;
 		bool hasOverrideAnnotation, isFunctionalInterface;
 		LineCleanup.CleanUpAndExtractAnnotations(ref str, out annotations, out hasOverrideAnnotation, out isFunctionalInterface);
-		if (_g1497._g1548(str, _g662._g680, 0, true) > -1)
+		if (CodeText.IndexOfWord(str, Keyword.Final, 0, true) > -1)
 		{
 			isFinal = true;
-			str = _g1497._g1542(str, _g662._g680, "", false, true);
+			str = CodeText.ReplaceWord(str, Keyword.Final, "", false, true);
 		}
 		str = str.Trim();
 
@@ -313,15 +313,15 @@ internal static class MethodHeaders
 		{
 			// For "int[]... xs" the text before "..." is "int[]", so the array suffix becomes "[]"
 			// plus that trailing "[]" and the type becomes "int".
-			int index = _g1473._g1483(str, "...");
+			int index = StringHelper.IndexOfOrdinal(str, "...");
 			String beforeVarargs = str.Substring(0, index).Trim();
 			name = str.Substring(index + "...".Length).Trim();
 			isOptional = true;
 
 			String typeStr;
-			if (_g1473._g1480(beforeVarargs, ']'))
+			if (StringHelper.EndsWithChar(beforeVarargs, ']'))
 			{
-				int endIndex = Copyright_LorriVik_g261._g279(beforeVarargs, beforeVarargs.Length - 1);
+				int endIndex = Brackets.IndexOfArrayBracketsStart(beforeVarargs, beforeVarargs.Length - 1);
 				String endStr = beforeVarargs.Substring(endIndex);
 				typeStr = beforeVarargs.Substring(0, endIndex).TrimEnd();
 				arrayWithSquareBrackets = "[]" + endStr;
@@ -338,7 +338,7 @@ internal static class MethodHeaders
 				// For a generic varargs type the base type and type arguments are taken from the
 				// text before "..." , so any array brackets there stay out of the type arguments.
 				type = beforeVarargs.Substring(0, genericIndex).TrimEnd();
-				int endGenericIndex = Copyright_LorriVik_g261.Copyright_LorriVik_g291(beforeVarargs, genericIndex);
+				int endGenericIndex = Brackets.IndexOfClosingAngleBracket(beforeVarargs, genericIndex);
 				if (endGenericIndex > -1)
 				{
 					typeArguments = beforeVarargs.Substring(genericIndex, endGenericIndex + 1 - genericIndex);
@@ -356,7 +356,7 @@ internal static class MethodHeaders
 		PythonTypes.TrySplitDeclaration(str, out type, out typeArguments, out arrayWithSquareBrackets, out remainder);
 
 		remainder = remainder.Trim();
-		name = _g933._g942(remainder, 0);
+		name = Identifiers.IdentifierStartingAt(remainder, 0);
 
 		if (name.Length == 0)
 		{
@@ -367,10 +367,10 @@ internal static class MethodHeaders
 		String remainderAfterNameRemoval = remainder.Trim().Substring(name.Length);
 		// C-style array brackets after the name, as in "int a[]", replace the array suffix found
 		// on the type.
-		if (_g1497._g1525(remainderAfterNameRemoval, 0, '[', true))
+		if (CodeText.MatchesAt(remainderAfterNameRemoval, 0, '[', true))
 		{
 			remainderAfterNameRemoval = remainderAfterNameRemoval.TrimStart();
-			int closingIndex = Copyright_LorriVik_g261._g289(remainderAfterNameRemoval, 0);
+			int closingIndex = Brackets.IndexOfClosingSquareBracket(remainderAfterNameRemoval, 0);
 			if (closingIndex > -1)
 			{
 				arrayWithSquareBrackets = remainderAfterNameRemoval.Substring(0, closingIndex + 1);
@@ -388,7 +388,7 @@ internal static class LineCleanup
 		String annotations = Methods.GetLeadingAnnotations(line);
 		if (annotations.Length > 0)
 		{
-			line = _g1497._g1542(line, annotations + " ", "", false, true);
+			line = CodeText.ReplaceWord(line, annotations + " ", "", false, true);
 		}
 	}
 
@@ -408,7 +408,7 @@ internal static class LineCleanup
 		int lengthDifference;
 		if (typeToken == TypeTokens.TYPE_TOKEN || typeToken == TypeTokens.ARRAY_TYPE_TOKEN)
 		{
-			line = _g1473._g1475(line, tokenIndex, typeToken.Length, newType);
+			line = StringHelper.ReplaceAt(line, tokenIndex, typeToken.Length, newType);
 			lengthDifference = newType.Length - typeToken.Length;
 			startIndex = startIndex + lengthDifference;
 			endIndex = endIndex + lengthDifference;
@@ -417,9 +417,9 @@ internal static class LineCleanup
 		}
 
 		String baseType, typeArguments, arraySuffix;
-		if (!_g1949._g2052(typeToken, newType) && _g1949.Copyright_LorriVik_g1611(typeToken, out baseType, out typeArguments, out arraySuffix, false, false) && _g1949._g2052(baseType, newType))
+		if (!ExpressionTypes.IsJavaPlatformImport(typeToken, newType) && ExpressionTypes.TryGetExpressionType(typeToken, out baseType, out typeArguments, out arraySuffix, false, false) && ExpressionTypes.IsJavaPlatformImport(baseType, newType))
 		{
-			line = _g1473._g1475(line, tokenIndex, typeToken.Length, newType);
+			line = StringHelper.ReplaceAt(line, tokenIndex, typeToken.Length, newType);
 			int difference = newType.Length - typeToken.Length;
 			startIndex = startIndex + difference;
 			endIndex = endIndex + difference;
@@ -434,7 +434,7 @@ internal static class LineCleanup
 	/// </summary>
 	public static void CleanUpLines(List<String> lines)
 	{
-		_g608._g612(lines);
+		StatementHelper.SplitCodeAfterBlockComments(lines);
 		bool partOfMultiLineComment = false;
 		bool multiLineCommentStartedAtLineStart = false;
 		bool insideOfCodeTag = false;
@@ -449,11 +449,11 @@ internal static class LineCleanup
 		int lineNum = -1;
 		while (lineNum < lines.Count - 1)
 		{
-			if (AppCore.Copyright_LorriVik_g216)
+			if (AppCore.CancelRequested)
 			{
 				return;
 			}
-			Copyright_LorriVik_g1206._g1220();
+			ConversionNotes.ClearPendingNotes();
 			lineNum++;
 			int originalLineNum = lineNum;
 
@@ -462,7 +462,7 @@ internal static class LineCleanup
 			// Every line inside a code tag, including the closing one, is replaced by "ignore".
 			if (insideOfCodeTag)
 			{
-				if (_g1497._g1525(line, 0, _g322.DOC_COMMENT_DELIMITER, true, true) && _g1497.Copyright_LorriVik_g1546(line, javaCodeTagEnd, 0, true) > -1)
+				if (CodeText.MatchesAt(line, 0, Comments.DOC_COMMENT_DELIMITER, true, true) && CodeText.IndexOfOutsideLiterals(line, javaCodeTagEnd, 0, true) > -1)
 				{
 					insideOfCodeTag = false;
 				}
@@ -472,22 +472,22 @@ internal static class LineCleanup
 			{
 				// Lines inside a doc-comment tag are commented out, except the closing line, which
 				// becomes "ignore".
-				if (_g1497._g1525(line, 0, _g322.DOC_COMMENT_DELIMITER, true, true) && _g1497.Copyright_LorriVik_g1546(line, javaDocEndTag, 0, true) > -1)
+				if (CodeText.MatchesAt(line, 0, Comments.DOC_COMMENT_DELIMITER, true, true) && CodeText.IndexOfOutsideLiterals(line, javaDocEndTag, 0, true) > -1)
 				{
 					insideOfDocCommentTag = false;
 					lines[lineNum] = "ignore";
 				}
 				else
 				{
-					lines[lineNum] = _g322._g333(line);
+					lines[lineNum] = Comments.CommentOut(line);
 				}
 			}
 			else
 			{
 				bool isMultiLineComment;
-				if (_g1497._g1525(line, 0, _g322.DOC_COMMENT_DELIMITER, true, true))
+				if (CodeText.MatchesAt(line, 0, Comments.DOC_COMMENT_DELIMITER, true, true))
 				{
-					if (Options.DOC_COMMENT_OPTIONS.CODE_TAG_START.Length > 0 && _g1497.Copyright_LorriVik_g1546(line, javaCodeTagStart, 0, true) > -1)
+					if (Options.DOC_COMMENT_OPTIONS.CODE_TAG_START.Length > 0 && CodeText.IndexOfOutsideLiterals(line, javaCodeTagStart, 0, true) > -1)
 					{
 						insideOfCodeTag = true;
 						lines[lineNum] = "ignore";
@@ -495,10 +495,10 @@ internal static class LineCleanup
 					}
 					// A doc tag only opens when it is the first thing after the doc delimiter and
 					// no block comment is open.
-					if (Options.DOC_COMMENT_OPTIONS.DOC_COMMENT_TAG_START.Length > 0 && !partOfMultiLineComment && _g1497.Copyright_LorriVik_g1546(line, javaDocStartTag, 0, true) > -1)
+					if (Options.DOC_COMMENT_OPTIONS.DOC_COMMENT_TAG_START.Length > 0 && !partOfMultiLineComment && CodeText.IndexOfOutsideLiterals(line, javaDocStartTag, 0, true) > -1)
 					{
-						int delimiterIndex = _g1473._g1483(line, _g322.DOC_COMMENT_DELIMITER);
-						if (_g1497._g1525(line, delimiterIndex + _g322.DOC_COMMENT_DELIMITER.Length, javaDocStartTag, true, true))
+						int delimiterIndex = StringHelper.IndexOfOrdinal(line, Comments.DOC_COMMENT_DELIMITER);
+						if (CodeText.MatchesAt(line, delimiterIndex + Comments.DOC_COMMENT_DELIMITER.Length, javaDocStartTag, true, true))
 						{
 							insideOfDocCommentTag = true;
 							lines[lineNum] = "ignore";
@@ -510,7 +510,7 @@ internal static class LineCleanup
 				if (!partOfMultiLineComment)
 				{
 					// Doc comment lines outside a block comment are left for the second pass.
-					if (_g1497._g1525(line, 0, _g322.DOC_COMMENT_DELIMITER, true, true))
+					if (CodeText.MatchesAt(line, 0, Comments.DOC_COMMENT_DELIMITER, true, true))
 					{
 						continue;
 					}
@@ -531,7 +531,7 @@ internal static class LineCleanup
 		lineNum = -1;
 		while (lineNum < lines.Count - 1)
 		{
-			if (AppCore.Copyright_LorriVik_g216)
+			if (AppCore.CancelRequested)
 			{
 				return;
 			}
@@ -539,7 +539,7 @@ internal static class LineCleanup
 			int originalLineNum2 = lineNum;
 
 			String line = lines[lineNum].TrimEnd('\r');
-			if (_g1497._g1525(line, 0, _g322.DOC_COMMENT_DELIMITER, true, true))
+			if (CodeText.MatchesAt(line, 0, Comments.DOC_COMMENT_DELIMITER, true, true))
 			{
 				Options.DOC_COMMENT_OPTIONS.ConvertDocCommentCodeTag(line, lines, lineNum, ref originalLineNum2, ref partOfMultiLineStatement);
 			}
@@ -551,7 +551,7 @@ internal static class LineCleanup
 		isMultiLineComment = false;
 		if (partOfMultiLineComment)
 		{
-			int commentEndIndex = _g1473._g1483(line, "*/");
+			int commentEndIndex = StringHelper.IndexOfOrdinal(line, "*/");
 			if (commentEndIndex > -1)
 			{
 				line = line.Remove(commentEndIndex, 2);
@@ -566,20 +566,20 @@ internal static class LineCleanup
 			return;
 		}
 
-		if (_g1497.Copyright_LorriVik_g1546(line, "/*", 0, true) > -1)
+		if (CodeText.IndexOfOutsideLiterals(line, "/*", 0, true) > -1)
 		{
-			int singleLineCommentIndex = _g322.IndexOfSingleLineComment(line);
+			int singleLineCommentIndex = Comments.IndexOfSingleLineComment(line);
 			int startIndex = -1;
-			while ((startIndex = _g1497.Copyright_LorriVik_g1546(line, "/*", startIndex + 1, true)) > -1)
+			while ((startIndex = CodeText.IndexOfOutsideLiterals(line, "/*", startIndex + 1, true)) > -1)
 			{
-				if (AppCore.Copyright_LorriVik_g216)
+				if (AppCore.CancelRequested)
 				{
 					return;
 				}
 				if (singleLineCommentIndex <= -1 || singleLineCommentIndex >= startIndex)
 				{
 					bool isWholeLine;
-					if (_g1473._g1478(line.TrimStart(), "/*"))
+					if (StringHelper.StartsWith(line.TrimStart(), "/*"))
 					{
 						isWholeLine = true;
 					}
@@ -592,10 +592,10 @@ internal static class LineCleanup
 						isWholeLine = false;
 					}
 
-					int endIndex = _g1473._g1483(line, "*/", startIndex + 2);
-					if (endIndex > -1 && endIndex + 2 < line.Length && _g1473._g1478(line.Substring(endIndex + 2), "/*"))
+					int endIndex = StringHelper.IndexOfOrdinal(line, "*/", startIndex + 2);
+					if (endIndex > -1 && endIndex + 2 < line.Length && StringHelper.StartsWith(line.Substring(endIndex + 2), "/*"))
 					{
-						endIndex = _g1473._g1483(line, "*/", endIndex + 2);
+						endIndex = StringHelper.IndexOfOrdinal(line, "*/", endIndex + 2);
 					}
 
 					if (endIndex == -1)
@@ -612,19 +612,19 @@ internal static class LineCleanup
 							// An unclosed comment that follows '{' is moved onto new lines: a
 							// brace line, then the comment line. The current line keeps only the
 							// text before the brace. The caller scans both inserted lines next.
-							if (_g1497._g1564(line, startIndex - 1) == '{')
+							if (CodeText.PreviousNonWhiteSpaceChar(line, startIndex - 1) == '{')
 							{
 								int braceIndex = line.LastIndexOf('{', startIndex);
 								String commentText = line.Substring(startIndex);
 								lineNum = lineNum + 1;
-								lines.Insert(lineNum, _g1497._g1518(line) + "{");
+								lines.Insert(lineNum, CodeText.LeadingWhiteSpace(line) + "{");
 								lineNum = lineNum + 1;
-								lines.Insert(lineNum, _g1497._g1518(line) + commentText);
+								lines.Insert(lineNum, CodeText.LeadingWhiteSpace(line) + commentText);
 								line = line.Substring(0, braceIndex).TrimEnd();
 								partOfMultiLineComment = false;
 								return;
 							}
-							line = _g1473._g1475(line, startIndex, 2, "//");
+							line = StringHelper.ReplaceAt(line, startIndex, 2, "//");
 						}
 					}
 					else if (line.Length > endIndex + 2 && line.Substring(endIndex + 2).Trim().Length > 0)
@@ -633,24 +633,24 @@ internal static class LineCleanup
 						{
 							// A whole-line comment followed by code is dropped, keeping the code
 							// at the original indent.
-							line = _g1497._g1518(line) + line.Substring(endIndex + 2).Trim();
+							line = CodeText.LeadingWhiteSpace(line) + line.Substring(endIndex + 2).Trim();
 						}
 						else
 						{
 							line = line.Substring(0, startIndex) + line.Substring(endIndex + 2);
-							_g1497._g1549(ref line);
+							CodeText.NormalizeSpacing(ref line);
 						}
 					}
 					else if (isWholeLine)
 					{
 						line = line.Remove(endIndex, 2);
-						line = _g1473._g1475(line, startIndex, 2, "//");
+						line = StringHelper.ReplaceAt(line, startIndex, 2, "//");
 						isMultiLineComment = true;
 					}
 					else
 					{
 						line = line.Remove(endIndex, 2);
-						line = _g1473._g1475(line, startIndex, 2, "//");
+						line = StringHelper.ReplaceAt(line, startIndex, 2, "//");
 					}
 				}
 			}
@@ -666,18 +666,18 @@ internal static class LineCleanup
 	/// </summary>
 	public static String ConvertBlockLambdas(String code)
 	{
-		List<String> lines = new List<String>(_g1497._g1522(code));
+		List<String> lines = new List<String>(CodeText.SplitLines(code));
 		StringBuilder result = new StringBuilder();
 		bool converted = false;
 
 		int lineNum = -1;
 		while (lineNum < lines.Count - 1)
 		{
-			if (AppCore.Copyright_LorriVik_g216)
+			if (AppCore.CancelRequested)
 			{
 				return "";
 			}
-			Copyright_LorriVik_g1206._g1220();
+			ConversionNotes.ClearPendingNotes();
 
 			lineNum++;
 
@@ -689,33 +689,33 @@ internal static class LineCleanup
 			}
 
 			String comment = "";
-			if (!_g1497._g1525(line, 0, _g322._g324, true, true))
+			if (!CodeText.MatchesAt(line, 0, Comments.SingleLineCommentStart, true, true))
 			{
-				_g322.Copyright_LorriVik_g331(ref line, out comment);
+				Comments.SplitOffTrailingComment(ref line, out comment);
 
 				String arrow = "->";
 
 				int index = -1;
-				while ((index = _g1497.Copyright_LorriVik_g1546(line, arrow, index + 1, true)) > -1)
+				while ((index = CodeText.IndexOfOutsideLiterals(line, arrow, index + 1, true)) > -1)
 				{
 					int endOfArrow = index + arrow.Length;
 
-					if (endOfArrow >= line.Length || _g1497._g1562(line, endOfArrow) == '{')
+					if (endOfArrow >= line.Length || CodeText.NextNonWhiteSpaceChar(line, endOfArrow) == '{')
 					{
 						// Arrows in case and default labels are switch arms, not lambdas.
-						if (_g1497._g1525(line, 0, "case", true, true) || _g1497._g1525(line, 0, "default", true, true))
+						if (CodeText.MatchesAt(line, 0, "case", true, true) || CodeText.MatchesAt(line, 0, "default", true, true))
 						{
 							break;
 						}
 
-						int nextLineNum = _g1665._g1715(lines, lineNum + 1);
+						int nextLineNum = ExpressionParser.GetNextLineIndex(lines, lineNum + 1);
 
-						if (nextLineNum > -1 && _g1473._g1477(lines[nextLineNum].TrimStart(), '{'))
+						if (nextLineNum > -1 && StringHelper.StartsWithChar(lines[nextLineNum].TrimStart(), '{'))
 						{
 							converted = true;
 
 							int startingBlockLine = nextLineNum;
-							int endingBlockLine = Copyright_LorriVik_g646.GetEndOfBlock(lines, startingBlockLine);
+							int endingBlockLine = BlockHelper.GetEndOfBlock(lines, startingBlockLine);
 
 							if (endingBlockLine > -1)
 							{
@@ -728,9 +728,9 @@ internal static class LineCleanup
 
 									// A sole call statement ("System.out.println(x);") is an expression body
 									// as well.
-									if (_g1473._g1478(soleLineInBlock, "return ") || IsCallStatement(soleLineInBlock))
+									if (StringHelper.StartsWith(soleLineInBlock, "return ") || IsCallStatement(soleLineInBlock))
 									{
-										line = line.Insert(endOfArrow, " " + (_g1473._g1478(soleLineInBlock, "return ") ? soleLineInBlock.Substring("return ".Length) : soleLineInBlock).TrimEnd(new char[] { ';', ' ' }));
+										line = line.Insert(endOfArrow, " " + (StringHelper.StartsWith(soleLineInBlock, "return ") ? soleLineInBlock.Substring("return ".Length) : soleLineInBlock).TrimEnd(new char[] { ';', ' ' }));
 										isReturn = true;
 
 										String closingBraceLineLeadingStr = lines[endingBlockLine].Trim();
@@ -748,7 +748,7 @@ internal static class LineCleanup
 										if ((endingBlockLine + 1) < lines.Count)
 										{
 											String closingBraceLineTrailingStr = lines[endingBlockLine + 1].Trim();
-											if (_g1473._g1477(closingBraceLineTrailingStr, ')') || _g1473._g1477(closingBraceLineTrailingStr, ','))
+											if (StringHelper.StartsWithChar(closingBraceLineTrailingStr, ')') || StringHelper.StartsWithChar(closingBraceLineTrailingStr, ','))
 											{
 												line += closingBraceLineTrailingStr;
 												lines[endingBlockLine + 1] = "ignore";
@@ -759,27 +759,27 @@ internal static class LineCleanup
 
 								if (isReturn == false)
 								{
-									Copyright_LorriVik_g1206._g1229(_g600.BlockLambda);
-									Copyright_LorriVik_g646._g649(ref line, lines, lineNum);
+									ConversionNotes.Add(ConversionNote.BlockLambda);
+									BlockHelper.CommentOutStatement(ref line, lines, lineNum);
 
 									String codeAfterBlock = lines[endingBlockLine].TrimStart();
 									for (int endingLineNum = endingBlockLine + 1; endingLineNum < lines.Count; endingLineNum++)
 									{
 										String currentLine = lines[endingLineNum].TrimStart();
-										if (currentLine.TrimEnd().Length != 0 && !_g1497._g1525(currentLine, 0, _g322._g324, true, true))
+										if (currentLine.TrimEnd().Length != 0 && !CodeText.MatchesAt(currentLine, 0, Comments.SingleLineCommentStart, true, true))
 										{
 											// After a multi-line block, lines starting with ')',
 											// ',' or ';' are commented out. A further "-> {" block
 											// is skipped over whole, and any other code ends the
 											// scan.
-											if (_g1473._g1477(currentLine, ')') || _g1473._g1477(currentLine, ',') || _g1473._g1477(currentLine, ';'))
+											if (StringHelper.StartsWithChar(currentLine, ')') || StringHelper.StartsWithChar(currentLine, ',') || StringHelper.StartsWithChar(currentLine, ';'))
 											{
-												lines[endingLineNum] = _g322._g333(lines[endingLineNum]);
+												lines[endingLineNum] = Comments.CommentOut(lines[endingLineNum]);
 											}
-											else if (_g1473._g1477(currentLine, '{') && _g1473.Copyright_LorriVik_g1481(codeAfterBlock.TrimEnd(), "->"))
+											else if (StringHelper.StartsWithChar(currentLine, '{') && StringHelper.EndsWith(codeAfterBlock.TrimEnd(), "->"))
 											{
-												int matchingEndingLineNum = Copyright_LorriVik_g646.GetEndOfBlock(lines, endingLineNum);
-												Copyright_LorriVik_g646._g650(lines, endingLineNum - 1);
+												int matchingEndingLineNum = BlockHelper.GetEndOfBlock(lines, endingLineNum);
+												BlockHelper.CommentOutFollowingBlock(lines, endingLineNum - 1);
 												codeAfterBlock = lines[matchingEndingLineNum].TrimStart();
 												continue;
 											}
@@ -799,7 +799,7 @@ internal static class LineCleanup
 					}
 				}
 
-				Copyright_LorriVik_g1206.Copyright_LorriVik_g1221(result);
+				ConversionNotes.WriteMainPassNotes(result);
 			}
 
 			if (result.Length == 0)
@@ -813,7 +813,7 @@ internal static class LineCleanup
 
 			if (comment.Length > 0)
 			{
-				result.Append(" " + _g322._g324 + comment);
+				result.Append(" " + Comments.SingleLineCommentStart + comment);
 			}
 		}
 
@@ -831,8 +831,8 @@ internal static class LineCleanup
 	private static bool IsCallStatement(String statement)
 	{
 		String call = statement.TrimEnd(new char[] { ';', ' ' });
-		String firstWord = _g933._g942(call, 0);
-		return _g1473._g1480(call, ')') && (!_g1130._g1159(firstWord) || firstWord == _g662._g709 || firstWord == _g662._g707) && _g1665.Copyright_LorriVik_g1726(call, -1, _g1663.None) == call;
+		String firstWord = Identifiers.IdentifierStartingAt(call, 0);
+		return StringHelper.EndsWithChar(call, ')') && (!LanguageKeywords.IsJavaKeyword(firstWord) || firstWord == Keyword.This || firstWord == Keyword.Super) && ExpressionParser.ExpressionAfter(call, -1, ExpressionScanMode.None) == call;
 	}
 
 	public static void CleanUpAndExtractAnnotations(ref String line, out String annotations, out bool hasOverrideAnnotation, out bool isFunctionalInterface)
@@ -845,23 +845,23 @@ internal static class LineCleanup
 		int index = 0;
 		// Annotations are marked with "@@". Scanning stops at the first one inside round brackets,
 		// and the leading annotations found so far are stripped from the line.
-		while (index < line.Length && (annotationIndex = _g1473._g1483(line, "@@", index)) > -1)
+		while (index < line.Length && (annotationIndex = StringHelper.IndexOfOrdinal(line, "@@", index)) > -1)
 		{
-			if (AppCore.Copyright_LorriVik_g216)
+			if (AppCore.CancelRequested)
 			{
 				return;
 			}
-			if (Copyright_LorriVik_g261._g280(line, annotationIndex, _g259.Round))
+			if (Brackets.IsInsideBrackets(line, annotationIndex, BracketKind.Round))
 			{
 				break;
 			}
 
-			String annotationName = _g933._g943(line, annotationIndex + "@@".Length);
-			int nameIndex = _g1473._g1483(line, annotationName, annotationIndex);
-			if (_g1497._g1562(line, nameIndex + annotationName.Length) == '(')
+			String annotationName = Identifiers.QualifiedNameStartingAt(line, annotationIndex + "@@".Length);
+			int nameIndex = StringHelper.IndexOfOrdinal(line, annotationName, annotationIndex);
+			if (CodeText.NextNonWhiteSpaceChar(line, nameIndex + annotationName.Length) == '(')
 			{
-				int openParenIndex = _g1497.Copyright_LorriVik_g1546(line, '(', nameIndex);
-				int closeParenIndex = Copyright_LorriVik_g261._g269(line, openParenIndex);
+				int openParenIndex = CodeText.IndexOfOutsideLiterals(line, '(', nameIndex);
+				int closeParenIndex = Brackets.IndexOfClosingBracket(line, openParenIndex);
 				// An argument list that does not close on this line ends the scan.
 				if (closeParenIndex == -1)
 				{
@@ -890,10 +890,10 @@ internal static class LineCleanup
 			}
 		}
 
-		line = _g1497._g1518(line) + line.Substring(index).TrimStart();
+		line = CodeText.LeadingWhiteSpace(line) + line.Substring(index).TrimStart();
 		if (hasOtherAnnotations)
 		{
-			Copyright_LorriVik_g1206._g1229(_g600.Annotations);
+			ConversionNotes.Add(ConversionNote.Annotations);
 		}
 	}
 }

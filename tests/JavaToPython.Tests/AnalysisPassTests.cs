@@ -25,63 +25,63 @@ public class AnalysisPassTests
 	[InlineData("B(int x)", "Other")]
 	public void ClassifiesTypeLevelLines(string line, string kind)
 	{
-		Assert.Equal(kind, _g997._g1012("    " + line, line.EndsWith(";"), "A").ToString());
+		Assert.Equal(kind, LineClassifier.ClassifyLine("    " + line, line.EndsWith(";"), "A").ToString());
 	}
 
 	[Fact]
 	public void ReadsNamesFromHeaders()
 	{
-		Assert.Equal("Box", _g997._g1022("public final class Box<T> extends Base"));
-		Assert.Equal("Color", _g997._g1023("public enum Color implements I"));
-		Assert.Equal("Shape", _g997._g1024("interface Shape<T>"));
-		Assert.Equal("f", _g997._g1025("public <T> List<T> f(T a)"));
-		Assert.Equal("f", _g997._g1025("public f<T>(a)"));
-		Assert.Equal("protected", _g997.Copyright_LorriVik_g1026("@@Override static protected void f()"));
-		Assert.Equal("", _g997.Copyright_LorriVik_g1026("void f();"));
-		Assert.Equal("a.b", _g997._g1033("package a.b;"));
-		_g997.Copyright_LorriVik_g1046("class Box<K extends Comparable<K>, V> extends B", out var parameters, out var constraints);
+		Assert.Equal("Box", LineClassifier.GetClassName("public final class Box<T> extends Base"));
+		Assert.Equal("Color", LineClassifier.GetEnumName("public enum Color implements I"));
+		Assert.Equal("Shape", LineClassifier.GetInterfaceName("interface Shape<T>"));
+		Assert.Equal("f", LineClassifier.GetMethodName("public <T> List<T> f(T a)"));
+		Assert.Equal("f", LineClassifier.GetMethodName("public f<T>(a)"));
+		Assert.Equal("protected", LineClassifier.GetAccessModifier("@@Override static protected void f()"));
+		Assert.Equal("", LineClassifier.GetAccessModifier("void f();"));
+		Assert.Equal("a.b", LineClassifier.GetPackageName("package a.b;"));
+		LineClassifier.GetTypeParameters("class Box<K extends Comparable<K>, V> extends B", out var parameters, out var constraints);
 		Assert.Equal(new[] { "K", "V" }, parameters);
 		Assert.Equal(new[] { "Comparable<K>", "" }, constraints);
-		_g997.Copyright_LorriVik_g1046("class Plain extends B", out parameters, out _);
+		LineClassifier.GetTypeParameters("class Plain extends B", out parameters, out _);
 		Assert.Null(parameters);
-		Assert.True(_g997._g1045("java.util.ArrayList<String>"));
-		Assert.False(_g997._g1045("HashMap"));
+		Assert.True(LineClassifier.IsListType("java.util.ArrayList<String>"));
+		Assert.False(LineClassifier.IsListType("HashMap"));
 	}
 
 	[Fact]
 	public void ClassifiesBlockLines()
 	{
-		_g997._g1005("    break;", false, out bool isBlockLine, out _, out _, out _, out _, out _, out _, out bool isBreak, out _);
+		LineClassifier.ClassifyBlockLine("    break;", false, out bool isBlockLine, out _, out _, out _, out _, out _, out _, out bool isBreak, out _);
 		Assert.True(isBlockLine && isBreak);
 		// a plain continue is a block line, so the main pass never takes it for a label
-		_g997._g1005("  continue;", false, out isBlockLine, out _, out _, out _, out _, out _, out _, out _, out bool isContinue);
+		LineClassifier.ClassifyBlockLine("  continue;", false, out isBlockLine, out _, out _, out _, out _, out _, out _, out _, out bool isContinue);
 		Assert.True(isBlockLine && isContinue);
-		_g997._g1005("  continue outer;", false, out isBlockLine, out _, out _, out _, out _, out _, out _, out _, out _);
+		LineClassifier.ClassifyBlockLine("  continue outer;", false, out isBlockLine, out _, out _, out _, out _, out _, out _, out _, out _);
 		Assert.False(isBlockLine);
-		_g997._g1005("  };", false, out _, out _, out _, out _, out _, out _, out bool isClosingBrace, out _, out _);
+		LineClassifier.ClassifyBlockLine("  };", false, out _, out _, out _, out _, out _, out _, out bool isClosingBrace, out _, out _);
 		Assert.True(isClosingBrace);
-		_g997._g1005(" else", false, out _, out _, out _, out bool isElse, out _, out _, out _, out _, out _);
+		LineClassifier.ClassifyBlockLine(" else", false, out _, out _, out _, out bool isElse, out _, out _, out _, out _, out _);
 		Assert.True(isElse);
-		Assert.True(_g997._g1020("    else if (a > (b))"));
-		Assert.False(_g997._g1020("if (a) return b;"));
-		Assert.True(_g997._g1030("    return x;"));
-		Assert.False(_g997._g1030("    x = 1;"));
+		Assert.True(LineClassifier.IsBracelessHeader("    else if (a > (b))"));
+		Assert.False(LineClassifier.IsBracelessHeader("if (a) return b;"));
+		Assert.True(LineClassifier.IsJumpStatement("    return x;"));
+		Assert.False(LineClassifier.IsJumpStatement("    x = 1;"));
 	}
 
 	[Fact]
 	public void FindsBlocksAndImports()
 	{
 		var lines = new List<string> { "try (R r = open())", "{", "    if (a)", "    {", "    }", "}", "catch (E e)", "{", "}" };
-		_g997._g1037(lines, 0, out int first, out int endTry, out int third, out bool generated, out _);
+		LineClassifier.GetTryWithResourcesLayout(lines, 0, out int first, out int endTry, out int third, out bool generated, out _);
 		Assert.Equal((1, 5, 6, true), (first, endTry, third, generated));
-		Assert.True(_g997.Copyright_LorriVik_g1021(new List<string> { "int a;", "{" }, 1, false));
-		Assert.False(_g997.Copyright_LorriVik_g1021(new List<string> { "Runnable r = new Runnable()", "{" }, 1, false));
+		Assert.True(LineClassifier.IsInitializerBlockStart(new List<string> { "int a;", "{" }, 1, false));
+		Assert.False(LineClassifier.IsInitializerBlockStart(new List<string> { "Runnable r = new Runnable()", "{" }, 1, false));
 		var types = new Dictionary<string, string>();
 		var members = new Dictionary<string, string>();
-		_g997._g1040("import a.b.Outer.Inner;", types, members, out bool skip);
+		LineClassifier.RecordImport("import a.b.Outer.Inner;", types, members, out bool skip);
 		Assert.False(skip);
 		Assert.Equal("Outer.Inner", members["Inner"]);
-		_g997._g1040("import java.util.Scanner;", types, members, out skip);
+		LineClassifier.RecordImport("import java.util.Scanner;", types, members, out skip);
 		Assert.True(skip);
 	}
 
@@ -89,34 +89,34 @@ public class AnalysisPassTests
 	public void RewritesJavaConstructs()
 	{
 		string line = "    int x = Outer.this.count + Inner.this.count + Other.this.count;";
-		_g2347._g2348._g1428(false, "");
-		_g2347._g2348._g2357("Outer", null, null, _g342.ClassType, false, false, false, new HashSet<_g593>());
-		_g2347._g2348._g2357("Middle", null, null, _g342.ClassType, false, false, false, new HashSet<_g593>());
-		_g2347._g2348._g2357("Inner", null, null, _g342.ClassType, false, false, false, new HashSet<_g593>());
+		ConversionContext.Instance.ResetForFile(false, "");
+		ConversionContext.Instance.EnterType("Outer", null, null, TypeDeclarationKind.ClassType, false, false, false, new HashSet<BaseTypeDescriptor>());
+		ConversionContext.Instance.EnterType("Middle", null, null, TypeDeclarationKind.ClassType, false, false, false, new HashSet<BaseTypeDescriptor>());
+		ConversionContext.Instance.EnterType("Inner", null, null, TypeDeclarationKind.ClassType, false, false, false, new HashSet<BaseTypeDescriptor>());
 		try
 		{
-			_g980._g983(ref line, new List<string>(), 0);
+			JavaConstructs.ReplaceQualifiedThis(ref line, new List<string>(), 0);
 		}
 		finally
 		{
-			_g2347._g2348._g1428(false, "");
+			ConversionContext.Instance.ResetForFile(false, "");
 		}
 		Assert.Equal("    int x = this.outer_instance.outer_instance.count + this.count + Other.this.count;", line);
 
 		line = "    RED(1), @@Deprecated GREEN(2),";
-		_g980.Copyright_LorriVik_g986(ref line, new List<string>(), 0, out var constants, out _, out var kind, false);
-		Assert.Equal(_g995.FieldDeclaration, kind);
+		JavaConstructs.SplitEnumConstants(ref line, new List<string>(), 0, out var constants, out _, out var kind, false);
+		Assert.Equal(LineKind.FieldDeclaration, kind);
 		Assert.Equal(3, constants.Length);
 
 		var lines = new List<string> { "{", "    if (a)", "    {", "        b();", "    }", "}", "int c;" };
 		var statements = new List<string>();
-		_g980._g989(lines, 0, statements);
+		JavaConstructs.ExtractInstanceInitializer(lines, 0, statements);
 		Assert.Equal(4, statements.Count);
 		Assert.Equal(new List<string> { "int c;" }, lines);
 
 		line = "    static";
 		int index = 0;
-		Assert.False(_g980._g992(ref line, new List<string> { line, "    {", "    }" }, ref index, out _));
+		Assert.False(JavaConstructs.ConvertStaticInitializerHeader(ref line, new List<string> { line, "    {", "    }" }, ref index, out _));
 		Assert.Equal("    static void _static_initializer()", line);
 	}
 
@@ -124,14 +124,14 @@ public class AnalysisPassTests
 	public void RenamesPythonKeywordsUsedAsNames()
 	{
 		string line = "for x in items: in_count = in.read(from, is) + self.with";
-		_g407._g465(ref line);
+		KeywordRenamer.RenameInLine(ref line);
 		Assert.Equal("for x in items: in_count = in_.read(from_, is_) + self.with_", line);
 		line = "from a import b";
-		_g407._g465(ref line);
+		KeywordRenamer.RenameInLine(ref line);
 		Assert.Equal("from a import b", line);
-		Assert.True(_g407._g448("lambda", out string replacement));
+		Assert.True(KeywordRenamer.TryGetReplacement("lambda", out string replacement));
 		Assert.Equal("lambda_", replacement);
-		Assert.False(_g407._g448("Lambda", out _));
+		Assert.False(KeywordRenamer.TryGetReplacement("Lambda", out _));
 	}
 
 	[Fact]
@@ -162,19 +162,19 @@ public class AnalysisPassTests
 	public void RewritesImportsAndGenerics()
 	{
 		string line = "x = new java.util.ArrayList<String>(); s = \"java.util.List\";";
-		_g797._g767(ref line, false);
+		ImportRegistry.RemoveKnownPackagePrefixes(ref line, false);
 		Assert.Equal("x = new ArrayList<String>(); s = \"java.util.List\";", line);
-		Assert.True(_g797.Copyright_LorriVik_g806("java.lang.Math.PI", out string typeName));
+		Assert.True(ImportRegistry.TryGetStaticImportType("java.lang.Math.PI", out string typeName));
 		Assert.Equal("java.lang.Math", typeName);
-		var tracker = new _g814();
-		Assert.True(tracker._g823("import static java.lang.Math.*;"));
-		Assert.False(tracker._g823("import static com.acme.Util.f;"));
+		var tracker = new StaticImportTracker();
+		Assert.True(tracker.TryAddStaticImport("import static java.lang.Math.*;"));
+		Assert.False(tracker.TryAddStaticImport("import static com.acme.Util.f;"));
 		line = "return Collections.<E>emptyList();";
-		_g2067._g2075(ref line, false);
+		GenericTypes.RemoveCallTypeArguments(ref line, false);
 		Assert.Equal("return Collections.emptyList();", line);
 		line = "    public f<T>(x)";
 		string name = "f";
-		_g2067._g2082(ref line, ref name, 1);
+		GenericTypes.RemoveMethodTypeParameters(ref line, ref name, 1);
 		Assert.Equal("    public f(x)", line);
 	}
 

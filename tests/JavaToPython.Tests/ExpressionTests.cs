@@ -177,7 +177,7 @@ public class Hinted {
     }
 }
 ";
-		Options._g899._g908 = true;
+		Options.PythonOutput.IncludeTypeHints = true;
 		try
 		{
 			string target = Conversion.Convert(("Hinted.java", java));
@@ -186,7 +186,7 @@ public class Hinted {
 		}
 		finally
 		{
-			Options._g899._g908 = false;
+			Options.PythonOutput.IncludeTypeHints = false;
 		}
 	}
 
@@ -194,11 +194,11 @@ public class Hinted {
 	public void ConditionalOperatorBecomesConditionalExpression()
 	{
 		string line = "        print(f(n == 0 ? \"a?\" : n < 0 ? 'b' : \"c:\"), lambda y : y ? 1 : 2)";
-		Copyright_LorriVik_g391._g394(ref line);
+		ExpressionRewriter.ConvertConditionalOperator(ref line);
 		Assert.Equal("        print(f(\"a?\" if n == 0 else 'b' if n < 0 else \"c:\"), lambda y : 1 if y else 2)", line);
 
 		line = "        return a ? b ? 1 : 2 : 3";
-		Copyright_LorriVik_g391._g394(ref line);
+		ExpressionRewriter.ConvertConditionalOperator(ref line);
 		Assert.Equal("        return (1 if b else 2) if a else 3", line);
 	}
 
@@ -207,17 +207,17 @@ public class Hinted {
 	{
 		string line = "if (obj.items[0].get() instanceof List<String> s && new Foo<T>(1).x > 2)";
 		int instanceofIndex = line.IndexOf("instanceof", StringComparison.Ordinal);
-		Assert.Equal("obj.items[0].get() ", _g1665._g1725(line, instanceofIndex, _g1663.None));
-		Assert.Equal(" List<String>", _g1665.Copyright_LorriVik_g1726(line, instanceofIndex + "instanceof".Length - 1, _g1663.None));
-		Assert.Equal("new Foo<T>(1).x", _g1665.Copyright_LorriVik_g1726(line, line.IndexOf("&& ", StringComparison.Ordinal) + 2, _g1663.None));
-		Assert.Equal("new Foo<T>(1).x", _g1665._g1725(line, line.IndexOf(" > 2", StringComparison.Ordinal), _g1663.None));
+		Assert.Equal("obj.items[0].get() ", ExpressionParser.ExpressionBefore(line, instanceofIndex, ExpressionScanMode.None));
+		Assert.Equal(" List<String>", ExpressionParser.ExpressionAfter(line, instanceofIndex + "instanceof".Length - 1, ExpressionScanMode.None));
+		Assert.Equal("new Foo<T>(1).x", ExpressionParser.ExpressionAfter(line, line.IndexOf("&& ", StringComparison.Ordinal) + 2, ExpressionScanMode.None));
+		Assert.Equal("new Foo<T>(1).x", ExpressionParser.ExpressionBefore(line, line.IndexOf(" > 2", StringComparison.Ordinal), ExpressionScanMode.None));
 
 		foreach (string declaration in new[] { "int x;", "final var y = 2;", "Map<String, List<Integer>>[] m = null;", "int a[] = {1}, b;", "String s;" })
-			Assert.True(_g1665._g1732(declaration), declaration);
+			Assert.True(ExpressionParser.IsLocalDeclaration(declaration), declaration);
 		foreach (string statement in new[] { "x = 5;", "return x;", "foo(x);", "a.b = c;", "throw e;", "x == y;", "i++;", "new Foo();", "else" })
-			Assert.False(_g1665._g1732(statement), statement);
+			Assert.False(ExpressionParser.IsLocalDeclaration(statement), statement);
 
-		_g1665._g1704("java.util.Map<K, List<V>>[][]", out string name, out string arguments, out string array);
+		ExpressionParser.SplitType("java.util.Map<K, List<V>>[][]", out string name, out string arguments, out string array);
 		Assert.Equal(("java.util.Map", "<K, List<V>>", "[][]"), (name, arguments, array));
 	}
 
@@ -225,24 +225,24 @@ public class Hinted {
 	public void MethodReferencesAndInstanceTestsUsePythonNames()
 	{
 		string line = "f(String::valueOf, self::run, Point::new, Foo.Bar::baz, System.out::println, String::length)";
-		_g1665.Copyright_LorriVik_g1696(ref line);
+		ExpressionParser.ConvertMethodReferences(ref line);
 		Assert.Equal("f(str, self.run, Point, Foo.Bar.baz, print, len)", line);
 
 		line = "if isinstance(o, Integer) or isinstance(p, java.lang.String) or isinstance(q, int[]) or isinstance(r, Foo):";
-		_g962.Copyright_LorriVik_g971(ref line, false);
+		TypedExpressionConversion.ConvertLine(ref line, false);
 		Assert.Equal("if isinstance(o, int) or isinstance(p, str) or isinstance(q, list) or isinstance(r, Foo):", line);
 	}
 
 	[Fact]
 	public void NeededImportsAreWrittenFirst()
 	{
-		var imports = new Copyright_LorriVik_g856();
-		imports._g877();
-		imports.Copyright_LorriVik_g876();
-		imports._g875();
-		imports._g873();
+		var imports = new PythonImports();
+		imports.RequireOptional();
+		imports.RequireMath();
+		imports.RequireList();
+		imports.RequireEnum();
 		var output = new StringBuilder("class A:\r\n    pass");
-		imports.Copyright_LorriVik_g881(output);
+		imports.AddImportLines(output);
 		Assert.Equal("import math\r\nfrom enum import Enum\r\nfrom typing import List, Optional\r\n\r\nclass A:\r\n    pass", output.ToString());
 	}
 
@@ -281,14 +281,14 @@ public class Hinted {
     }
 }
 ";
-		Options._g899._g908 = true;
+		Options.PythonOutput.IncludeTypeHints = true;
 		try
 		{
 			Assert.Equal(Conversion.Lines(8, 7, 6), Conversion.Run("HintedLambdas", java));
 		}
 		finally
 		{
-			Options._g899._g908 = false;
+			Options.PythonOutput.IncludeTypeHints = false;
 		}
 	}
 }

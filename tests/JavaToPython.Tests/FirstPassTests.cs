@@ -2,8 +2,8 @@ using System.Text;
 using Xunit;
 
 /// <summary>
-/// The first pass (_g945) into the one-statement-a-line form, and the block helpers
-/// (Copyright_LorriVik_g646, Copyright_LorriVik_g786) the main pass uses on that form.
+/// The first pass (FirstPassFormatter) into the one-statement-a-line form, and the block helpers
+/// (BlockHelper, AnonymousClassConverter) the main pass uses on that form.
 /// </summary>
 public class FirstPassTests
 {
@@ -12,7 +12,7 @@ public class FirstPassTests
 	/// </summary>
 	private static string[] FirstPass(params string[] java)
 	{
-		return _g945.Copyright_LorriVik_g951(string.Join("\n", java), out int _, false, false, "A.java", false).Split("\r\n");
+		return FirstPassFormatter.SplitIntoStatementLines(string.Join("\n", java), out int _, false, false, "A.java", false).Split("\r\n");
 	}
 
 	private static void Check(string[] java, params string[] expected)
@@ -91,26 +91,26 @@ public class FirstPassTests
 	[Fact]
 	public void LineCountIsTheNumberOfSourceLines()
 	{
-		_g945.Copyright_LorriVik_g951("class A {\r\n  int x; }\r\n", out int lineCount, false, false, "A.java", false);
+		FirstPassFormatter.SplitIntoStatementLines("class A {\r\n  int x; }\r\n", out int lineCount, false, false, "A.java", false);
 		Assert.Equal(2, lineCount);
 	}
 
 	[Fact]
 	public void FinalPassHookDropsRepeatedBlankLines()
 	{
-		Assert.True(_g945._g959("", new StringBuilder("x = 1\r\n")));
-		Assert.False(_g945._g959("", new StringBuilder("x = 1")));
-		Assert.False(_g945._g959("y = 2", new StringBuilder("x = 1\r\n")));
+		Assert.True(FirstPassFormatter.IsExtraBlankLine("", new StringBuilder("x = 1\r\n")));
+		Assert.False(FirstPassFormatter.IsExtraBlankLine("", new StringBuilder("x = 1")));
+		Assert.False(FirstPassFormatter.IsExtraBlankLine("y = 2", new StringBuilder("x = 1\r\n")));
 	}
 
 	[Fact]
 	public void EndOfBlockAndCommentingOutAConstruct()
 	{
 		var lines = new List<string> { "class A", "{", "    void f()", "    {", "    }", "}", "x();" };
-		Assert.Equal(5, Copyright_LorriVik_g646.GetEndOfBlock(lines, 1));
-		Assert.Equal(-1, Copyright_LorriVik_g646.GetEndOfBlock(lines, 6));
+		Assert.Equal(5, BlockHelper.GetEndOfBlock(lines, 1));
+		Assert.Equal(-1, BlockHelper.GetEndOfBlock(lines, 6));
 		string line = lines[0];
-		Copyright_LorriVik_g646._g649(ref line, lines, 0);
+		BlockHelper.CommentOutStatement(ref line, lines, 0);
 		Assert.Equal("//class A", line);
 		Assert.Equal(new[] { "//{", "    //void f()", "    //{", "    //}", "//}", "x();" }, lines.Skip(1));
 	}
@@ -119,20 +119,20 @@ public class FirstPassTests
 	public void StatementEndsAtSemicolonOrBeforeItsBlock()
 	{
 		var lines = new List<string> { "switch (x)", "{", "int a = 1; // c", "public void f()" };
-		Assert.True(Copyright_LorriVik_g646.Copyright_LorriVik_g651(lines[0], lines, 0));
-		Assert.True(Copyright_LorriVik_g646.Copyright_LorriVik_g651(lines[2], lines, 2));
-		Assert.False(Copyright_LorriVik_g646.Copyright_LorriVik_g651(lines[3], lines, 3));
+		Assert.True(BlockHelper.StatementEndsOnLine(lines[0], lines, 0));
+		Assert.True(BlockHelper.StatementEndsOnLine(lines[2], lines, 2));
+		Assert.False(BlockHelper.StatementEndsOnLine(lines[3], lines, 3));
 	}
 
 	[Fact]
 	public void LookAheadFindsAWordInTheBlockOrAWholeLine()
 	{
 		var lines = new List<string> { "catch (Exception e)", "{", "    log(\"e\");", "}", "f(e);" };
-		Assert.False(Copyright_LorriVik_g646._g653(lines, "e", 1, false, false, out int _, "", false));
+		Assert.False(BlockHelper.TryFindLine(lines, "e", 1, false, false, out int _, "", false));
 		lines[2] = "    log(e);";
-		Assert.True(Copyright_LorriVik_g646._g653(lines, "e", 1, false, false, out int found, "", false));
+		Assert.True(BlockHelper.TryFindLine(lines, "e", 1, false, false, out int found, "", false));
 		Assert.Equal(2, found);
-		Assert.True(Copyright_LorriVik_g646._g653(lines, "{", 0, true, false, out found, "", false));
+		Assert.True(BlockHelper.TryFindLine(lines, "{", 0, true, false, out found, "", false));
 		Assert.Equal(1, found);
 	}
 
@@ -140,10 +140,10 @@ public class FirstPassTests
 	public void BracesAddedForBracelessBodiesOnlyOnce()
 	{
 		var lines = new List<string> { "if (a)", "    if (b)", "        f();", "    else", "        g();", "else", "    h();", "x();" };
-		Copyright_LorriVik_g646.Copyright_LorriVik_g661(lines, 0);
+		BlockHelper.AddMissingBraces(lines, 0);
 		string[] expected = { "if (a)", "{", "    if (b)", "    {", "        f();", "    }", "    else", "    {", "        g();", "    }", "}", "else", "{", "    h();", "}", "x();" };
 		Assert.Equal(expected, lines);
-		Copyright_LorriVik_g646.Copyright_LorriVik_g661(lines, 0);
+		BlockHelper.AddMissingBraces(lines, 0);
 		Assert.Equal(expected, lines);
 	}
 
@@ -151,37 +151,37 @@ public class FirstPassTests
 	public void AnonymousClassHeaderIsDetected()
 	{
 		var lines = new List<string> { "foo(new Comparator<String>()", "{", "    int compare(String a, String b) { }", "});" };
-		Assert.True(Copyright_LorriVik_g786._g792(lines[0], lines, 0, out string before, out string after, out int open, out int close, out int _));
+		Assert.True(AnonymousClassConverter.IsAnonymousClassHeader(lines[0], lines, 0, out string before, out string after, out int open, out int close, out int _));
 		Assert.Equal(("foo(", ");", 1, 3), (before, after, open, close));
-		Assert.False(Copyright_LorriVik_g786._g792("int[] a = new int[] {1};", lines, 3, out _, out _, out _, out _, out _));
+		Assert.False(AnonymousClassConverter.IsAnonymousClassHeader("int[] a = new int[] {1};", lines, 3, out _, out _, out _, out _, out _));
 	}
 
 	[Fact]
 	public void SelfContainedAnonymousClassBecomesACallableNestedClassWrittenAfterTheMethod()
 	{
-		_g2347._g2348._g1428(false, "Demo.java");
-		_g2347._g2348._g2357("Demo", null, null, _g342.ClassType, false, false, false, new HashSet<_g593>());
+		ConversionContext.Instance.ResetForFile(false, "Demo.java");
+		ConversionContext.Instance.EnterType("Demo", null, null, TypeDeclarationKind.ClassType, false, false, false, new HashSet<BaseTypeDescriptor>());
 		try
 		{
 			var lines = new List<string> { "    void f()", "    {", "        Ticker t = new Ticker()", "        {", "            public void tick(int n)", "            {",
 				"                System.out.println(n);", "            }", "        };", "        Ticker u = new Ticker()", "        {", "            void tick() { log(count); }", "        };", "    }" };
 			string line = lines[9];
-			Assert.True(Copyright_LorriVik_g786._g792(line, lines, 9, out string before, out string after, out int open, out int _, out int _));
-			Assert.False(Copyright_LorriVik_g786._g794(ref line, true, false, new(), new(), before, after, lines, 9, open));
+			Assert.True(AnonymousClassConverter.IsAnonymousClassHeader(line, lines, 9, out string before, out string after, out int open, out int _, out int _));
+			Assert.False(AnonymousClassConverter.ConvertToNestedClass(ref line, true, false, new(), new(), before, after, lines, 9, open));
 			line = lines[2];
-			Assert.True(Copyright_LorriVik_g786._g792(line, lines, 2, out before, out after, out open, out int _, out int _));
-			Assert.True(Copyright_LorriVik_g786._g794(ref line, true, false, new(), new(), before, after, lines, 2, open));
+			Assert.True(AnonymousClassConverter.IsAnonymousClassHeader(line, lines, 2, out before, out after, out open, out int _, out int _));
+			Assert.True(AnonymousClassConverter.ConvertToNestedClass(ref line, true, false, new(), new(), before, after, lines, 2, open));
 			Assert.Equal("        Ticker t = new Demo.Ticker_Anonymous();", line);
 			Assert.Equal(8, lines.Count);
 			int index = 7;
-			Copyright_LorriVik_g786._g793(lines, ref index);
+			AnonymousClassConverter.InsertPendingClasses(lines, ref index);
 			Assert.Equal(new[] { "    }", "", "    private static class Ticker_Anonymous", "    {", "        public void tick(int n)", "        {",
 				"            System.out.println(n);", "        }", "        public void __call__(int n)", "        {", "            this.tick(n);", "        }", "    }" }, lines.Skip(7));
 			Assert.Equal(19, index);
 		}
 		finally
 		{
-			_g2347._g2348._g1428(false, "");
+			ConversionContext.Instance.ResetForFile(false, "");
 		}
 	}
 

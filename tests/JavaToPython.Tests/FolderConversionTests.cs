@@ -40,13 +40,13 @@ public class FolderConversionTests
 				statuses.Add(status);
 				if (status == "Third pass")
 				{
-					AppCore.Copyright_LorriVik_g216 = true;
+					AppCore.CancelRequested = true;
 				}
 			}, ("A.java", "public class A\n{\n}\n", Conversion.Utf8), ("B.java", "public class B\n{\n}\n", Conversion.Utf8));
 		}
 		finally
 		{
-			AppCore.Copyright_LorriVik_g216 = false;
+			AppCore.CancelRequested = false;
 		}
 
 		Assert.Equal("Third pass", statuses.Last());
@@ -133,16 +133,16 @@ public class FolderConversionTests
 	[Fact]
 	public void EveryNoteKeyHasOneMessage()
 	{
-		_g160.Copyright_LorriVik_g161 = "    x = 1";
+		ConversionState.CurrentLine = "    x = 1";
 		var output = new StringBuilder();
-		foreach (_g600 key in Enum.GetValues<_g600>())
+		foreach (ConversionNote key in Enum.GetValues<ConversionNote>())
 		{
-			Copyright_LorriVik_g1206._g1229(key);
+			ConversionNotes.Add(key);
 		}
 
-		Copyright_LorriVik_g1206._g1222(output);
+		ConversionNotes.WriteFinalPassNotes(output);
 		string[] lines = output.ToString().Split("\r\n").Skip(1).ToArray();
-		Assert.Equal(Enum.GetValues<_g600>().Length, lines.Length);
+		Assert.Equal(Enum.GetValues<ConversionNote>().Length, lines.Length);
 		Assert.All(lines, line => Assert.Matches("^    #(TODO TASK|WARNING): .*:", line));
 	}
 
@@ -150,7 +150,7 @@ public class FolderConversionTests
 	public void HelperFileAndMainFunctionFileRunTheProgram()
 	{
 		string target;
-		Options._g2339.Copyright_LorriVik_g2341 = true;
+		Options.EntryPoint.GenerateMainFunction = true;
 		try
 		{
 			target = Conversion.Convert(("app/Program.java", "package app;\n\nimport java.util.Arrays;\n\npublic class Program\n{\n"
@@ -161,7 +161,7 @@ public class FolderConversionTests
 		}
 		finally
 		{
-			Options._g2339.Copyright_LorriVik_g2341 = false;
+			Options.EntryPoint.GenerateMainFunction = false;
 		}
 
 		Assert.True(File.Exists(Path.Combine(target, "contoso_arrays.py")));

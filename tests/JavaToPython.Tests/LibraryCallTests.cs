@@ -2,7 +2,7 @@ using System.Text;
 using Xunit;
 
 /// <summary>
-/// Java library calls into Python (Copyright_LorriVik_g2211): programs converted through
+/// Java library calls into Python (LibraryCallConverter): programs converted through
 /// FolderConverter and run under python3, and the rewrite rules in the main pass's order.
 /// </summary>
 public class LibraryCallTests
@@ -10,21 +10,21 @@ public class LibraryCallTests
 	/// <summary>
 	/// Runs a statement through the library-call steps in the main pass's order.
 	/// </summary>
-	private static string Convert(string line, _g814 javaImports = null, Copyright_LorriVik_g856 pythonImports = null)
+	private static string Convert(string line, StaticImportTracker javaImports = null, PythonImports pythonImports = null)
 	{
-		javaImports ??= new _g814();
-		pythonImports ??= new Copyright_LorriVik_g856();
-		Copyright_LorriVik_g2211._g2215(ref line);
-		Copyright_LorriVik_g2211._g2239(ref line);
-		Copyright_LorriVik_g2211.Copyright_LorriVik_g2221(ref line);
-		Copyright_LorriVik_g2211._g2214(ref line);
-		Copyright_LorriVik_g2211._g2223(ref line, pythonImports);
-		Copyright_LorriVik_g2211._g2218(ref line, javaImports, pythonImports);
-		Copyright_LorriVik_g2211._g2219(ref line, javaImports);
-		Copyright_LorriVik_g2211.Copyright_LorriVik_g2216(ref line, javaImports);
-		Copyright_LorriVik_g2211._g2243(ref line);
-		Copyright_LorriVik_g2211._g2220(ref line);
-		Copyright_LorriVik_g2211._g2224(ref line, pythonImports);
+		javaImports ??= new StaticImportTracker();
+		pythonImports ??= new PythonImports();
+		LibraryCallConverter.ConvertStaticMembersAndLengths(ref line);
+		LibraryCallConverter.ConvertPrintAndFormatCalls(ref line);
+		LibraryCallConverter.ConvertStringMethods(ref line);
+		LibraryCallConverter.ConvertEqualityAndMembershipTests(ref line);
+		LibraryCallConverter.ConvertArraysCalls(ref line, pythonImports);
+		LibraryCallConverter.ConvertStaticallyImportedMath(ref line, javaImports, pythonImports);
+		LibraryCallConverter.ConvertStaticallyImportedPrint(ref line, javaImports);
+		LibraryCallConverter.ConvertStaticallyImportedPrintf(ref line, javaImports);
+		LibraryCallConverter.ConvertListAndSetCalls(ref line);
+		LibraryCallConverter.ConvertMapCalls(ref line);
+		LibraryCallConverter.MarkMathImportForPow(ref line, pythonImports);
 		return line;
 	}
 
@@ -33,10 +33,10 @@ public class LibraryCallTests
 	/// </summary>
 	private static string Notes(string line)
 	{
-		Copyright_LorriVik_g1206._g1220();
+		ConversionNotes.ClearPendingNotes();
 		Convert(line);
 		var output = new StringBuilder();
-		Copyright_LorriVik_g1206.Copyright_LorriVik_g1221(output);
+		ConversionNotes.WriteMainPassNotes(output);
 		return output.ToString();
 	}
 
@@ -210,21 +210,21 @@ public class Main {
 		}
 		finally
 		{
-			DeclarationSymbolTable.Instance._g647(90);
+			DeclarationSymbolTable.Instance.DropVariablesFromDepth(90);
 		}
 	}
 
 	[Fact]
 	public void StaticImportsAreTakenFromTheTracker()
 	{
-		var javaImports = new _g814();
-		var pythonImports = new Copyright_LorriVik_g856();
+		var javaImports = new StaticImportTracker();
+		var pythonImports = new PythonImports();
 		Assert.Equal("sqrt(x) + PI;", Convert("sqrt(x) + PI;", javaImports, pythonImports));
-		javaImports._g823("import static java.lang.Math.*;");
-		javaImports._g823("import static java.lang.System.out;");
+		javaImports.TryAddStaticImport("import static java.lang.Math.*;");
+		javaImports.TryAddStaticImport("import static java.lang.System.out;");
 		Assert.Equal("print(math.sqrt(x) + math.pi);", Convert("out.println(sqrt(x) + PI);", javaImports, pythonImports));
 		var output = new StringBuilder("x = 1");
-		pythonImports.Copyright_LorriVik_g881(output);
+		pythonImports.AddImportLines(output);
 		Assert.StartsWith("import math", output.ToString());
 	}
 

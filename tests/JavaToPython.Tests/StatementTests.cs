@@ -129,14 +129,14 @@ public class Flow {
 	[InlineData(true)]
 	public void SwitchRunsAsIfChainAndAsMatch(bool useMatch)
 	{
-		Options._g899.Copyright_LorriVik_g906 = useMatch;
+		Options.PythonOutput.UseMatchStatement = useMatch;
 		try
 		{
 			Assert.Equal(Conversion.Lines("one", 11, "few", 10, "few", 1100, "many", 1000, "weekend", "weekday"), Conversion.Run("Sw", SwitchProgram));
 		}
 		finally
 		{
-			Options._g899.Copyright_LorriVik_g906 = false;
+			Options.PythonOutput.UseMatchStatement = false;
 		}
 	}
 
@@ -293,20 +293,20 @@ public class Tw {
 	[Fact]
 	public void ArraySizesBecomeListsOfDefaults()
 	{
-		Assert.Equal("[None] * (n + 1)", _g1074._g1103("[n + 1][]", "0"));
+		Assert.Equal("[None] * (n + 1)", StatementConverter.BuildArrayValue("[n + 1][]", "0"));
 	}
 
 	[Fact]
 	public void ClassicForBecomesRangeOnlyWhenItCan()
 	{
 		var lines = new List<string> { "for (int i = 0; i <= 10; i += 2)", "{", "    f(i);", "}" };
-		_g1074.Copyright_LorriVik_g1096("int i = 0", "i <= 10", "i += 2", lines, 0, out bool isWhile, out string end, out string step, out string name, out string start, out string _, out string _);
+		StatementConverter.AnalyzeForLoop("int i = 0", "i <= 10", "i += 2", lines, 0, out bool isWhile, out string end, out string step, out string name, out string start, out string _, out string _);
 		Assert.False(isWhile);
 		Assert.Equal(("i", "0", "11", "2"), (name, start, end, step));
 
 		// The body changes the variable: a while loop, the increment at the end and before continue.
 		lines = new List<string> { "for (int i = 9; i > 0; i--)", "{", "    if (g(i))", "    {", "        continue;", "    }", "    i = h(i);", "}" };
-		_g1074.Copyright_LorriVik_g1096("int i = 9", "i > 0", "i--", lines, 0, out isWhile, out _, out _, out _, out _, out _, out _);
+		StatementConverter.AnalyzeForLoop("int i = 9", "i > 0", "i--", lines, 0, out isWhile, out _, out _, out _, out _, out _, out _);
 		Assert.True(isWhile);
 		Assert.Equal(2, lines.Count(line => line.Trim() == "i--;"));
 		Assert.Equal("i--;", lines[lines.Count - 2].Trim());
@@ -316,13 +316,13 @@ public class Tw {
 	public void IncrementStatementsAndFinalOperators()
 	{
 		string line = "    --a[j];";
-		_g1074._g1089(ref line);
+		StatementConverter.ConvertIncrementStatement(ref line);
 		Assert.Equal("    a[j] -= 1", line);
 
 		line = "if a&&!b || c != d and \"x && !y\":";
-		_g1074._g1097(ref line);
-		_g1074._g1099(ref line);
-		_g1074._g1094(ref line);
+		StatementConverter.ConvertAndOperator(ref line);
+		StatementConverter.ConvertOrOperator(ref line);
+		StatementConverter.ConvertNotOperator(ref line);
 		Assert.Equal("if a and not b or c != d and \"x && !y\":", line);
 	}
 
@@ -368,13 +368,13 @@ public class Tw {
 		{
 			foreach (bool useMatch in new[] { false, true })
 			{
-				Options._g899.Copyright_LorriVik_g906 = useMatch;
+				Options.PythonOutput.UseMatchStatement = useMatch;
 				Assert.Equal(Conversion.Lines("one six other"), Conversion.Run("Sw", java));
 			}
 		}
 		finally
 		{
-			Options._g899.Copyright_LorriVik_g906 = false;
+			Options.PythonOutput.UseMatchStatement = false;
 		}
 	}
 

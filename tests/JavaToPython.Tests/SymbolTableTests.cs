@@ -12,9 +12,9 @@ public class SymbolTableTests
 	private static string Convert(params string[] lines)
 	{
 		string code = string.Join("\r\n", lines);
-		foreach (_g994 pass in new[] { _g994.TypesAndStaticMembers, _g994.BaseClasses, _g994.Members, _g994.BaseInterfaceMembers, _g994._g769, _g994.FieldInitializers })
-			_g997._g1002(code, pass, false, "Test.java", "");
-		return _g2244._g2184(code, false, false, false, "Test.java");
+		foreach (ConversionPass pass in new[] { ConversionPass.TypesAndStaticMembers, ConversionPass.BaseClasses, ConversionPass.Members, ConversionPass.BaseInterfaceMembers, ConversionPass.Body, ConversionPass.FieldInitializers })
+			LineClassifier.RunAnalysisPass(code, pass, false, "Test.java", "");
+		return MainPass.Execute(code, false, false, false, "Test.java");
 	}
 
 	[Fact]
@@ -136,7 +136,7 @@ public class SymbolTableTests
 			"        this.a = a;",
 			"    }",
 			"}");
-		Assert.Contains("def " + _g2083._g2099 + "(self):", shared);
+		Assert.Contains("def " + OutputText.InitializeInstanceFieldsMethodName + "(self):", shared);
 		Assert.Contains("multiple constructors", shared);
 		Assert.Contains("this.__init__(2)", shared);
 	}
@@ -161,9 +161,9 @@ public class SymbolTableTests
 			"        return new Item();",
 			"    }",
 			"}");
-		Assert.Contains("def __init__(self, " + _g980._g984 + "):", output);
-		Assert.Contains("this." + _g980._g984 + " = " + _g980._g984, output);
-		Assert.Contains("return self." + _g980._g984 + ".owner + ", output);
+		Assert.Contains("def __init__(self, " + JavaConstructs.OuterInstanceParameter + "):", output);
+		Assert.Contains("this." + JavaConstructs.OuterInstanceParameter + " = " + JavaConstructs.OuterInstanceParameter, output);
+		Assert.Contains("return self." + JavaConstructs.OuterInstanceParameter + ".owner + ", output);
 		Assert.Contains("Shop.Item(self)", output);
 	}
 

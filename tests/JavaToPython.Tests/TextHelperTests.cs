@@ -8,34 +8,34 @@ public class TextHelperTests
 	[Fact]
 	public void ForHeaderSplitsIntoThreeClausesOutsideLiterals()
 	{
-		_g608._g618("for (int i = 0; i < s.indexOf(\";\"); i++)", out var initializer, out var condition, out var increment);
+		StatementHelper.SplitForHeader("for (int i = 0; i < s.indexOf(\";\"); i++)", out var initializer, out var condition, out var increment);
 		Assert.Equal(("int i = 0", "i < s.indexOf(\";\")", "i++"), (initializer, condition, increment));
-		_g608._g618("for (;;)", out initializer, out condition, out increment);
+		StatementHelper.SplitForHeader("for (;;)", out initializer, out condition, out increment);
 		Assert.Equal(("", "", ""), (initializer, condition, increment));
 		// An unbalanced header has no contents, so no clauses.
-		_g608._g618("for (int i = 0; i < n; i++", out initializer, out _, out _);
+		StatementHelper.SplitForHeader("for (int i = 0; i < n; i++", out initializer, out _, out _);
 		Assert.Equal("", initializer);
 	}
 
 	[Fact]
 	public void AssignmentSplitsIntoVariableTypeAndValue()
 	{
-		_g608._g619("x += 1", false, out var variable, out _, out var value);
+		StatementHelper.SplitAssignment("x += 1", false, out var variable, out _, out var value);
 		Assert.Equal(("x", "x + 1"), (variable, value));
-		_g608._g619("Map<String, Integer> m = f(a, \"=\")", true, out variable, out var type, out value);
+		StatementHelper.SplitAssignment("Map<String, Integer> m = f(a, \"=\")", true, out variable, out var type, out value);
 		Assert.Equal(("m", "Map<String, Integer>", "f(a, \"=\")"), (variable, type, value));
 		// The space inside the generic is not the split point.
-		_g608._g620("Map<a, b> = x", out var name, out type);
+		StatementHelper.SplitTypeAndName("Map<a, b> = x", out var name, out type);
 		Assert.Equal(("Map<a, b>", ""), (name, type));
 	}
 
 	[Fact]
 	public void ArrayDimensionsAreReadBracketByBracket()
 	{
-		Assert.Equal(new[] { "3", "-1" }, _g608.Copyright_LorriVik_g611("a[3][]"));
-		Assert.Equal(new[] { "s.indexOf(\"]\")" }, _g608.Copyright_LorriVik_g611("a[s.indexOf(\"]\")]"));
+		Assert.Equal(new[] { "3", "-1" }, StatementHelper.GetArrayDimensions("a[3][]"));
+		Assert.Equal(new[] { "s.indexOf(\"]\")" }, StatementHelper.GetArrayDimensions("a[s.indexOf(\"]\")]"));
 		// An unmatched '[' ends the scan.
-		Assert.Equal(new[] { "2" }, _g608.Copyright_LorriVik_g611("a[2][n"));
+		Assert.Equal(new[] { "2" }, StatementHelper.GetArrayDimensions("a[2][n"));
 	}
 
 	[Fact]
@@ -44,7 +44,7 @@ public class TextHelperTests
 		var lines = new List<string>();
 		var index = 0;
 		var line = "List<String>x = f( a , b ) + \"( a , b )\" + ' ';";
-		_g608.Copyright_LorriVik_g631(ref line, lines, ref index);
+		StatementHelper.NormalizeSpacing(ref line, lines, ref index);
 		Assert.Equal("List<String> x = f(a, b) + \"( a , b )\" + ' ';", line);
 	}
 
@@ -52,14 +52,14 @@ public class TextHelperTests
 	public void SemicolonAfterClosingBraceIsDropped()
 	{
 		var line = "    };";
-		_g608._g628(ref line, out var removed);
+		StatementHelper.RemoveSemicolonAfterBrace(ref line, out var removed);
 		Assert.Equal((true, "    }"), (removed, line));
 		line = "int[] a = {1, 2};";
-		_g608._g628(ref line, out removed);
+		StatementHelper.RemoveSemicolonAfterBrace(ref line, out removed);
 		Assert.False(removed);
 		// A '{' in a literal opens nothing.
 		line = "s = \"{\" + x};";
-		_g608._g628(ref line, out removed);
+		StatementHelper.RemoveSemicolonAfterBrace(ref line, out removed);
 		Assert.True(removed);
 	}
 
@@ -77,22 +77,22 @@ public class TextHelperTests
 	public void BlockBodiesAreFoundByCountingBracesOutsideLiterals()
 	{
 		var lines = new[] { "if (a)", "{", "s = \"}\";", "}", "else", "{", "x = '{';", "}", "y();" };
-		Assert.Equal(7, _g608._g614(lines, 0));
-		Assert.Equal(3, _g608._g615(lines, 0, out var singleStatement));
+		Assert.Equal(7, StatementHelper.GetEndOfIfChain(lines, 0));
+		Assert.Equal(3, StatementHelper.GetEndOfBody(lines, 0, out var singleStatement));
 		Assert.False(singleStatement);
-		Assert.Equal(1, _g608._g615(new[] { "while (b)", "x(); // {", "y();" }, 0, out singleStatement));
+		Assert.Equal(1, StatementHelper.GetEndOfBody(new[] { "while (b)", "x(); // {", "y();" }, 0, out singleStatement));
 		Assert.True(singleStatement);
 	}
 
 	[Fact]
 	public void CastNeedsAKeywordOrOperatorBeforeIt()
 	{
-		Assert.True(_g608._g622("return (int)x", "int", 8));
-		Assert.False(_g608._g622("f(int)x", "int", 2));
+		Assert.True(StatementHelper.IsCastAt("return (int)x", "int", 8));
+		Assert.False(StatementHelper.IsCastAt("f(int)x", "int", 2));
 		// "return" must be a whole word.
-		Assert.False(_g608._g622("xreturn (int)x", "int", 9));
-		Assert.True(_g608._g624("  else if (a)"));
-		Assert.False(_g608._g624("  elsewhere if (a)"));
+		Assert.False(StatementHelper.IsCastAt("xreturn (int)x", "int", 9));
+		Assert.True(StatementHelper.IsElseIfHeader("  else if (a)"));
+		Assert.False(StatementHelper.IsElseIfHeader("  elsewhere if (a)"));
 	}
 
 	[Fact]
@@ -100,7 +100,7 @@ public class TextHelperTests
 	{
 		var output = new StringBuilder();
 		var comment = " note";
-		new BlockInfo(_g2167.IfBlock).AppendLine("    x = 1;", output, ref comment, false);
+		new BlockInfo(BlockKind.IfBlock).AppendLine("    x = 1;", output, ref comment, false);
 		Assert.Equal(("\r\n    x = 1 // note", ""), (output.ToString(), comment));
 	}
 
