@@ -45,8 +45,7 @@ internal abstract class SymbolTableBase
 	private int fieldsIndexedCount = -1;
 
 	/// <summary>
-	/// Symbol information of the type being converted, or null outside a type (readable
-	/// CurrentTypeInfo).
+	/// Symbol information of the type being converted, or null outside a type.
 	/// </summary>
 	public SymbolInfo CurrentTypeInfo => typesByKey.TryGetValue(CurrentTypeKey, out SymbolInfo info) ? info : null;
 
@@ -180,7 +179,7 @@ internal abstract class SymbolTableBase
 
 	/// <summary>
 	/// Looks up the symbol information of a type name (simple, nested or qualified) as seen from the
-	/// type being converted, or null when it is unknown (readable FindSymbol).
+	/// type being converted, or null when it is unknown.
 	/// </summary>
 	public SymbolInfo FindSymbol(string name, int level = 0)
 	{
@@ -189,7 +188,7 @@ internal abstract class SymbolTableBase
 
 	/// <summary>
 	/// Looks up the symbol information of a qualified name, or of a name as FindSymbol finds it; null
-	/// when it is unknown (readable FindQualifiedSymbol).
+	/// when it is unknown.
 	/// </summary>
 	public SymbolInfo FindQualifiedSymbol(string name, int level = 0)
 	{

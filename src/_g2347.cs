@@ -3,7 +3,7 @@ using System.Collections.Generic;
 // ReSharper disable once CheckNamespace
 /// <summary>
 /// The conversion context shared by the passes: the current package, the stack of types being
-/// converted, the current method and pending per-line state (readable ConversionContext).
+/// converted, the current method and pending per-line state.
 /// </summary>
 internal sealed class ConversionContext
 {
@@ -27,7 +27,7 @@ internal sealed class ConversionContext
 	private string pendingIncrement = "";
 
 	/// <summary>
-	/// The single shared instance (readable ConversionContext.Instance / Current).
+	/// The single shared instance.
 	/// </summary>
 	public static ConversionContext Instance { get; } = new ConversionContext();
 
@@ -40,8 +40,7 @@ internal sealed class ConversionContext
 	}
 
 	/// <summary>
-	/// The current package (namespace); "" when the file has no package statement (readable
-	/// CurrentNamespace).
+	/// The current package (namespace); "" when the file has no package statement.
 	/// </summary>
 	public string CurrentNamespace { get; private set; }
 
@@ -88,8 +87,8 @@ internal sealed class ConversionContext
 	public int NamespaceBlockDepth => 0;
 
 	/// <summary>
-	/// The name of the enclosing (outer) type, the type of the outer-instance field or parameter
-	/// (readable EnclosingTypeName); "" for a top-level type.
+	/// The name of the enclosing (outer) type, the type of the outer-instance field or parameter; ""
+	/// for a top-level type.
 	/// </summary>
 	public string EnclosingTypeName => types.Count > 1 ? types[types.Count - 2].Name : "";
 
@@ -164,8 +163,7 @@ internal sealed class ConversionContext
 	}
 
 	/// <summary>
-	/// The simple name of the current type; "" outside any type (readable CurrentTypeName /
-	/// CurrentClass).
+	/// The simple name of the current type; "" outside any type.
 	/// </summary>
 	public string CurrentTypeName()
 	{

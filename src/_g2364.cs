@@ -1,7 +1,6 @@
 // ReSharper disable once CheckNamespace
 /// <summary>
-/// The kind recorded for a renamed member or type in the symbol table (readable TypeKind /
-/// MemberKind). None means nothing is recorded.
+/// The kind recorded for a renamed member or type in the symbol table. None means nothing is recorded.
 /// </summary>
 internal enum TypeKind
 {

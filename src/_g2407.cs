@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 // ReSharper disable once CheckNamespace
 /// <summary>
-/// Symbol information kept for one type (readable SymbolInfo / ClassInfo).
+/// Symbol information kept for one type.
 /// </summary>
 internal sealed class SymbolInfo
 {
@@ -94,13 +94,13 @@ internal sealed class SymbolInfo
 	}
 
 	/// <summary>
-	/// True once the type has a constructor, written or generated (readable HasConstructor).
+	/// True once the type has a constructor, written or generated.
 	/// </summary>
 	public bool HasConstructor { get; private set; }
 
 	/// <summary>
 	/// True when the type is an inner (non-static nested) class whose constructors take the outer
-	/// instance (readable IsInnerClass).
+	/// instance.
 	/// </summary>
 	public bool IsInnerClass { get; set; }
 
@@ -117,7 +117,7 @@ internal sealed class SymbolInfo
 	private bool isComplexEnum;
 
 	/// <summary>
-	/// Marks that the type has a constructor (readable MarkHasConstructor); without a written one,
+	/// Marks that the type has a constructor; without a written one,
 	/// it counts as the one generated constructor.
 	/// </summary>
 	public void MarkHasConstructor()

@@ -1,7 +1,7 @@
 // ReSharper disable once CheckNamespace
 /// <summary>
 /// A variable (local, parameter) or a field that is known in a scope and whose uses may be
-/// rewritten (readable AllowedParentUC).
+/// rewritten.
 /// </summary>
 internal sealed class KnownVariable
 {
@@ -25,7 +25,7 @@ internal sealed class KnownVariable
 	}
 
 	/// <summary>
-	/// The name of the variable or field as written in the source (readable Name).
+	/// The name of the variable or field as written in the source.
 	/// </summary>
 	public string Name { get; }
 

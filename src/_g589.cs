@@ -1,6 +1,6 @@
 // ReSharper disable once CheckNamespace
 /// <summary>
-/// The return type of a converted method header (readable MethodSignature), as split by
+/// The return type of a converted method header, as split by
 /// ExpressionParser.SplitType.
 /// </summary>
 internal sealed class MethodReturnType

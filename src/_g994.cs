@@ -1,6 +1,6 @@
 // ReSharper disable once CheckNamespace
 /// <summary>
-/// The kind of analysis pass a file is run through (the readable ConversionPass).
+/// The kind of analysis pass a file is run through.
 /// </summary>
 internal enum ConversionPass
 {
@@ -25,7 +25,7 @@ internal enum ConversionPass
 	/// </summary>
 	BaseInterfaceMembers,
 	/// <summary>
-	/// Sixth pass: member renames are applied (the readable ConversionPass.Body).
+	/// Sixth pass: member renames are applied.
 	/// </summary>
 	Body,
 	/// <summary>
