@@ -13,7 +13,7 @@ internal static class ConversionMessages
 		ConversionNotes.AddNoteDefinitions(messages);
 		ExceptionHelper.FillExceptionLookup(messages);
 		ApplyDiagnosticSeveritySettings.Apply(messages);
-		// Each entry pairs its text with a NoteKind kind, Task or Warning, and a flag.
+		// Each entry pairs its text with a NoteKind, Task or Warning, and whether it quotes the line.
 		messages.Add(ConversionNote.CasePatternVariable, new NoteDefinition("The following 'case' pattern variable could not be converted:", NoteKind.Task, true));
 		messages.Add(ConversionNote.RecordsNotConverted,
 			new NoteDefinition("Java 'records' are not converted by " + AppCore.ProductName + ":", NoteKind.Task, false));

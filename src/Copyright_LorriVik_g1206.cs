@@ -129,7 +129,7 @@ internal static class ConversionNotes
 
 	/// <summary>
 	/// Writes each pending note as its own comment line, indented like the current line: the
-	/// kind, the message text and, when the message's flag is set, the line it concerns.
+	/// kind, the message text and, when the message quotes it, the line it concerns.
 	/// </summary>
 	private static void WriteNotes(StringBuilder output, string commentStart, string originalLine)
 	{
@@ -138,7 +138,7 @@ internal static class ConversionNotes
 		{
 			NoteDefinition message = Messages[key];
 			string note = commentStart + (message.Kind == NoteKind.Task ? TaskPrefix : WarningPrefix) + message.Text;
-			if (message.Flag)
+			if (message.QuotesLine)
 			{
 				note += " " + originalLine.Trim();
 			}

@@ -1,17 +1,17 @@
 // ReSharper disable once CheckNamespace
 /// <summary>
-/// The definition of one conversion note: its text, its kind and its flag.
+/// The definition of one conversion note: its text, its kind and whether it quotes the line.
 /// </summary>
 internal sealed class NoteDefinition
 {
 	/// <summary>
-	/// Stores the note's text, kind and flag.
+	/// Stores the note's text, kind and whether it quotes the line.
 	/// </summary>
-	public NoteDefinition(string text, NoteKind kind, bool flag)
+	public NoteDefinition(string text, NoteKind kind, bool quotesLine)
 	{
 		Text = text;
 		Kind = kind;
-		Flag = flag;
+		QuotesLine = quotesLine;
 	}
 
 	/// <summary>
@@ -25,8 +25,8 @@ internal sealed class NoteDefinition
 	public NoteKind Kind { get; }
 
 	/// <summary>
-	/// The note's flag: mostly true for constructs converted with a caveat, false for ones left
-	/// unconverted.
+	/// Whether the note is followed by the line it concerns: mostly true for constructs converted
+	/// with a caveat, false for ones left unconverted.
 	/// </summary>
-	public bool Flag { get; }
+	public bool QuotesLine { get; }
 } //End of class NoteDefinition

@@ -43,26 +43,26 @@ internal static class AnonymousClassConverter
 	/// before "new", the text after the body's closing '}', the index of the "{" line (outerStartIndex),
 	/// of the '}' line and the position of "new" in line.
 	/// </summary>
-	public static bool IsAnonymousClassHeader(string line, List<string> lines, int lineIndex, out string beforeText, out string afterText, out int outerStartIndex, out int secondIndex, out int thirdIndex)
+	public static bool IsAnonymousClassHeader(string line, List<string> lines, int lineIndex, out string beforeText, out string afterText, out int outerStartIndex, out int closingBraceIndex, out int newIndex)
 	{
 		beforeText = "";
 		afterText = "";
-		secondIndex = -1;
+		closingBraceIndex = -1;
 		outerStartIndex = ExpressionParser.GetNextLineIndex(lines, lineIndex + 1);
 		string code = line;
 		Comments.SplitOffTrailingComment(ref code, out string _);
-		thirdIndex = NewIndex(code);
-		if (thirdIndex == -1 || outerStartIndex == -1 || lines[outerStartIndex].Trim() != "{")
+		newIndex = NewIndex(code);
+		if (newIndex == -1 || outerStartIndex == -1 || lines[outerStartIndex].Trim() != "{")
 		{
 			return false;
 		}
-		secondIndex = BlockHelper.GetEndOfBlock(lines, outerStartIndex);
-		if (secondIndex == -1)
+		closingBraceIndex = BlockHelper.GetEndOfBlock(lines, outerStartIndex);
+		if (closingBraceIndex == -1)
 		{
 			return false;
 		}
-		beforeText = code.Substring(0, thirdIndex);
-		afterText = lines[secondIndex].Trim().Substring(1);
+		beforeText = code.Substring(0, newIndex);
+		afterText = lines[closingBraceIndex].Trim().Substring(1);
 		return true;
 	}
 

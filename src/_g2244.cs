@@ -890,10 +890,10 @@ internal sealed class MainPass
         StatementConverter.AddMethodTypeParameters(TypeParameterNames);
 
         string methodName;
-        MethodReturnType wrappedNullableType;
+        MethodReturnType returnType;
         int nameStartIndex;
         bool isConstructor;
-        MethodHeaders.ConvertMethodHeader(ref line, ConversionContext.Instance.CurrentTypeName(), false, out bool _, out methodName, out wrappedNullableType, true, this, out nameStartIndex, out isConstructor);
+        MethodHeaders.ConvertMethodHeader(ref line, ConversionContext.Instance.CurrentTypeName(), false, out bool _, out methodName, out returnType, true, this, out nameStartIndex, out isConstructor);
 
         if (isConstructor)
             inConstructor = true;
@@ -909,8 +909,8 @@ internal sealed class MainPass
             staticInitializerTypeNames.Add(ConversionContext.Instance.CurrentTypePath);
         }
 
-        if (wrappedNullableType != null)
-            returnValueConverter = new ReturnValueConverter(wrappedNullableType.Name, wrappedNullableType.TypeArguments, wrappedNullableType.ArraySuffix);
+        if (returnType != null)
+            returnValueConverter = new ReturnValueConverter(returnType.Name, returnType.TypeArguments, returnType.ArraySuffix);
         else
             returnValueConverter = null;
 
@@ -1041,17 +1041,17 @@ internal sealed class MainPass
 
                 if (!isStaticMethod && ForceDeclarationListHelper.ClassHasInstanceFields)
                 {
-                    SymbolInfo currentTypeMethods = DeclarationSymbolTable.Instance.CurrentTypeInfo;
-                    if (currentTypeMethods != null)
+                    SymbolInfo currentTypeInfo = DeclarationSymbolTable.Instance.CurrentTypeInfo;
+                    if (currentTypeInfo != null)
                     {
                         // With a single constructor the shared field initialisers are inlined into
                         // it; with several, each one not chaining via "this(" calls the generated
                         // shared method instead so initialisers run once.
-                        if (currentTypeMethods.ConstructorCount == 1)
+                        if (currentTypeInfo.ConstructorCount == 1)
                         {
                             ForceDeclarationListHelper.InsertClassDeclarations(lines, ref openBraceIndex, indentedLine);
                         }
-                        else if (currentTypeMethods.ConstructorCount > 1)
+                        else if (currentTypeInfo.ConstructorCount > 1)
                         {
                             // multiple constructors - call the shared super constructor method:
                             int nextStatementIndex = ExpressionParser.GetNextLineIndex(lines, openBraceIndex + 1);
@@ -1105,13 +1105,13 @@ internal sealed class MainPass
         // name, which is then used for the rest of the header conversion.
         if (!isMainMethod && !inConstructor)
         {
-            if (DeclarationSymbolTable.Instance.TryGetCurrentMethodRename(out var hintText, out var returnValueConversionInfo))
+            if (DeclarationSymbolTable.Instance.TryGetCurrentMethodRename(out var newMethodName, out var memberKind))
             {
-                if (returnValueConversionInfo != TypeKind.None)
-                    DeclarationSymbolTable.Instance.RegisterTypeKind(methodName, returnValueConversionInfo);
+                if (memberKind != TypeKind.None)
+                    DeclarationSymbolTable.Instance.RegisterTypeKind(methodName, memberKind);
 
-                line = CodeText.ReplaceWord(line, methodName, hintText, false, true);
-                methodName = hintText;
+                line = CodeText.ReplaceWord(line, methodName, newMethodName, false, true);
+                methodName = newMethodName;
             }
         }
 
@@ -1132,8 +1132,8 @@ internal sealed class MainPass
                 string typeName = ConversionContext.Instance.CurrentTypeName();
                 if (typeName.Length > 0)
                 {
-                    SymbolInfo currentTypeMethods = DeclarationSymbolTable.Instance.CurrentTypeInfo;
-                    if (currentTypeMethods != null && currentTypeMethods.ConstructorCount > 1)
+                    SymbolInfo currentTypeInfo = DeclarationSymbolTable.Instance.CurrentTypeInfo;
+                    if (currentTypeInfo != null && currentTypeInfo.ConstructorCount > 1)
                         ConversionNotes.Add(ConversionNote.MultipleConstructors);
 
                     line = CodeText.ReplaceWord(line, typeName, "__init__", false, true);
@@ -1426,7 +1426,7 @@ internal sealed class MainPass
     {
         exitLine = false;
 
-        LineClassifier.ClassifyBlockLine(line, inEnumBody, out isBlockLine, out bool isTry, out bool isFinally, out bool isElse, out bool isDo, out bool isOpeningBrace, out bool isClosingBrace, out bool isBreak, out bool isIfBlockEnd);
+        LineClassifier.ClassifyBlockLine(line, inEnumBody, out isBlockLine, out bool isTry, out bool isFinally, out bool isElse, out bool isDo, out bool isOpeningBrace, out bool isClosingBrace, out bool isBreak, out bool isContinue);
 
         if (!isBlockLine)
             return;
@@ -1559,7 +1559,7 @@ internal sealed class MainPass
                 return;
             }
         }
-        else if (isIfBlockEnd)
+        else if (isContinue)
         {
             BlockInfo blockInfo = this.FindConditionalBlock();
             if (blockInfo != null && blockInfo.Prefix.Length > 0)
@@ -1745,9 +1745,9 @@ internal sealed class MainPass
 
         line = line + ":";
 
-        string hintText;
-        if (DeclarationSymbolTable.Instance.TryGetCurrentMethodRename(out hintText))
-            line = CodeText.ReplaceWord(line, (methodName + "("), (hintText + "("), false, true);
+        string newMethodName;
+        if (DeclarationSymbolTable.Instance.TryGetCurrentMethodRename(out newMethodName))
+            line = CodeText.ReplaceWord(line, (methodName + "("), (newMethodName + "("), false, true);
 
         BlockStack.Push(new BlockInfo(BlockKind.MethodBlock));
     }
@@ -1777,30 +1777,30 @@ internal sealed class MainPass
         if (KeywordRenamer.TryGetReplacement(className, out aliasTypeIdentifierString))
             line = CodeText.ReplaceWord(line, className, aliasTypeIdentifierString, false, true);
 
-        System.Collections.Generic.List<string> uniqueCombinedTypeHintNames = new System.Collections.Generic.List<string>();
+        System.Collections.Generic.List<string> interfaceNames = new System.Collections.Generic.List<string>();
 
-        string typeHint;
+        string baseClassName;
         bool isAbstract;
         bool isStatic;
-        AnalyzeInterface.FixupClassBase(className, ref line, uniqueCombinedTypeHintNames, this, out typeHint, out bool _, out isAbstract, out isStatic, ref baseTypesText, typeParameters);
+        AnalyzeInterface.FixupClassBase(className, ref line, interfaceNames, this, out baseClassName, out bool _, out isAbstract, out isStatic, ref baseTypesText, typeParameters);
 
         BlockStack.Push(new BlockInfo(BlockKind.ClassBlock));
 
-        System.Collections.Generic.HashSet<BaseTypeDescriptor> nestedImplicitAssignmentTypeSet = new System.Collections.Generic.HashSet<BaseTypeDescriptor>();
-        string hintBeforeNestingData;
-        string hintAfterNestingData;
+        System.Collections.Generic.HashSet<BaseTypeDescriptor> baseTypes = new System.Collections.Generic.HashSet<BaseTypeDescriptor>();
+        string baseTypeName;
+        string baseTypeArguments;
 
         if (className.Contains(AnonymousClassConverter.GeneratedNameMarker))
         {
             // class is nested
-            if (uniqueCombinedTypeHintNames.Count > 0)
+            if (interfaceNames.Count > 0)
             {
-                foreach (string uniqueCombinedTypeHintName in uniqueCombinedTypeHintNames)
+                foreach (string interfaceName in interfaceNames)
                 {
                     string hintBefore;
                     string hintAfter;
-                    ExpressionParser.SplitGenericType(uniqueCombinedTypeHintName, out hintBefore, out hintAfter);
-                    nestedImplicitAssignmentTypeSet.Add(new BaseTypeDescriptor(ExpressionParser.SimpleTypeName(hintBefore), hintBefore, hintBefore, hintAfter));
+                    ExpressionParser.SplitGenericType(interfaceName, out hintBefore, out hintAfter);
+                    baseTypes.Add(new BaseTypeDescriptor(ExpressionParser.SimpleTypeName(hintBefore), hintBefore, hintBefore, hintAfter));
                 }
             }
         }
@@ -1811,26 +1811,26 @@ internal sealed class MainPass
 
             string qualifiedClassName = namespace1.Length == 0 ? className : namespace1 + "." + className;
             int paramCount = typeParameters == null ? 0 : typeParameters.Count;
-            DeclarationSymbolTable.Instance.RegisterType(qualifiedClassName, paramCount, nestedImplicitAssignmentTypeSet);
+            DeclarationSymbolTable.Instance.RegisterType(qualifiedClassName, paramCount, baseTypes);
         }
 
-        ExpressionParser.SplitGenericType(typeHint, out hintBeforeNestingData, out hintAfterNestingData);
-        ConversionContext.Instance.EnterType(className, typeParameters, typeParameterConstraints, TypeDeclarationKind.ClassType, isAbstract, isStatic, className.Contains(AnonymousClassConverter.GeneratedNameMarker), nestedImplicitAssignmentTypeSet);
-        ConversionContext.Instance.RecordBaseType(hintBeforeNestingData, hintAfterNestingData);
-        ConversionContext.Instance.RecordParsedBaseType(hintBeforeNestingData, TypeArgumentText.SplitTypeArgumentsIntoList(hintAfterNestingData));
-        ConversionContext.Instance.RecordBaseTypeNames(uniqueCombinedTypeHintNames);
+        ExpressionParser.SplitGenericType(baseClassName, out baseTypeName, out baseTypeArguments);
+        ConversionContext.Instance.EnterType(className, typeParameters, typeParameterConstraints, TypeDeclarationKind.ClassType, isAbstract, isStatic, className.Contains(AnonymousClassConverter.GeneratedNameMarker), baseTypes);
+        ConversionContext.Instance.RecordBaseType(baseTypeName, baseTypeArguments);
+        ConversionContext.Instance.RecordParsedBaseType(baseTypeName, TypeArgumentText.SplitTypeArgumentsIntoList(baseTypeArguments));
+        ConversionContext.Instance.RecordBaseTypeNames(interfaceNames);
 
         GenericTypes.RecordTypeArguments(className, TypeArgumentText.JoinTypeParameters(typeParameters));
-        if (typeHint.Length > 0)
-            GenericTypes.RecordTypeArguments(hintBeforeNestingData, hintAfterNestingData);
-        if (uniqueCombinedTypeHintNames != null)
-            GenericTypes.SetBaseTypeNames(uniqueCombinedTypeHintNames);
+        if (baseClassName.Length > 0)
+            GenericTypes.RecordTypeArguments(baseTypeName, baseTypeArguments);
+        if (interfaceNames != null)
+            GenericTypes.SetBaseTypeNames(interfaceNames);
 
         bool outerInstanceAdded;
         // Only non-static classes nested below the top level store an outer instance.
         if (!(ConversionContext.Instance.TypeDepth == 1) && !isStatic)
         {
-            this.AddOuterInstanceField(line, className, lines, lineIndex, typeHint);
+            this.AddOuterInstanceField(line, className, lines, lineIndex, baseClassName);
             outerInstanceAdded = true;
         }
         else
@@ -1847,11 +1847,11 @@ internal sealed class MainPass
                 var indentedLine = CodeText.LeadingWhiteSpace(line) + OutputText.IndentUnit;
                 if (ConversionContext.Instance.NamespaceBlockDepth > 0 && indentedLine.Length > OutputText.IndentUnit.Length)
                     indentedLine = indentedLine.Substring(OutputText.IndentUnit.Length);
-                SymbolInfo currentTypeMethods = DeclarationSymbolTable.Instance.CurrentTypeInfo;
+                SymbolInfo currentTypeInfo = DeclarationSymbolTable.Instance.CurrentTypeInfo;
                 // A default constructor is added only when the class declares none and no
                 // outer-instance field was added, since that path already adds its own
                 // constructor.
-                if (!outerInstanceAdded && ((currentTypeMethods == null) || !currentTypeMethods.HasConstructor))
+                if (!outerInstanceAdded && ((currentTypeInfo == null) || !currentTypeInfo.HasConstructor))
                 {
                     // add default constructor:
                     ++openBraceIndex;
@@ -1865,7 +1865,7 @@ internal sealed class MainPass
                     ++openBraceIndex;
                     lines.Insert(openBraceIndex, (indentedLine + "}"));
                 }
-                else if (currentTypeMethods != null && currentTypeMethods.ConstructorCount > 1)
+                else if (currentTypeInfo != null && currentTypeInfo.ConstructorCount > 1)
                 {
                     // multiple constructors - add a super constructor method:
                     ++openBraceIndex;
@@ -1989,9 +1989,9 @@ internal sealed class MainPass
                 }
 
                 line = line + ":";
-                string hintText;
-                if (DeclarationSymbolTable.Instance.TryGetCurrentMethodRename(out hintText))
-                    line = CodeText.ReplaceWord(line, methodName + "(", hintText + "(", false, true);
+                string newMethodName;
+                if (DeclarationSymbolTable.Instance.TryGetCurrentMethodRename(out newMethodName))
+                    line = CodeText.ReplaceWord(line, methodName + "(", newMethodName + "(", false, true);
 
                 BlockStack.Push(new BlockInfo(BlockKind.MethodBlock));
                 break;
@@ -2516,9 +2516,9 @@ internal sealed class MainPass
             int valueEndIndex;
             if (ExpressionParser.FindCreationReceiver(ref line, ref startIndex, ref argumentsOpenParenthIndex, out valueStartIndex, out valueEndIndex))
             {
-                CastConverter castGap = new CastConverter(typeName, typeParameter, "");
+                CastConverter cast = new CastConverter(typeName, typeParameter, "");
                 int indexAfterValue = valueEndIndex + 1;
-                CastConverter.ConvertCastSpan(castGap, ref line, ref valueStartIndex, ref indexAfterValue);
+                CastConverter.ConvertCastSpan(cast, ref line, ref valueStartIndex, ref indexAfterValue);
             }
         }
     }

@@ -24,7 +24,7 @@ internal sealed class CastConverter
 	/// in parentheses, so that the member call on it is converted as on any other value
 	/// ("(new ArrayList&lt;&gt;(a)).size()", later "len((list(a)))").
 	/// </summary>
-	public static void ConvertCastSpan(CastConverter castGap, ref string line, ref int start, ref int end)
+	public static void ConvertCastSpan(CastConverter cast, ref string line, ref int start, ref int end)
 	{
 		if (CodeText.MatchesAt(line, start, LanguageKeywords.NewKeyword, false, true))
 		{
@@ -42,7 +42,7 @@ internal sealed class CastConverter
 		}
 
 		int operandEnd = castCloseIndex + 1 + operand.Length;
-		string value = castGap.ConvertValue(operand.Trim());
+		string value = cast.ConvertValue(operand.Trim());
 		int afterOperand = operandEnd;
 		while (afterOperand < line.Length && char.IsWhiteSpace(line[afterOperand]))
 		{
@@ -54,7 +54,7 @@ internal sealed class CastConverter
 		// Parentheses right after a name (not a keyword such as return), ')' or ']' are a call's.
 		char beforeSpan = CodeText.PreviousNonWhiteSpaceChar(line, start - 1);
 		bool isCall = beforeSpan == ')' || beforeSpan == ']' || Identifiers.IsIdentifierCharacter(beforeSpan) && !LanguageKeywords.IsJavaKeyword(Identifiers.IdentifierEndingAt(line, start - 1));
-		if (afterOperand == end - 1 && line[afterOperand] == ')' && !isCall && !(castGap.typeModifiers.Length > 0 && CodeText.NextNonWhiteSpaceChar(line, end) == '.'))
+		if (afterOperand == end - 1 && line[afterOperand] == ')' && !isCall && !(cast.typeModifiers.Length > 0 && CodeText.NextNonWhiteSpaceChar(line, end) == '.'))
 		{
 			replaceStart = start;
 			replaceEnd = end;

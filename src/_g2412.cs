@@ -6,21 +6,21 @@
 internal sealed class KnownVariable
 {
 	/// <summary>
-	/// Stores the entry. A field (isType, from AddDeclaredType) gets the key of its owner type
-	/// outerName; leadingText, trailingText and scopeName carry the type arguments, array suffix
-	/// and type name of the variable or field.
+	/// Stores the entry. A field (isField, from AddDeclaredType) gets the key of its owner type
+	/// outerName; typeArguments, arraySuffix and typeName describe the type of the variable or
+	/// field.
 	/// </summary>
-	public KnownVariable(string name, bool isType, string outerName, string containingNamespace, bool isNested, TypeKind kind, string convertedName, int position, bool preserveCase, bool isSourceType, string leadingText, string trailingText, string scopeName)
+	public KnownVariable(string name, bool isField, string outerName, string containingNamespace, bool isNested, TypeKind kind, string convertedName, int position, bool preserveCase, bool isStatic, string typeArguments, string arraySuffix, string typeName)
 	{
 		Name = name;
 		ContainingNamespace = containingNamespace;
 		ConvertedName = convertedName;
 		Position = position;
-		IsStatic = isSourceType;
-		TypeArguments = leadingText;
-		ArraySuffix = trailingText;
-		TypeName = scopeName;
-		if (isType)
+		IsStatic = isStatic;
+		TypeArguments = typeArguments;
+		ArraySuffix = arraySuffix;
+		TypeName = typeName;
+		if (isField)
 			OwnerKey = ConversionContext.Instance.CurrentTypeName() == outerName ? SymbolTableBase.CurrentTypeKey : SymbolTableBase.Qualify(containingNamespace, outerName);
 	}
 

@@ -12,9 +12,9 @@ internal static class TraceLog
 	/// <summary>
 	/// Logs the time a pass took on one file; passTag names the pass ("MP", "FP").
 	/// </summary>
-	public static void LogPassTime(string fileName, int elapsedTicks, string passTag)
+	public static void LogPassTime(string fileName, int elapsedMilliseconds, string passTag)
 	{
-		System.Console.Error.WriteLine(passTag + " " + fileName + ": " + elapsedTicks + " ms");
+		System.Console.Error.WriteLine(passTag + " " + fileName + ": " + elapsedMilliseconds + " ms");
 	}
 
 	/// <summary>

@@ -137,9 +137,9 @@ internal static class JavaConstructs
 
 	/// <summary>
 	/// Takes the instance initializer block at lineIndex out of lines, collecting the statements
-	/// inside its braces in checkedNames; the caller then reads the line that followed the block.
+	/// inside its braces in statements; the caller then reads the line that followed the block.
 	/// </summary>
-	public static void ExtractInstanceInitializer(List<string> lines, int lineIndex, List<string> checkedNames)
+	public static void ExtractInstanceInitializer(List<string> lines, int lineIndex, List<string> statements)
 	{
 		var endIndex = LineClassifier.FindBlockEnd(lines, lineIndex);
 		if (endIndex == -1)
@@ -149,7 +149,7 @@ internal static class JavaConstructs
 
 		for (var index = lineIndex + 1; index < endIndex; index++)
 		{
-			checkedNames.Add(lines[index].TrimEnd('\r'));
+			statements.Add(lines[index].TrimEnd('\r'));
 		}
 
 		lines.RemoveRange(lineIndex, endIndex - lineIndex + 1);

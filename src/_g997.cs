@@ -47,13 +47,13 @@ internal static class LineClassifier
 	/// <summary>
 	/// Runs one analysis pass over code, filling the symbol tables for that pass. The lines are
 	/// walked with their block structure: each type is entered in the context while its body is
-	/// read member by member; method bodies and other blocks are skipped. With flag, code is a
+	/// read member by member; method bodies and other blocks are skipped. With isFragment, code is a
 	/// fragment read in the current context, which is then not reset. Returns code unchanged.
 	/// </summary>
-	public static string RunAnalysisPass(string code, ConversionPass pass, bool flag, string fileName, string extraText)
+	public static string RunAnalysisPass(string code, ConversionPass pass, bool isFragment, string fileName, string extraText)
 	{
 		var lines = new List<string>(CodeText.SplitLines(code));
-		if (!flag)
+		if (!isFragment)
 		{
 			ConversionContext.Instance.ResetForFile(false, fileName);
 		}
@@ -179,9 +179,9 @@ internal static class LineClassifier
 
 	/// <summary>
 	/// Classifies a line that only opens or closes a block ('{', '}', else, try, finally, do,
-	/// break; isIfBlockEnd is a plain continue).
+	/// break; isContinue is a plain continue).
 	/// </summary>
-	public static void ClassifyBlockLine(string line, bool inEnumBody, out bool isBlockLine, out bool isTry, out bool isFinally, out bool isElse, out bool isDo, out bool isOpeningBrace, out bool isClosingBrace, out bool isBreak, out bool isIfBlockEnd)
+	public static void ClassifyBlockLine(string line, bool inEnumBody, out bool isBlockLine, out bool isTry, out bool isFinally, out bool isElse, out bool isDo, out bool isOpeningBrace, out bool isClosingBrace, out bool isBreak, out bool isContinue)
 	{
 		var text = line.Trim();
 		isOpeningBrace = text == "{";
@@ -193,8 +193,8 @@ internal static class LineClassifier
 		isBreak = StringHelper.RemoveWhiteSpace(text) == Keyword.Break + ";";
 		// A plain continue ends the current pass of the loop; it is written as it is, after any
 		// text the loop keeps for its end.
-		isIfBlockEnd = StringHelper.RemoveWhiteSpace(text) == Keyword.Continue + ";";
-		isBlockLine = isOpeningBrace || isClosingBrace || isElse || isTry || isFinally || isDo || isBreak || isIfBlockEnd;
+		isContinue = StringHelper.RemoveWhiteSpace(text) == Keyword.Continue + ";";
+		isBlockLine = isOpeningBrace || isClosingBrace || isElse || isTry || isFinally || isDo || isBreak || isContinue;
 	}
 
 	/// <summary>
@@ -439,26 +439,26 @@ internal static class LineClassifier
 	/// brace that ends its block and the line after it. A catch or finally there needs generated
 	/// code, since a with statement takes none.
 	/// </summary>
-	public static void GetTryWithResourcesLayout(List<string> lines, int lineIndex, out int firstIndex, out int endTryIndex, out int thirdIndex, out bool requiresGeneratedCode, out bool isSynchronized)
+	public static void GetTryWithResourcesLayout(List<string> lines, int lineIndex, out int openBraceIndex, out int endTryIndex, out int nextLineIndex, out bool requiresGeneratedCode, out bool isSynchronized)
 	{
 		isSynchronized = false;
 		requiresGeneratedCode = false;
-		thirdIndex = -1;
+		nextLineIndex = -1;
 		endTryIndex = -1;
-		firstIndex = BlockHelper.NextCodeLine(lines, lineIndex + 1);
-		if (firstIndex == -1 || lines[firstIndex].Trim() != "{")
+		openBraceIndex = BlockHelper.NextCodeLine(lines, lineIndex + 1);
+		if (openBraceIndex == -1 || lines[openBraceIndex].Trim() != "{")
 		{
 			return;
 		}
 
-		endTryIndex = FindBlockEnd(lines, firstIndex);
+		endTryIndex = FindBlockEnd(lines, openBraceIndex);
 		if (endTryIndex == -1)
 		{
 			return;
 		}
 
-		thirdIndex = BlockHelper.NextCodeLine(lines, endTryIndex + 1);
-		requiresGeneratedCode = thirdIndex > -1 && (CodeText.MatchesAt(lines[thirdIndex], 0, Keyword.Catch, true, true) || CodeText.MatchesAt(lines[thirdIndex], 0, Keyword.Finally, true, true));
+		nextLineIndex = BlockHelper.NextCodeLine(lines, endTryIndex + 1);
+		requiresGeneratedCode = nextLineIndex > -1 && (CodeText.MatchesAt(lines[nextLineIndex], 0, Keyword.Catch, true, true) || CodeText.MatchesAt(lines[nextLineIndex], 0, Keyword.Finally, true, true));
 	}
 
 	/// <summary>
