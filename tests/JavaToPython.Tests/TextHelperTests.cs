@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Text;
 using Xunit;
 
-// The text, bracket, word, comment, number and keyword helpers, through the first commit's own users.
+// The text, bracket, word, comment, number and keyword helpers, through the code that uses them.
 public class TextHelperTests
 {
 	[Fact]
