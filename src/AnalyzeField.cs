@@ -7,7 +7,7 @@ internal static class AnalyzeField
     /// Rewrites a field declaration line in place. A multi-name declaration is split so that each
     /// extra name gets its own line inserted after lineIndex. lineIndex is advanced past those
     /// lines. On the FieldInitializers pass, instance fields are queued as constructor assignments;
-    /// on the Members pass the field is registered with ClassRenamer.
+    /// on the Members pass the field is registered in the declaration symbol table.
     /// </summary>
     public static void FieldAnalyze(ref string word, string ownerClass, ConversionPass pass, bool applyRenames, List<string> lines,
         ref int lineIndex, MainPass handler, out bool isTransient, out bool isInstanceMember, out string typeHint)
@@ -105,7 +105,7 @@ internal static class AnalyzeField
             if (isStatic)
             {
                 // Static fields stay as class-body assignments; instance fields leave the line as
-                // it is and only feed ConstructorInitializers.
+                // it is and only feed the instance-field list for the constructor.
                 word = CodeText.LeadingWhiteSpace(word) + declarationInitializerNames[0] + " = " + initValue + ";";
             }
             else if (pass == ConversionPass.FieldInitializers)

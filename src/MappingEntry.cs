@@ -1,5 +1,5 @@
 /// <summary>
-/// One entry of a Java-to-Python mapping table in ConvertJavaToPython (no members used yet).
+/// One entry of a Java-to-Python mapping table in ConvertJavaToPython (it has no members).
 /// </summary>
 internal sealed class MappingEntry
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// One collection or string member conversion in ConvertJavaToPython (no members used yet).
+/// One collection or string member conversion in ConvertJavaToPython (it has no members).
 /// </summary>
 internal sealed class MemberConversion
 {

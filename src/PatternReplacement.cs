@@ -1,5 +1,5 @@
 /// <summary>
-/// One pattern replacement rule in ConvertJavaToPython (no members used yet).
+/// One pattern replacement rule in ConvertJavaToPython (it has no members).
 /// </summary>
 internal sealed class PatternReplacement
 {
