@@ -107,7 +107,7 @@ internal sealed class DeclarationUC
 	{
 		if (!IsConstructor || Info.Name != ConversionContext.Instance.CurrentTypeName() || string.CompareOrdinal(text, targetIndex, "this(", 0, 5) != 0)
 			return false;
-		text = text.Insert(targetIndex + 4, ".__init__");
+		text = text.Insert(targetIndex + Keyword.This.Length, ".__init__");
 		return true;
 	}
 

@@ -147,7 +147,7 @@ internal abstract class SymbolTableBase
 		List<int> newKeywords = PositionHelper.FindUses(line, "new", null);
 		for (int i = newKeywords.Count - 1; i >= 0; i--)
 		{
-			int nameStart = PositionHelper.SkipSpaces(line, newKeywords[i] + 3);
+			int nameStart = PositionHelper.SkipSpaces(line, newKeywords[i] + LanguageKeywords.NewKeyword.Length);
 			string name = PositionHelper.QualifiedNameAt(line, nameStart);
 			SymbolInfo type = name.Length > 0 ? FindType(name, current) : null;
 			if (type == null)
