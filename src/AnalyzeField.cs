@@ -443,14 +443,12 @@ internal static class AnalyzeField
                         // prefix so it converts like an array creation.
                         if (CodeText.NextNonWhiteSpaceChar(tail, eqSign + 1) == '{')
                         {
-                            int A_brace = tail.IndexOf('{', eqSign + 1);
-                            tail = tail.Insert(A_brace, LanguageKeywords.NewKeyword + " " + variableType + variableParams + classType2 + " ");
+                            tail = tail.Insert(tail.IndexOf('{', eqSign + 1), LanguageKeywords.NewKeyword + " " + variableType + variableParams + classType2 + " ");
                         }
                     }
                     else
                     {
-                        char c2 = CodeText.NextNonWhiteSpaceChar(tail, eqSign + 1);
-                        if (c2 == '[')
+                        if (CodeText.NextNonWhiteSpaceChar(tail, eqSign + 1) == '[')
                         {
                             int tStart = tail.IndexOf('[');
                             int tEnd = Brackets.IndexOfClosingBracket(tail, tStart);

@@ -84,8 +84,7 @@ internal static class HelperClassManager
     {
         if (helperClasses.ContainsKey(helperClassKind))
         {
-            var helperClass = helperClasses[helperClassKind];
-            helperClass.helperClassFileName = fileName;
+            helperClasses[helperClassKind].helperClassFileName = fileName;
         }
     }
 

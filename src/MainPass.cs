@@ -44,7 +44,7 @@ internal sealed class MainPass
             theClone.importedTypes = CollectionCopier.Copy(this.importedTypes);
             theClone.importedMembers = CollectionCopier.Copy(this.importedMembers);
             theClone.enumConverter = this.enumConverter.Clone;
-            theClone.TypeParameterNames = CollectionCopier.Copy(this.TypeParameterNames, (System.Func<string, string>)null);
+            theClone.TypeParameterNames = CollectionCopier.Copy(this.TypeParameterNames, null);
             theClone.SwitchStack = CollectionCopier.Copy(this.SwitchStack, (SwitchStatementInfo s) => { return s.Clone; });
 
             return theClone;
@@ -320,7 +320,7 @@ internal sealed class MainPass
                                             // When the line ended in a lone ';' the semicolon was
                                             // already checked above, so it is added back here so
                                             // the statement-end test still sees it.
-                                            bool endsWithSemicolon = BlockHelper.StatementEndsOnLine(line + (isLineWithSoloSemicolon ? ";" : ""), (System.Collections.Generic.IReadOnlyList<string>)lines, lineIndex);
+                                            bool endsWithSemicolon = BlockHelper.StatementEndsOnLine(line + (isLineWithSoloSemicolon ? ";" : ""), lines, lineIndex);
 
                                             // Inside a method every line is treated as a plain
                                             // statement; member classification (field, method,
@@ -562,8 +562,7 @@ internal sealed class MainPass
                                                     // look it up by peeking.
                                                     if (endsWithSemicolon && CodeText.MatchesAt(line, 0, Keyword.Switch, true, true))
                                                     {
-                                                        BlockInfo switchBlock = new BlockInfo(BlockKind.SwitchBlock);
-                                                        this.BlockStack.Push(switchBlock);
+                                                        this.BlockStack.Push(new BlockInfo(BlockKind.SwitchBlock));
 
                                                         SwitchStatementInfo switchInfo = new SwitchStatementInfo(line, lines, lineIndex);
                                                         this.SwitchStack.Push(switchInfo);
@@ -817,8 +816,7 @@ internal sealed class MainPass
             // separately as a fragment and written on the next line at the same indentation.
             if (isDoWhileEnd && followingStatement.Length > 0)
             {
-                string extraLine = CodeText.LeadingWhiteSpace(line) + ConvertFragment(followingStatement, true, null, false).TrimStart();
-                output.Append("\r\n" + extraLine);
+                output.Append("\r\n" + CodeText.LeadingWhiteSpace(line) + ConvertFragment(followingStatement, true, null, false).TrimStart());
             }
 
             // The do-while block is popped only after its last line has been written, so the
@@ -1449,8 +1447,7 @@ internal sealed class MainPass
                         JavaConstructs.ConvertStaticInitializer(lines, lineIndex);
                     else
                     {
-                        System.Collections.Generic.List<string> checkedNameValues = new System.Collections.Generic.List<string>();
-                        JavaConstructs.ExtractInstanceInitializer(lines, lineIndex, checkedNameValues);
+                        JavaConstructs.ExtractInstanceInitializer(lines, lineIndex, new System.Collections.Generic.List<string>());
                     }
 
                     // The helper rewrites lines starting at this one, so the index is moved back
@@ -1692,7 +1689,7 @@ internal sealed class MainPass
                     int cutNeededIndex;
                     // The exception variable is registered with its type only when it is used
                     // later in the lines that follow.
-                    if (BlockHelper.TryFindLine((System.Collections.Generic.IReadOnlyList<string>)lines, exceptionName, lineIndex + 1, false, false, out cutNeededIndex, "", false))
+                    if (BlockHelper.TryFindLine(lines, exceptionName, lineIndex + 1, false, false, out cutNeededIndex, "", false))
                         DeclarationSymbolTable.Instance.AddReferencedParent(exceptionName, BlockStack.Count, false, typeArguments, typeModifiers, caughtExceptionType);
 
                     line = CodeText.LeadingWhiteSpace(line) + ("except " + caughtExceptionType + " as " + exceptionName + ":");
@@ -1921,7 +1918,7 @@ internal sealed class MainPass
     {
         handled = false;
 
-        LineKind typeFound = LineClassifier.ClassifyLine(line, BlockHelper.StatementEndsOnLine(line, (System.Collections.Generic.IReadOnlyList<string>)lines, lineIndex), "");
+        LineKind typeFound = LineClassifier.ClassifyLine(line, BlockHelper.StatementEndsOnLine(line, lines, lineIndex), "");
 
         if (LineClassifier.IsLeftAloneInInterface(typeFound))
             return;
@@ -2005,7 +2002,7 @@ internal sealed class MainPass
         StatementConverter.PrepareBlockBody(lines, lineIndex, false);
 
         int catchVarIndex;
-        if (BlockHelper.StatementEndsOnLine(line, (System.Collections.Generic.IReadOnlyList<string>)lines, lineIndex, out catchVarIndex))
+        if (BlockHelper.StatementEndsOnLine(line, lines, lineIndex, out catchVarIndex))
         {
             int endTry;
             bool requiresGeneratedCode;
@@ -2558,7 +2555,7 @@ internal sealed class MainPass
     private void AddOuterInstanceField(string line, string className, System.Collections.Generic.List<string> lines, int lineIndex, string typeHint)
     {
         int initIndex;
-        if (BlockHelper.TryFindLine((System.Collections.Generic.IReadOnlyList<string>)lines, "{", lineIndex, true, false, out initIndex, "", false))
+        if (BlockHelper.TryFindLine(lines, "{", lineIndex, true, false, out initIndex, "", false))
         {
             string indentedLine = CodeText.LeadingWhiteSpace(line);
             if (ConversionContext.Instance.NamespaceBlockDepth > 0 && indentedLine.Length > OutputText.IndentUnit.Length)

@@ -874,8 +874,7 @@ internal static class StatementHelper
 		{
 			if (CodeText.MatchesAt(line, 0, "return(", true, true) || CodeText.MatchesAt(line, 0, "throw(", true, true))
 			{
-				int parenIndex = line.IndexOf('(');
-				line = line.Insert(parenIndex, " ");
+				line = line.Insert(line.IndexOf('('), " ");
 			}
 		}
 		line = CodeText.ReplaceAll(line, "< =", "<=", true, true);
@@ -1055,8 +1054,7 @@ internal static class StatementHelper
 		if (start > 0 && CodeText.PreviousNonWhiteSpaceChar(line, start - 1) == '!')
 		{
 			line = StringHelper.ReplaceAt(line, zeroIndex, 2, ">");
-			int bangIndex = line.LastIndexOf('!', start - 1);
-			line = line.Remove(bangIndex, 1);
+			line = line.Remove(line.LastIndexOf('!', start - 1), 1);
 			start = start - 1;
 			end = end - 1;
 			if (CodeText.MatchesEndingAt(line, start - 1, "  ", false, true))

@@ -43,9 +43,7 @@ internal sealed class SwitchStatementInfo
         // equals() comparisons for Java, and an enum type is kept for qualifying bare constants.
         if (ExpressionTypes.TryGetExpressionType(_controlVariable, out s1, out s2, out s4, false, false) && s4.Length == 0 && s2.Length == 0)
         {
-            var ifs = ExpressionTypes.GetNumericKind(s1);
-
-            if (ifs == NumericTypeKind.String)
+            if (ExpressionTypes.GetNumericKind(s1) == NumericTypeKind.String)
                 _boolControlVariable = true;
             else if (DeclarationSymbolTable.Instance.IsEnumType(s1))
                 _enumControlVariable = s1;

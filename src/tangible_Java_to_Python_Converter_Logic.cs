@@ -175,11 +175,9 @@ internal static class MethodHeaders
 			{
 				if (Options.PythonOutput.IncludeTypeHints)
 				{
-					String temp_line;
 					// With type hints on, void methods get " -:> None" appended after the
 					// parameter list (an abstract header's ';' goes first).
-					temp_line = line.TrimEnd(';') + " -:> None";
-					line = temp_line;
+					line = line.TrimEnd(';') + " -:> None";
 				}
 			}
 			else
@@ -189,9 +187,7 @@ internal static class MethodHeaders
 				methodSignature = new MethodReturnType(returnType, typeArgumentsFromReturnType, isPrimitiveArrayWithSquareBrackets);
 				if (Options.PythonOutput.IncludeTypeHints)
 				{
-					String temp_line2;
-					temp_line2 = line.TrimEnd(';') + " -:> " + PythonTypes.TypeHint(returnType, typeArgumentsFromReturnType, isPrimitiveArrayWithSquareBrackets, accessors, false);
-					line = temp_line2;
+					line = line.TrimEnd(';') + " -:> " + PythonTypes.TypeHint(returnType, typeArgumentsFromReturnType, isPrimitiveArrayWithSquareBrackets, accessors, false);
 				}
 			}
 		}
