@@ -68,11 +68,11 @@ internal static class JavaConstructs
 	/// otherwise the leading annotations are taken off (outside enum bodies, where the constants
 	/// keep theirs).
 	/// </summary>
-	public static void HandleAnnotations(ref string line, bool isFragment, bool inEnumBody, out string annotationText, out bool hasAnnotations, out bool isAnnotationType, out bool otherFlag)
+	public static void HandleAnnotations(ref string line, bool isFragment, bool inEnumBody, out string annotationText, out bool hasAnnotations, out bool isAnnotationType, out bool hasOverrideAnnotation)
 	{
 		annotationText = "";
 		hasAnnotations = false;
-		otherFlag = false;
+		hasOverrideAnnotation = false;
 		isAnnotationType = CodeText.IndexOfWord(line, "@interface", 0, true) > -1;
 		if (isAnnotationType || inEnumBody || !StringHelper.StartsWith(line.TrimStart(), "@"))
 		{
@@ -80,7 +80,7 @@ internal static class JavaConstructs
 		}
 
 		hasAnnotations = true;
-		LineCleanup.CleanUpAndExtractAnnotations(ref line, out annotationText, out otherFlag, out _);
+		LineCleanup.CleanUpAndExtractAnnotations(ref line, out annotationText, out hasOverrideAnnotation, out _);
 	}
 
 	/// <summary>
