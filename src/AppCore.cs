@@ -97,7 +97,7 @@ internal static class AppCore
 	/// Returns true once lineCount passes the line limit, and then appends one comment line to
 	/// output saying that the rest of the file was not converted. The limit always applies.
 	/// </summary>
-	public static bool LineLimitReached(int lineCount, System.Text.StringBuilder output)
+	public static bool Copyright_LorriVik_g211(int lineCount, System.Text.StringBuilder output)
 	{
 		if (lineCount <= LineLimit)
 		{

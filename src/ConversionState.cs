@@ -18,7 +18,7 @@ internal static class ConversionState
 	/// <summary>
 	/// When true, FinalPass counts lines and checks the line limit.
 	/// </summary>
-	public static bool LineLimitApplies => true;
+	public static bool _g163 => true;
 
 	/// <summary>
 	/// True when converting a snippet (loose code) rather than whole files.

@@ -57,7 +57,7 @@ internal static class FinalPass
 					{
 						// Only non-comment lines longer than one character count toward the limit,
 						// and only when ignoreLineLimit is false.
-						if (!ignoreLineLimit && ConversionState.LineLimitApplies && AppCore.LineLimitReached(++lineCount, output))
+						if (!ignoreLineLimit && ConversionState._g163 && AppCore.Copyright_LorriVik_g211(++lineCount, output))
 						{
 							break;
 						}
