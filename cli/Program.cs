@@ -59,7 +59,7 @@ internal static class Program
 		if (!Directory.Exists(folders[0]))
 			return Fail("no such folder: " + folders[0]);
 
-		string sourceFolder = Path.GetFullPath(folders[0]);
+		string sourceFolder = Path.TrimEndingDirectorySeparator(Path.GetFullPath(folders[0]));
 		string targetFolder = Path.GetFullPath(folders[1]);
 		string[] files = Directory.GetFiles(sourceFolder, "*" + AppCore.SourceFileExtension, SearchOption.AllDirectories);
 		if (files.Length == 0)

@@ -83,6 +83,28 @@ public class FolderConversionTests
 	}
 
 	[Fact]
+	public void StartTakesSourceFolderWithTrailingSlash()
+	{
+		string source = Path.Combine(Path.GetTempPath(), "j2p-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(Path.Combine(source, "app"));
+		File.WriteAllText(Path.Combine(source, "Hello.java"), "import app.Greeter;\npublic class Hello\n{\n    public static void main(String[] args)\n    {\n"
+			+ "        System.out.println(new Greeter().greet());\n    }\n}\n");
+		File.WriteAllText(Path.Combine(source, "app", "Greeter.java"), "package app;\npublic class Greeter\n{\n    public String greet() { return \"Hello\"; }\n}\n");
+
+		string target = source + "-py";
+		var start = new System.Diagnostics.ProcessStartInfo("dotnet", "JavaToPython.Cli.dll " + source + "/ " + target)
+		{
+			WorkingDirectory = AppContext.BaseDirectory,
+			RedirectStandardOutput = true
+		};
+		using var process = System.Diagnostics.Process.Start(start);
+		process.StandardOutput.ReadToEnd();
+		Assert.True(process.WaitForExit(20000));
+		Assert.Equal(0, process.ExitCode);
+		Assert.Equal("Hello\n", Conversion.RunMain(target, "Hello"));
+	}
+
+	[Fact]
 	public void FileOverLineLimitStopsWithOneCommentLine()
 	{
 		var body = new StringBuilder();
