@@ -53,6 +53,17 @@ public class FolderConversionTests
 		Assert.False(Directory.Exists(target) && Directory.EnumerateFiles(target, "*", SearchOption.AllDirectories).Any());
 	}
 
+	/// <summary>Runs the built start with the given arguments, its output read through the returned process.</summary>
+	private static System.Diagnostics.Process StartCli(string arguments)
+	{
+		var start = new System.Diagnostics.ProcessStartInfo("dotnet", "JavaToPython.Cli.dll " + arguments)
+		{
+			WorkingDirectory = AppContext.BaseDirectory,
+			RedirectStandardOutput = true
+		};
+		return System.Diagnostics.Process.Start(start);
+	}
+
 	[Fact]
 	public void CtrlCStopsTheStartAfterTheFileItIsOn()
 	{
@@ -64,12 +75,7 @@ public class FolderConversionTests
 		}
 
 		string target = source + "-py";
-		var start = new System.Diagnostics.ProcessStartInfo("dotnet", "JavaToPython.Cli.dll " + source + " " + target)
-		{
-			WorkingDirectory = AppContext.BaseDirectory,
-			RedirectStandardOutput = true
-		};
-		using var process = System.Diagnostics.Process.Start(start);
+		using var process = StartCli(source + " " + target);
 		while (process.StandardOutput.ReadLine() is string line && line != "  file number: 1")
 		{
 		}
@@ -92,12 +98,7 @@ public class FolderConversionTests
 		File.WriteAllText(Path.Combine(source, "app", "Greeter.java"), "package app;\npublic class Greeter\n{\n    public String greet() { return \"Hello\"; }\n}\n");
 
 		string target = source + "-py";
-		var start = new System.Diagnostics.ProcessStartInfo("dotnet", "JavaToPython.Cli.dll " + source + "/ " + target)
-		{
-			WorkingDirectory = AppContext.BaseDirectory,
-			RedirectStandardOutput = true
-		};
-		using var process = System.Diagnostics.Process.Start(start);
+		using var process = StartCli(source + "/ " + target);
 		process.StandardOutput.ReadToEnd();
 		Assert.True(process.WaitForExit(20000));
 		Assert.Equal(0, process.ExitCode);
